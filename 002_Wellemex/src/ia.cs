@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace ia
+{
+	[System.Serializable]
+	internal class OpenMPWithMultipleAppdomainsException : System.Exception
+	{
+		protected OpenMPWithMultipleAppdomainsException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public OpenMPWithMultipleAppdomainsException()
+		{
+		}
+	}
+}

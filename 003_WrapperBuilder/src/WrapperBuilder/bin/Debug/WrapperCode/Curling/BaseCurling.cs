@@ -1,0 +1,82 @@
+using System;
+using Wellemex;
+using Wellemex.Wrappers.IO;
+namespace Wellemex.Wrappers.Curling
+{
+    public unsafe class BaseCurling:IDisposable
+    {
+        protected IntPtr _NativePtr;
+        public BaseCurling()
+        {
+            var ptr = (NativeCurlingBase*)Module1.a(104ul);
+            NativeCurlingBase* native = null;
+            bool constructed = false;
+            try
+            {
+                if (ptr != null)
+                    native = Module1.b(ptr);
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                    Module1.b((void*)ptr, 104ul);
+            }
+            _NativePtr = new IntPtr(native);
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)// If disposing equals true, dispose all managed 
+            {         // and unmanaged resources. 
+                void* ptr = (void*)_NativePtr;
+                if (ptr != null)
+                {
+                    Module1.a((NativeCurlingBase*)ptr);
+                    Module1.b(ptr, 104ul);
+                    _NativePtr = IntPtr.Zero;
+                }
+            }
+        }
+        public IntPtr GetNativePtr()
+        {
+            return _NativePtr;
+        }
+        public LevelCurves GenerateCurves(CurlingConfig config, ProgressIndicator progressIndicator)
+        {
+                void* ptr = (void*)_NativePtr;
+                LevelCurves lcurves = new LevelCurves();
+                void* curvesPtr;
+                void* ptrConfig, ptrIndicator;
+                void* ptrCurves = (void*)lcurves.GetNativePtr();
+                curvesPtr = (void*)ptrCurves;
+                CurlingConfig configParam = config;
+                ptrConfig =  (void*)configParam.GetNativePtr();
+                ProgressIndicator p = (ProgressIndicator)progressIndicator;
+                ptrIndicator = (void*)p.GetNativePtr();
+                if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)curvesPtr, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)ptrIndicator))
+                    return lcurves;
+            return null;
+        }
+        public LevelCurves GenerateCurves(CurlingConfig config)
+        {
+                void* ptr = (void*)_NativePtr;
+                LevelCurves lcurves = new LevelCurves();
+                void* ptrCurves = (void*)lcurves.GetNativePtr();
+                CurlingConfig configParam = config;
+                void* ptrConfig = (void*)configParam.GetNativePtr();
+                if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)null))
+                    return lcurves;
+            return null;
+        }
+        public void Dispose()
+        {
+            // Call Dispose with true to Dispose all managed 
+            // and unmanaged resources 
+            Dispose(true);
+            // There is no point in both running a finalizer and having 
+            // the object Disposed explicitly. Therefore, we can suppress 
+            // execution of the finalizer.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+
+namespace Wellemex.Wrappers.Formats.AM3
+{
+	public partial class Am3Reader : IDisposable
+    {
+
+        protected IntPtr _nativePtr;
+
+        public IntPtr GetNativePtr()
+        {
+            return _nativePtr;
+        }
+
+        unsafe public Am3Reader()
+        {
+            _nativePtr = new IntPtr( MelreNix.Am3Reader_construct() );
+        }
+
+        unsafe public void Close()
+        {
+            MelreNix.Am3Reader_Close( _nativePtr.ToPointer() );
+        }
+
+        unsafe public uint MaterialCount()
+        {
+            return (uint)MelreNix.Am3Reader_MaterialCount( _nativePtr.ToPointer() );
+        }
+
+        unsafe public ModelMaterial Material(uint i)
+        {
+            ModelMaterial x = new ModelMaterial();
+            IntPtr matptr = x.GetNativePtr();
+            if( MelreNix.Am3Reader_Material( _nativePtr.ToPointer(), i, matptr.ToPointer() ) )
+                return x;
+            return null;
+        }
+
+        unsafe public uint ModelCount()
+        {
+            return (uint)MelreNix.Am3Reader_ModelCount( _nativePtr.ToPointer() );
+        }
+
+		unsafe public ModelHeader Model(uint i)
+		{
+			ModelHeader m = new ModelHeader( IntPtr.Zero, false );
+			IntPtr mdlptr = m.GetNativePtr();
+            if( MelreNix.Am3Reader_Model( _nativePtr.ToPointer(), i, mdlptr.ToPointer() ) )
+                return m;
+			return null;
+		}
+
+		unsafe public UInt64 ModelMaterialId(ModelHeader model, uint i)
+		{
+			IntPtr mdlptr = model.GetNativePtr();
+            return (ulong)MelreNix.Am3Reader_ModelMaterialId( _nativePtr.ToPointer(), mdlptr.ToPointer(), i );
+		}
+
+        protected virtual void Dispose( bool isManuallyDisposing )
+        {
+            if( isManuallyDisposing )
+            {
+                this.cleanupPtr();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose( true );
+            System.GC.SuppressFinalize( this );
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+[NativeCppClass]
+internal struct NativeBlock36D
+{
+	private int value;
+}

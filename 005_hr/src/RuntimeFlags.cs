@@ -1,0 +1,4 @@
+internal class RuntimeFlags
+{
+	public static bool Enabled = true;
+}

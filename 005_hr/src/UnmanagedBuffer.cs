@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+internal class UnmanagedBuffer : RuntimeFlags, IDisposable
+{
+	private unsafe sbyte* buffer;
+
+	private void DestroyBuffer()
+	{
+		unsafe
+		{
+			Module1.a((void*)buffer);
+		}
+	}
+
+	private void FreeBuffer()
+	{
+		unsafe
+		{
+			Module1.a((void*)buffer);
+		}
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected virtual void Dispose3([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			unsafe
+			{
+				Module1.a((void*)buffer);
+			}
+		}
+		else
+		{
+			FreeBuffer();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose3(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,4 @@
+namespace Wellemex.Wrappers.Grids
+{
+    public delegate void GridEditionDelegate(GridEditionEventArgs args);
+}

@@ -1,0 +1,4 @@
+namespace Wellemex.Wrappers.Grids
+{
+    public delegate void GridEditionEventHandler(object sender, GridEditionEventArgs args);
+}

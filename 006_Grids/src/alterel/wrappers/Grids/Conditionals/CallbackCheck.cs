@@ -1,0 +1,7 @@
+namespace Wellemex.Wrappers.Grids.Conditionals
+{
+    public class CallbackCheck : IGridCheck
+    {
+        protected GridCheckGetValueDelegate _callback;
+    }
+}

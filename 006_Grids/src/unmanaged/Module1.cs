@@ -1,0 +1,1996 @@
+internal partial class Module1
+{
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int unloadGuard;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static esm primaryHandleSlot;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static esm secondaryHandleSlot;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int unloadStage;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static bool isInitialized;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static esm tertiaryHandleSlot;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static esm quaternaryHandleSlot;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe delegate*<void>* getterFunctionPointer;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe void* threadHandleStorage;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static int lockDepth;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static ulong encodedSlotSize;
+
+	[System.Runtime.CompilerServices.FixedAddressValueType]
+	internal static unsafe delegate*<void>* encodedGetterPointer;
+
+	[System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Security.SecurityCritical]
+	public static extern unsafe void* DecodePointer(void* pointer);
+
+	[System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Security.SecurityCritical]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	public static extern unsafe void* EncodePointer(void* pointer);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeRoutine();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern int GetNativeStatus();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void AttachNative(void* target, ely* data);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int QueryNative(void* target);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetNativeValue(void* target, int value);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int InvokeNative(void* target, void* argument, int flags, void* context);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeMemory(void* memory);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeSizedMemory(void* memory, ulong size);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeArrayMemory(void* memory);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void CopyEmd(emd* target, emd* source);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ReleaseString(sbyte* text);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeCleanup();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void CopyObject(void* target, void* source);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* AllocateMemory(ulong size);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int CompareNative(void* first, void* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeSizedArrayMemory(void* memory, ulong size);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ReleaseEmd(emd* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe SlopeCheckNative* ConstructSlopeCheck(SlopeCheckNative* check, SlopeCheckNative.NativeSlopeCalcMethod method);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NativeBlock24S* CreateConditionForWindow(elc* checker, BinaryGridNative* grid, uint fromColumn, uint fromRow, uint columns, uint rows, sbyte* mask, NativeBlock24T* conditions);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NativeBlock24S* CreateConditionForRegion(elc* checker, BinaryGridNative* grid, GridRegionNative* region, NativeBlock24T* conditions);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NativeBlock24S* CreateCondition(elc* checker, BinaryGridNative* grid, NativeBlock24T* conditions);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe GridCellsIteratorNative* ConstructCellsIterator(GridCellsIteratorNative* iterator, BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe GroupedCellsIteratorNative* ConstructGroupedCellsIterator(GroupedCellsIteratorNative* iterator, BinaryGridNative* grid, uint groupSize);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NodeTriangleIteratorNative* ConstructNodeTriangleIterator(NodeTriangleIteratorNative* iterator, BinaryGridNative* grid, int fromColumn, int fromRow, int toColumn, int toRow);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NodeTriangleIteratorNative* ResetNodeTriangleIterator(NodeTriangleIteratorNative* iterator);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckNodeTriangleIteratorA(NodeTriangleIteratorNative* iterator);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckNodeTriangleIteratorB(NodeTriangleIteratorNative* iterator);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetNodeTrianglePointAt(NodeTriangleIteratorNative* iterator, elp* point, uint index);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetNodeTrianglePoint(NodeTriangleIteratorNative* iterator, elp* point);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetNodeTriangleValue(NodeTriangleIteratorNative* iterator, double* value, emn* item);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe GridTriangleIteratorNative* ConstructGridTriangleIterator(GridTriangleIteratorNative* iterator, BinaryGridNative* grid, double tolerance);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NodeTriangleIteratorNative* GetGridTriangleNodeIterator(GridTriangleIteratorNative* iterator, NodeTriangleIteratorNative* nodeIterator);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe long GetGridTriangleCount(GridTriangleIteratorNative* iterator);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FillGridTriangleData(GridTriangleIteratorNative* iterator, emz* data);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetPoint3D(elp* point, double x, double y, double z);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetPoint2D(emx* point, double x, double y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe em0* ConstructEm0Iterator(em0* iterator, BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetEm0Point(em0* iterator, elp* point);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int* GetNativeIntPointer();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeTerminator();
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe GridRegionNative* ConstructRegionFromPolygon(GridRegionNative* region, BinaryGridNative* grid, emx** vertices, uint vertexCount);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe GridRegionNative* ConstructRegionFromWindow(GridRegionNative* region, BinaryGridNative* grid, uint fromColumn, uint fromRow, uint columns, uint rows, sbyte* mask);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetRegionValue(GridRegionNative* region, uint column, uint row, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SetRegionValue(GridRegionNative* region, uint column, uint row, double value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe em1* ConstructEm1FromBounds(em1* target, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, uint count);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe em1* ConstructEm1FromCells(em1* target, double minX, double minY, double maxX, double maxY, uint columns, uint rows, uint count);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe em1* ConstructEm1FromGrid(em1* target, BinaryGridNative* grid, uint count);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe em1* ConstructEm1(em1* target, uint count);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckEm1B(em1* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckEm1A(em1* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckEm1D(em1* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckEm1C(em1* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ResetEm1(em1* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ReleaseEm1(em1* target);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeString(sbyte* text);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe BinaryGridNative* ConstructGridFromBounds(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe BinaryGridNative* ConstructGridFromCells(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe BinaryGridNative* ConstructGrid(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ResizeGrid(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool CheckGridState(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void CopyGridRange(BinaryGridNative* grid, BinaryGridNative* source, double first, double second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool MergeGrid(BinaryGridNative* grid, BinaryGridNative* other, BinaryGridNative.NativeMergeCriteria criteria);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool MergeGridInto(BinaryGridNative* grid, BinaryGridNative* other, BinaryGridNative* result, BinaryGridNative.NativeMergeCriteria criteria);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ClipGridToBoxInto(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, BinaryGridNative* result);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ClipGridToPolygonInto(BinaryGridNative* grid, emx** vertices, uint vertexCount, BinaryGridNative* result);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ClipGridToBox(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ClipGridToPolygon(BinaryGridNative* grid, emx** vertices, uint vertexCount, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridSize(BinaryGridNative* grid, uint* columns, uint* rows);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridPairB(BinaryGridNative* grid, double* first, double* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridPairA(BinaryGridNative* grid, double* first, double* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridPairF(BinaryGridNative* grid, double* first, double* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridPairG(BinaryGridNative* grid, double* first, double* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationWithFormat(BinaryGridNative* grid, sbyte* path, BinaryGridNative.a format);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationB(BinaryGridNative* grid, sbyte* path);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationWithOption(BinaryGridNative* grid, sbyte* path, eaq option);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationA(BinaryGridNative* grid, sbyte* path);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationI(BinaryGridNative* grid, sbyte* path);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GridFileOperationJ(BinaryGridNative* grid, sbyte* path);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe long GetGridCountD(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe long GetGridCountC(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double GetGridNumberE(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double GetGridNumberA(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellValue(BinaryGridNative* grid, uint column, uint row, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetValueAndCellAtPoint(BinaryGridNative* grid, double x, double y, double* value, uint* column, uint* row);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetValueAtPointB(BinaryGridNative* grid, double x, double y, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellValueL(BinaryGridNative* grid, uint column, uint row, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SetValueAtPoint(BinaryGridNative* grid, double x, double y, double value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridPairH(BinaryGridNative* grid, double* first, double* second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint GetCellIndexAtPoint(BinaryGridNative* grid, double x, double y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetGridPairB(BinaryGridNative* grid, double first, double second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetGridPairA(BinaryGridNative* grid, double first, double second);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void AssignGrid(BinaryGridNative* grid, BinaryGridNative* source);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint GetGridNumberK(BinaryGridNative* grid);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint ProcessGridCells(BinaryGridNative* grid, uint first, double value, uint second, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SmoothGridAroundPoint(BinaryGridNative* grid, emx* point, uint first, uint second, uint third, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SmoothGrid(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SmoothGridAreasAroundPoint(BinaryGridNative* grid, NativeBlock32D* areas, emx* point, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool SmoothGridAreas(BinaryGridNative* grid, NativeBlock32D* areas, uint first, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint ProcessGrid(BinaryGridNative* grid, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ApplyPolygonOperation(BinaryGridNative* grid, emx** vertices, uint vertexCount, BinaryGridNative.e operation, double value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ApplyOperationWithValueAndFlag(BinaryGridNative* grid, BinaryGridNative.b* operation, double value, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool flag);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ApplyOperationWithValue(BinaryGridNative* grid, BinaryGridNative.b* operation, double value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ApplyOperationWithFlag(BinaryGridNative* grid, BinaryGridNative.b* operation, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool flag);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ApplyGridValue(BinaryGridNative* grid, double value, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void CopyGridFrom(BinaryGridNative* grid, BinaryGridNative* source);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetValueAtPoint(BinaryGridNative* grid, double x, double y, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellPoint(BinaryGridNative* grid, elp* point, uint column, uint row);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetPointAt(BinaryGridNative* grid, elp* point, double x, double y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetGridNumber(BinaryGridNative* grid, double value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetGridNumber(BinaryGridNative* grid, double* value);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool FindCellIndexAtPoint(BinaryGridNative* grid, long* index, uint* column, uint* row, double x, double y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool FindCellAtPoint(BinaryGridNative* grid, uint* column, uint* row, double x, double y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetCellLocation(BinaryGridNative* grid, uint column, uint row, double* x, double* y);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellCornerB(BinaryGridNative* grid, double* x, double* y, uint column, uint row);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellCornerA(BinaryGridNative* grid, double* x, double* y, uint column, uint row);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool GetCellCoordinates(BinaryGridNative* grid, uint column, uint row, double* x, double* y, double* z);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool WriteGridRangeByBounds(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, sbyte* path, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool WriteGridRangeByCells(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, sbyte* path, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ReadGridByBoundsWithFormat(sbyte* path, BinaryGridNative.a format, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ReadGridByCellsWithFormat(sbyte* path, BinaryGridNative.a format, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ReadGridByCells(sbyte* path, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ReadGridByBounds(sbyte* path, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ResampleGridByBounds(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static extern unsafe bool ResampleGridByCells(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, LongBlock40* context);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe eop* ConstructEop(eop* list);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ReleaseEop(eop* list);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint GetEopCount(eop* list);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe emn* GetEopItem(eop* list, uint index);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* CopyMemory(void* destination, void* source, ulong count);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* GetNativeContext();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeShutdown();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeWithCode(uint code);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeTeardown();
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeSetup();
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int RunNativeWithBlock(LongBlock16D* block);
+
+	[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern void RunNativeEntry();
+
+	internal static unsafe void Release(NativeBlock* block)
+	{
+		FreeMemory(block);
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe NativeBlock* CopyFrom(NativeBlock* target, NativeBlock* source)
+	{
+		CopyObject(target, source);
+		return target;
+	}
+
+	internal static unsafe void* PlaceAtAddress(ulong size, void* address)
+	{
+		return address;
+	}
+
+	internal static unsafe void NoOpEj0(ej0* block)
+	{
+	}
+
+	internal static unsafe void NoOpEj1(ej1* block, void* other)
+	{
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe NativeBlock8C* ResetEj2(NativeBlock8C* block, NativeBlock8C* other)
+	{
+		*(long*)block = 0L;
+		return block;
+	}
+
+	internal static unsafe void CopyEj2IntoEj3(NativeBlock16A* target, NativeBlock8C* source)
+	{
+		if (source != null)
+		{
+			*(long*)target = *(long*)source;
+		}
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe ej4* IdentityEj4(ej4* block, ej4* other)
+	{
+		return block;
+	}
+
+	internal static unsafe void ReleaseEkf(NativeBlock24T* list)
+	{
+		c((ekq*)list);
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool CheckGridConditionValue(void* callback, BinaryGridNative* grid, uint column, uint row, double* result)
+	{
+		if (callback == null)
+		{
+			return false;
+		}
+		nint callbackPointer = new System.IntPtr(callback);
+		Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate getValue = (Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate)(object)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate));
+		nint gridPointer = new System.IntPtr((void*)grid);
+		bool found = false;
+		Wellemex.Wrappers.Grids.BinaryGrid managedGrid = new Wellemex.Wrappers.Grids.BinaryGrid(gridPointer);
+		double value;
+		found = getValue.Invoke(managedGrid, column, row, out value);
+		double* target = result;
+		*target = value;
+		return found;
+	}
+
+	internal static unsafe void ReleaseEkq(ekq* list)
+	{
+		c(list);
+	}
+
+	internal static unsafe void InitializeEkzEntry(ekz* list, NativeBlock24S* entry, ulong count)
+	{
+		a((void*)entry, count, 24uL);
+	}
+
+	internal static unsafe NativeBlock24S** GetEkeSlotsFromEk0(NativeBlock24K* block)
+	{
+		return (NativeBlock24S**)block;
+	}
+
+	internal static unsafe NativeBlock24S** GetEkeSlotsFromEk0Alias(NativeBlock24K* block)
+	{
+		return (NativeBlock24S**)block;
+	}
+
+	internal static unsafe NativeBlock24L* GetEk1FromEk0(NativeBlock24K* block)
+	{
+		return (NativeBlock24L*)block;
+	}
+
+	internal static unsafe ekz* GetEkzFromEk0(NativeBlock24K* block)
+	{
+		return (ekz*)block;
+	}
+
+	internal static unsafe ekz* GetEkzFromEk0Alias(NativeBlock24K* block)
+	{
+		return (ekz*)block;
+	}
+
+	internal static unsafe void DisposeEk0(NativeBlock24K* block)
+	{
+	}
+
+	internal static unsafe void LinkEkePair(ekq* list, NativeBlock24S* first, NativeBlock24S* second)
+	{
+	}
+
+	internal static unsafe NativeBlock24L* GetEk1FromEk4(NativeBlock24N* block)
+	{
+		return (NativeBlock24L*)block;
+	}
+
+	internal static unsafe ekz* GetEkzFromEk4Alias(NativeBlock24N* block)
+	{
+		return (ekz*)block;
+	}
+
+	internal static unsafe ekz* GetEkzFromEk4(NativeBlock24N* block)
+	{
+		return (ekz*)block;
+	}
+
+	internal static unsafe NativeBlock8A* SetEawPointer(NativeBlock8A* block, NativeBlock24S* entry, ej0* tag)
+	{
+		*(long*)block = (long)entry;
+		return block;
+	}
+
+	internal static unsafe NativeBlock24S* GetEkeAt(ekz* list, ulong count)
+	{
+		return (NativeBlock24S*)a(count, 24uL, true);
+	}
+
+	internal static unsafe NativeBlock24L* GetEk1FromEk0Second(NativeBlock24K* block)
+	{
+		return (NativeBlock24L*)block;
+	}
+
+	internal static unsafe ulong GetEkqMaxLength(ekq* list)
+	{
+		return 768614336404564650uL;
+	}
+
+	internal static unsafe void ReleaseEk5Entry(ek5* list, NativeBlock24S* entry, ulong count)
+	{
+		a((void*)entry, count, 24uL);
+	}
+
+	internal static unsafe NativeBlock24L* GetEk1FromEk4Alias(NativeBlock24N* block)
+	{
+		return (NativeBlock24L*)block;
+	}
+
+	internal static unsafe ulong GetEkzLength(ekz* list, ei0 tag)
+	{
+		return 768614336404564650uL;
+	}
+
+	internal static unsafe NativeBlock24S* GetEkeFromEk5(ek5* list, ulong count)
+	{
+		return (NativeBlock24S*)a(count, 24uL, true);
+	}
+
+	internal static unsafe ulong GetEk5Length(ek5* list)
+	{
+		return 768614336404564650uL;
+	}
+
+	internal static unsafe ulong GetEk5LengthAlias(ek5* list)
+	{
+		return 768614336404564650uL;
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe void ApplyEkzToEke(NativeBlock24S* first, NativeBlock24S* last, ekz* list)
+	{
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke2(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe void ApplyEkzWithOptions(NativeBlock24S* first, NativeBlock24S* last, ekz* list, ei4 options)
+	{
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke3(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock24S** StoreEkePointer(NativeBlock24S** slot, NativeBlock24S* entry)
+	{
+		*(long*)slot = (long)entry;
+		return slot;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe NativeBlock24T* AssignEkf(NativeBlock24T* target, NativeBlock24T* source)
+	{
+		b((ekq*)target, (ekq*)source);
+		return target;
+	}
+
+	internal static unsafe ekz* SelectEkz(ekz* list, ekz* other, ei0 tag)
+	{
+		return other;
+	}
+
+	internal static unsafe NativeBlock8A* ReadEawFromEkq(ekq* list, NativeBlock8A* result)
+	{
+		*(long*)result = *(long*)list;
+		return result;
+	}
+
+	internal static unsafe ek5* IdentityEk5Pair(ek5* list, ek5* other)
+	{
+		return list;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe ek5* AssignEk5(ek5* list, ek5* other)
+	{
+		return list;
+	}
+
+	internal static unsafe ei5* ConvertEi4ToEi5(ei5* target, ei4* source)
+	{
+		return target;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeFromEaw(ekq* list, NativeBlock8A first, NativeBlock8A last, NativeBlock24S* entry)
+	{
+		return a(first, last, entry, (ekz*)list);
+	}
+
+	internal static unsafe ekz* SetEkzFromEk5(ekz* list, ek5* other)
+	{
+		return list;
+	}
+
+	internal static unsafe ekz* IdentityEkz2(ekz* list)
+	{
+		return list;
+	}
+
+	internal static unsafe ek5* IdentityEk5(ek5* list)
+	{
+		return list;
+	}
+
+	internal static unsafe ekz* IdentityEkzPair(ekz* list, ekz* other)
+	{
+		return list;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeResult(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
+	{
+		return a(first, last, target, list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe ekz* IdentityEkz(ekz* list)
+	{
+		return list;
+	}
+
+	internal static unsafe NativeBlock24S* ReadEkeFromEaw(NativeBlock8A* block)
+	{
+		return (NativeBlock24S*)*(long*)block;
+	}
+
+	internal static unsafe ei2* InitializeEi2(ei2* target, NativeBlock24S** first, NativeBlock24S** second)
+	{
+		return target;
+	}
+
+	internal static unsafe eao GetEaoFromEke(NativeBlock24S* entry)
+	{
+		return (eao)(*(int*)entry);
+	}
+
+	internal static unsafe void AppendEkeToEkf(NativeBlock24T* list, NativeBlock24S* entry)
+	{
+		a((ekq*)list, entry);
+	}
+
+	internal static unsafe void AppendConditionPointers(System.Collections.Generic.IEnumerable<Wellemex.Wrappers.Grids.Conditionals.GridCheckCondition> conditions, NativeBlock24T* list)
+	{
+		if (conditions != null)
+		{
+			System.Collections.Generic.IEnumerator<Wellemex.Wrappers.Grids.Conditionals.GridCheckCondition> enumerator = conditions.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					nint nativePtr = enumerator.Current.GetNativePtr();
+					NativeBlock24S* ptr = (NativeBlock24S*)nativePtr.ToPointer();
+					a((ekq*)list, ptr);
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+		}
+	}
+
+	internal static unsafe void LinkEkePairAlias(ekq* list, NativeBlock24S* first, NativeBlock24S* second)
+	{
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke4(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeInEkq(ekq* list, NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target)
+	{
+		return b(first, last, target, (ekz*)list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe ekz* IdentityEkz3(ekz* list)
+	{
+		return list;
+	}
+
+	internal static unsafe ek5* IdentityEk5Alias(ek5* list)
+	{
+		return list;
+	}
+
+	internal static unsafe ei2* InitializeEi2Alias(ei2* target, NativeBlock24S** first, NativeBlock24S** second)
+	{
+		return target;
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke5(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeResultD(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
+	{
+		return b(first, last, target, list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeResultC(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
+	{
+		return b(first, last, target, list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke6(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock24S* IdentityEke7(NativeBlock24S* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe void RaiseGridEditionEvent(BinaryGridNative* grid, uint fromX, uint fromY, uint width, uint height, void* callback)
+	{
+		nint callbackPointer = new System.IntPtr(callback);
+		Wellemex.Wrappers.Grids.GridEditionDelegate handler = (Wellemex.Wrappers.Grids.GridEditionDelegate)(object)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.GridEditionDelegate));
+		Wellemex.Wrappers.Grids.GridEditionEventArgs args = new Wellemex.Wrappers.Grids.GridEditionEventArgs();
+		args.FromX = fromX;
+		args.FromY = fromY;
+		args.Width = width;
+		args.Height = height;
+		handler.Invoke(args);
+	}
+
+	internal static unsafe void NoOpPointerPair(void* first, void* second)
+	{
+	}
+
+	internal static unsafe sbyte* CopyBytesOrSelf(sbyte* destination, sbyte* source, ulong count)
+	{
+		sbyte* result;
+		if (count == 0L)
+		{
+			result = destination;
+		}
+		else
+		{
+			result = (sbyte*)CopyMemory(destination, source, count);
+		}
+		return result;
+	}
+
+	internal static unsafe void CopySingleByte(sbyte* destination, sbyte* source)
+	{
+		*destination = *source;
+	}
+
+	internal static unsafe NativeBlock24T* CopyGridIfDifferent(NativeBlock24T* target, NativeBlock24T* source)
+	{
+		if (target != source)
+		{
+			a((ekq*)target, (ekq*)source);
+		}
+		return target;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool AlwaysValid(double[] values)
+	{
+		return true;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool AreEqualPointers(NativeBlock8B* first, NativeBlock8B* second)
+	{
+		return *(long*)first != *(long*)second;
+	}
+
+	internal static unsafe ekn* AdvanceKnPointer(ekn* cursor)
+	{
+		*(long*)cursor += 32L;
+		return cursor;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* ReadKnPointer(ekn* cursor)
+	{
+		return (NativeBlock32D.SequentialBlock32*)*(long*)cursor;
+	}
+
+	internal static unsafe ekn* CopyKoToKn(eko* list, ekn* cursor)
+	{
+		*(long*)cursor = *(long*)list;
+		return cursor;
+	}
+
+	internal static unsafe void ReleaseKo(eko* list)
+	{
+		a(list);
+	}
+
+	internal static unsafe void InitializeKr(ekr* block, ulong count)
+	{
+		b(block, count, 0);
+	}
+
+	internal static unsafe void DisposeEk2(NativeBlock32A* block)
+	{
+	}
+
+	internal static unsafe void DisposeEk8(NativeBlock32C* block)
+	{
+	}
+
+	internal static unsafe void DisposeEk6(NativeBlock32B* block)
+	{
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ArePointersDifferent(NativeBlock8B* first, NativeBlock8B* second)
+	{
+		return *(long*)first == *(long*)second;
+	}
+
+	internal static unsafe NativeBlock8B* AdvancePointerBy32(NativeBlock8B* cursor)
+	{
+		*(long*)cursor += 32L;
+		return cursor;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* ReadKnPointerAlias(ekn* cursor)
+	{
+		return (NativeBlock32D.SequentialBlock32*)*(long*)cursor;
+	}
+
+	internal static unsafe ekn* SetKnPointer(ekn* cursor, NativeBlock32D.SequentialBlock32* entry, ej0* tag)
+	{
+		*(long*)cursor = (long)entry;
+		return cursor;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32** GetEkhPointers(ekw* block)
+	{
+		return (NativeBlock32D.SequentialBlock32**)block;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32** GetEkhPointersAlias(ekw* block)
+	{
+		return (NativeBlock32D.SequentialBlock32**)block;
+	}
+
+	internal static unsafe ekx* GetEkxFromEkw(ekw* block)
+	{
+		return (ekx*)block;
+	}
+
+	internal static unsafe eky* GetEkyFromEkw(ekw* block)
+	{
+		return (eky*)block;
+	}
+
+	internal static unsafe void ResetEkw(ekw* block)
+	{
+	}
+
+	internal static unsafe void SetEkoEntries(eko* list, NativeBlock32D.SequentialBlock32* first, NativeBlock32D.SequentialBlock32* last)
+	{
+	}
+
+	internal static unsafe void NoOpEk0Ekz(NativeBlock24K* block, ekz* list)
+	{
+	}
+
+	internal static unsafe void NoOpEk6a(NativeBlock32B.ExplicitBlock16* block)
+	{
+	}
+
+	internal static unsafe epm* SelectEpm(epm* text, epm* other, ei0 tag)
+	{
+		return other;
+	}
+
+	internal static unsafe epm* GetEpmFromEk2(NativeBlock32A* block)
+	{
+		return (epm*)block;
+	}
+
+	internal static unsafe epm* GetEpmFromEk2Alt(NativeBlock32A* block)
+	{
+		return (epm*)block;
+	}
+
+	internal static unsafe ekx* GetEkxFromEk3(NativeBlock24M* block)
+	{
+		return (ekx*)block;
+	}
+
+	internal static unsafe eky* GetEkyFromEk3(NativeBlock24M* block)
+	{
+		return (eky*)block;
+	}
+
+	internal static unsafe void NoOpEazPair(NativeBlock8B* first, NativeBlock8B* second)
+	{
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* ReadEazPointer(NativeBlock8B* cursor)
+	{
+		return (NativeBlock32D.SequentialBlock32*)*(long*)cursor;
+	}
+
+	internal static unsafe NativeBlock8B* SetEazPointer(NativeBlock8B* cursor, NativeBlock32D.SequentialBlock32* entry, ej0* tag)
+	{
+		*(long*)cursor = (long)entry;
+		return cursor;
+	}
+
+	internal static unsafe void InitializeEkyEntry(eky* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
+	{
+		a((void*)entry, count, 32uL);
+	}
+
+	internal static unsafe ekx* GetEkxFromEkwAlias(ekw* block)
+	{
+		return (ekx*)block;
+	}
+
+	internal static unsafe ulong GetEkoMaxLength(eko* list)
+	{
+		return 576460752303423487uL;
+	}
+
+	internal static unsafe epm* GetEpmFromEk8(NativeBlock32C* block)
+	{
+		return (epm*)block;
+	}
+
+	internal static unsafe epm* GetEpmAliasFromEk8(NativeBlock32C* block)
+	{
+		return (epm*)block;
+	}
+
+	internal static unsafe epu* SelectEpu(epu* text, epu* other)
+	{
+		return text;
+	}
+
+	internal static unsafe void InitializeEpmBuffer(epm* text, sbyte* buffer, ulong count)
+	{
+		a((void*)buffer, count, 1uL);
+	}
+
+	internal static unsafe NativeBlock32B.ExplicitBlock16* GetEk6aFromEk2(NativeBlock32A* block)
+	{
+		return (NativeBlock32B.ExplicitBlock16*)block;
+	}
+
+	internal static unsafe NativeBlock32B* GetEk6FromEk2(NativeBlock32A* block)
+	{
+		return (NativeBlock32B*)block;
+	}
+
+	internal static unsafe NativeBlock32B* GetEk6Alias(NativeBlock32A* block)
+	{
+		return (NativeBlock32B*)block;
+	}
+
+	internal static unsafe ekx* GetEkxFromEk3Alias(NativeBlock24M* block)
+	{
+		return (ekx*)block;
+	}
+
+	internal static unsafe ulong GetEkyLength(eky* list, ei0 tag)
+	{
+		return 576460752303423487uL;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* GetEkyEntry(eky* list, ulong count)
+	{
+		return (NativeBlock32D.SequentialBlock32*)a(count, 32uL, true);
+	}
+
+	internal static unsafe eky* GetEkyFromEkwAlias(ekw* block)
+	{
+		return (eky*)block;
+	}
+
+	internal static unsafe void InitializeEk7Entry(ek7* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
+	{
+		a((void*)entry, count, 32uL);
+	}
+
+	internal static unsafe NativeBlock32B* GetEk6FromEk8(NativeBlock32C* block)
+	{
+		return (NativeBlock32B*)block;
+	}
+
+	internal static unsafe NativeBlock32B* GetEk6AliasFromEk8(NativeBlock32C* block)
+	{
+		return (NativeBlock32B*)block;
+	}
+
+	internal static unsafe ulong GetEkrMaxLength(ekr* block)
+	{
+		return 18446744073709551614uL;
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe epv* CombineEpv(epv* text, epv* other)
+	{
+		return text;
+	}
+
+	internal static unsafe void InitializeEpuBuffer(epu* text, sbyte* buffer, ulong count)
+	{
+		a((void*)buffer, count, 1uL);
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	internal static unsafe epu* CombineEpu(epu* text, epu* other)
+	{
+		return text;
+	}
+
+	internal static unsafe eky* GetEkyFromEk3Alias(NativeBlock24M* block)
+	{
+		return (eky*)block;
+	}
+
+	internal static unsafe ulong GetEk7Length(ek7* list)
+	{
+		return 576460752303423487uL;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* GetEk7Entry(ek7* list, ulong count)
+	{
+		return (NativeBlock32D.SequentialBlock32*)a(count, 32uL, true);
+	}
+
+	internal static unsafe ulong GetEpmLength(epm* text, ei0 tag)
+	{
+		return ulong.MaxValue;
+	}
+
+	internal static unsafe sbyte* GetEpmBuffer(epm* text, ulong count)
+	{
+		return (sbyte*)a(count, 1uL, true);
+	}
+
+	internal static unsafe ulong GetEk7LengthAlias(ek7* list)
+	{
+		return 576460752303423487uL;
+	}
+
+	internal static unsafe ulong GetEpuLength(epu* text)
+	{
+		return ulong.MaxValue;
+	}
+
+	internal static unsafe sbyte* GetEpuBuffer(epu* text, ulong count)
+	{
+		return (sbyte*)a(count, 1uL, true);
+	}
+
+	internal static unsafe ulong GetEpuLengthAlias(epu* text)
+	{
+		return ulong.MaxValue;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry2(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry3(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReturnFalse(ekz* list, ekz* other)
+	{
+		return false;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeInEkqAlias(ekq* list, NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target)
+	{
+		return vp(first, last, target, (ekz*)list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe epm* IdentityEpm(epm* text)
+	{
+		return text;
+	}
+
+	internal static unsafe ekr* IdentityEkr(ekr* block)
+	{
+		return block;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry4(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe void NoOpEkzPair(ekz* list, ekz* other)
+	{
+	}
+
+	internal static unsafe epm* AssignEpuToEpm(epm* text, epu* other)
+	{
+		return text;
+	}
+
+	internal static unsafe sbyte** IdentitySbytePtrPtr(sbyte** pointer)
+	{
+		return pointer;
+	}
+
+	internal static unsafe void SetEpmPointer(epm* text, sbyte** pointer)
+	{
+	}
+
+	internal static unsafe sbyte* IdentitySbytePtr(sbyte* pointer)
+	{
+		return pointer;
+	}
+
+	internal static unsafe void CopyEpmPointers(epm* text, sbyte** target, sbyte** source)
+	{
+		if (target != null)
+		{
+			*(long*)target = *(long*)source;
+		}
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* ComputeEkhInEko(eko* list, NativeBlock32D.SequentialBlock32* first, NativeBlock32D.SequentialBlock32* last, NativeBlock32D.SequentialBlock32* target)
+	{
+		return b(first, last, target, (eky*)list);
+	}
+
+	internal static unsafe eky* IdentityEky(eky* list)
+	{
+		return list;
+	}
+
+	internal static unsafe epm* IdentityEpm2(epm* text)
+	{
+		return text;
+	}
+
+	internal static unsafe epu* IdentityEpu(epu* text)
+	{
+		return text;
+	}
+
+	internal static unsafe ek7* IdentityEk7(ek7* list)
+	{
+		return list;
+	}
+
+	internal static unsafe NativeBlock32B.ExplicitBlock16* IdentityEk6a(NativeBlock32B.ExplicitBlock16* block)
+	{
+		return block;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry5(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry6(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReturnTrue(ekz* list, ekz* other)
+	{
+		return true;
+	}
+
+	internal static unsafe ei2* InitializeEi2Second(ei2* target, NativeBlock24S** first, NativeBlock24S** second)
+	{
+		return target;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeResultB(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
+	{
+		return vp(first, last, target, list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe epm* IdentityEpm3(epm* text)
+	{
+		return text;
+	}
+
+	internal static unsafe void ApplyEkzOptions(ekz* list, ekz* other, ei3 options)
+	{
+	}
+
+	internal static unsafe epu* IdentityEpu2(epu* text)
+	{
+		return text;
+	}
+
+	internal static unsafe void SetEpuPointer(epu* text, sbyte** pointer)
+	{
+	}
+
+	internal static unsafe sbyte** IdentitySbytePtrPtr2(sbyte** pointer)
+	{
+		return pointer;
+	}
+
+	internal static unsafe void CopyEpuPointers(epu* text, sbyte** target, sbyte** source)
+	{
+		if (target != null)
+		{
+			*(long*)target = *(long*)source;
+		}
+	}
+
+	internal static unsafe epm* AssignEpm(epm* text, epm* other)
+	{
+		return text;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReturnTrueEk5(ek5* list, ek5* other)
+	{
+		return true;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry7(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock24S* ComputeEkeResultVm(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
+	{
+		return vp(first, last, target, list, default(ei1), default(ei5));
+	}
+
+	internal static unsafe void SetEpuPointerAlias(epu* text, sbyte** pointer)
+	{
+	}
+
+	internal static unsafe void CopyEpuPointersAlias(epu* text, sbyte** target, sbyte** source)
+	{
+		if (target != null)
+		{
+			*(long*)target = *(long*)source;
+		}
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry8(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32** StoreEkhPointer(NativeBlock32D.SequentialBlock32** slot, NativeBlock32D.SequentialBlock32* entry)
+	{
+		*(long*)slot = (long)entry;
+		return slot;
+	}
+
+	internal static unsafe NativeBlock32D.SequentialBlock32* IdentityEkhEntry9(NativeBlock32D.SequentialBlock32* entry)
+	{
+		return entry;
+	}
+
+	internal static void ThrowNestedLoadFailure(System.Exception ex, System.Exception ex2)
+	{
+		throw new oa.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", ex, ex2);
+	}
+
+	internal static void ThrowModuleLoadFailure(string message)
+	{
+		throw new oa.ModuleLoadException(message);
+	}
+
+	internal static void ThrowModuleLoadFailureWithCause(string message, System.Exception innerException)
+	{
+		throw new oa.ModuleLoadException(message, innerException);
+	}
+
+	internal static void SubscribeUnloadHandler(System.EventHandler handler)
+	{
+		DomainShutdownStack.Instance.RegisterHandler(handler);
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool IsMultipleStage()
+	{
+		return nx > 1;
+	}
+
+	[System.Security.SecuritySafeCritical]
+	internal static unsafe int KeepAliveMarker(void* context)
+	{
+		System.GC.KeepAlive(int.MaxValue);
+		return 0;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	[System.Security.SecuritySafeCritical]
+	internal static bool ShouldUnloadNow()
+	{
+		return (ao() && !kx) || (an() && !k3 && nt == default(esk));
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool IsUnloadFlagSet()
+	{
+		return kv;
+	}
+
+	internal static void ResetUnloadStage()
+	{
+		unloadStage = 0;
+	}
+
+	internal static void ResetUnloadGuard()
+	{
+		unloadGuard = 0;
+	}
+
+	internal static void ResetInitialized()
+	{
+		isInitialized = false;
+	}
+
+	internal static void ResetK2Slot()
+	{
+		tertiaryHandleSlot = default(esm);
+	}
+
+	internal static void ResetKqSlot()
+	{
+		primaryHandleSlot = default(esm);
+	}
+
+	internal static void ResetK4Slot()
+	{
+		quaternaryHandleSlot = default(esm);
+	}
+
+	internal static void ResetKuSlot()
+	{
+		secondaryHandleSlot = default(esm);
+	}
+
+	[System.Security.SecuritySafeCritical]
+	internal static unsafe void InitializeAppDomain(LongBlock8B* handle)
+	{
+		SetHandleTarget((LongBlock8C*)handle, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		ReleaseAppDomainHandle();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe void RegisterUnloadEvents(LongBlock8B* handle)
+	{
+		SetHandleTarget((LongBlock8C*)handle, "The C++ module failed to load during registration for the unload events.\n");
+		SubscribeUnloadHandler(new System.EventHandler(OnUnloadEvent));
+	}
+
+	[System.Security.SecurityCritical]
+	internal static void ReleaseUnloadLock()
+	{
+		l();
+	}
+
+	[System.Security.SecurityCritical]
+	internal static unsafe int FinalizeUnload(void* context)
+	{
+		o();
+		kx = false;
+		if (k0)
+		{
+			RunNativeShutdown();
+			nt = default(esk);
+			k0 = false;
+		}
+		k3 = false;
+		return 0;
+	}
+
+	[System.Security.SecurityCritical]
+	[System.Runtime.ConstrainedExecution.PrePrepareMethod]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	internal static void OnUnloadEvent(object sender, System.EventArgs e)
+	{
+		if (unloadStage != 0 && System.Threading.Interlocked.Exchange(ref unloadGuard, 1) == 0)
+		{
+			bool isLastDomain = System.Threading.Interlocked.Decrement(ref ky) == 0;
+			ReleaseUnloadLock();
+			if (isLastDomain)
+			{
+				ab();
+			}
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	internal static unsafe void HandleUnloadFailure(LongBlock8B* handle, System.Exception primaryException)
+	{
+		try
+		{
+			bool isLastDomain = System.Threading.Interlocked.Decrement(ref ky) == 0;
+			ReleaseUnloadLock();
+			if (isLastDomain)
+			{
+				ab();
+			}
+		}
+		catch (System.Exception nestedException)
+		{
+			ThrowNestedLoadFailure(primaryException, nestedException);
+		}
+	}
+
+	[System.Security.SecurityCritical]
+	internal static unsafe LongBlock8B* AllocateModuleHandle(LongBlock8B* handle)
+	{
+		AllocateHandle((LongBlock8C*)handle);
+		return handle;
+	}
+
+	[System.Security.SecurityCritical]
+	internal static unsafe void ReleaseModuleHandle(LongBlock8B* handle)
+	{
+		FreeHandle((LongBlock8C*)handle);
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	internal static unsafe void LoadModuleSafely(LongBlock8B* handle)
+	{
+		bool counted = false;
+		System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			SetHandleTarget((LongBlock8C*)handle, "The C++ module failed to load.\n");
+			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				System.Threading.Interlocked.Increment(ref ky);
+				counted = true;
+			}
+			d(handle);
+		}
+		catch (System.Exception ex)
+		{
+			if (counted)
+			{
+				HandleUnloadFailure(handle, ex);
+			}
+			ThrowModuleLoadFailureWithCause(GetHandleTarget((LongBlock8C*)handle), ex);
+		}
+	}
+
+	[System.Security.SecuritySafeCritical]
+	internal static unsafe string GetHandleTarget(LongBlock8C* handle)
+	{
+		nint handlePointer = new System.IntPtr(*(long*)handle);
+		System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+		return (string)gcHandle.Target;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe LongBlock8C* SetHandleTarget(LongBlock8C* handle, string message)
+	{
+		nint handlePointer = new System.IntPtr(*(long*)handle);
+		System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+		gcHandle.Target = message;
+		return handle;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe void FreeHandle(LongBlock8C* handle)
+	{
+		nint handlePointer = new System.IntPtr(*(long*)handle);
+		System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+		gcHandle.Free();
+		*(long*)handle = 0L;
+	}
+
+	[System.Security.SecuritySafeCritical]
+	[System.Diagnostics.DebuggerStepThrough]
+	internal static unsafe LongBlock8C* AllocateHandle(LongBlock8C* handle)
+	{
+		System.IntPtr handlePointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+		*(long*)handle = (long)handlePointer.ToPointer();
+		return handle;
+	}
+
+	[System.Security.SecurityCritical]
+	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+	internal static unsafe void RunWithCallback(void* array, ulong elementSize, int count, delegate*<void*, void> callback)
+	{
+		b(array, elementSize, (ulong)count, callback);
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe System.ValueType GetThreadHandleValue()
+	{
+		if (threadHandleStorage != null)
+		{
+			nint storagePointer = new System.IntPtr(threadHandleStorage);
+			return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(storagePointer);
+		}
+		return null;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe void StoreThreadHandle(object lockObject)
+	{
+		threadHandleStorage = (void*)0;
+		a(lockObject);
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool HasThreadHandle()
+	{
+		return GetThreadHandleTarget() != null;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static void EnsureThreadHandle()
+	{
+		if (!HasThreadHandle())
+		{
+			StoreThreadHandle(new object());
+			lockDepth = 0;
+		}
+		lockDepth++;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static void ReleaseLockDepth()
+	{
+		lockDepth--;
+		if (lockDepth == 0)
+		{
+			ReleaseThreadHandleTarget();
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static void EnterThreadLock()
+	{
+		System.Threading.Monitor.Enter(GetThreadHandleTarget());
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static void ExitThreadLock()
+	{
+		System.Threading.Monitor.Exit(GetThreadHandleTarget());
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool TryEnterThreadLock()
+	{
+		bool result = false;
+		if (HasThreadHandle())
+		{
+			EnterThreadLock();
+			result = true;
+		}
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool TryExitThreadLock()
+	{
+		bool result = false;
+		if (HasThreadHandle())
+		{
+			ExitThreadLock();
+			result = true;
+		}
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static bool PrepareLockState()
+	{
+		EnsureThreadHandle();
+		return HasThreadHandle();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static void FinishLockState()
+	{
+		ReleaseLockDepth();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe int AllocateEncodedSlot()
+	{
+		int result = 0;
+		if (PrepareLockState())
+		{
+			System.IntPtr hGlobal = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
+			mq = (delegate*<void>*)EncodePointer(hGlobal.ToPointer());
+			mv = mq;
+			mr = 32uL;
+			result = 1;
+		}
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe int AllocateEncodedGetter()
+	{
+		if (PrepareLockState())
+		{
+			System.IntPtr hGlobal = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
+			encodedGetterPointer = (delegate*<void>*)EncodePointer(hGlobal.ToPointer());
+			getterFunctionPointer = encodedGetterPointer;
+			encodedSlotSize = 32uL;
+		}
+		return 1;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal static System.ModuleHandle GetCurrentModuleHandle()
+	{
+		return typeof(es8).Module.ModuleHandle;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[System.Security.SecurityCritical]
+	internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+	{
+		System.ModuleHandle moduleHandle = GetCurrentModuleHandle();
+		System.RuntimeMethodHandle methodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
+		System.IntPtr functionPointer = methodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+}

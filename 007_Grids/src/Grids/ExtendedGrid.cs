@@ -1,0 +1,125 @@
+using System;
+
+namespace Wellemex.Wrappers.Grids
+{
+	public class ExtendedGrid : BinaryGrid
+	{
+		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
+        {
+            try
+            {
+                e5u* memory = (e5u*)Module1.a(1208uL);
+                e5u* nativeGrid;
+                try
+                {
+                    nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, lastX, lastY));
+                }
+                catch
+                {
+                    if (memory != null)
+                    {
+                        Module1.b((void*)memory, 1208uL);
+                    }
+                    throw;
+                }
+                this._NativeBinaryGrid = new IntPtr((void*)nativeGrid);
+                this._IsPtrOwner = true;
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, uint width, uint height)
+        {
+            try
+            {
+                e5u* memory = (e5u*)Module1.a(1208uL);
+                e5u* nativeGrid;
+                try
+                {
+                    nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, width, height));
+                }
+                catch
+                {
+                    if (memory != null)
+                    {
+                        Module1.b((void*)memory, 1208uL);
+                    }
+                    throw;
+                }
+                this._NativeBinaryGrid = new IntPtr((void*)nativeGrid);
+                this._IsPtrOwner = true;
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+        public ExtendedGrid(IntPtr ptr)
+		{
+			try
+			{
+				this._NativeBinaryGrid = ptr;
+				this._IsPtrOwner = false;
+			}
+			catch
+			{
+				base.Dispose(true);
+				throw;
+			}
+		}
+
+        public unsafe ExtendedGrid()
+        {
+            try
+            {
+                e5u* memory = (e5u*)Module1.a(1208uL);
+                e5u* nativeGrid;
+                try
+                {
+                    nativeGrid = ((memory == null) ? null : Module1.a(memory));
+                }
+                catch
+                {
+                    if (memory != null)
+                    {
+                        Module1.b((void*)memory, 1208uL);
+                    }
+                    throw;
+                }
+                this._NativeBinaryGrid = new IntPtr((void*)nativeGrid);
+                this._IsPtrOwner = true;
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+		public unsafe bool RemoveLayer(int i)
+		{
+			return Module1.b((e5u*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+		}
+
+		public unsafe int LayerCount()
+		{
+			return (int)Module1.nj((e5u*)this._NativeBinaryGrid.ToPointer());
+		}
+
+		public unsafe GridDataLayer GetLayer(int i)
+		{
+			e5x* nativeGridDataLayer = Module1.a((e5u*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+			if (nativeGridDataLayer != null)
+			{
+				return new GridDataLayer(new IntPtr((void*)nativeGridDataLayer));
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace ia
+{
+	[Serializable]
+	internal class OpenMPWithMultipleAppdomainsException : System.Exception
+	{
+		protected OpenMPWithMultipleAppdomainsException(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			
+		}
+
+		public OpenMPWithMultipleAppdomainsException()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Wellemex.CliWrapperTools
+{
+	public partial class NativeHandle : IDisposable
+	{
+		private unsafe e5x* pointer;
+
+		private bool ownsPointer;
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				this.b();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		internal unsafe NativeHandle(void* c, bool d)
+		{
+			this.pointer = (e5x*)c;
+			this.ownsPointer = d;
+		}
+
+		[SpecialName]
+		internal unsafe e5x* GetPointer()
+		{
+			e5x* ptr = this.pointer;
+			if (ptr == null)
+			{
+				throw new Exception("Attempted to access a native null pointer");
+			}
+			return ptr;
+		}
+	}
+}

@@ -1,0 +1,1003 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security;
+using System.Threading;
+internal class RuntimeFlags
+{
+    public RuntimeFlags() { }
+    public static bool Enabled = true;
+}
+internal class DisposableList : IDisposable
+{
+    internal readonly LinkedList<object> items = new LinkedList<object>();
+    public DisposableList() { }
+    private void DisposeItems()
+    {
+        IDisposable disposable;
+        LinkedList<object>.Enumerator enumerator = this.items.GetEnumerator();
+        if (enumerator.MoveNext())
+        {
+            do
+            {
+                disposable = enumerator.Current as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            while (enumerator.MoveNext());
+        }
+    }
+    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.DisposeItems();
+        }
+    }
+    public void Dispose()
+    {
+        this.ReleaseResources(true);
+        GC.SuppressFinalize(this);
+    }
+}
+internal class NativeBufferHolder : RuntimeFlags, IDisposable
+{
+    private unsafe sbyte* buffer;
+    private unsafe void FreeBuffer() { Module1.FinalizeNativeBlock((void*)this.buffer); }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual unsafe void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            Module1.FinalizeNativeBlock((void*)this.buffer);
+        }
+        else
+        {
+            this.FreeBuffer();
+        }
+    }
+    public void Dispose()
+    {
+        this.ReleaseResources(true);
+        GC.SuppressFinalize(this);
+    }
+}
+internal class NativeString : RuntimeFlags, IDisposable
+{
+    private IntPtr handle;
+    public unsafe NativeString(char** target, string value)
+    {
+        IntPtr intPtr = Marshal.StringToHGlobalUni(value);
+        this.handle = intPtr;
+        *target = (char*)this.handle.ToPointer();
+    }
+    private void FreeString()
+    {
+        if (this.handle != IntPtr.Zero)
+        {
+            Marshal.FreeHGlobal(this.handle);
+        }
+    }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.FreeString();
+        }
+        else
+        {
+            this.FreeString();
+        }
+    }
+    public void Dispose()
+    {
+        this.ReleaseResources(true);
+        GC.SuppressFinalize(this);
+    }
+}
+namespace Wellemex.Wrappers.Profiles
+{
+    public class ProfilerConfig : IDisposable
+    {
+        protected Wellemex.CliWrapperTools.NativeHandleWrapper _nativeConfig;
+        public unsafe ProfilerConfig(IntPtr nativeConfigPtr)
+        {
+            this._nativeConfig = new Wellemex.CliWrapperTools.NativeHandleWrapper((void*)nativeConfigPtr, false);
+        }
+        public ProfilerConfig()
+        {
+            this._nativeConfig = new Wellemex.CliWrapperTools.NativeHandleWrapper();
+        }
+        private unsafe void ReleaseNativeConfig()
+        {
+            if (this._nativeConfig != null && this._nativeConfig.GetHandleCopy() != null)
+            {
+                IDisposable disposable = (IDisposable)this._nativeConfig;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+                this._nativeConfig = null;
+            }
+        }
+        public unsafe bool GetSingularPoints
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get { return *(byte*)((IntPtr)this._nativeConfig.GetRawPointer()).ToPointer() != 0; }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set { *(byte*)((IntPtr)this._nativeConfig.GetRawPointer()).ToPointer() = value ? (byte)1 : (byte)0; }
+        }
+        internal Wellemex.CliWrapperTools.NativeHandleWrapper GetNativeConfig() { return this._nativeConfig; }
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseNativeConfig();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
+namespace Wellemex.CliWrapperTools
+{
+    public partial class NativeHandleWrapper : IDisposable
+    {
+        private unsafe RawRecord32A* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeHandleWrapper(void* pointer, [MarshalAs(UnmanagedType.U1)] bool borrowed)
+        {
+            this.nativePtr = (RawRecord32A*)pointer;
+            this.isBorrowed = borrowed;
+        }
+        private unsafe void ReleaseOnDispose()
+        {
+            if (!this.isBorrowed)
+            {
+                RawRecord32A* ptr = this.nativePtr;
+                if (ptr != null)
+                {
+                    Module1.SetNativeBlockCapacity((void*)ptr, 32UL);
+                    this.nativePtr = null;
+                }
+            }
+        }
+        private unsafe void ReleaseOnFinalize()
+        {
+            if (!this.isBorrowed)
+            {
+                RawRecord32A* ptr = this.nativePtr;
+                if (ptr != null)
+                {
+                    Module1.SetNativeBlockCapacity((void*)ptr, 32UL);
+                    this.nativePtr = null;
+                }
+            }
+        }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseOnDispose();
+            }
+            else
+            {
+                this.ReleaseOnFinalize();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        internal unsafe RawRecord32A* GetHandle() { return this.nativePtr; }
+        internal unsafe RawRecord32A* GetHandleCopy() { return this.nativePtr; }
+        internal unsafe RawRecord32A* GetRawPointer() { return this.nativePtr; }
+    }
+    public partial class NativeSessionHandle : IDisposable
+    {
+        private unsafe RawRecord80* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeSessionHandle(void* pointer, [MarshalAs(UnmanagedType.U1)] bool borrowed)
+        {
+            this.nativePtr = (RawRecord80*)pointer;
+            this.isBorrowed = borrowed;
+        }
+        internal unsafe RawRecord80* GetPointer() { return this.nativePtr; }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.c();
+            }
+            else
+            {
+                this.b();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct NativeVector16
+{
+    public static unsafe void CopyFrom(NativeVector16* target, NativeVector16* source) { Module1.LinkNativeObjects((void*)target, (void*)source); }
+    public static unsafe void Destroy(NativeVector16* target) { Module1.ReleaseNativeBlock((void*)target); }
+    private long data;
+}
+namespace Wellemex.CliWrapperTools
+{
+    public partial class NativeObjectRef : IDisposable
+    {
+        private unsafe jhb* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeObjectRef(void* pointer)
+        {
+            this.nativePtr = (jhb*)pointer;
+            this.isBorrowed = true;
+        }
+        internal unsafe jhb* GetObjectPointer() { return this.nativePtr; }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.c();
+            }
+            else
+            {
+                this.b();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+    public partial class NativeAllocation : IDisposable
+    {
+        private unsafe jhc* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeAllocation()
+        {
+            jhc* ptr = (jhc*)Module1.AllocateNativeHandle(1176UL);
+            bool flag = false;
+            jhc* ptr2;
+            try
+            {
+                if (ptr != null)
+                {
+                    ptr2 = Module1.NextNativeIterator(ptr);
+                }
+                else
+                {
+                    ptr2 = null;
+                }
+                flag = true;
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    Module1.SetNativeBlockCapacity((void*)ptr, 1176UL);
+                }
+            }
+            this.nativePtr = ptr2;
+            this.isBorrowed = false;
+        }
+        internal unsafe jhc* GetAllocation() { return this.nativePtr; }
+        internal unsafe jhc* GetAllocationPointer() { return this.nativePtr; }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.d();
+            }
+            else
+            {
+                this.c();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+    public partial class NativeSmallBlock : IDisposable
+    {
+        private unsafe jhd* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeSmallBlock()
+        {
+            jhd* ptr = (jhd*)Module1.AllocateNativeHandle(272UL);
+            bool flag = false;
+            jhd* ptr2;
+            try
+            {
+                if (ptr != null)
+                {
+                    ptr2 = Module1.NextNativeNode(ptr);
+                }
+                else
+                {
+                    ptr2 = null;
+                }
+                flag = true;
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    Module1.SetNativeBlockCapacity((void*)ptr, 272UL);
+                }
+            }
+            this.nativePtr = ptr2;
+            this.isBorrowed = false;
+        }
+        internal unsafe jhd* GetSmallBlock() { return this.nativePtr; }
+        internal unsafe jhd* GetSmallBlockPointer() { return this.nativePtr; }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.d();
+            }
+            else
+            {
+                this.c();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+    public partial class NativeRecordHandle : IDisposable
+    {
+        private unsafe jhe* nativePtr;
+        private bool isBorrowed;
+        internal unsafe NativeRecordHandle(void* pointer)
+        {
+            this.nativePtr = (jhe*)pointer;
+            this.isBorrowed = true;
+        }
+        internal unsafe jhe* GetRecordPointer() { return this.nativePtr; }
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.c();
+            }
+            else
+            {
+                this.b();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
+internal class GcHandleReleaser
+{
+    private IntPtr first;
+    private IntPtr second;
+    private Queue<IntPtr> pendingHandles;
+    public GcHandleReleaser(IntPtr firstValue, IntPtr secondValue, Queue<IntPtr> handles)
+    {
+        this.first = firstValue;
+        this.second = secondValue;
+        this.pendingHandles = handles;
+    }
+    private unsafe void FreeQueuedHandles()
+    {
+        if (this.pendingHandles.Count <= 0)
+        {
+            return;
+        }
+        do
+        {
+            jhh* ptr = (jhh*)this.pendingHandles.Dequeue().ToPointer();
+            IntPtr intPtr = new IntPtr(*(long*)ptr);
+            GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
+            gCHandle.Free();
+            Module1.SetNativeBlockCapacity((void*)ptr, 8UL);
+        }
+        while(this.pendingHandles.Count > 0);
+    }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            return;
+        }
+        this.FreeQueuedHandles();
+    }
+}
+internal class PinnedRange
+{
+    private IntPtr begin;
+    private IntPtr end;
+    public PinnedRange(IntPtr beginValue, IntPtr endValue)
+    {
+        this.begin = beginValue;
+        this.end = endValue;
+    }
+}
+namespace qk
+{
+    [Serializable]
+    internal class Exception : System.Exception
+    {
+        protected Exception(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public Exception(string message, System.Exception innerException) : base(message, innerException) { }
+        public Exception(string message) : base(message) { }
+    }
+}
+namespace qk
+{
+    [Serializable]
+    internal class ModuleLoadException : System.Exception
+    {
+        public const string Nested = "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n";
+        protected ModuleLoadException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public ModuleLoadException(string message, System.Exception innerException) : base(message, innerException) { }
+        public ModuleLoadException(string message) : base(message) { }
+    }
+}
+namespace qk
+{
+    [Serializable]
+    internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+    {
+        private const string formatString = "\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n";
+        private System.Exception nestedException;
+        protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            this.NestedException = (System.Exception)info.GetValue("NestedException", typeof(System.Exception));
+        }
+        public ModuleLoadExceptionHandlerException(string message, System.Exception innerException, System.Exception nested) : base(message, innerException)
+        {
+            this.NestedException = nested;
+        }
+        public System.Exception NestedException { get { return this.nestedException; } set { this.nestedException = value; } }
+        public override string ToString()
+        {
+            object[] array;
+            string text;
+            string text2;
+            if (this.InnerException != null)
+            {
+                text = this.InnerException.ToString();
+            }
+            else
+            {
+                text = String.Empty;
+            }
+            if (this.NestedException != null)
+            {
+                text2 = this.NestedException.ToString();
+            }
+            else
+            {
+                text2 = String.Empty;
+            }
+            array = new object[4];
+            array[0] = this.GetType();
+            string text3;
+            string text4;
+            string text5;
+            if (this.Message != null)
+            {
+                text5 = this.Message;
+            }
+            else
+            {
+                text5 = String.Empty;
+            }
+            array[1] = text5;
+            if (text != null)
+            {
+                text4 = text;
+            }
+            else
+            {
+                text4 = String.Empty;
+            }
+            array[2] = text4;
+            if (text2 != null)
+            {
+                text3 = text2;
+            }
+            else
+            {
+                text3 = String.Empty;
+            }
+            array[3] = text3;
+            return String.Format(ModuleLoadExceptionHandlerException.formatString, array);
+        }
+        [SecurityCritical]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("NestedException", this.NestedException, typeof(System.Exception));
+        }
+    }
+}
+internal class ShutdownHookStack : Stack
+{
+    private static object syncRoot;
+    internal static ShutdownHookStack Instance;
+    [SecuritySafeCritical]
+    internal void Register(EventHandler handler)
+    {
+        bool flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            RuntimeHelpers.PrepareConstrainedRegions();
+            Monitor.Enter(ShutdownHookStack.syncRoot, ref flag);
+            RuntimeHelpers.PrepareDelegate(handler);
+            this.Push(handler);
+        } finally {
+            if (flag)
+            {
+                Monitor.Exit(ShutdownHookStack.syncRoot);
+            }
+        }
+    }
+    [SecurityCritical]
+    static ShutdownHookStack() { ShutdownHookStack.syncRoot = new object(); ShutdownHookStack.Instance = new ShutdownHookStack(); }
+    [SecuritySafeCritical]
+    private ShutdownHookStack()
+    {
+        EventHandler eventHandler = new EventHandler(this.OnShutdown);
+        AppDomain.CurrentDomain.DomainUnload += eventHandler;
+        AppDomain.CurrentDomain.ProcessExit += eventHandler;
+    }
+    [PrePrepareMethod]
+    [SecurityCritical]
+    private void OnShutdown(object sender, EventArgs e)
+    {
+        bool flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            RuntimeHelpers.PrepareConstrainedRegions();
+            Monitor.Enter(ShutdownHookStack.syncRoot, ref flag);
+            System.Collections.IEnumerator enumerator = this.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    ((EventHandler)enumerator.Current).Invoke(sender, e);
+                }
+            } finally {
+                IDisposable disposable = enumerator as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+        } finally {
+            if (flag)
+            {
+                Monitor.Exit(ShutdownHookStack.syncRoot);
+            }
+        }
+    }
+}
+namespace qk
+{
+    [Serializable]
+    internal class OpenMPWithMultipleAppdomainsException : System.Exception
+    {
+        protected OpenMPWithMultipleAppdomainsException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public OpenMPWithMultipleAppdomainsException() { }
+    }
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord32A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 80)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord80
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16C
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 44)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord44
+{
+    private int data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct RawRecord8A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16D
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24C
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24D
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24E
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct RawRecord8B
+{
+    private int data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24F
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord64A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord64B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16E
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+[NativeCppClass]
+internal struct RawRecord48A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 96)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord96A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 96)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord96B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+[NativeCppClass]
+internal struct RawRecord48B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16F
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct RawRecord8C
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16G
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24G
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24H
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24I
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24J
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24K
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24L
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+[NativeCppClass, UnsafeValueType]
+internal struct RawRecord32B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24M
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24N
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24O
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24P
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24Q
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24R
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16H
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct RawRecord8D
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 104)]
+[NativeCppClass]
+internal struct RawRecord104
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+[NativeCppClass]
+internal struct RawRecord32C
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 152)]
+[NativeCppClass]
+internal struct RawRecord152
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct RawRecord8E
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16I
+{
+    private long data;
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [CLSCompliant(false), NativeCppClass]
+    public struct ChildRecord8
+    {
+        private long data;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 56)]
+    [NativeCppClass, CLSCompliant(false)]
+    public struct ChildRecord56
+    {
+        private long data;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 16)]
+    [CLSCompliant(false), NativeCppClass]
+    public struct ChildRecord16
+    {
+        private long data;
+    }
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16J
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct RawRecord24S
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16K
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16L
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16M
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 128)]
+[NativeCppClass]
+internal struct RawRecord128A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 112)]
+[NativeCppClass]
+internal struct RawRecord112A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 120)]
+[NativeCppClass]
+internal struct RawRecord120
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 104)]
+[NativeCppClass]
+internal struct RawRecord104B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 96)]
+[NativeCppClass]
+internal struct RawRecord96C
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 128)]
+[NativeCppClass]
+internal struct RawRecord128B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 112)]
+[NativeCppClass]
+internal struct RawRecord112B
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+internal struct RawRecord16N
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+[NativeCppClass]
+internal struct RawRecord40A
+{
+    private long data;
+}
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+[NativeCppClass]
+internal struct RawRecord40B
+{
+    private long data;
+}

@@ -1,0 +1,14 @@
+using Wellemex.CliWrapperTools;
+
+namespace Wellemex.Wrappers.Profiles
+{
+    public static class Profiler
+    {
+        public enum FACE_ORIENTATION
+        {
+            kUp,
+            kDown,
+            kAny
+        }
+    }
+}

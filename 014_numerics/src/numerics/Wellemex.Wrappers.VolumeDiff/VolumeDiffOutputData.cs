@@ -1,0 +1,47 @@
+using System;
+
+namespace Wellemex.Wrappers.Volumes
+{
+    public class VolumeDiffOutputData : IDisposable
+    {
+        public double TopsoilVol
+        {
+            get
+            {
+                unsafe
+                {
+                    return *((double*)_nativePtr.ToPointer());
+                }
+            }
+            set
+            {
+                unsafe
+                {
+                    *((double*)_nativePtr.ToPointer()) = value;
+                }
+            }
+        }
+        protected IntPtr _nativePtr;
+
+        public IntPtr GetNativePtr()
+        {
+            return _nativePtr;
+        }
+        private unsafe void Destructor()
+        {
+            Module1.b(_nativePtr.ToPointer(), 56ul);
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Destructor();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+#pragma warning disable 1570, 1584, 1591
+
+namespace ClothSimulationFilter.NET
+{
+    public class CSFParams
+      : IDisposable
+    {
+        internal CSFParams(IntPtr ptr)
+        {
+            this._nativePtr = ptr;
+            this._isPtrOwner = false;
+        }
+
+        //Accessor for native handle
+        public IntPtr GetNativePtr()
+        {
+            return _nativePtr;
+        }
+
+        internal unsafe NativeParamsRecord* GetNativeParams()
+        {
+            return (NativeParamsRecord*)this._nativePtr.ToPointer();
+        }
+
+        private unsafe void ___collectGarbageInternal()
+        {
+            if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
+            {
+                Module1.b(this._nativePtr.ToPointer(), 40ul);
+                this._nativePtr = IntPtr.Zero;
+            }
+        }
+
+        public unsafe Boolean SloopSmooth
+        {
+            [return: MarshalAsAttribute(UnmanagedType.U1)]
+            get
+            {
+                Boolean ret;
+                byte* pointer = (byte*)this._nativePtr.ToPointer();
+                {
+                    ret = *pointer != 0;
+                }
+                return ret;
+            }
+            [param: MarshalAsAttribute(UnmanagedType.U1)]
+            set
+            {
+                Boolean* pointer = (Boolean*)this._nativePtr.ToPointer();
+                {
+                    *pointer = value;
+                }
+            }
+        }
+
+        protected virtual void Dispose([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+        {
+            if (disposing)
+            {
+                this.___collectGarbageInternal();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected IntPtr _nativePtr;
+        protected Boolean _isPtrOwner;
+    }
+}
+
+namespace ClothSimulationFilter.NET
+{
+    public partial class Cloth
+      : IDisposable
+    {
+        internal Cloth(IntPtr ptr, [MarshalAsAttribute(UnmanagedType.U1)] Boolean isPtrOwner)
+        {
+            IntPtr intPtr = ptr;
+            {
+                this._nativePtr = intPtr;
+                this._isPtrOwner = isPtrOwner;
+            }
+        }
+
+        internal unsafe ClothNativeState* GetNativeState()
+        {
+            return (ClothNativeState*)this._nativePtr.ToPointer();
+        }
+
+        //Accessor for native handle
+        public IntPtr GetNativePtr()
+        {
+            return _nativePtr;
+        }
+
+        protected virtual void Dispose([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+        {
+            if (disposing)
+            {
+                this.a();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected IntPtr _nativePtr;
+        protected Boolean _isPtrOwner;
+    }
+}
+
+namespace ClothSimulationFilter.NET
+{
+    public class CSF
+      : IDisposable
+    {
+        [return: MarshalAsAttribute(UnmanagedType.U1)]
+        public delegate Boolean CsfProgressNotificationCallback(Double progress);
+
+        internal unsafe NativeCsfHandle* GetNativeHandle()
+        {
+            return (NativeCsfHandle*)this._nativePtr.ToPointer();
+        }
+
+        //Accessor for native handle
+        public IntPtr GetNativePtr()
+        {
+            return _nativePtr;
+        }
+
+        private unsafe void ___collectGarbageInternal()
+        {
+            if (this._nativePtr != IntPtr.Zero)
+            {
+                NativeCsfHandle* ptr_ = (NativeCsfHandle*)this._nativePtr.ToPointer();
+                if (ptr_ != null)
+                {
+                    Module1.a(ptr_);
+                    Module1.b((void*)ptr_, 72ul);
+                }
+                this._nativePtr = IntPtr.Zero;
+            }
+            if (this._pcNativePtr != IntPtr.Zero)
+            {
+                NativePcState* ptr_0 = (NativePcState*)this._pcNativePtr.ToPointer();
+                if (ptr_0 != null)
+                {
+                    Module1.a((NativeCacheRecord*)ptr_0);
+                    Module1.b((void*)ptr_0, 24ul);
+                }
+                this._pcNativePtr = IntPtr.Zero;
+            }
+        }
+
+        protected virtual void Dispose([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+        {
+            if (disposing)
+            {
+                this.___collectGarbageInternal();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected IntPtr _nativePtr;
+        protected IntPtr _pcNativePtr;
+    }
+}
+
+internal class NativeResourceBase
+{
+    public NativeResourceBase()
+    {
+    }
+
+    public static bool IsTrackingEnabled = true;
+}
+
+internal class DisposableCollection
+  : IDisposable
+{
+    public DisposableCollection()
+    {
+    }
+
+    internal readonly LinkedList<object> Items = new LinkedList<object>();
+
+    private void ___collectGarbageInternal()
+    {
+        LinkedList<object>.Enumerator enumerator;
+        enumerator = this.Items.GetEnumerator();
+        if (enumerator.MoveNext())
+        {
+            do
+            {
+                System.IDisposable ret = enumerator.Current as System.IDisposable;
+                if (ret != null)
+                {
+                    System.IDisposable disposable = ret;
+                    disposable.Dispose();
+                }
+            }
+            while (enumerator.MoveNext());
+        }
+    }
+
+    protected virtual void Dispose2([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+    {
+        if (disposing)
+        {
+            this.___collectGarbageInternal();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose2(true);
+        GC.SuppressFinalize(this);
+    }
+}
+
+internal class NativeBufferHolder
+  : NativeResourceBase, IDisposable
+{
+    private unsafe void ___collectGarbageInternal()
+    {
+        Module1.a((void*)this.lockObject);
+    }
+
+    private unsafe void safeLockRelease()
+    {
+        Module1.a((void*)this.lockObject);
+    }
+
+    [HandleProcessCorruptedStateExceptionsAttribute]
+    protected virtual unsafe void Dispose3(
+        [MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+    {
+        if (disposing)
+        {
+            Module1.a((void*)this.lockObject);
+        }
+        else
+        {
+            this.safeLockRelease();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose3(true);
+        GC.SuppressFinalize(this);
+    }
+
+    private unsafe sbyte* lockObject;
+}
+
+internal class NativeStringPointer
+  : NativeResourceBase, IDisposable
+{
+    private IntPtr stringVal;
+
+    public unsafe NativeStringPointer(Char** @ref, String value)
+    {
+        this.stringVal = Marshal.StringToHGlobalUni(value);
+        *@ref = ((char*)this.stringVal.ToPointer());
+    }
+
+    private void ___collectGarbageInternal()
+    {
+        this.safeLockRelease();
+    }
+
+    private void safeLockRelease()
+    {
+        if (this.stringVal != IntPtr.Zero)
+        {
+            Marshal.FreeHGlobal(this.stringVal);
+        }
+    }
+
+    [HandleProcessCorruptedStateExceptionsAttribute]
+    protected virtual void Dispose4(
+        [MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+    {
+        if (disposing)
+        {
+            this.safeLockRelease();
+        }
+        else
+        {
+            this.safeLockRelease();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose4(true);
+        GC.SuppressFinalize(this);
+    }
+}

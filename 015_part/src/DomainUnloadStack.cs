@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Threading;
+
+internal class DomainUnloadStack
+  : Stack
+{
+    private static Object classLockObject;
+
+    internal static DomainUnloadStack Instance;
+
+    [SecuritySafeCritical]
+    private DomainUnloadStack()
+    {
+        EventHandler eh;
+        eh = new EventHandler(this.___collectGarbageInternal);
+        AppDomain.CurrentDomain.DomainUnload +=
+          eh;
+        AppDomain.CurrentDomain.ProcessExit +=
+          eh;
+    }
+
+    [SecurityCritical]
+    [PrePrepareMethod]
+    private void ___collectGarbageInternal (Object sender, EventArgs e)
+    {
+        Boolean lockTaken;
+        IEnumerator enumerator;
+        lockTaken = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            RuntimeHelpers.PrepareConstrainedRegions();
+            Monitor.Enter(classLockObject,ref lockTaken);
+            enumerator = this.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                          ((EventHandler)enumerator.Current).Invoke(sender, e);
+                }
+            }
+            finally
+            {
+                System.IDisposable ret = enumerator as System.IDisposable;
+                if (ret != null)
+                {
+                    ((IDisposable) enumerator).Dispose();
+                }
+	    }
+        }
+        finally
+        {
+            if (lockTaken) Monitor.Exit(classLockObject);
+        }
+    }
+
+    [SecurityCritical]
+    static DomainUnloadStack()
+    {
+        classLockObject = new Object();
+        Instance = new DomainUnloadStack();
+    }
+
+    [SecuritySafeCritical]
+    internal void Register(EventHandler value)
+    {
+        Boolean lockTaken = false;
+        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            Monitor.Enter(classLockObject,ref lockTaken);
+            RuntimeHelpers.PrepareDelegate(value);
+            Push(value);
+        }
+        finally
+        {
+            if (lockTaken) Monitor.Exit(classLockObject);
+        }
+    }
+}

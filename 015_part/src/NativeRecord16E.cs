@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+#pragma warning disable 1570, 1584, 1591
+
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[NativeCppClass]
+[UnsafeValueType]
+internal struct NativeRecord16E
+{
+    private Int32 field_0;
+}

@@ -1,0 +1,23 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+#pragma warning disable 1570, 1584, 1591
+
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct NativeRecord24A
+{
+    private long field_0;
+
+    [SpecialName]
+    public static unsafe void Copy(NativeRecord24A* target, NativeRecord24A* source)
+    {
+        Module1.a(target, source);
+    }
+
+    [SpecialName]
+    public static unsafe void Release(NativeRecord24A* target)
+    {
+        Module1.d(target);
+    }
+}

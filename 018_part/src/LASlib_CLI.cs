@@ -1,0 +1,436 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Security;
+
+internal partial class Module1
+{
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* ReleaseMemory(ulong memory);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void FreeMemory(void* memory);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* AllocateMemory(ulong size);
+
+    internal static void SetGlobalFlag()
+    {
+        ce9 = true;
+    }
+
+    internal static unsafe int ChunkSizes(mdx* writer)
+    {
+        return 0;
+    }
+
+    internal static unsafe int ChunkSizes(mdy* writer)
+    {
+        return 0;
+    }
+
+    internal static unsafe int ChunkSizes(mdr* reader)
+    {
+        return 0;
+    }
+
+    internal static unsafe int Initialize(mdr* reader, l1n* item, int size, int context)
+    {
+        return 1;
+    }
+
+    internal static unsafe int IsSeekable(md0* stream)
+    {
+        return 1;
+    }
+
+    internal static unsafe int Seek(md0* stream, long position)
+    {
+        return 1;
+    }
+
+    internal static unsafe int SeekEnd(md0* stream)
+    {
+        return 1;
+    }
+
+    internal static unsafe int ChunkSizes(mdu* reader)
+    {
+        return 0;
+    }
+
+    internal static unsafe int Initialize(mdu* reader, l1n* item, int size, int context)
+    {
+        return 1;
+    }
+
+    internal static unsafe int ChunkSizes(mds* reader)
+    {
+        return 0;
+    }
+
+    internal static unsafe int Initialize(mds* reader, l1n* item, int size, int context)
+    {
+        return 1;
+    }
+
+    internal static unsafe int ChunkSizes(mdt* reader)
+    {
+        return 0;
+    }
+
+    internal static unsafe int Initialize(mdt* reader, l1n* item, int size, int context)
+    {
+        return 1;
+    }
+
+    internal static unsafe mdk* InitializeDecoder(mdk* decoder)
+    {
+        *(long*)decoder = 0L;
+
+        return decoder;
+    }
+
+    internal static unsafe void ClearDecoder(mdk* decoder)
+    {
+        *(long*)decoder = 0L;
+    }
+
+    internal static unsafe md8* CreateBitModel(mdk* decoder)
+    {
+        md8* memory = (md8*)AllocateMemory(20uL);
+        bool constructed = false;
+        md8* model;
+        try
+        {
+            model = memory != null ? d(memory) : null;
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                FreeMemory(memory);
+            }
+        }
+
+        return model;
+    }
+
+    internal static unsafe void InitBitModel(mdk* decoder, md8* model)
+    {
+        b(model);
+    }
+
+    internal static unsafe void DestroyBitModel(mdk* decoder, md8* model)
+    {
+        if (model != null)
+        {
+            ReleaseBitModel(model);
+
+            FreeMemory(model);
+        }
+    }
+
+    internal static unsafe md9* CreateSymbolModel(mdk* decoder, uint symbols)
+    {
+        md9* memory = (md9*)AllocateMemory(56uL);
+        bool constructed = false;
+        md9* model;
+        try
+        {
+            model = memory != null ? a(memory, symbols, 0) : null;
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                FreeMemory(memory);
+            }
+        }
+
+        return model;
+    }
+
+    internal static unsafe void InitSymbolModel(mdk* decoder, md9* model, uint* table)
+    {
+        a(model, table);
+    }
+
+    internal static unsafe void DestroySymbolModel(mdk* decoder, md9* model)
+    {
+        if (model != null)
+        {
+            ReleaseSymbolModel(model);
+
+            FreeMemory(model);
+        }
+    }
+
+    internal static unsafe uint ReadInt(mdk* decoder)
+    {
+        uint lower = g(decoder);
+
+        return (uint)g(decoder) << 16 | lower;
+    }
+
+    internal static unsafe ulong ReadInt64(mdk* decoder)
+    {
+        uint part0 = g(decoder);
+        uint part1 = g(decoder);
+        uint part2 = g(decoder);
+
+        return ((ulong)(uint)(g(decoder) << 16) | (ulong)part2) << 32 | part1 << 16 | part0;
+    }
+
+    internal static unsafe void FinishDecoding(mdk* decoder)
+    {
+    }
+
+    internal static unsafe md8* CreateBitModel(mdm* encoder)
+    {
+        md8* memory = (md8*)AllocateMemory(20uL);
+        bool constructed = false;
+        md8* model;
+        try
+        {
+            model = memory != null ? d(memory) : null;
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                FreeMemory(memory);
+            }
+        }
+
+        return model;
+    }
+
+    internal static unsafe void InitBitModel(mdm* encoder, md8* model)
+    {
+        b(model);
+    }
+
+    internal static unsafe void DestroyBitModel(mdm* encoder, md8* model)
+    {
+        if (model != null)
+        {
+            ReleaseBitModel(model);
+
+            FreeMemory(model);
+        }
+    }
+
+    internal static unsafe md9* CreateSymbolModel(mdm* encoder, uint symbols)
+    {
+        md9* memory = (md9*)AllocateMemory(56uL);
+        bool constructed = false;
+        md9* model;
+        try
+        {
+            model = memory != null ? a(memory, symbols, 1) : null;
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                FreeMemory(memory);
+            }
+        }
+
+        return model;
+    }
+
+    internal static unsafe void InitSymbolModel(mdm* encoder, md9* model, uint* table)
+    {
+        a(model, table);
+    }
+
+    internal static unsafe void DestroySymbolModel(mdm* encoder, md9* model)
+    {
+        if (model != null)
+        {
+            ReleaseSymbolModel(model);
+
+            FreeMemory(model);
+        }
+    }
+
+    internal static unsafe void WriteInt(mdm* encoder, uint value)
+    {
+        a(encoder, (ushort)value);
+        a(encoder, (ushort)(value >> 16));
+    }
+
+    internal static unsafe void WriteInt64(mdm* encoder, ulong value)
+    {
+        uint lower = (uint)value;
+        a(encoder, (ushort)lower);
+        a(encoder, (ushort)(lower >> 16));
+        uint upper = (uint)(value >> 32);
+        a(encoder, (ushort)upper);
+        a(encoder, (ushort)(upper >> 16));
+    }
+
+    internal static unsafe void ReleaseSymbolModel(md9* model)
+    {
+        ulong buffer = (ulong)(*(long*)model);
+
+        if (buffer != 0uL)
+        {
+            ReleaseMemory(buffer);
+        }
+    }
+
+    internal static unsafe void ReleaseBitModel(md8* model)
+    {
+    }
+
+    internal static unsafe void GetCellBoundingBox(mej* quadtree, double x, double y, float* min, float* max)
+    {
+        b(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
+    }
+
+    internal static unsafe void GetCellBoundingBox(mej* quadtree, uint cellIndex, float* min, float* max)
+    {
+        a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
+    }
+
+    internal static unsafe void GetCellBoundingBox(mej* quadtree, uint cellIndex, double* min, double* max)
+    {
+        a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
+    }
+
+    internal static unsafe uint GetLevelIndex(mej* quadtree, double x, double y)
+    {
+        return b(quadtree, x, y, (uint)(*(int*)quadtree));
+    }
+
+    internal static unsafe uint GetCellIndexWithBoundingBox(mej* quadtree, double x, double y, float* min, float* max)
+    {
+        return a(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
+    }
+
+    internal static unsafe uint GetCellIndex(mej* quadtree, double x, double y)
+    {
+        return a(quadtree, x, y, (uint)(*(int*)quadtree));
+    }
+
+    internal static unsafe uint GetNumberOfCells(mej* quadtree, uint level)
+    {
+        return (1u << (int)level) * (1u << (int)level);
+    }
+
+    internal static unsafe uint GetNumberOfCells(mej* quadtree)
+    {
+        uint level = (uint)(*(int*)quadtree);
+
+        return (1u << (int)level) * (1u << (int)level);
+    }
+
+    internal static unsafe uint IntersectRectangle(mej* quadtree, double minX, double minY, double maxX, double maxY)
+    {
+        return a(quadtree, minX, minY, maxX, maxY, (uint)(*(int*)quadtree));
+    }
+
+    internal static unsafe uint IntersectTile(mej* quadtree, float lowerLeftX, float lowerLeftY, float size)
+    {
+        return a(quadtree, lowerLeftX, lowerLeftY, size, (uint)(*(int*)quadtree));
+    }
+
+    internal static unsafe uint IntersectCircle(mej* quadtree, double centerX, double centerY, double radius)
+    {
+        return a(quadtree, centerX, centerY, radius, (uint)(*(int*)quadtree));
+    }
+
+    internal static unsafe int IntersectCircleWithRectangle(mej* quadtree, double centerX, double centerY, double radius, float minX, float maxX, float minY, float maxY)
+    {
+        double dx, dy;
+        double radiusSquared = radius * radius;
+        if (maxX < centerX)
+        {
+            dx = centerX - maxX;
+            if (maxY < centerY)
+            {
+                dy = centerY - maxY;
+                return dy * dy + dx * dx < radiusSquared ? 1 : 0;
+            }
+            else if (minY > centerY)
+            {
+                dy = minY - centerY;
+                return dy * dy + dx * dx < radiusSquared ? 1 : 0;
+            }
+            else
+            {
+                return dx < radius ? 1 : 0;
+            }
+        }
+        else if (minX > centerX)
+        {
+            dx = minX - centerX;
+            if (maxY < centerY)
+            {
+                dy = centerY - maxY;
+                return dy * dy + dx * dx < radiusSquared ? 1 : 0;
+            }
+            else if (minY > centerY)
+            {
+                dy = minY - centerY;
+                return dy * dy + dx * dx < radiusSquared ? 1 : 0;
+            }
+            else
+            {
+                return dx < radius ? 1 : 0;
+            }
+        }
+        else if (maxY < centerY)
+        {
+            return centerY - maxY < radius ? 1 : 0;
+        }
+        else if (minY > centerY)
+        {
+            return minY - centerY < radius ? 1 : 0;
+        }
+
+        return 1;
+    }
+
+    internal static unsafe void LatLongToUtm(double* easting, double* northing, double latitude, double longitude)
+    {
+        *northing = 0.0;
+
+        double secondEccentricity = Math.Sqrt(2.723316066819453e+11) / 6.3567523142e+06;
+        double latitudeRad = latitude * 3.141592653589793 / 180.0;
+        double deltaLongitude = longitude * 3.141592653589793 / 180.0 - ((int)(longitude / 6.0 + 31.0) * 6 - 183) * 0.017453292519943295;
+        double cosLatitude = Math.Cos(latitudeRad);
+        double sinProduct = Math.Sin(deltaLongitude) * cosLatitude;
+        double xi = Math.Log((sinProduct + 1.0) / (1.0 - sinProduct)) * 0.5;
+        double eccentricitySquared = secondEccentricity * secondEccentricity;
+        double radiusOfCurvature = 6.3970337883536555e+06 / Math.Sqrt(eccentricitySquared * cosLatitude * cosLatitude + 1.0);
+        double cosSquared = cosLatitude * cosLatitude;
+        double zeta = xi * xi * (eccentricitySquared * 0.5) * cosSquared;
+        double sinDoubleLatitude = Math.Sin(latitudeRad * 2.0);
+        double a2 = cosSquared * sinDoubleLatitude;
+        double j2 = sinDoubleLatitude * 0.5 + latitudeRad;
+        double j4 = (j2 * 3.0 + a2) * 0.25;
+        double alpha = eccentricitySquared * 0.75;
+        *easting = radiusOfCurvature * xi * (zeta / 3.0 + 1.0) + 500000.0;
+        double alphaSquared = alpha * alpha;
+        double northingValue = (Math.Atan(Math.Tan(latitudeRad) / Math.Cos(deltaLongitude)) - latitudeRad) * radiusOfCurvature * (zeta + 1.0) + (latitudeRad - alpha * j2 + alphaSquared * 1.6666666666666667 * j4 - (cosSquared * a2 + j4 * 5.0) / 3.0 * (alphaSquared * alpha * 1.2962962962962963)) * 6.3970337883536555e+06;
+        *northing = northingValue;
+        if (latitude < 0.0)
+        {
+            *northing = northingValue + 10000000.0;
+        }
+    }
+}

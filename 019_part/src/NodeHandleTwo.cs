@@ -1,0 +1,18 @@
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+#pragma warning disable 0809, 0628, 0114, 0108
+
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+[UnsafeValueType]
+[NativeCppClass]
+internal struct NodeHandleTwo
+{
+    private long data;
+
+    [SpecialName]
+    public unsafe static void Initialize(NodeHandleTwo* pThis)
+    {
+        global::Module1.a(pThis, true, 0ul);
+    }
+}

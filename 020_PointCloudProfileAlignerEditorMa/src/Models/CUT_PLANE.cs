@@ -1,0 +1,7 @@
+namespace Wellemex.App.Editor.PointCloudProfileAligner.Models {
+    public enum CUT_PLANE {
+        FRONT,
+        TOP,
+        UNDEFINED
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+internal class NativeBuffer : ResourceBase, IDisposable
+{
+    private unsafe sbyte* buffer;
+
+    private unsafe void Cleanup()
+    {
+        Module1.a((void*)this.buffer);
+    }
+
+    private unsafe void FreeBuffer()
+    {
+        Module1.a((void*)this.buffer);
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected unsafe virtual void Dispose3(
+      [MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            Module1.a((void*)this.buffer);
+        }
+        else
+        {
+            this.FreeBuffer();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose3(true);
+        GC.SuppressFinalize(this);
+    }
+}

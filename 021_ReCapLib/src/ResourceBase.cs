@@ -1,0 +1,8 @@
+internal class ResourceBase
+{
+    public ResourceBase()
+    {
+    }
+
+    public static bool Enabled = true;
+}

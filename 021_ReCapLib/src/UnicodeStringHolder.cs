@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+internal class UnicodeStringHolder : ResourceBase, IDisposable
+{
+    private IntPtr handle;
+
+    public unsafe UnicodeStringHolder(char** target, string text)
+    {
+        IntPtr value = Marshal.StringToHGlobalUni(text);
+        this.handle = value;
+        *target = (char*)this.handle.ToPointer();
+    }
+
+    private void Cleanup()
+    {
+        this.FreeHandle();
+    }
+
+    private void FreeHandle()
+    {
+        if (this.handle != IntPtr.Zero)
+        {
+            Marshal.FreeHGlobal(this.handle);
+        }
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose4(
+      [MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            this.FreeHandle();
+        }
+        else
+        {
+            this.FreeHandle();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose4(true);
+        GC.SuppressFinalize(this);
+    }
+}

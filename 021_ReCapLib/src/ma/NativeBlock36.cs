@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+[NativeCppClass]
+[UnsafeValueType]
+internal struct NativeBlock36
+{
+    private int data;
+}

@@ -1,0 +1,1530 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using cad;
+using j;
+using std;
+
+internal class Module1
+{
+	[FixedAddressValueType]
+	internal static int ActiveCount;
+
+	[FixedAddressValueType]
+	internal static Progress PrimaryProgress;
+
+	[FixedAddressValueType]
+	internal static Progress SecondaryProgress;
+
+	[FixedAddressValueType]
+	internal static int RetryCount;
+
+	[FixedAddressValueType]
+	internal static bool IsInitialized;
+
+	[FixedAddressValueType]
+	internal static Progress TertiaryProgress;
+
+	[FixedAddressValueType]
+	internal static Progress QuaternaryProgress;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe void* HeapHandle;
+
+	[FixedAddressValueType]
+	internal static int HeapFlags;
+
+	[FixedAddressValueType]
+	internal static ulong __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+	[DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+	[SuppressUnmanagedCodeSecurity]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	public unsafe static extern void* DecodePointer(void* _Ptr);
+
+	[DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+	[SecurityCritical]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* EncodePointer(void* _Ptr);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal extern static void _invalid_parameter_noinfo_noreturn();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Prop* CopyProp(Prop* prop);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetPropNumber(Prop* prop, double value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetPropInteger(Prop* prop, int value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern PuntosCalientes* CreateHotPointSet(PuntosCalientes* hotPoints);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int HotPointCount(PuntosCalientes* hotPoints);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern elemento_seleccionado_t* PickHotPointElement(PuntosCalientes* hotPoints, elemento_seleccionado_t* result, Vista* view, cursor_t* cursor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Policara* CreatePolicara(Policara* polyface);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void AttachPolicaraToDrawing(Policara* polyface, sbyte* name, Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Dibujo* CreateDrawing(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void CopyDrawing(Dibujo* drawing, Dibujo* source);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsDrawingEmpty(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsDrawingModified(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasDrawingProperty(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ExportDrawingToDxf(Dibujo* drawing, ExportaDXF* exporter);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void BeginDxfExport(Dibujo* drawing, ExportaDXF* exporter);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void EndDxfExport(Dibujo* drawing, ExportaDXF* exporter);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SaveDrawing(Dibujo* drawing, sbyte* path);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsDrawingSaved(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetDrawingScreenRefresh(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool enabled, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsDrawingReadOnly(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingVariableObject(Dibujo* drawing, EntityHandle* name, Direction* value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingVariableFromRef(Dibujo* drawing, EntityHandle* name, EntityHandle* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetDrawingVariableDouble(Dibujo* drawing, EntityHandle* name, double value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingVariableInt(Dibujo* drawing, EntityHandle* name, int value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasDrawingVariable(Dibujo* drawing, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void RemoveDrawingVariable(Dibujo* drawing, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetDrawingVersion(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern EntityHandle* GetDrawingVariable(Dibujo* drawing, EntityHandle* result, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Vista* CreateDrawingView(Dibujo* drawing, Vista* result, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingScreenName(Dibujo* drawing, PantallaCAD* screen, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingScreenLabel(Dibujo* drawing, PantallaCAD* screen, EntityHandle* label);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingScreenView(Dibujo* drawing, PantallaCAD* screen, Vista* view);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void AddDrawingLayerName(Dibujo* drawing, EntityHandle* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int CountDrawingEntities(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern EntityHandle* GetDrawingEntityName(Dibujo* drawing, EntityHandle* result, int index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern SistemaLocal* GetDrawingLocalSystem(Dibujo* drawing, EntityHandle* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void RemoveDrawingLocalSystem(Dibujo* drawing, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ContainsDrawingName(Dibujo* drawing, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetDrawingUnits(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Material* GetDrawingMaterial(Dibujo* drawing, int index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Material* GetDrawingMaterialByCode(Dibujo* drawing, short code);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasDrawingMaterial(Dibujo* drawing, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern short FindDrawingEntity(Dibujo* drawing, int type, int index, float tolerance, EntityHandle* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern short FindDrawingEntityByName(Dibujo* drawing, int type, EntityHandle* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetDrawingCurrentLayer(Dibujo* drawing, short layer);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetDrawingCurrentLayer(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern sbyte* GetDrawingEntityHandle(Dibujo* drawing, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingHasItem(Dibujo* drawing, sbyte* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingRemoveItem(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingContainsItemAt(Dibujo* drawing, sbyte* name, int index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetDrawingItemIndex(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern uint GetDrawingFlags(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void ResetDrawing(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingFlag(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool value, int flag);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void GetDrawingStatus(Dibujo* drawing, bool* flag, int* status);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool AddDrawingEntity(Dibujo* drawing, Entidad* entity, [MarshalAs(UnmanagedType.U1)] bool redraw);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void RemoveDrawingEntity(Dibujo* drawing, Entidad* entity);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SelectDrawingEntity(Dibujo* drawing, Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ClearDrawingSelection(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingHasLayer(Dibujo* drawing, Capa* layer);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingIsLayerActive(Dibujo* drawing, Capa* layer);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Capa* FindDrawingLayer(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Capa* GetDrawingActiveLayer(Dibujo* drawing);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingLayerExists(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetDrawingLayerVisible(Dibujo* drawing, sbyte* name, [MarshalAs(UnmanagedType.U1)] bool visible);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetDrawingLayerLocked(Dibujo* drawing, sbyte* name, [MarshalAs(UnmanagedType.U1)] bool locked);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool RenameDrawingLayer(Dibujo* drawing, sbyte* oldName, sbyte* newName);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingHasEntityType(Dibujo* drawing, int type);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingHasEntityFlag(Dibujo* drawing, uint flag);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ApplyDrawingTextStyle(Dibujo* drawing, EstiloTexto* style);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern EstiloTexto* FindDrawingTextStyle(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DrawingHasTextStyle(Dibujo* drawing, sbyte* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void RefreshDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void RedrawDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void ZoomDrawingExtents(Dibujo* drawing, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsDrawingScreenAttached(Dibujo* drawing, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern SeleccionEntidades* GetDrawingSelection(Dibujo* drawing, SeleccionEntidades* result, Dibujo.seleccion mode);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void UpdateDrawingSelection(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingCoordinates(Dibujo* drawing, Coordinates* origin, Direction* direction);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetDrawingTransform(Dibujo* drawing, Coordinates* origin, Direction* direction, Transform* transform);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Entidad* GetDrawingEntityById(Dibujo* drawing, long id);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern long GetDrawingNextId(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ReleaseLayerReference(ReferenciaCapa* reference);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Capa* GetLayerReferenceTarget(ReferenciaCapa* reference);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Polilinea* SetPolylineVertexArray(Polilinea* polyline, int count, double* coordinates);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Modelo3D* CreateModelFromSurface(Superficie* surface);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SelectionContainsId(SeleccionEntidades* selection, long id);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern ulong AddSelectionByName(SeleccionEntidades* selection, sbyte* name, [MarshalAs(UnmanagedType.U1)] bool exact);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int AddSelectionByRef(SeleccionEntidades* selection, EntityHandle* name, [MarshalAs(UnmanagedType.U1)] bool exact);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern ulong GetSelectionCount(SeleccionEntidades* selection);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetSelectionMode(SeleccionEntidades* selection, int mode);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Entidad* GetSelectionEntity(SeleccionEntidades* selection, ulong index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern GrupoPuntos* GetSelectionPointGroup(SeleccionEntidades* selection, ulong index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Linea* GetSelectionLine(SeleccionEntidades* selection, ulong index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Polilinea* GetSelectionPolyline(SeleccionEntidades* selection, ulong index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Objeto3D* GetSelectionObject3D(SeleccionEntidades* selection, ulong index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern PuntoControl* GetSelectionControlPoint(SeleccionEntidades* selection, ulong index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern TomaCamara* GetSelectionCameraCapture(SeleccionEntidades* selection, ulong index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern SeleccionEntidades* MergeSelections(SeleccionEntidades* selection, SeleccionEntidades* other);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Foto360* InitPhoto360(Foto360* photo, Coordinates* position, double radius, int width, int height, int quality, double yaw, double pitch, double roll);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern GestorMensajes* CreateMessageManager();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool PostMessage(GestorMensajes* manager, sbyte* message);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern TomaCamara* SetCameraTarget(TomaCamara* camera, Coordinates* position, Direction* direction, double horizontalAngle, double verticalAngle, double distance);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetCameraOption(TomaCamara* camera, EntityHandle* name, short value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern EntityHandle* GetCameraOption(TomaCamara* camera, EntityHandle* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ExecuteCommandLine(LineaComandos* commandLine, sbyte* command);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern NativeRecordTwo* GetCommandLineResult(LineaComandos* commandLine);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsCommandLineBusy(LineaComandos* commandLine);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasCommandLineInput(LineaComandos* commandLine);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ClearCommandLine(LineaComandos* commandLine);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Linea* SetLineEndpoints(Linea* line, Coordinates* start, Coordinates* end);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Objeto3D* CloneObject3D(Objeto3D* obj);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Modelo3D* GetObject3DModel(Objeto3D* obj);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void EraseEntity(Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEntityColorIndex(Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern ReferenciaCapa* SetEntityLayerReference(Entidad* entity, ReferenciaCapa* reference);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetConstantScaleEntity(EntidadConEscalaConstante* entity, Coordinates* position, double scale, double rotation);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern EstiloTexto* CreateTextStyle(EstiloTexto* style, EntityHandle* name, EntityHandle* font, int flags);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void CombineModels(Modelo3D* result, Modelo3D* first, Modelo3D* second);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Capa* CreateLayer(Capa* layer, EntityHandle* name, ColorCapa* color, [MarshalAs(UnmanagedType.U1)] bool visible);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetMaterialName(Material* material, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern EntityHandle* GetMaterialName(Material* material, EntityHandle* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsMaterialTransparent(Material* material);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetMaterialOpacity(Material* material, float opacity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern float GetMaterialOpacity(Material* material);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetMaterialColor(Material* material, uint color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern uint GetMaterialColor(Material* material);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern ColorCapa* CloneLayerColor(ColorCapa* color);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern SistemaLocal* CloneLocalSystem(SistemaLocal* system);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int CountEdges(Aristas* edges);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Color* CloneColor(Color* color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ColorEqualsIndex(Color* color, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern byte GetColorRed(Color* color);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern byte GetColorGreen(Color* color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern byte GetColorBlue(Color* color);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetColorValue(Color* color, uint value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern uint GetColorValue(Color* color);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Cara3D* SetFace3DVertices(Cara3D* face, int count, double* coordinates);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetLineStyleWidth(EstiloLinea* style, double width);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern double GetLineStyleWidth(EstiloLinea* style);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetLineStylePattern(EstiloLinea* style, ushort pattern);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern ushort GetLineStylePattern(EstiloLinea* style);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Cubo* CreateCube(Cubo* cube, Coordinates* origin, Direction* size);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern PuntoControl* SetControlPointPosition(PuntoControl* point, EntityHandle* label, Coordinates* position);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern sbyte* GetControlPointLabel(PuntoControl* point);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Punto* CreatePoint3D(Punto* point, double x, double y, double z, int color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Punto* CreatePointFromCoords(Punto* point, Coordinates* position);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Configuracion* CreateConfiguration();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetConfigElementColor(Configuracion* config, Configuracion.color_elemento element, Color* color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Color* GetConfigElementColor(Configuracion* config, Color* result, Configuracion.color_elemento element);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element, int value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Poligono* SetPolygonVertices(Poligono* polygon, int count, double* coordinates);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern EditorDibujo* CreateDrawingEditor(EditorDibujo* editor, Dibujo* drawing, PantallaCAD* screen);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void CloseDrawingEditor(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorScreenMode(EditorDibujo* editor, PantallaCAD* screen, [MarshalAs(UnmanagedType.U1)] bool enabled);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetEditorOptions(EditorDibujo* editor, int options, [MarshalAs(UnmanagedType.U1)] bool snap, [MarshalAs(UnmanagedType.U1)] bool grid, [MarshalAs(UnmanagedType.U1)] bool ortho);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorActive(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorDirty(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void UndoEditorAction(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void RedoEditorAction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void BeginEditorTransaction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void CommitEditorTransaction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void CancelEditorTransaction(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, [MarshalAs(UnmanagedType.U1)] bool value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool EditorHasCommand(EditorDibujo* editor, sbyte* command);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ExecuteEditorCommand(EditorDibujo* editor, sbyte* command);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorLayerActive(EditorDibujo* editor, Capa* layer, [MarshalAs(UnmanagedType.U1)] bool active);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorLayerActive(EditorDibujo* editor, Capa* layer);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorNameValid(EditorDibujo* editor, sbyte* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorNameFlags(EditorDibujo* editor, sbyte* name, uint flags);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool RenameEditorItem(EditorDibujo* editor, sbyte* oldName, sbyte* newName);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool RemoveEditorItem(EditorDibujo* editor, sbyte* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorModeActive(EditorDibujo* editor, int mode);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorFlags(EditorDibujo* editor, uint flags);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool FindEditorItem(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, bool* result);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern bool GetEditorItemIndex(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, int* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool GetEditorItemValue(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, double* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool GetEditorItemName(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, EntityHandle* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool PickEditorPoint(EditorDibujo* editor, Coordinates* result, sbyte* prompt, cursor_t* cursor, [MarshalAs(UnmanagedType.U1)] bool allowEmpty);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool PickEditorValue(EditorDibujo* editor, sbyte* prompt, cursor_t* cursor, int* index, double* value, [MarshalAs(UnmanagedType.U1)] bool allowEmpty);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern cursor_t* GetEditorCursor(EditorDibujo* editor, cursor_t* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CheckEditorRange(EditorDibujo* editor, sbyte* firstPrompt, sbyte* secondPrompt, Coordinates* first, Coordinates* second);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CheckEditorBounds(EditorDibujo* editor, sbyte* firstPrompt, sbyte* secondPrompt, BoundsCorner* first, BoundsCorner* second);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CompareEditorRange(EditorDibujo* editor, sbyte* firstPrompt, sbyte* secondPrompt, Coordinates* first, Coordinates* second);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CompareEditorValue(EditorDibujo* editor, sbyte* firstPrompt, sbyte* secondPrompt, Coordinates* point, double* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool PickEditorSelection(EditorDibujo* editor, sbyte* prompt, SeleccionEntidades* selection, cursor_t* cursor, int* count);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int CountEditorMatches(EditorDibujo* editor, sbyte* prompt, sbyte* filter);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int CountEditorSelection(EditorDibujo* editor, sbyte* prompt, SeleccionEntidades* selection);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void ClearEditorSelection(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorSelectionEmpty(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorReadOnly(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool EditorHasVariable(EditorDibujo* editor, EntityHandle* name);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ResetEditor(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetEditorLocalSystem(EditorDibujo* editor, SistemaLocal* system);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern SistemaLocal* GetEditorLocalSystem(EditorDibujo* editor, SistemaLocal* result);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorState(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorMode(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int SetEditorRedraw(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool redraw, [MarshalAs(UnmanagedType.U1)] bool refresh);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorPolylines(EditorDibujo* editor, Polilinea** polylines, [MarshalAs(UnmanagedType.U1)] bool closedOnly, [MarshalAs(UnmanagedType.U1)] bool selectedOnly);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool AddEditorPolyline(EditorDibujo* editor, Polilinea* polyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ReplaceEditorPolyline(EditorDibujo* editor, Polilinea* oldPolyline, Polilinea* newPolyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int CountEditorPolylines(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorEntityCount(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorLayerCount(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorStyleCount(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorMaterialCount(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorChanged(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CanEditorUndo(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool CanEditorRedo(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorLastError(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorVersion(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorSelectionCount(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorPickCount(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorNameIndex(EditorDibujo* editor, EntityHandle* name);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorCommandIndex(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorHistorySize(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int SetEditorPosition(EditorDibujo* editor, double x, double y, double z);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorZoomLevel(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool InsertEditorEntity(EditorDibujo* editor, Entidad* entity, int layer, [MarshalAs(UnmanagedType.U1)] bool select, [MarshalAs(UnmanagedType.U1)] bool redraw);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorPolylineClosed(EditorDibujo* editor, Polilinea* polyline);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorDrawing(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorPolylineIndex(EditorDibujo* editor, Polilinea* polyline, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool RemoveEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool MoveEditorPolyline(EditorDibujo* editor, Polilinea* polyline, int offset);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SelectEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool DeselectEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorPolylineSelected(EditorDibujo* editor, Polilinea* polyline);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorIdle(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorBusy(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool busy);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorTool(EditorDibujo* editor, int tool);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasEditorSelection(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorInsertMode(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorSnapEnabled(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorGridVisible(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorOrthoMode(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorPolarMode(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorOsnapEnabled(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorDynamicInput(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorLocked(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorInitialized(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorValid(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool GetEditorBounds(EditorDibujo* editor, Coordinates* min, Coordinates* max, double* width, double* height, [MarshalAs(UnmanagedType.U1)] bool visibleOnly);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern double GetEditorScale(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern double GetEditorRotation(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern double GetEditorTolerance(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void ResetEditorView(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorEntityResult(EditorDibujo* editor, long id, NativeRecordTwo* result);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorEmpty(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ValidateEditorRange(EditorDibujo* editor, sbyte* firstPrompt, sbyte* secondPrompt, Coordinates* first, Coordinates* second);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ValidateEditorBounds(EditorDibujo* editor, Coordinates* min, Coordinates* max, double* width, double* height, [MarshalAs(UnmanagedType.U1)] bool visibleOnly);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorSelectionMode(EditorDibujo* editor, EntityHandle* name, EntityHandle* filter, EditorDibujo.seleccion_e mode);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorEntityFlags(EditorDibujo* editor, Entidad* entity, uint setFlags, uint clearFlags);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SelectEditorEntity(EditorDibujo* editor, Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool ContainsEditorName(EditorDibujo* editor, EntityHandle* name, EntityHandle* value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool HasEditorPendingChanges(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorScale(EditorDibujo* editor, double scale);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorViewport(EditorDibujo* editor, double minX, double minY, double minZ, double maxX, double maxY, double maxZ);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetEditorGridSize(EditorDibujo* editor, int x, int y, int width, int height);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorReady(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorSaved(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorEntitySelected(EditorDibujo* editor, Entidad* entity);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorAnySelected(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorMultiSelect(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorSnapping(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorTracking(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorDragging(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorEntityIndex(EditorDibujo* editor, long id);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern sbyte* GetEditorEntityName(EditorDibujo* editor, long id, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern int GetEditorEntityType(EditorDibujo* editor, long id, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorEntityText(EditorDibujo* editor, long id, sbyte* name, sbyte* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool SetEditorEntityNumber(EditorDibujo* editor, long id, sbyte* name, double* value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorEntityProperty(EditorDibujo* editor, long id, int group, int index, Prop* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool TryEditorEntityText(EditorDibujo* editor, long id, sbyte* name, sbyte* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern bool TryEditorEntityInt(EditorDibujo* editor, long id, sbyte* name, int value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool TryEditorEntityNumber(EditorDibujo* editor, long id, sbyte* name, double value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void TryEditorEntityProperty(EditorDibujo* editor, long id, int group, int index, Prop* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int GetEditorEntityValue(EditorDibujo* editor, long id, int group, int index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern sbyte* GetEditorEntityLabel(EditorDibujo* editor, long id, int group, int index, int item);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void GetEditorEntityFlags(EditorDibujo* editor, long id, int group, int index, int* flags);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetEditorEntityIndex(EditorDibujo* editor, long id, int group, int index, int value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern int CountEditorEntityItems(EditorDibujo* editor, long id, int group, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetEditorEntityAttribute(EditorDibujo* editor, long id, int group, int index, int item, Prop* value);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void ApplyEditorEntityAttribute(EditorDibujo* editor, long id, int group, int index, int item, Prop* value);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEditorEntityReady(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void FlushEditor(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void DisposeObjectCad(ObjetoCAD* obj);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern GrupoPuntos* SetPointGroupValues(GrupoPuntos* group, ulong count, double* coordinates, uint* colors);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void AddPointToGroup(GrupoPuntos* group, Coordinates* position, uint color);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern Vista* CreateViewFromRange(Vista* view, ViewLimit* min, ViewLimit* max, ViewSettings* settings);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsEdgeVisible(Arista* edge);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern Texto* CreateText(Texto* text, EntityHandle* content, Coordinates* position, EntidadConTexto.alineacion alignment, float height, float rotation);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetModelMaterial(Modelo3D* model, int index, IntStorage* values);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetModelVertex(Modelo3D* model, int index, EdStorage* values);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetModelBounds(Modelo3D* model, NativeRecordOne* bounds);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void SetModelLayerIndex(Modelo3D* model, int index, short layer);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void SetModelItem(Modelo3D* model, int index, ModelVertexInfo* info);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern ModelItem* GetModelItem(Modelo3D* model, ModelItem* result, int index);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal extern static int __CxxQueryExceptionSize();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void* AllocateBlock(ulong size);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static int __CxxDetectRethrow(void* exceptionPointers);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void __CxxUnregisterExceptionObject(void* storage, int rethrow);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal unsafe extern static int __CxxExceptionFilter(void* exceptionObject, void* catchType, int flags, void* buildObject);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void* __RTDynamicCast(void* instance, int offset, void* sourceType, void* targetType, int isReference);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern ExportaDXF* OpenDxfExport(ExportaDXF* exporter, EntityHandle* path);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void CloseDxfExport(ExportaDXF* exporter);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal extern static float sqrtf(float value);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void __ExceptionPtrDestroy(void* exceptionPtr);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void delete(void* block, ulong size);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void delete(void* block);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe extern static void __std_exception_copy(__std_exception_data* source, __std_exception_data* destination);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void ccb(sbyte* message);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe extern static void ccc(sbyte* message);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal extern static void ccd();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void __ExceptionPtrCopy(void* destination, void* source);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void* @new(ulong size);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe extern static int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal unsafe extern static void* memmove(void* destination, void* source, ulong count);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void FreeMemorySized(void* block, ulong size);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void FreeMemory(void* block);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static void __std_exception_destroy(__std_exception_data* data);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern void* _getFiberPtrId();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal extern static void _cexit();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal extern static void Sleep(uint milliseconds);
+
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	internal extern static void abort();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static extern void __security_init_cookie();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe extern static int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
+	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
+	internal extern static void terminate();
+}
