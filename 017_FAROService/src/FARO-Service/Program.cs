@@ -73,7 +73,7 @@ namespace FARO_Service
                         s_totalScans = s_libRef.getNumScans();
                         if (s_totalScans > 0)
                         {
-                            if (s_totalScans == 1)
+                            if (s_totalScans >= 1)  // El escaneo 0 ya esta cargado: el primer LoadNextScan lo usa
                                 s_isSingleScan = true;
 
                             s_fileAvailable = true;
@@ -353,7 +353,7 @@ namespace FARO_Service
                 {
                     Console.WriteLine("Creando pipe...");
 
-                    faroPipe = new NamedPipeServerStream(args[0], PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.None);
+                    faroPipe = new NamedPipeServerStream(args[0], PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.None);
 
                     Console.WriteLine("Esperando conexion...");
                     faroPipe.WaitForConnection();

@@ -52,7 +52,7 @@ namespace ElroVia
                 var f = new BinaryFormatter();
                 f.Serialize(mStream, message);
                 pipe.Write(mStream.ToArray(), 0, (int)mStream.Length);
-                pipe.WaitForPipeDrain();
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) pipe.WaitForPipeDrain();
             }
             catch (Exception)
             {
