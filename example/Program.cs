@@ -11,6 +11,8 @@ static class Program
 	{
 		LibFileUtilsExample();
 		ElroViaExample();
+		ReCapLibExample.Run();
+		RDBLibExample.Run();
 	}
 
 	// 001 LibFileUtils: can a file be opened for reading or writing?
