@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Wellemex.Wrappers.Imaging {
+  public partial class Image {
+    // An image is unknown until SetSize gives it three 8-bit planes.
+    public enum IMAGE_FORMAT : int {
+      kUnknown = 0,
+      kRGB24 = 1,
+    }
+
+    protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
+      Module1.Destroy((haj*) ptr.ToPointer());
+      Module1.b(ptr.ToPointer(), 16ul);
+    }
+  }
+
+  public partial class ImageChannel {
+    protected override unsafe IntPtr InternalAllocNativeObject() {
+      return new IntPtr(Module1.a(8ul));
+    }
+
+    protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
+      Module1.Destroy((g7r*) ptr.ToPointer());
+      Module1.b(ptr.ToPointer(), 8ul);
+    }
+  }
+
+  public partial class GeoReferenceInfo {
+    protected override unsafe IntPtr InternalAllocNativeObject() {
+      return new IntPtr(Module1.a(40ul));
+    }
+  }
+}
