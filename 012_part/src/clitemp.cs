@@ -523,7 +523,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 }
 namespace Wellemex.Wrappers.Imaging
 {
-	public class PyramidImageSettings : IDisposable
+	public partial class PyramidImageSettings : IDisposable
 	{
 		protected IntPtr _nativePtr;
 
@@ -573,7 +573,7 @@ namespace Wellemex.Wrappers.Imaging
 			GC.SuppressFinalize(this);
 		}
 	}
-	public class ViewParameters : IDisposable
+	public partial class ViewParameters : IDisposable
 	{
 		protected IntPtr _nativePtr;
 
