@@ -10,6 +10,8 @@ static class Program
 	static void Main()
 	{
 		LibFileUtilsExample();
+		ImagingAExample.Run();
+		ImagingBExample.Run();
 		ElroViaExample();
 	}
 
