@@ -1,0 +1,9 @@
+namespace Wellemex.Wrappers.BIM
+{
+    /// <summary>
+    /// Interface of the BIM properties readers
+    /// </summary>
+    public interface IBimPropertiesReader
+    {
+    }
+}
