@@ -10,6 +10,7 @@ static class Program
 	static void Main()
 	{
 		LibFileUtilsExample();
+		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
 		ElroViaExample();
