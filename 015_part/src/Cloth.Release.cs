@@ -1,0 +1,18 @@
+using System;
+
+namespace ClothSimulationFilter.NET
+{
+    public partial class Cloth
+    {
+        // Release when owner: destroy the native cloth and delete its 128 bytes.
+        private unsafe void a()
+        {
+            if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
+            {
+                Module1.a(this.GetNativeState());
+                Module1.b(this._nativePtr.ToPointer(), 128ul);
+                this._nativePtr = IntPtr.Zero;
+            }
+        }
+    }
+}

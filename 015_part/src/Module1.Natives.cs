@@ -1,0 +1,95 @@
+using System;
+using System.Runtime.InteropServices;
+
+// The native half's destructors and copies. Native blocks come from Marshal.AllocHGlobal; a std::vector is
+// three pointers (first, last, end of storage); a std::exception is its vtable slot and its what-text data
+// (text pointer, owns-text flag).
+internal static unsafe class Module1
+{
+    // Sized delete.
+    internal static void b(void* block, ulong size)
+    {
+        Marshal.FreeHGlobal((IntPtr)block);
+    }
+
+    // delete.
+    internal static void a(void* block)
+    {
+        Marshal.FreeHGlobal((IntPtr)block);
+    }
+
+    // ~CSF: its point cloud is the first member; the Params and index hold nothing.
+    internal static void a(NativeCsfHandle* csf)
+    {
+        a((NativeCacheRecord*)csf);
+    }
+
+    // ~PointCloud: the vector of points gives back its storage.
+    internal static void a(NativeCacheRecord* cloud)
+    {
+        ReleaseVector(cloud);
+    }
+
+    // ~Cloth: the particles vector (at 16) and the height values vector (at 96).
+    internal static void a(ClothNativeState* cloth)
+    {
+        ReleaseVector((byte*)cloth + 16);
+        ReleaseVector((byte*)cloth + 96);
+    }
+
+    private static void ReleaseVector(void* vector)
+    {
+        a(*(void**)vector);
+        ((long*)vector)[0] = ((long*)vector)[1] = ((long*)vector)[2] = 0;
+    }
+
+    // Exception data copy: an owned text is duplicated, a borrowed one shared.
+    internal static void a(void* target, void* source)
+    {
+        sbyte* text = *(sbyte**)source;
+        bool owns = ((byte*)source)[8] != 0 && text != null;
+        if (owns)
+        {
+            int length = 0;
+            while (text[length] != 0)
+            {
+                length++;
+            }
+            sbyte* copy = (sbyte*)Marshal.AllocHGlobal(length + 1);
+            Buffer.MemoryCopy(text, copy, length + 1, length + 1);
+            text = copy;
+        }
+        *(sbyte**)target = text;
+        ((byte*)target)[8] = owns ? (byte)1 : (byte)0;
+    }
+
+    // Exception data destroy: an owned text is freed.
+    internal static void c(void* data)
+    {
+        if (((byte*)data)[8] != 0)
+        {
+            a(*(void**)data);
+        }
+        *(void**)data = null;
+        ((byte*)data)[8] = 0;
+    }
+
+    internal static void a(NativeRecord24A* target, NativeRecord24A* source) { CopyException(target, source); }
+
+    internal static void d(NativeRecord24A* target) { c((byte*)target + 8); }
+
+    internal static void a(NativeRecord24B* target, NativeRecord24B* source) { CopyException(target, source); }
+
+    internal static void a(NativeRecord24B* target) { c((byte*)target + 8); }
+
+    internal static void a(NativeRecord24C* target, NativeRecord24C* source) { CopyException(target, source); }
+
+    internal static void a(NativeRecord24C* target) { c((byte*)target + 8); }
+
+    // Exception copy constructor: same vtable slot, copied what-text data.
+    private static void CopyException(void* target, void* source)
+    {
+        *(void**)target = *(void**)source;
+        a((byte*)target + 8, (byte*)source + 8);
+    }
+}
