@@ -6,15 +6,15 @@ internal partial class Module1
 {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* ReleaseMemory(ulong memory);
+    internal static unsafe partial void* ReleaseMemory(ulong memory);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeMemory(void* memory);
+    internal static unsafe partial void FreeMemory(void* memory);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* AllocateMemory(ulong size);
+    internal static unsafe partial void* AllocateMemory(ulong size);
 
     internal static void SetGlobalFlag()
     {
