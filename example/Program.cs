@@ -11,6 +11,8 @@ static class Program
 	{
 		LibFileUtilsExample();
 		ElroViaExample();
+		ClothSimulationFilterExample.Run();
+		LibE57Example.Run();
 	}
 
 	// 001 LibFileUtils: can a file be opened for reading or writing?
