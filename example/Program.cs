@@ -13,7 +13,9 @@ static class Program
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
+		ClothSimulationFilterExample.Run();
 		ElroViaExample();
+		LibE57Example.Run();
 		ReCapLibExample.Run();
 		RDBLibExample.Run();
 	}
