@@ -11,6 +11,7 @@ static class Program
 	{
 		LibFileUtilsExample();
 		ElroViaExample();
+		GridsExample.Run();
 	}
 
 	// 001 LibFileUtils: can a file be opened for reading or writing?

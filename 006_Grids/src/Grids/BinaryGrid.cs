@@ -113,6 +113,7 @@ namespace Wellemex.Wrappers.Grids
         //
         public unsafe BinaryGrid() 
         {
+            if (this is UndoableBinaryGrid) return; // it builds its own native grid
             unsafe
             {
                 BinaryGridNative* nativePtr = (BinaryGridNative*)Module1.NativeNew(1176);

@@ -1,6 +1,6 @@
 namespace Wellemex.Wrappers.Grids.Conditionals
 {
-    public class CallbackCheck : IGridCheck
+    public partial class CallbackCheck : IGridCheck
     {
         protected GridCheckGetValueDelegate _callback;
     }
