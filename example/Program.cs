@@ -10,6 +10,7 @@ static class Program
 	static void Main()
 	{
 		LibFileUtilsExample();
+		GridsExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
