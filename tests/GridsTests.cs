@@ -104,6 +104,12 @@ public class GridsTests
 		using (var other = Grid(4, 2, (i, j) => 7))
 		{
 			Assert.False(g.SetHeight(5, 0, 1));
+			using (var empty = new BinaryGrid())
+			{
+				Assert.False(empty.SetHeight(0, 0, 1));
+				Assert.False(empty.RoundedOrigin());
+				Assert.Equal(0, OriginX(empty));
+			}
 			g.ScaleHeights(10);
 			g.OffsetHeight(1);
 			Assert.Equal(21, Z(g, 2, 0));

@@ -36,6 +36,15 @@ public class ImagingBTests
 			Assert.Equal(10.0, converter.RegionPixelSizeX());
 			Assert.Equal(2.0, converter.RegionPixelSizeY());
 		}
+		using (var converter = new PyramidImageConverter())
+		{
+			// a 1000 px target fills two blocks of 500 exactly: 2 levels, however the scale rounds
+			Assert.True(converter.SetBlockSize(500));
+			Assert.True(converter.SelectRegion(0, 0, 1001, 1001));
+			Assert.True(converter.SetTargetResolution(1000, 1000));
+			Assert.Equal(2u, converter.EstimatedLevelCount());
+			Assert.Equal(2u, converter.RealLevelCount());
+		}
 	}
 
 	[Fact]

@@ -73,7 +73,9 @@ public class RDBLibTests
 		var missing = new RDBLibReader();
 		Assert.False(missing.Open(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())));
 		var never = new RDBLibReader();
-		foreach (RDBLibReader reader in new[] { missing, never })
+		var shortLine = new RDBLibReader();
+		Assert.False(shortLine.Open(WriteCloud("xyz rgb intensity class", "1 2 3 4 5 6 7 8", "1 2 3")));
+		foreach (RDBLibReader reader in new[] { missing, never, shortLine })
 		{
 			double[] coords = new double[3], intensities = null, times = null;
 			byte[] colors = null, categories = null;

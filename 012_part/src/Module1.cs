@@ -204,9 +204,16 @@ internal static unsafe class Module1
 	internal static uint j(NativeConverter* converter)
 	{
 		ConverterState state = State<ConverterState>(converter);
-		double width = Math.Ceiling(state.RegionWidth / state.ScaleX);
-		double height = Math.Ceiling(state.RegionHeight / state.ScaleY);
+		double width = OutputSize(state.RegionWidth, state.ScaleX);
+		double height = OutputSize(state.RegionHeight, state.ScaleY);
 		return LevelCount((uint)Math.Max(width, height), state.BlockSize);
+	}
+
+	// output pixels for a region side at a scale: a size that SetTargetResolution gave comes back whole, not just above it
+	private static double OutputSize(uint region, double scale)
+	{
+		double size = region / scale;
+		return Math.Abs(size - Math.Round(size)) <= 1e-9 * size ? Math.Round(size) : Math.Ceiling(size);
 	}
 
 	// RealLevelCount: the level count set, else the estimated one

@@ -16,7 +16,7 @@ namespace riegl.rdb
 		private readonly List<double[]> points = new List<double[]>();
 		private int next;
 
-		// Reads the file; throws FileNotFoundException when it is missing.
+		// Reads the file; throws FileNotFoundException when it is missing, InvalidDataException on a short point line.
 		public Pointcloud(string path)
 		{
 			string[] lines = File.ReadAllLines(path);
@@ -31,6 +31,10 @@ namespace riegl.rdb
 			foreach (string line in lines.Skip(1).Where(l => l.Trim().Length > 0))
 			{
 				points.Add(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray());
+				if (points[points.Count - 1].Length < columns.Count)
+				{
+					throw new InvalidDataException("a point with fewer values than the header names: " + line);
+				}
 			}
 		}
 

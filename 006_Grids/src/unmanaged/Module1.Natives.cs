@@ -187,7 +187,7 @@ internal partial class Module1
 	{
 		GridHead* g = (GridHead*)grid;
 		double ox = Math.Round(g->OX / g->DX) * g->DX, oy = Math.Round(g->OY / g->DY) * g->DY;
-		if (Math.Abs(ox - g->OX) < 1e-9 && Math.Abs(oy - g->OY) < 1e-9) return false;
+		if (double.IsNaN(ox) || double.IsNaN(oy) || (Math.Abs(ox - g->OX) < 1e-9 && Math.Abs(oy - g->OY) < 1e-9)) return false;
 		Begin(g, 0, 0, g->W, g->H);
 		Reshape(g, g, ox, oy, g->DX, g->DY, g->W, g->H, null);
 		End(g, 0, 0, g->W, g->H);
@@ -297,7 +297,7 @@ internal partial class Module1
 	{
 		GridHead* g = (GridHead*)grid;
 		double i = Math.Round((x - g->OX) / g->DX), j = Math.Round((y - g->OY) / g->DY);
-		if (i < 0 || j < 0 || i >= g->W || j >= g->H) return false;
+		if (!(i >= 0 && j >= 0 && i < g->W && j < g->H)) return false;
 		Begin(g, (uint)i, (uint)j, 1, 1);
 		g->Z[(uint)j * g->W + (uint)i] = value;
 		End(g, (uint)i, (uint)j, 1, 1);
