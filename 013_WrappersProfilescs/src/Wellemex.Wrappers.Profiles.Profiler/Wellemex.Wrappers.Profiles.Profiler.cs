@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 
-internal class Module1
+internal partial class Module1
 {
     internal static unsafe void* AllocateGcHandle(object target)
     {
