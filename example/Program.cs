@@ -10,6 +10,7 @@ static class Program
 	static void Main()
 	{
 		LibFileUtilsExample();
+		CurlingExample.Run();
 		GridsExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();

@@ -2,7 +2,7 @@ using System;
 
 namespace Wellemex.Wrappers.Curling
 {
-    public unsafe class CurlingConfig:IDisposable
+    public unsafe partial class CurlingConfig:IDisposable
     {
         private IntPtr _NativePtr;
         public IntPtr GetNativePtr()

@@ -7,7 +7,7 @@ namespace Wellemex.Wrappers.Curling
     /// Smaller values make the level curves more detailed,
     /// larger values make the curves less detailed (smoother).
     /// </summary>
-    public unsafe class SmoothConfig:IDisposable
+    public unsafe partial class SmoothConfig:IDisposable
     {
         private IntPtr _NativePtr;
         public IntPtr GetNativePtr()

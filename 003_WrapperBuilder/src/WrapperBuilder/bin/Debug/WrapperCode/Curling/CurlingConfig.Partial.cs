@@ -1,0 +1,12 @@
+using System;
+
+namespace Wellemex.Wrappers.Curling
+{
+    public unsafe partial class CurlingConfig
+    {
+        public CurlingConfig()
+        {
+            _NativePtr = (IntPtr)Module1.a(56ul);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Wellemex.Wrappers.Curling
+{
+    public unsafe partial class SmoothConfig
+    {
+        public SmoothConfig()
+        {
+            _NativePtr = (IntPtr)Module1.a(16ul);
+        }
+    }
+}
