@@ -11,6 +11,7 @@ static class Program
 	{
 		LibFileUtilsExample();
 		CurlingExample.Run();
+		Am3Example.Run();
 		GridsExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();

@@ -33,6 +33,7 @@ namespace Wellemex.Wrappers.Formats.AM3
             IntPtr matptr = x.GetNativePtr();
             if( MelreNix.Am3Reader_Material( _nativePtr.ToPointer(), i, matptr.ToPointer() ) )
                 return x;
+            x.Dispose();
             return null;
         }
 
@@ -43,10 +44,11 @@ namespace Wellemex.Wrappers.Formats.AM3
 
 		unsafe public ModelHeader Model(uint i)
 		{
-			ModelHeader m = new ModelHeader( IntPtr.Zero, false );
+			ModelHeader m = new ModelHeader();
 			IntPtr mdlptr = m.GetNativePtr();
             if( MelreNix.Am3Reader_Model( _nativePtr.ToPointer(), i, mdlptr.ToPointer() ) )
                 return m;
+			m.Dispose();
 			return null;
 		}
 

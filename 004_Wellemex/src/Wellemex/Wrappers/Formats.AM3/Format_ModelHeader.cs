@@ -2,7 +2,7 @@ using System;
 
 namespace Wellemex.Wrappers.Formats.AM3
 {
-	public class ModelHeader : IDisposable
+	public partial class ModelHeader : IDisposable
     {
         protected IntPtr _nativePtr;
         protected bool _isPtrOwner;

@@ -2,7 +2,7 @@ using System;
 
 namespace Wellemex.Wrappers.Formats.AM3
 {
-	public class ModelMaterial : IDisposable
+	public partial class ModelMaterial : IDisposable
 	{
 		protected ModelTexture _texture;
 

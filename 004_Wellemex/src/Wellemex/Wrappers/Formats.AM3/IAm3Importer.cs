@@ -1,13 +1,13 @@
 using System;
 using System.Linq;
-using Wellemex.Wrappers.IO.ProgressIndicator;
+using Wellemex.Wrappers.IO;
 
 namespace Wellemex.Wrappers.Formats.AM3
 {
     /// <summary>
     /// Derive from this class to provide an import module for the AM3 format
     /// </summary>
-    public abstract class WrappedAm3Importer : IAm3Importer, IDisposable
+    public abstract partial class WrappedAm3Importer : IAm3Importer, IDisposable
     {
 
         protected IntPtr _nativePtr;
