@@ -11,6 +11,8 @@ static class Program
 	{
 		LibFileUtilsExample();
 		AlignmentsExample.Run();
+		CurlingExample.Run();
+		Am3Example.Run();
 		GridsExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
