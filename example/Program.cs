@@ -11,6 +11,7 @@ static class Program
 	{
 		LibFileUtilsExample();
 		GridsExample.Run();
+		ExtendedGridExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();

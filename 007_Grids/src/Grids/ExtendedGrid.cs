@@ -4,7 +4,7 @@ namespace Wellemex.Wrappers.Grids
 {
 	public class ExtendedGrid : BinaryGrid
 	{
-		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
+		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, double lastX, double lastY) : base(IntPtr.Zero)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace Wellemex.Wrappers.Grids
             }
         }
 
-		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, uint width, uint height)
+		public unsafe ExtendedGrid(double originX, double originY, double deltaX, double deltaY, uint width, uint height) : base(IntPtr.Zero)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace Wellemex.Wrappers.Grids
             }
         }
 
-        public ExtendedGrid(IntPtr ptr)
+        public ExtendedGrid(IntPtr ptr) : base(ptr)
 		{
 			try
 			{
@@ -74,7 +74,7 @@ namespace Wellemex.Wrappers.Grids
 			}
 		}
 
-        public unsafe ExtendedGrid()
+        public unsafe ExtendedGrid() : base(IntPtr.Zero)
         {
             try
             {
