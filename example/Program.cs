@@ -12,6 +12,7 @@ static class Program
 		LibFileUtilsExample();
 		GridsExample.Run();
 		ExtendedGridExample.Run();
+		PyramidGridExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
