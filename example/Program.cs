@@ -14,6 +14,8 @@ static class Program
 		CurlingExample.Run();
 		Am3Example.Run();
 		GridsExample.Run();
+		ExtendedGridExample.Run();
+		PyramidGridExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
