@@ -11,6 +11,7 @@ static class Program
 	{
 		LibFileUtilsExample();
 		GridsExample.Run();
+		Surface2GridExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();

@@ -38,7 +38,7 @@ namespace Wellemex.Wrappers.Grids
          }
          else
          {
-            IntPtr naPInProgressIndicator = progressIndicator.GetNativePtr();
+            IntPtr naPInProgressIndicator = progressIndicator != null ? progressIndicator.GetNativePtr() : IntPtr.Zero;
             IntPtr naPInSurface = surf.GetNativePtr();
             IntPtr naPInOutGrid = grid.GetNativePtr();
             retVal = NativeGrids.SetGridHeightsFromSurface(
@@ -97,7 +97,7 @@ namespace Wellemex.Wrappers.Grids
       public static unsafe BinaryGrid ConvertSurface2Grid(Surface surf, Double cellSize, ProgressIndicator progressIndicator)
       {
          BinaryGrid retGrid = new BinaryGrid();
-         IntPtr naPInProgressIndicator = progressIndicator.GetNativePtr();
+         IntPtr naPInProgressIndicator = progressIndicator != null ? progressIndicator.GetNativePtr() : IntPtr.Zero;
          IntPtr naPInSurface = surf.GetNativePtr();
          IntPtr naPOutGrid = retGrid.GetNativePtr();
 
