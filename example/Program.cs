@@ -15,6 +15,7 @@ static class Program
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
+		VolumesExample.Run();
 		ClothSimulationFilterExample.Run();
 		ElroViaExample();
 		LibE57Example.Run();

@@ -2,7 +2,7 @@ using System;
 
 namespace Wellemex.Wrappers.Volumes
 {
-    public class VolumeDiffOutputData : IDisposable
+    public partial class VolumeDiffOutputData : IDisposable
     {
         public double TopsoilVol
         {

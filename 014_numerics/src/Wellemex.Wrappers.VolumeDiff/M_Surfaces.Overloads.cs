@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.InteropServices;
+using Wellemex.Wrappers.Grids;
+using Wellemex.Wrappers.IO;
+using Wellemex.Wrappers.Surfaces;
+
+namespace Wellemex.Wrappers.Volumes
+{
+    public static partial class Surfaces
+    {
+        // Both surfaces become grids on one lattice (surf1's bounds at the configuration's cell size, offset 16), then
+        // the grids' difference. Null when a surface is missing or the two share no cell.
+        unsafe public static VolumeDiffOutputData VolumeDiffSurfaces(VolumeDiffCalcConfig config, Surface surf1, Surface surf2,
+            ResultGrid resultGrid, ProgressIndicator progressIndicator)
+        {
+            if (config == null || surf1 == null || surf2 == null)
+                return (null);
+            double cellSize = ((double*)config.GetNativePtr().ToPointer())[2];
+            using (BinaryGrid grid1 = Surface2Grid.ConvertSurface2Grid(surf1, cellSize, progressIndicator))
+            {
+                if (grid1 == null)
+                    return (null);
+                GridHead* g = (GridHead*)grid1.GetNativePtr().ToPointer();
+                using (BinaryGrid grid2 = new BinaryGrid(g->OX, g->OY, g->DX, g->DY, g->W, g->H))
+                {
+                    if (!Surface2Grid.SetGridHeightsFromSurface(grid2, surf2, progressIndicator))
+                        return (null);
+                    return BinaryGrids.VolumeDiffBinaryGrids(config, grid1, grid2, resultGrid, progressIndicator);
+                }
+            }
+        }
+
+        // The surfaces from two surface files (009's Surface.Load); null when one is missing or unreadable.
+        public static VolumeDiffOutputData VolumeDiffSurfaces(VolumeDiffCalcConfig config, String surf1Filepath, String surf2Filepath,
+            ResultGrid resultGrid, ProgressIndicator progressIndicator)
+        {
+            Surface surf1 = null, surf2 = null;
+            try
+            {
+                surf1 = Surface.Load(surf1Filepath);
+                surf2 = Surface.Load(surf2Filepath);
+                return VolumeDiffSurfaces(config, surf1, surf2, resultGrid, progressIndicator);
+            }
+            catch (Exception e) when (VolumeFiles.IsFileError(e))
+            {
+                return (null);
+            }
+            finally
+            {
+                surf1?.Dispose();
+                surf2?.Dispose();
+            }
+        }
+    }
+}

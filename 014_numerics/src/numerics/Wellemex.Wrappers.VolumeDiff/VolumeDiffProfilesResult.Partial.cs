@@ -1,0 +1,15 @@
+using System;
+
+namespace Wellemex.Wrappers.Volumes
+{
+    public partial class VolumeDiffProfilesResult
+    {
+        unsafe private void Destructor()
+        {
+            if (_nativePtr == IntPtr.Zero) return;
+            Module1.Destruct((ProfileResultNative*)_nativePtr.ToPointer());
+            Module1.b(_nativePtr.ToPointer(), 216ul);
+            _nativePtr = IntPtr.Zero;
+        }
+    }
+}
