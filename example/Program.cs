@@ -16,9 +16,11 @@ static class Program
 		GridsExample.Run();
 		ExtendedGridExample.Run();
 		PyramidGridExample.Run();
+		Surface2GridExample.Run();
 		BimExample.Run();
 		ImagingAExample.Run();
 		ImagingBExample.Run();
+		VolumesExample.Run();
 		ClothSimulationFilterExample.Run();
 		ElroViaExample();
 		LibE57Example.Run();
