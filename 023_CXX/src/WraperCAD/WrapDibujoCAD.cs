@@ -83,6 +83,7 @@ namespace WraperCAD
                 }
             }
             this.mEditor = editor;
+            this.registraReactores();
         }
 
         public void setActualiza(ActualizaDelegate actualizacion)
@@ -180,6 +181,7 @@ namespace WraperCAD
             {
                 this.creaWrapperSalidaTexto();
             }
+            this.registraReactores();
         }
 
         public void setReactorEdicion(EdicionEntidadesDelegate reactor)

@@ -4,10 +4,9 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using cad;
-using j;
 using std;
 
-internal class Module1
+internal partial class Module1
 {
 	[FixedAddressValueType]
 	internal static int ActiveCount;
@@ -59,7 +58,6 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal extern static void _invalid_parameter_noinfo_noreturn();
 
 	[SuppressUnmanagedCodeSecurity]
@@ -96,21 +94,21 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Dibujo* CreateDrawing(Dibujo* drawing);
+	internal unsafe static partial Dibujo* CreateDrawing(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CopyDrawing(Dibujo* drawing, Dibujo* source);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsDrawingEmpty(Dibujo* drawing);
+	internal unsafe static partial void CopyDrawing(Dibujo* drawing, Dibujo* source);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsDrawingModified(Dibujo* drawing);
+	internal unsafe static partial bool IsDrawingEmpty(Dibujo* drawing);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsDrawingModified(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -138,11 +136,11 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsDrawingSaved(Dibujo* drawing);
+	internal unsafe static partial bool IsDrawingSaved(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetDrawingScreenRefresh(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool enabled, PantallaCAD* screen);
+	internal unsafe static partial void SetDrawingScreenRefresh(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool enabled, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -176,7 +174,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetDrawingVersion(Dibujo* drawing);
+	internal unsafe static partial int GetDrawingVersion(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -204,15 +202,15 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen);
+	internal unsafe static partial void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen);
+	internal unsafe static partial void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int CountDrawingEntities(Dibujo* drawing);
+	internal unsafe static partial int CountDrawingEntities(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -233,7 +231,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetDrawingUnits(Dibujo* drawing);
+	internal unsafe static partial int GetDrawingUnits(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -258,15 +256,15 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetDrawingCurrentLayer(Dibujo* drawing, short layer);
+	internal unsafe static partial void SetDrawingCurrentLayer(Dibujo* drawing, short layer);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetDrawingCurrentLayer(Dibujo* drawing);
+	internal unsafe static partial int GetDrawingCurrentLayer(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetDrawingEntityHandle(Dibujo* drawing, int index);
+	internal unsafe static partial sbyte* GetDrawingEntityHandle(Dibujo* drawing, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -289,15 +287,15 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern uint GetDrawingFlags(Dibujo* drawing);
+	internal unsafe static partial uint GetDrawingFlags(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ResetDrawing(Dibujo* drawing);
+	internal unsafe static partial void ResetDrawing(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingFlag(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool value, int flag);
+	internal unsafe static partial void SetDrawingFlag(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool value, int flag);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -306,24 +304,24 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity);
+	internal unsafe static partial bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool AddDrawingEntity(Dibujo* drawing, Entidad* entity, [MarshalAs(UnmanagedType.U1)] bool redraw);
+	internal unsafe static partial bool AddDrawingEntity(Dibujo* drawing, long entity, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void RemoveDrawingEntity(Dibujo* drawing, Entidad* entity);
+	internal unsafe static partial void RemoveDrawingEntity(Dibujo* drawing, long entity);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SelectDrawingEntity(Dibujo* drawing, Entidad* entity);
+	internal unsafe static partial void SelectDrawingEntity(Dibujo* drawing, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void ClearDrawingSelection(Dibujo* drawing);
+	internal unsafe static partial void ClearDrawingSelection(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -366,12 +364,12 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool DrawingHasEntityType(Dibujo* drawing, int type);
+	internal unsafe static partial bool DrawingHasEntityType(Dibujo* drawing, int type);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool DrawingHasEntityFlag(Dibujo* drawing, uint flag);
+	internal unsafe static partial bool DrawingHasEntityFlag(Dibujo* drawing, uint flag);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -389,20 +387,20 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void RefreshDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
+	internal unsafe static partial void RefreshDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void RedrawDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
+	internal unsafe static partial void RedrawDrawingScreen(Dibujo* drawing, PantallaCAD* screen);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ZoomDrawingExtents(Dibujo* drawing, PantallaCAD* screen);
+	internal unsafe static partial void ZoomDrawingExtents(Dibujo* drawing, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsDrawingScreenAttached(Dibujo* drawing, PantallaCAD* screen);
+	internal unsafe static partial bool IsDrawingScreenAttached(Dibujo* drawing, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -410,7 +408,7 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void UpdateDrawingSelection(Dibujo* drawing);
+	internal unsafe static partial void UpdateDrawingSelection(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -422,7 +420,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType);
+	internal unsafe static partial Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -430,7 +428,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern long GetDrawingNextId(Dibujo* drawing);
+	internal unsafe static partial long GetDrawingNextId(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -442,7 +440,7 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern Polilinea* SetPolylineVertexArray(Polilinea* polyline, int count, double* coordinates);
+	internal unsafe static partial Polilinea* SetPolylineVertexArray(Polilinea* polyline, int count, double* coordinates);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -660,7 +658,7 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern Cara3D* SetFace3DVertices(Cara3D* face, int count, double* coordinates);
+	internal unsafe static partial Cara3D* SetFace3DVertices(Cara3D* face, int count, double* coordinates);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -692,7 +690,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Punto* CreatePoint3D(Punto* point, double x, double y, double z, int color);
+	internal unsafe static partial Punto* CreatePoint3D(Punto* point, double x, double y, double z, int color);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -700,7 +698,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Configuracion* CreateConfiguration();
+	internal unsafe static partial Configuracion* CreateConfiguration();
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -712,65 +710,65 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element, int value);
+	internal unsafe static partial void SetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element, int value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element);
+	internal unsafe static partial int GetConfigElementValue(Configuracion* config, Configuracion.valor_elemento element);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Poligono* SetPolygonVertices(Poligono* polygon, int count, double* coordinates);
+	internal unsafe static partial Poligono* SetPolygonVertices(Poligono* polygon, int count, double* coordinates);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern EditorDibujo* CreateDrawingEditor(EditorDibujo* editor, Dibujo* drawing, PantallaCAD* screen);
+	internal unsafe static partial EditorDibujo* CreateDrawingEditor(EditorDibujo* editor, Dibujo* drawing, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void CloseDrawingEditor(EditorDibujo* editor);
+	internal unsafe static partial void CloseDrawingEditor(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetEditorScreenMode(EditorDibujo* editor, PantallaCAD* screen, [MarshalAs(UnmanagedType.U1)] bool enabled);
+	internal unsafe static partial void SetEditorScreenMode(EditorDibujo* editor, PantallaCAD* screen, [MarshalAs(UnmanagedType.U1)] bool enabled);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetEditorOptions(EditorDibujo* editor, int options, [MarshalAs(UnmanagedType.U1)] bool snap, [MarshalAs(UnmanagedType.U1)] bool grid, [MarshalAs(UnmanagedType.U1)] bool ortho);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorActive(EditorDibujo* editor);
+	internal unsafe static partial void SetEditorOptions(EditorDibujo* editor, int options, [MarshalAs(UnmanagedType.U1)] bool snap, [MarshalAs(UnmanagedType.U1)] bool grid, [MarshalAs(UnmanagedType.U1)] bool ortho);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorDirty(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorActive(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void UndoEditorAction(EditorDibujo* editor);
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorDirty(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void RedoEditorAction(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void BeginEditorTransaction(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CommitEditorTransaction(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CancelEditorTransaction(EditorDibujo* editor);
+	internal unsafe static partial void UndoEditorAction(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, [MarshalAs(UnmanagedType.U1)] bool value);
+	internal unsafe static partial void RedoEditorAction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial void BeginEditorTransaction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial void CommitEditorTransaction(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial void CancelEditorTransaction(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static partial void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, [MarshalAs(UnmanagedType.U1)] bool value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -815,17 +813,17 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorModeActive(EditorDibujo* editor, int mode);
+	internal unsafe static partial bool IsEditorModeActive(EditorDibujo* editor, int mode);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SetEditorFlags(EditorDibujo* editor, uint flags);
+	internal unsafe static partial bool SetEditorFlags(EditorDibujo* editor, uint flags);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity);
+	internal unsafe static partial bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -850,7 +848,7 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool PickEditorPoint(EditorDibujo* editor, Coordinates* result, sbyte* prompt, cursor_t* cursor, [MarshalAs(UnmanagedType.U1)] bool allowEmpty);
+	internal unsafe static partial bool PickEditorPoint(EditorDibujo* editor, Coordinates* result, sbyte* prompt, cursor_t* cursor, [MarshalAs(UnmanagedType.U1)] bool allowEmpty);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -859,7 +857,7 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern cursor_t* GetEditorCursor(EditorDibujo* editor, cursor_t* result);
+	internal unsafe static partial cursor_t* GetEditorCursor(EditorDibujo* editor, cursor_t* result);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -896,17 +894,17 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ClearEditorSelection(EditorDibujo* editor);
+	internal unsafe static partial void ClearEditorSelection(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorSelectionEmpty(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorSelectionEmpty(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorReadOnly(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorReadOnly(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -915,7 +913,7 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void ResetEditor(EditorDibujo* editor);
+	internal unsafe static partial void ResetEditor(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -927,15 +925,15 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorState(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorState(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorMode(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorMode(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int SetEditorRedraw(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool redraw, [MarshalAs(UnmanagedType.U1)] bool refresh);
+	internal unsafe static partial int SetEditorRedraw(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool redraw, [MarshalAs(UnmanagedType.U1)] bool refresh);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -944,63 +942,63 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool AddEditorPolyline(EditorDibujo* editor, Polilinea* polyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+	internal unsafe static partial bool AddEditorPolyline(EditorDibujo* editor, long polyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool ReplaceEditorPolyline(EditorDibujo* editor, Polilinea* oldPolyline, Polilinea* newPolyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+	internal unsafe static partial bool ReplaceEditorPolyline(EditorDibujo* editor, long oldPolyline, long newPolyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int CountEditorPolylines(EditorDibujo* editor);
+	internal unsafe static partial int CountEditorPolylines(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorEntityCount(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorEntityCount(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorLayerCount(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorLayerCount(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorStyleCount(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorStyleCount(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorMaterialCount(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorChanged(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorMaterialCount(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool CanEditorUndo(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorChanged(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool CanEditorUndo(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool CanEditorRedo(EditorDibujo* editor);
+	internal unsafe static partial bool CanEditorRedo(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorLastError(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorLastError(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorVersion(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorVersion(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorSelectionCount(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorSelectionCount(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorPickCount(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorPickCount(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1008,134 +1006,134 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorCommandIndex(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorCommandIndex(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorHistorySize(EditorDibujo* editor);
+	internal unsafe static partial int GetEditorHistorySize(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int SetEditorPosition(EditorDibujo* editor, double x, double y, double z);
+	internal unsafe static partial int SetEditorPosition(EditorDibujo* editor, double x, double y, double z);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorZoomLevel(EditorDibujo* editor);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool InsertEditorEntity(EditorDibujo* editor, Entidad* entity, int layer, [MarshalAs(UnmanagedType.U1)] bool select, [MarshalAs(UnmanagedType.U1)] bool redraw);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorPolylineClosed(EditorDibujo* editor, Polilinea* polyline);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorDrawing(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SetEditorPolylineIndex(EditorDibujo* editor, Polilinea* polyline, int index);
+	internal unsafe static partial int GetEditorZoomLevel(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool RemoveEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool MoveEditorPolyline(EditorDibujo* editor, Polilinea* polyline, int offset);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SelectEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
+	internal unsafe static partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, [MarshalAs(UnmanagedType.U1)] bool select, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool DeselectEditorPolyline(EditorDibujo* editor, Polilinea* polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorPolylineSelected(EditorDibujo* editor, Polilinea* polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorIdle(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorPolylineClosed(EditorDibujo* editor, long polyline);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SetEditorBusy(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool busy);
+	internal unsafe static partial bool IsEditorDrawing(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SetEditorTool(EditorDibujo* editor, int tool);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool HasEditorSelection(EditorDibujo* editor);
+	internal unsafe static partial bool SetEditorPolylineIndex(EditorDibujo* editor, long polyline, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorInsertMode(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorSnapEnabled(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorGridVisible(EditorDibujo* editor);
+	internal unsafe static partial bool RemoveEditorPolyline(EditorDibujo* editor, long polyline);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorOrthoMode(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorPolarMode(EditorDibujo* editor);
+	internal unsafe static partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorOsnapEnabled(EditorDibujo* editor);
+	internal unsafe static partial bool SelectEditorPolyline(EditorDibujo* editor, long polyline);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorDynamicInput(EditorDibujo* editor);
+	internal unsafe static partial bool DeselectEditorPolyline(EditorDibujo* editor, long polyline);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorLocked(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorPolylineSelected(EditorDibujo* editor, long polyline);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorIdle(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorInitialized(EditorDibujo* editor);
+	internal unsafe static partial bool SetEditorBusy(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool busy);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorValid(EditorDibujo* editor);
+	internal unsafe static partial bool SetEditorTool(EditorDibujo* editor, int tool);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool HasEditorSelection(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorInsertMode(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorSnapEnabled(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorGridVisible(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorOrthoMode(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorPolarMode(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorOsnapEnabled(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorDynamicInput(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorLocked(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorInitialized(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorValid(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1144,19 +1142,19 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern double GetEditorScale(EditorDibujo* editor);
+	internal unsafe static partial double GetEditorScale(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern double GetEditorRotation(EditorDibujo* editor);
+	internal unsafe static partial double GetEditorRotation(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern double GetEditorTolerance(EditorDibujo* editor);
+	internal unsafe static partial double GetEditorTolerance(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ResetEditorView(EditorDibujo* editor);
+	internal unsafe static partial void ResetEditorView(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1165,7 +1163,7 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorEmpty(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorEmpty(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1184,11 +1182,11 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetEditorEntityFlags(EditorDibujo* editor, Entidad* entity, uint setFlags, uint clearFlags);
+	internal unsafe static partial void SetEditorEntityFlags(EditorDibujo* editor, long entity, uint setFlags, uint clearFlags);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SelectEditorEntity(EditorDibujo* editor, Entidad* entity);
+	internal unsafe static partial void SelectEditorEntity(EditorDibujo* editor, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1198,71 +1196,71 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool HasEditorPendingChanges(EditorDibujo* editor);
+	internal unsafe static partial bool HasEditorPendingChanges(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetEditorScale(EditorDibujo* editor, double scale);
+	internal unsafe static partial void SetEditorScale(EditorDibujo* editor, double scale);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetEditorViewport(EditorDibujo* editor, double minX, double minY, double minZ, double maxX, double maxY, double maxZ);
+	internal unsafe static partial void SetEditorViewport(EditorDibujo* editor, double minX, double minY, double minZ, double maxX, double maxY, double maxZ);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetEditorGridSize(EditorDibujo* editor, int x, int y, int width, int height);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorReady(EditorDibujo* editor);
+	internal unsafe static partial void SetEditorGridSize(EditorDibujo* editor, int x, int y, int width, int height);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorSaved(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorEntitySelected(EditorDibujo* editor, Entidad* entity);
+	internal unsafe static partial bool IsEditorReady(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorAnySelected(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorSaved(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorMultiSelect(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorSnapping(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorTracking(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorEntitySelected(EditorDibujo* editor, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorDragging(EditorDibujo* editor);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorEntityIndex(EditorDibujo* editor, long id);
+	internal unsafe static partial bool IsEditorAnySelected(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetEditorEntityName(EditorDibujo* editor, long id, int index);
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorMultiSelect(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorSnapping(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorTracking(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern int GetEditorEntityType(EditorDibujo* editor, long id, int index);
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool IsEditorDragging(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static partial int GetEditorEntityIndex(EditorDibujo* editor, long id);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial sbyte* GetEditorEntityName(EditorDibujo* editor, long id, int index);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
+	internal unsafe static partial int GetEditorEntityType(EditorDibujo* editor, long id, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1299,11 +1297,11 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorEntityValue(EditorDibujo* editor, long id, int group, int index);
+	internal unsafe static partial int GetEditorEntityValue(EditorDibujo* editor, long id, int group, int index);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetEditorEntityLabel(EditorDibujo* editor, long id, int group, int index, int item);
+	internal unsafe static partial sbyte* GetEditorEntityLabel(EditorDibujo* editor, long id, int group, int index, int item);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1311,11 +1309,11 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetEditorEntityIndex(EditorDibujo* editor, long id, int group, int index, int value);
+	internal unsafe static partial void SetEditorEntityIndex(EditorDibujo* editor, long id, int group, int index, int value);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int CountEditorEntityItems(EditorDibujo* editor, long id, int group, int index);
+	internal unsafe static partial int CountEditorEntityItems(EditorDibujo* editor, long id, int group, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1328,7 +1326,7 @@ internal class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsEditorEntityReady(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorEntityReady(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1385,10 +1383,8 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal extern static int __CxxQueryExceptionSize();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
@@ -1398,21 +1394,17 @@ internal class Module1
 	internal unsafe static extern void* AllocateBlock(ulong size);
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static int __CxxDetectRethrow(void* exceptionPointers);
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void __CxxUnregisterExceptionObject(void* storage, int rethrow);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal unsafe extern static int __CxxExceptionFilter(void* exceptionObject, void* catchType, int flags, void* buildObject);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void* __RTDynamicCast(void* instance, int offset, void* sourceType, void* targetType, int isReference);
@@ -1427,59 +1419,50 @@ internal class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal extern static float sqrtf(float value);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void __ExceptionPtrDestroy(void* exceptionPtr);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void delete(void* block, ulong size);
+	internal unsafe static partial void delete(void* block, ulong size);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void delete(void* block);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	internal unsafe extern static void __std_exception_copy(__std_exception_data* source, __std_exception_data* destination);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void ccb(sbyte* message);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	internal unsafe extern static void ccc(sbyte* message);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal extern static void ccd();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void __ExceptionPtrCopy(void* destination, void* source);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void* @new(ulong size);
+	internal unsafe static partial void* @new(ulong size);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	internal unsafe extern static int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal unsafe extern static void* memmove(void* destination, void* source, ulong count);
 
 	[SuppressUnmanagedCodeSecurity]
@@ -1491,7 +1474,6 @@ internal class Module1
 	internal unsafe static extern void FreeMemory(void* block);
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static void __std_exception_destroy(__std_exception_data* data);
 
@@ -1501,30 +1483,25 @@ internal class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal extern static void _cexit();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal extern static void Sleep(uint milliseconds);
 
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	internal extern static void abort();
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	internal unsafe static extern void __security_init_cookie();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe extern static int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, ExactSpelling = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged, MethodCodeType = MethodCodeType.Native)]
 	internal extern static void terminate();
 }
