@@ -1,0 +1,258 @@
+// Stand-in for the in-house CAD engine: the interactive commands that WrapDibujoCAD's comando* calls start. Each
+// starts one command of the editor (Motor.cs), fed by the picks of the view's mouse calls; drawing, editing,
+// measuring and view commands do their work at their last pick (or Enter), the modelling ones only start (no
+// modelling geometry here) and wait until ESC or cancelaComando ends them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cad;
+
+internal partial class Module1
+{
+	private static unsafe bool Cmd(EditorDibujo* editor, string nombre, int puntos, Action<EditorCAD, Comando> fin = null, string filtro = null, bool entidad = false, long id = 0)
+	{
+		var e = E(editor);
+		return e.Inicia(nombre, puntos, fin == null ? null : (Action<Comando>)(c => fin(e, c)), filtro, entidad, id);
+	}
+	private static int N(bool b) { return b ? 1 : 0; }
+	private static double[] Plano(IEnumerable<double[]> picks) { return picks.SelectMany(p => p).ToArray(); }
+	private static void Crea(EditorCAD e, string tipo, List<double[]> picks, int minimo, bool cerrada)
+	{
+		if (picks.Count < minimo) return;
+		var ent = new EntidadCAD(tipo, Plano(picks), cerrada);
+		if (tipo == "Punto") ent.Color = e.Dibujo.ColorIndice;
+		e.Dibujo.Hecho(e.Dibujo.Nuevas(new[] { ent }, Reactores.kNueva, tipo != "Punto"));
+	}
+	private static double Dist(double[] a, double[] b) { return Math.Sqrt(Math.Pow(b[0] - a[0], 2) + Math.Pow(b[1] - a[1], 2) + Math.Pow(b[2] - a[2], 2)); }
+
+	// Drawing
+	internal static unsafe partial int GetEditorState(EditorDibujo* editor) { return N(Cmd(editor, "Punto", 1, (e, c) => Crea(e, "Punto", c.Picks, 1, false))); }
+	internal static unsafe partial int GetEditorMode(EditorDibujo* editor) { return N(Cmd(editor, "Linea", 2, (e, c) => Crea(e, "Polilinea", c.Picks, 2, false))); }
+	internal static unsafe partial int SetEditorRedraw(EditorDibujo* editor, bool redraw, bool refresh) { return N(Cmd(editor, "Polilinea", 0, (e, c) => Crea(e, "Polilinea", c.Picks, 2, refresh))); }
+	internal static unsafe partial int CountEditorPolylines(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 3, (e, c) => Crea(e, "Cara3D", c.Picks, 3, true))); }
+	internal static unsafe partial int GetEditorEntityCount(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 4, (e, c) => Crea(e, "Cara3D", c.Picks, 4, true))); }
+	internal static unsafe partial int GetEditorLayerCount(EditorDibujo* editor) { return N(Cmd(editor, "Cara", 0, (e, c) => Crea(e, "Poligono", c.Picks, 3, true))); }
+
+	// Polyline fusion: the first polyline (given or picked) and the one nearest to the next pick, joined end to start
+	private static double[] Junta(EntidadCAD a, EntidadCAD b)
+	{
+		var v = b.Xyz.ToList();
+		int n = a.Vertices - 1, m = b.Vertices - 1;
+		if (b.D2(m, a.Xyz[3 * n], a.Xyz[3 * n + 1]) < b.D2(0, a.Xyz[3 * n], a.Xyz[3 * n + 1]))
+			v = Enumerable.Range(0, b.Vertices).Reverse().SelectMany(i => b.Xyz.Skip(3 * i).Take(3)).ToList();
+		return a.Xyz.Concat(v).ToArray();
+	}
+	private static void Fusiona(EditorCAD e, long pol, long otra, bool nueva, bool borrar)
+	{
+		var d = e.Dibujo;
+		EntidadCAD a = d.Entidad(pol), b = d.Entidad(otra);
+		if (a == null || b == null || a == b) return;
+		var cambios = new List<Cambio>();
+		if (nueva) cambios.AddRange(d.Nuevas(new[] { new EntidadCAD("Polilinea", Junta(a, b), false) }, Reactores.kNueva, true));
+		else if (e.Edicion(pol, Reactores.kInsertaVertice, a.Vertices, 0, 0, 0))
+		{
+			var c = a.Copia();
+			c.Xyz = Junta(a, b);
+			cambios.Add(new Cambio { Id = pol, Antes = a.Copia(), Despues = c });
+		}
+		if (borrar) d.Borra(nueva ? new[] { pol, otra } : new[] { otra }, cambios);
+		d.Hecho(cambios);
+	}
+	private static unsafe bool Fusion(EditorDibujo* editor, long pol, long otra, bool nueva, bool borrar)
+	{
+		if (pol != 0 && otra != 0) { Fusiona(E(editor), pol, otra, nueva, borrar); return true; }
+		return Cmd(editor, "Fusion", 1, (e, c) =>
+		{
+			var b = e.Dibujo.Cercana(c.Picks[0][0], c.Picks[0][1], e.Tolerancia, "Polilinea");
+			if (b != null) Fusiona(e, c.Entidad, b.Id, nueva, borrar);
+		}, "Polilinea", true, pol);
+	}
+	internal static unsafe partial bool AddEditorPolyline(EditorDibujo* editor, long polyline, bool redraw) { return Fusion(editor, polyline, 0, true, redraw); }
+	internal static unsafe partial bool ReplaceEditorPolyline(EditorDibujo* editor, long oldPolyline, long newPolyline, bool redraw) { return Fusion(editor, oldPolyline, newPolyline, false, redraw); }
+
+	// Editing the selection
+	private static void MueveSeleccion(EditorCAD e, double dx, double dy, double dz, bool copia)
+	{
+		var d = e.Dibujo;
+		var cambios = new List<Cambio>();
+		if (copia) cambios = d.Nuevas(d.Seleccionadas().Select(x => { var c = x.Copia(); c.Mueve(dx, dy, dz); return c; }).ToList(), Reactores.kCopiada, false);
+		else
+			foreach (var x in d.Seleccionadas().Where(x => e.Edicion(x.Id, Reactores.kMueveEntidad, -1, dx, dy, dz)))
+			{
+				var c = x.Copia();
+				c.Mueve(dx, dy, dz);
+				cambios.Add(new Cambio { Id = x.Id, Antes = x.Copia(), Despues = c });
+			}
+		d.Hecho(cambios);
+	}
+	internal static unsafe partial int GetEditorCommandIndex(EditorDibujo* editor)
+	{
+		var d = E(editor).Dibujo;
+		var cambios = new List<Cambio>();
+		if (d.Seleccion.Count > 0) { if (d.Borra(d.Seleccion, cambios)) d.Hecho(cambios); return 1; }
+		return N(Cmd(editor, "Borrar", 0, (e, c) => { var l = new List<Cambio>(); if (e.Dibujo.Borra(new[] { c.Entidad }, l)) e.Dibujo.Hecho(l); }, null, true));
+	}
+	internal static unsafe partial int GetEditorHistorySize(EditorDibujo* editor) { return N(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
+	internal static unsafe partial int GetEditorZoomLevel(EditorDibujo* editor) { return N(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
+	internal static unsafe partial int SetEditorPosition(EditorDibujo* editor, double x, double y, double z)
+	{
+		int n = E(editor).Dibujo.Seleccion.Count;
+		MueveSeleccion(E(editor), x, y, z, false);
+		return n;
+	}
+
+	// Editing vertices: of the entity given (or picked first), at the index given (or the nearest to the pick)
+	private static void Vertices(EditorCAD e, long id, int tipo, int indice, double[] p, Func<List<double>, EntidadCAD, bool> op)
+	{
+		var ent = e.Dibujo.Entidad(id);
+		if (ent == null) return;
+		var l = ent.Xyz.ToList();
+		if (op(l, ent)) e.Dibujo.Edita(id, tipo, indice, p[0], p[1], p[2], x => x.Xyz = l.ToArray());
+	}
+	private static unsafe bool MueveVertice(EditorDibujo* editor, string filtro, long id, int indice)
+	{
+		return Cmd(editor, "Editar", 1, (e, c) =>
+		{
+			var p = c.Picks[0];
+			var ent = e.Dibujo.Entidad(c.Entidad);
+			int i = ent == null ? -1 : indice >= 0 && indice < ent.Vertices ? indice : ent.VerticeCercano(p[0], p[1]);
+			Vertices(e, c.Entidad, Reactores.kMueveVertice, i, p, (l, x) => { if (i < 0) return false; l[3 * i] = p[0]; l[3 * i + 1] = p[1]; l[3 * i + 2] = p[2]; return true; });
+		}, filtro, true, id);
+	}
+	private static int Segmento(EntidadCAD x, double[] p)
+	{
+		int mejor = 0;
+		double dm = double.MaxValue;
+		for (int i = 0; i + 1 < x.Vertices; i++)
+		{
+			var s = new EntidadCAD("Polilinea", x.Xyz.Skip(3 * i).Take(6).ToArray(), false);
+			double d = s.Distancia(p[0], p[1]);
+			if (d < dm) { dm = d; mejor = i; }
+		}
+		return mejor + 1;
+	}
+	private static unsafe bool InsertaVertice(EditorDibujo* editor, long id, int indice)
+	{
+		return Cmd(editor, "InsertaVertice", 1, (e, c) =>
+		{
+			var p = c.Picks[0];
+			Vertices(e, c.Entidad, Reactores.kInsertaVertice, indice, p, (l, x) =>
+			{
+				int i = indice >= 0 && indice <= x.Vertices ? indice : Segmento(x, p);
+				l.InsertRange(3 * i, p);
+				return true;
+			});
+		}, "Polilinea", true, id);
+	}
+	private static unsafe bool BorraVertices(EditorDibujo* editor, string nombre, long id, int puntos, Func<List<double[]>, EntidadCAD, IEnumerable<int>> cuales)
+	{
+		return Cmd(editor, nombre, puntos, (e, c) => Vertices(e, c.Entidad, Reactores.kBorraVertice, -1, c.Picks[0], (l, x) =>
+		{
+			var quita = new HashSet<int>(cuales(c.Picks, x));
+			if (quita.Count == 0 || x.Vertices - quita.Count < 2) return false;
+			l.Clear();
+			l.AddRange(Enumerable.Range(0, x.Vertices).Where(i => !quita.Contains(i)).SelectMany(i => x.Xyz.Skip(3 * i).Take(3)));
+			return true;
+		}), "Polilinea", true, id);
+	}
+	internal static unsafe partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, bool select, bool redraw) { return MueveVertice(editor, null, entity, layer); }
+	internal static unsafe partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset) { return MueveVertice(editor, "Polilinea", polyline, offset); }
+	internal static unsafe partial bool IsEditorPolylineClosed(EditorDibujo* editor, long polyline) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true, polyline); }
+	internal static unsafe partial bool IsEditorDrawing(EditorDibujo* editor) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true); }
+	internal static unsafe partial bool RemoveEditorPolyline(EditorDibujo* editor, long polyline) { return InsertaVertice(editor, polyline, -1); }
+	internal static unsafe partial bool SetEditorPolylineIndex(EditorDibujo* editor, long polyline, int index) { return InsertaVertice(editor, polyline, index); }
+	internal static unsafe partial bool SelectEditorPolyline(EditorDibujo* editor, long polyline)
+	{
+		return BorraVertices(editor, "BorraVertice", polyline, 1, (p, x) => new[] { x.VerticeCercano(p[0][0], p[0][1]) });
+	}
+	internal static unsafe partial bool DeselectEditorPolyline(EditorDibujo* editor, long polyline)
+	{
+		return BorraVertices(editor, "BorraRango", polyline, 2, (p, x) =>
+		{
+			int a = x.VerticeCercano(p[0][0], p[0][1]), b = x.VerticeCercano(p[1][0], p[1][1]);
+			return Enumerable.Range(Math.Min(a, b), Math.Abs(a - b) + 1);
+		});
+	}
+	internal static unsafe partial bool IsEditorPolylineSelected(EditorDibujo* editor, long polyline)
+	{
+		return BorraVertices(editor, "BorraVentana", polyline, 2, (p, x) => Enumerable.Range(0, x.Vertices).Where(i =>
+			x.Xyz[3 * i] >= Math.Min(p[0][0], p[1][0]) && x.Xyz[3 * i] <= Math.Max(p[0][0], p[1][0]) &&
+			x.Xyz[3 * i + 1] >= Math.Min(p[0][1], p[1][1]) && x.Xyz[3 * i + 1] <= Math.Max(p[0][1], p[1][1])));
+	}
+
+	// Measuring: the result goes to the text output
+	internal static unsafe partial double GetEditorScale(EditorDibujo* editor) { return N(Cmd(editor, "Distancia", 2, (e, c) => e.Texto("Distancia: " + Dist(c.Picks[0], c.Picks[1]).ToString("0.###")))); }
+	internal static unsafe partial double GetEditorRotation(EditorDibujo* editor)
+	{
+		return N(Cmd(editor, "Longitud", 0, (e, c) => e.Texto("Longitud: " + e.Dibujo.Entidad(c.Entidad).Longitud().ToString("0.###")), "Polilinea", true));
+	}
+	internal static unsafe partial double GetEditorTolerance(EditorDibujo* editor)
+	{
+		return N(Cmd(editor, "Area", 0, (e, c) =>
+		{
+			var p = c.Picks;
+			double a = 0;
+			for (int i = 0; i < p.Count; i++) a += p[i][0] * p[(i + 1) % p.Count][1] - p[(i + 1) % p.Count][0] * p[i][1];
+			e.Texto("Area: " + Math.Abs(a / 2).ToString("0.###"));
+		}));
+	}
+	internal static unsafe partial void ResetEditorView(EditorDibujo* editor)
+	{
+		Cmd(editor, "Angulo", 3, (e, c) =>
+		{
+			double[] o = c.Picks[0], a = c.Picks[1], b = c.Picks[2];
+			double g = Math.Atan2(b[1] - o[1], b[0] - o[0]) - Math.Atan2(a[1] - o[1], a[0] - o[0]);
+			g = Math.Abs(Math.IEEERemainder(g, 2 * Math.PI)) * 180 / Math.PI;
+			e.Texto("Angulo: " + g.ToString("0.###"));
+		});
+	}
+	internal static unsafe partial bool IsEditorEmpty(EditorDibujo* editor) { E(editor).Evento(Reactores.Tipo.VisorPropiedades); return true; }
+
+	// View commands
+	internal static unsafe partial bool IsEditorSelectionEmpty(EditorDibujo* editor)
+	{
+		return Cmd(editor, "Encuadre", 2, (e, c) => { if (e.Pantalla != null) { e.Pantalla.Cx -= c.Picks[1][0] - c.Picks[0][0]; e.Pantalla.Cy -= c.Picks[1][1] - c.Picks[0][1]; e.Actualiza(Reactores.kVista); } });
+	}
+	internal static unsafe partial bool IsEditorReadOnly(EditorDibujo* editor)
+	{
+		return Cmd(editor, "Rotacion", 2, (e, c) => { if (e.Pantalla != null && !e.Pantalla.Modo2D) { e.Pantalla.Rotacion += Math.Atan2(c.Picks[1][1] - c.Picks[0][1], c.Picks[1][0] - c.Picks[0][0]); e.Actualiza(Reactores.kVista); } });
+	}
+	internal static unsafe partial bool HasEditorPendingChanges(EditorDibujo* editor)
+	{
+		return Cmd(editor, "ZoomVentana", 2, (e, c) => { if (e.Pantalla != null) { e.Pantalla.Ajusta(c.Picks[0][0], c.Picks[0][1], c.Picks[1][0], c.Picks[1][1], 1, 1); e.Actualiza(Reactores.kVista); } });
+	}
+	internal static unsafe partial bool IsEditorDragging(EditorDibujo* editor) { return Cmd(editor, "PosicionCamara", 2, (e, c) => e.Dibujo.Vistas.Add("Vista " + (e.Dibujo.Vistas.Count + 1))); }
+	internal static unsafe partial bool IsEditorReady(EditorDibujo* editor) { return Cmd(editor, "PlanoReferencia", 3, (e, c) => e.Dibujo.SistemasLocales.Add(Plano(c.Picks))); }
+	internal static unsafe partial bool IsEditorSaved(EditorDibujo* editor)
+	{
+		return Cmd(editor, "CentroRotacion", 1, (e, c) => { if (e.Pantalla != null) { e.Pantalla.CentroX = c.Picks[0][0]; e.Pantalla.CentroY = c.Picks[0][1]; } });
+	}
+
+	// Modelling: these only start
+	internal static unsafe partial int GetEditorMaterialCount(EditorDibujo* editor) { return N(Cmd(editor, "Plano", 0)); }
+	internal static unsafe partial int GetEditorLastError(EditorDibujo* editor) { return N(Cmd(editor, "Cubo", 0)); }
+	internal static unsafe partial int GetEditorVersion(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCubo", 0)); }
+	internal static unsafe partial int GetEditorSelectionCount(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCilindro", 0)); }
+	internal static unsafe partial int GetEditorPickCount(EditorDibujo* editor) { return N(Cmd(editor, "ModeloEsfera", 0)); }
+	internal static unsafe partial int GetEditorStyleCount(EditorDibujo* editor) { return N(Cmd(editor, "ConvierteObjeto3D", 0)); }
+	internal static unsafe partial bool CanEditorUndo(EditorDibujo* editor) { return Cmd(editor, "ParalelaPlano", 0); }
+	internal static unsafe partial bool CanEditorRedo(EditorDibujo* editor) { return Cmd(editor, "PerpendicularPlano", 0); }
+	internal static unsafe partial bool IsEditorChanged(EditorDibujo* editor) { return Cmd(editor, "ContornoPlano", 0); }
+	internal static unsafe partial bool IsEditorIdle(EditorDibujo* editor) { return Cmd(editor, "ExtrusionEntidad", 0); }
+	internal static unsafe partial bool SetEditorBusy(EditorDibujo* editor, bool busy) { return Cmd(editor, busy ? "ExtrusionFuera" : "Extrusion", 0); }
+	internal static unsafe partial bool SetEditorTool(EditorDibujo* editor, int tool) { return tool > 1 && Cmd(editor, "ParteArista", 0); }
+	internal static unsafe partial bool HasEditorSelection(EditorDibujo* editor) { return Cmd(editor, "ParteCara", 0); }
+	internal static unsafe partial bool IsEditorInsertMode(EditorDibujo* editor) { return Cmd(editor, "UneVertices", 0); }
+	internal static unsafe partial bool IsEditorSnapEnabled(EditorDibujo* editor) { return Cmd(editor, "RecortaCara", 0); }
+	internal static unsafe partial bool IsEditorGridVisible(EditorDibujo* editor) { return Cmd(editor, "RellenaHueco", 0); }
+	internal static unsafe partial bool IsEditorOrthoMode(EditorDibujo* editor) { return Cmd(editor, "InvierteNormales", 0); }
+	internal static unsafe partial bool IsEditorPolarMode(EditorDibujo* editor) { return Cmd(editor, "BorraVerticeModelo", 0); }
+	internal static unsafe partial bool IsEditorOsnapEnabled(EditorDibujo* editor) { return Cmd(editor, "BorraAristaModelo", 0); }
+	internal static unsafe partial bool IsEditorDynamicInput(EditorDibujo* editor) { return Cmd(editor, "BorraCaraModelo", 0); }
+	internal static unsafe partial bool IsEditorLocked(EditorDibujo* editor) { return Cmd(editor, "Hueco", 0); }
+	internal static unsafe partial bool IsEditorInitialized(EditorDibujo* editor) { return Cmd(editor, "HuecoPolilinea", 0); }
+	internal static unsafe partial bool IsEditorValid(EditorDibujo* editor) { return Cmd(editor, "Isolineas", 0); }
+	internal static unsafe partial bool IsEditorMultiSelect(EditorDibujo* editor) { return Cmd(editor, "ExtiendePlanos", 0); }
+	internal static unsafe partial bool IsEditorSnapping(EditorDibujo* editor) { return Cmd(editor, "UnePlanos", 0); }
+	internal static unsafe partial bool IsEditorTracking(EditorDibujo* editor) { return Cmd(editor, "InterseccionPlanos", 0); }
+}
