@@ -19,6 +19,7 @@ static class Program
 		LibE57Example.Run();
 		ReCapLibExample.Run();
 		RDBLibExample.Run();
+		WraperCadExample.Run();
 	}
 
 	// 001 LibFileUtils: can a file be opened for reading or writing?

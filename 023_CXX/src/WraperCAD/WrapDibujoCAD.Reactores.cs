@@ -135,7 +135,7 @@ namespace WraperCAD
         // which builds a new editor).
         private void registraReactores()
         {
-            this.creaWrapperProcesoEventos();
+            if (this.mProcesoEventos != null) this.creaWrapperProcesoEventos();
             if (this.mActualiza != null) this.creaWrapperActualizacion();
             if (this.mSalidaTexto != null) this.creaWrapperSalidaTexto();
             if (this.mVisorPropiedades != null) this.creaWrapperVisorPropiedades();
