@@ -22,11 +22,11 @@ namespace cad
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 472)] internal struct Cara3D { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Color { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ColorCapa { private long _data; }
-	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Configuracion { private long _data; [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct color_elemento { private long _data; } internal enum valor_elemento {  } }
+	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Configuracion { private long _data; internal enum color_elemento {  } internal enum valor_elemento {  } }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Cubo { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 736)] internal struct Dibujo { private long _data; internal enum seleccion {  } internal enum tipoCursor {  } }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Direction { private long _data; }
-	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1216)] internal struct EditorDibujo { private long _data; internal enum actualiza_e { kRepinta } [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct seleccion_e { private long _data; } }
+	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1216)] internal struct EditorDibujo { private long _data; internal enum actualiza_e { kRepinta } internal enum seleccion_e {  } }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Entidad { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EntidadConEscalaConstante { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EntidadConTexto { private long _data; internal enum alineacion {  } }

@@ -269,12 +269,14 @@ internal partial class Module1
 	}
 	internal static unsafe void DestroyScreen(PantallaCAD* screen)
 	{
+		if (P(screen) == null) return;
 		foreach (var e in P(screen).Editores) e.Pantalla = null;
 		delete(screen, 8);
 	}
 	internal static unsafe void ScreenEvent(PantallaCAD* screen, Reactores.Raton evento, int x, int y, int botones)
 	{
 		var p = P(screen);
+		if (p == null) return;
 		if (evento == Reactores.Raton.Redimensiona) { p.Ancho = x; p.Alto = y; return; }
 		double wx, wy;
 		p.Mundo(x, y, out wx, out wy);
