@@ -24,6 +24,9 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Args
             Args.Add(new CliOption(TrgHorAlignFileFlag, TrgHorAlignFileOption, true));
             TrgHorAlignFilePosition = Args.Count - 1;
 
+            Args.Add(new CliOption(RefAlignsFileFlag, RefAlignsFileOption, true));
+            RefAlignsFilePosition = Args.Count - 1;
+
             Args.Add(new CliOption(TransformFileFlag, TransformFileOption, true));
             TransformFilePosition = Args.Count - 1;
 

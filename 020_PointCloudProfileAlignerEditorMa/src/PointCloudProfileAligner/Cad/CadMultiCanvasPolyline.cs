@@ -8,7 +8,7 @@ using System.Reactive;
 using ReactiveUI;
 using System.ComponentModel;
 using Wellemex.App.Extensions;
-using Wellemex.Wrappers.Alignments.Alignment;
+using Wellemex.Wrappers.Alignments;
 using Splat;
 using static Wellemex.App.Editor.Contracts.EditorSideEffects;
 using Wellemex.App.Editor.PointCloudProfileAligner.TransformUtils;

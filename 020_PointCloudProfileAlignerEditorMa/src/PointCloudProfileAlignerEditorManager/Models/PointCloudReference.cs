@@ -96,6 +96,14 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
 
       x = (alpha * ex + (1 - alpha) * sx);
       y = (alpha * ey + (1 - alpha) * sy);
+
+      // Offset to the right of the segment, as Alignment.CalculatePoint does.
+      double length = Math.Sqrt((ex - sx) * (ex - sx) + (ey - sy) * (ey - sy));
+      if (length > 0)
+      {
+        x += offset * (ey - sy) / length;
+        y -= offset * (ex - sx) / length;
+      }
     }
 
     /// <summary>
@@ -203,14 +211,15 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
       var v = new AlignmentVertex();
       var offset = 0.0;
 
-      Alignment.Analyze(x, y, v, ref offset);
+      // In FRONT GetRealCoordinates inverts y: undo it before projecting on the alignment.
+      Alignment.Analyze(x, plane == CUT_PLANE.FRONT ? -y : y, v, ref offset);
 
       pk = v.Pk;
 
       switch (plane)
       {
         case CUT_PLANE.FRONT:
-          height = -offset;
+          height = offset;
           break;
         case CUT_PLANE.TOP:
           height = z - RealZ;

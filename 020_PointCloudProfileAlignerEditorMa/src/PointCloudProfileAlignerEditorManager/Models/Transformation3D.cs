@@ -153,7 +153,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
       OffsetY = TargetY - OriginY;
       OffsetZ = TargetZ - OriginZ;
 
-      RotationZ = AngleConversions.AngleBetween(ox, oy, ex, ey, tx, ty, tex, tey);
+      RotationZ = (plane == CUT_PLANE.TOP) ? 0 : AngleConversions.AngleBetween(ox, oy, ex, ey, tx, ty, tex, tey);
 
       BuildTransformation();
     }
@@ -257,7 +257,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
     /// <returns></returns>
     public INativeNode Clone()
     {
-      return new Transformation3D(_Plane)
+      var clone = new Transformation3D(_Plane)
       {
         OriginX = this.OriginX,
         OriginY = this.OriginY,
@@ -270,6 +270,10 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
         OffsetZ = this.OffsetZ,
         RotationZ = this.RotationZ
       };
+
+      clone.BuildTransformation();
+
+      return clone;
     }
   }
 }

@@ -299,7 +299,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             x1 = y1 = z1 = x2 = y2 = z2 = 0;
 
             var vertices = new System.Collections.Generic.List<double>();
-            if (!canvas.CADControl.getSoloVertices(entityHandle, vertices) || vertices.Count < 2)
+            if (!canvas.CADControl.getSoloVertices(entityHandle, vertices) || vertices.Count < 6)
             {
                 return false;
             }
@@ -426,7 +426,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             if (SrcCanvas.InInteractiveCommand) SrcCanvas.CADControl.cancelaComando();
             cadService.Canvas.SetCurrentSync(SrcCanvas.ID);
 
-            if (!GetLineSegmentInCanvas(SrcCanvas, model.CutPlane, TranslationSource.Instance["SelectOriginLine"],
+            // Local canvases (pk, height or offset): their coordinates need no swap in any plane.
+            if (!GetLineSegmentInCanvas(SrcCanvas, CUT_PLANE.UNDEFINED, TranslationSource.Instance["SelectOriginLine"],
                 out var x, out var y, out var z,
                 out var x2, out var y2, out var z2))
             {
@@ -436,7 +437,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             if (TrgCanvas.InInteractiveCommand) TrgCanvas.CADControl.cancelaComando();
             cadService.Canvas.SetCurrentSync(TrgCanvas.ID);
 
-            if (!GetLineSegmentInCanvas(TrgCanvas, model.CutPlane, TranslationSource.Instance["SelectTargetLine"],
+            if (!GetLineSegmentInCanvas(TrgCanvas, CUT_PLANE.UNDEFINED, TranslationSource.Instance["SelectTargetLine"],
                 out var x3, out var y3, out var z3,
                 out var x4, out var y4, out var z4))
             {

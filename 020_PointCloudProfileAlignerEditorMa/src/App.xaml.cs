@@ -1,0 +1,73 @@
+using System;
+using System.Windows;
+using Splat;
+using Wellemex.App.Editor.ContextMenus;
+using Wellemex.App.Editor.PointCloudProfileAligner.ContextMenus;
+using Wellemex.App.Editor.PointCloudProfileAligner.Models;
+using Wellemex.App.Editor.PointCloudProfileAligner.Services;
+using Wellemex.App.Extensions;
+using Wellemex.Wpf.Controls.Services;
+
+namespace Wellemex.App.Editor.PointCloudProfileAligner
+{
+    /// <summary>
+    /// The editor's start: reads the command line (EditorArgs), registers the services, sets up the
+    /// transformation model and opens the main window.
+    /// </summary>
+    public partial class App : Application
+    {
+        public static CUT_PLANE ViewPlane { get; private set; }
+
+        public static string SourceFilePath { get; private set; }
+
+        public static string TargetFilePath { get; private set; }
+
+        public static bool LockRotation { get; private set; }
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+
+            StartOptions options;
+            try
+            {
+                options = StartOptions.Parse(e.Args);
+            }
+            catch (ArgumentException ex)
+            {
+                Fail(ex.Message);
+                return;
+            }
+
+            ViewPlane = options.ViewPlane;
+            SourceFilePath = options.SourceFilePath;
+            TargetFilePath = options.TargetFilePath;
+            LockRotation = options.LockRotation;
+
+            // Before any view model, command or menu class is touched: several read the services in static fields.
+            var keyboard = new KeyboardService();
+            EditorServicesRegistration.RegisterEditorServices(keyboard);
+            var alignService = new PointCloudAlignService();
+            Locator.CurrentMutable.RegisterConstant<IPointCloudAlignService>(alignService);
+            Locator.CurrentMutable.Register<BasicContextMenu>(() => new EditorContextMenu());
+
+            string error = options.Configure(alignService.Transformation);
+            if (error != null)
+            {
+                Fail(error);
+                return;
+            }
+
+            var window = new MainWindow();
+            keyboard.Attach(window);
+            MainWindow = window;
+            window.Show();
+        }
+
+        private void Fail(string message)
+        {
+            MessageBox.Show(message, "PointCloudProfileAligner", MessageBoxButton.OK, MessageBoxImage.Error);
+            Shutdown(1);
+        }
+    }
+}

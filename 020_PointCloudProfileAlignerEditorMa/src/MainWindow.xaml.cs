@@ -1,0 +1,34 @@
+using System.Windows;
+using Splat;
+using Wellemex.App.Editor.Contracts;
+using Wellemex.App.Editor.Controls.ViewModels.Cad;
+using Wellemex.App.Editor.ContextMenus;
+using Wellemex.App.Editor.PointCloudProfileAligner.ViewModels;
+using Wellemex.App.Editor.ViewModels;
+
+namespace Wellemex.App.Editor.PointCloudProfileAligner
+{
+    /// <summary>
+    /// The three canvases (unified, source, target) with MainViewModel, the transformations panel and the menu.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+
+            DataContext = new MainViewModel(SourceCanvas.Canvas, TargetCanvas.Canvas, UnifiedCanvas.Canvas);
+            TransformationsPanel.DataContext = new TransformationsViewModel();
+            MenuPanel.DataContext = new MenuViewModel();
+
+            var menu = Locator.Current.GetService<IMenuService>() as MenuService;
+            UndoButton.Command = menu?.GoBackCommand;
+            RedoButton.Command = menu?.GoNextCommand;
+
+            var contextMenu = Locator.Current.GetService<BasicContextMenu>();
+            CanvasContextMenu.Attach(UnifiedCanvas, contextMenu);
+            CanvasContextMenu.Attach(SourceCanvas, contextMenu);
+            CanvasContextMenu.Attach(TargetCanvas, contextMenu);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the Wellemex editor shell (Wellemex.App.Editor): the canvas context menu.
+using System;
+using System.Collections.Generic;
+using Wellemex.Cad;
+
+namespace Wellemex.App.Editor.ContextMenus
+{
+	public class CanvasInteractionArgs
+	{
+		public CanvasInteractionArgs(ICadCanvas canvas)
+		{
+			Canvas = canvas;
+		}
+
+		public ICadCanvas Canvas { get; }
+	}
+
+	public class CommandItem
+	{
+		public Action Action { get; set; }
+
+		public string Description { get; set; }
+
+		public object Image { get; set; }
+	}
+
+	// The menu a right click on a canvas shows; editors add their items. The shell's own: cancel the
+	// interactive command the canvas is in.
+	public class BasicContextMenu
+	{
+		public virtual IEnumerable<CommandItem> BuildMenu(CanvasInteractionArgs args)
+		{
+			var items = new List<CommandItem>();
+			if (args.Canvas.InInteractiveCommand)
+			{
+				items.Add(new CommandItem { Action = () => args.Canvas.CADControl.cancelaComando(), Description = "Cancel command" });
+			}
+			return items;
+		}
+	}
+}
