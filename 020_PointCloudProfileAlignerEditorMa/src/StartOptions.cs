@@ -63,7 +63,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
         }
 
         /// <summary>
-        /// Sets the model's plane, its source and target references (each alignment file with the origin the
+        /// Checks that the point cloud files given exist; sets the model's plane, its source and target references (each alignment file with the origin the
         /// reference file gives, if any) and its file; loads the transformation that file already holds.
         /// Null when done, else what is missing or unreadable.
         /// </summary>
@@ -80,6 +80,14 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
             if (TransformFilePath == null)
             {
                 return "No transformation file (-" + EditorArgs.TransformFileFlag + ")";
+            }
+
+            foreach (string cloud in new[] { SourceFilePath, TargetFilePath })
+            {
+                if (cloud != null && !System.IO.File.Exists(cloud))
+                {
+                    return "No point cloud file: " + cloud;
+                }
             }
 
             AlignReferenceFile reference = null;
