@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows.Threading;
 using Wellemex.Cad;
 using Wellemex.Cad.Math;
 using Wellemex.Cad.Services.Common;
@@ -137,7 +138,8 @@ namespace Wellemex.Cad.Wpf.Controls.Cad
 			}
 		}
 
-		// A drawing entity the user deleted takes the canvas entity it belongs to out of the canvas.
+		// A drawing entity the user deletes takes the canvas entity it belongs to out of the canvas, once the
+		// engine has finished the deletion (the reactor runs before it).
 		private bool OnDrawingEdited(long handle, tipoEdicionEntidades tipo, int indiceCoordenada, double x, double y, double z)
 		{
 			if (!_Rendering && tipo == tipoEdicionEntidades.kBorraEntidad)
@@ -145,7 +147,7 @@ namespace Wellemex.Cad.Wpf.Controls.Cad
 				CadEntity owner = Entities.OfType<CadEntity>().FirstOrDefault(e => e.Owns(handle));
 				if (owner != null)
 				{
-					Entities.Remove(owner);
+					Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => Entities.Remove(owner)));
 				}
 			}
 			return true;
