@@ -18,10 +18,7 @@ internal partial class Module1
 	private static double[] Plano(IEnumerable<double[]> picks) { return picks.SelectMany(p => p).ToArray(); }
 	private static void Crea(EditorCAD e, string tipo, List<double[]> picks, int minimo, bool cerrada)
 	{
-		if (picks.Count < minimo) return;
-		var ent = new EntidadCAD(tipo, Plano(picks), cerrada);
-		if (tipo == "Punto") ent.Color = e.Dibujo.ColorIndice;
-		e.Dibujo.Hecho(e.Dibujo.Nuevas(new[] { ent }, Reactores.kNueva, tipo != "Punto"));
+		if (picks.Count >= minimo) e.Dibujo.Inserta(new EntidadCAD(tipo, Plano(picks), cerrada));
 	}
 	private static double Dist(double[] a, double[] b) { return Math.Sqrt(Math.Pow(b[0] - a[0], 2) + Math.Pow(b[1] - a[1], 2) + Math.Pow(b[2] - a[2], 2)); }
 
@@ -48,7 +45,7 @@ internal partial class Module1
 		EntidadCAD a = d.Entidad(pol), b = d.Entidad(otra);
 		if (a == null || b == null || a == b) return;
 		var cambios = new List<Cambio>();
-		if (nueva) cambios.AddRange(d.Nuevas(new[] { new EntidadCAD("Polilinea", Junta(a, b), false) }, Reactores.kNueva, true));
+		if (nueva) cambios.AddRange(d.Nuevas(new[] { new EntidadCAD("Polilinea", Junta(a, b), false) }, Reactores.kNueva));
 		else if (e.Edicion(pol, Reactores.kInsertaVertice, a.Vertices, 0, 0, 0))
 		{
 			var c = a.Copia();
@@ -75,7 +72,7 @@ internal partial class Module1
 	{
 		var d = e.Dibujo;
 		var cambios = new List<Cambio>();
-		if (copia) cambios = d.Nuevas(d.Seleccionadas().Select(x => { var c = x.Copia(); c.Mueve(dx, dy, dz); return c; }).ToList(), Reactores.kCopiada, false);
+		if (copia) cambios = d.Nuevas(d.Seleccionadas().Select(x => { var c = x.Copia(); c.Mueve(dx, dy, dz); return c; }).ToList(), Reactores.kCopiada);
 		else
 			foreach (var x in d.Seleccionadas().Where(x => e.Edicion(x.Id, Reactores.kMueveEntidad, -1, dx, dy, dz)))
 			{
@@ -88,9 +85,8 @@ internal partial class Module1
 	internal static unsafe partial int GetEditorCommandIndex(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
-		var cambios = new List<Cambio>();
-		if (d.Seleccion.Count > 0) { if (d.Borra(d.Seleccion, cambios)) d.Hecho(cambios); return 1; }
-		return N(Cmd(editor, "Borrar", 0, (e, c) => { var l = new List<Cambio>(); if (e.Dibujo.Borra(new[] { c.Entidad }, l)) e.Dibujo.Hecho(l); }, null, true));
+		if (d.Seleccion.Count > 0) { d.Elimina(d.Seleccion); return 1; }
+		return N(Cmd(editor, "Borrar", 0, (e, c) => e.Dibujo.Elimina(new[] { c.Entidad }), null, true));
 	}
 	internal static unsafe partial int GetEditorHistorySize(EditorDibujo* editor) { return N(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
 	internal static unsafe partial int GetEditorZoomLevel(EditorDibujo* editor) { return N(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
@@ -215,7 +211,7 @@ internal partial class Module1
 	}
 	internal static unsafe partial bool IsEditorReadOnly(EditorDibujo* editor)
 	{
-		return Cmd(editor, "Rotacion", 2, (e, c) => { if (e.Pantalla != null && !e.Pantalla.Modo2D) { e.Pantalla.Rotacion += Math.Atan2(c.Picks[1][1] - c.Picks[0][1], c.Picks[1][0] - c.Picks[0][0]); e.Actualiza(Reactores.kVista); } });
+		return Cmd(editor, "Rotacion", 2, (e, c) => { if (e.Pantalla != null && !e.Pantalla.Modo2D) e.Actualiza(Reactores.kVista); });
 	}
 	internal static unsafe partial bool HasEditorPendingChanges(EditorDibujo* editor)
 	{
@@ -223,10 +219,7 @@ internal partial class Module1
 	}
 	internal static unsafe partial bool IsEditorDragging(EditorDibujo* editor) { return Cmd(editor, "PosicionCamara", 2, (e, c) => e.Dibujo.Vistas.Add("Vista " + (e.Dibujo.Vistas.Count + 1))); }
 	internal static unsafe partial bool IsEditorReady(EditorDibujo* editor) { return Cmd(editor, "PlanoReferencia", 3, (e, c) => e.Dibujo.SistemasLocales.Add(Plano(c.Picks))); }
-	internal static unsafe partial bool IsEditorSaved(EditorDibujo* editor)
-	{
-		return Cmd(editor, "CentroRotacion", 1, (e, c) => { if (e.Pantalla != null) { e.Pantalla.CentroX = c.Picks[0][0]; e.Pantalla.CentroY = c.Picks[0][1]; } });
-	}
+	internal static unsafe partial bool IsEditorSaved(EditorDibujo* editor) { return Cmd(editor, "CentroRotacion", 1); }
 
 	// Modelling: these only start
 	internal static unsafe partial int GetEditorMaterialCount(EditorDibujo* editor) { return N(Cmd(editor, "Plano", 0)); }

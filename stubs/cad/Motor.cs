@@ -1,6 +1,6 @@
 // Stand-in for the company's in-house C++ CAD engine (namespace cad: Dibujo, EditorDibujo, PantallaCAD, the
 // entities...), which WraperCAD linked in and which can't be had. Plain state only, no geometry modelling and no
-// rendering: entities by 64-bit id (type, vertices, colour, layer), layers, materials, views, local systems, the
+// rendering: entities by 64-bit id (type, vertices, layer), layers, materials, views, local systems, the
 // current colour (kept ABGR, as the engine does), undo/redo, the clipboard, the selection and marked vertices, the
 // configuration, the camera of each view, the reactors, and one interactive command at a time fed by the picks of
 // the view's mouse calls and ended by its last pick, Enter/right button, or ESC.
@@ -22,7 +22,7 @@ namespace cad
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)] internal delegate byte Insercion(long handle, int tipo);
 		internal static readonly Type[] Tipos = { typeof(Evento), typeof(Actualiza), typeof(SalidaTexto), typeof(Evento), typeof(Edicion), typeof(Insercion), typeof(Actualiza), typeof(Evento), typeof(Evento) };
 		// tipoActualizacion, tipoEdicionEntidades, tipoInsercionEntidades, estadoComandoInteractivo of the wrapper
-		internal const int kControl = 0, kDibujo = 1, kSeleccion = 2, kVista = 3, kCapas = 4;
+		internal const int kDibujo = 1, kSeleccion = 2, kVista = 3;
 		internal const int kMueveVertice = 0, kInsertaVertice = 1, kBorraVertice = 2, kMueveEntidad = 3, kBorraEntidad = 4;
 		internal const int kNueva = 0, kPegada = 1, kCopiada = 2;
 		internal const int kInicio = 0, kFin = 1, kCancelado = 2;
@@ -57,8 +57,7 @@ namespace cad
 		public long Id;
 		public string Tipo;
 		public double[] Xyz;
-		public int Color = 256, Capa;
-		public uint Rgb = 0xFFFFFFFF;
+		public int Capa;
 		public bool Cerrada;
 		public int Vertices { get { return Xyz.Length / 3; } }
 		public EntidadCAD(string tipo, double[] xyz, bool cerrada) { Tipo = tipo; Xyz = xyz; Cerrada = cerrada; }
@@ -104,9 +103,9 @@ namespace cad
 		public long UltimoId, SiguienteId = 1;
 		public List<string> Capas = new List<string> { "0" }, Materiales = new List<string> { "Global" }, Vistas = new List<string>();
 		public List<double[]> SistemasLocales = new List<double[]>();
-		public int ColorIndice = 7, Cursor, RefMascara;
+		public int RefMascara;
 		public uint ColorAbgr = 0xFFFFFFFF;
-		public bool Modificado, RefGlobal;
+		public bool Modificado;
 		public readonly List<List<Cambio>> Deshacer = new List<List<Cambio>>(), Rehacer = new List<List<Cambio>>();
 		public readonly HashSet<long> Seleccion = new HashSet<long>();
 		public readonly Dictionary<long, uint[]> Marcas = new Dictionary<long, uint[]>();
@@ -152,21 +151,26 @@ namespace cad
 			(deshacer ? Rehacer : Deshacer).Add(paso);
 		}
 
-		// New entities take an id (never reused) and the current colour and layer; the insertion reactor may refuse them.
-		public List<Cambio> Nuevas(IEnumerable<EntidadCAD> entidades, int tipo, bool colorActual)
+		// New entities take an id (never reused); the insertion reactor may refuse them.
+		public List<Cambio> Nuevas(IEnumerable<EntidadCAD> entidades, int tipo)
 		{
 			var cambios = new List<Cambio>();
 			foreach (var e in entidades)
 			{
 				e.Id = SiguienteId++;
-				if (colorActual) { e.Rgb = ColorAbgr; e.Color = ColorIndice; }
 				if (Editor != null && !Editor.Insercion(e.Id, tipo)) continue;
 				cambios.Add(new Cambio { Id = e.Id, Despues = e });
 				UltimoId = e.Id;
 			}
 			return cambios;
 		}
-		public bool Borra(IEnumerable<long> ids, List<Cambio> cambios)
+		public bool Inserta(EntidadCAD e)
+		{
+			var cambios = Nuevas(new[] { e }, Reactores.kNueva);
+			Hecho(cambios);
+			return cambios.Count > 0;
+		}
+		public void Borra(IEnumerable<long> ids, List<Cambio> cambios)
 		{
 			foreach (var id in ids.ToList())
 			{
@@ -174,6 +178,13 @@ namespace cad
 				if (e == null || (Editor != null && !Editor.Edicion(id, Reactores.kBorraEntidad, -1, 0, 0, 0))) continue;
 				cambios.Add(new Cambio { Id = id, Antes = e.Copia() });
 			}
+		}
+		// One undo step deleting the entities the edition reactor lets go.
+		public bool Elimina(IEnumerable<long> ids)
+		{
+			var cambios = new List<Cambio>();
+			Borra(ids, cambios);
+			Hecho(cambios);
 			return cambios.Count > 0;
 		}
 		// An edition of one entity (its vertices or properties), checked by the edition reactor.
@@ -192,7 +203,7 @@ namespace cad
 			foreach (var n in otro.Materiales.Where(n => !Materiales.Contains(n))) Materiales.Add(n);
 			Vistas.AddRange(otro.Vistas);
 			SistemasLocales.AddRange(otro.SistemasLocales.Select(s => (double[])s.Clone()));
-			Hecho(Nuevas(otro.Entidades.Values.Select(e => { var c = e.Copia(); c.Capa = Capas.IndexOf(otro.Capas[e.Capa]); return c; }).ToList(), Reactores.kCopiada, false));
+			Hecho(Nuevas(otro.Entidades.Values.Select(e => { var c = e.Copia(); c.Capa = Capas.IndexOf(otro.Capas[e.Capa]); return c; }).ToList(), Reactores.kCopiada));
 		}
 		public bool Extension(IEnumerable<EntidadCAD> entidades, out double[] caja)
 		{
@@ -212,12 +223,12 @@ namespace cad
 		}
 	}
 
-	// A view: its size in pixels and its camera (centre, world units per pixel, rotation), the editors shown in it.
+	// A view: its size in pixels and its camera (centre, world units per pixel), the editors shown in it.
 	internal sealed class PantallaEstado
 	{
-		public int Ancho, Alto, Fotogramas, Dibujadas;
-		public double Cx, Cy, Escala = 1, Rotacion, CentroX, CentroY;
-		public bool Modo2D, Elastica;
+		public int Ancho, Alto;
+		public double Cx, Cy, Escala = 1;
+		public bool Modo2D;
 		public readonly List<EditorCAD> Editores = new List<EditorCAD>();
 		public void Mundo(int px, int py, out double x, out double y) { x = Cx + (px - Ancho / 2.0) * Escala; y = Cy - (py - Alto / 2.0) * Escala; }
 		public void Ajusta(double x0, double y0, double x1, double y1, double fAncho, double fAlto)
@@ -234,7 +245,7 @@ namespace cad
 	{
 		public string Nombre, Filtro;
 		public int Puntos;
-		public bool NecesitaEntidad, Hecho, Cancelado;
+		public bool NecesitaEntidad, Hecho;
 		public long Entidad;
 		public readonly List<double[]> Picks = new List<double[]>();
 		public Action<Comando> Fin;
@@ -247,7 +258,6 @@ namespace cad
 		public readonly Delegate[] Reactores = new Delegate[9];
 		public Comando Activo;
 		public double CursorX, CursorY;
-		public bool Repinta = true;
 
 		private Delegate R(Reactores.Tipo t) { return Reactores[(int)t]; }
 		public void Evento(Reactores.Tipo t) { var f = R(t) as cad.Reactores.Evento; if (f != null) f(); }
@@ -277,7 +287,6 @@ namespace cad
 			var c = Activo;
 			if (c == null) return;
 			Activo = null;
-			c.Cancelado = true;
 			Estado(cad.Reactores.kCancelado);
 		}
 		private void Termina()
@@ -337,11 +346,7 @@ namespace cad
 		{
 			if (codigo == 27) Cancela();
 			else if (codigo == 13) Intro();
-			else if (codigo == 46 && Activo == null)
-			{
-				var cambios = new List<Cambio>();
-				if (Dibujo.Borra(Dibujo.Seleccion, cambios)) Dibujo.Hecho(cambios);
-			}
+			else if (codigo == 46 && Activo == null) Dibujo.Elimina(Dibujo.Seleccion);
 		}
 	}
 }

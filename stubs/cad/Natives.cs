@@ -23,8 +23,6 @@ internal partial class Module1
 	internal static unsafe partial void delete(void* block, ulong size)
 	{
 		if (block == null) return;
-		var editor = Motor.De<EditorCAD>(block);
-		if (editor != null) CloseDrawingEditor((EditorDibujo*)block);
 		Motor.Objetos.Remove((IntPtr)block);
 		Marshal.FreeHGlobal((IntPtr)block);
 	}
@@ -39,13 +37,7 @@ internal partial class Module1
 	internal static unsafe partial bool IsDrawingSaved(Dibujo* drawing) { return D(drawing).Modificado; }
 	internal static unsafe partial void ResetDrawing(Dibujo* drawing) { D(drawing).Modificado = false; }
 	internal static unsafe partial void UpdateDrawingSelection(Dibujo* drawing) { D(drawing).Actualiza(Reactores.kDibujo); }
-	internal static unsafe partial Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType)
-	{
-		var d = D(drawing);
-		int antes = d.Cursor;
-		d.Cursor = (int)cursorType;
-		return (Dibujo.tipoCursor)antes;
-	}
+	internal static unsafe partial Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType) { return cursorType; }
 	internal static unsafe partial long GetDrawingNextId(Dibujo* drawing) { return D(drawing).UltimoId; }
 
 	// Layers, materials, views, local systems, object snap
@@ -68,7 +60,7 @@ internal partial class Module1
 		var s = E(editor).Dibujo.SistemasLocales;
 		if (s.Count > 0) s.RemoveAt(s.Count - 1);
 	}
-	internal static unsafe partial void SetDrawingFlag(Dibujo* drawing, bool value, int flag) { var d = D(drawing); d.RefGlobal = value; d.RefMascara = flag; }
+	internal static unsafe partial void SetDrawingFlag(Dibujo* drawing, bool value, int flag) { D(drawing).RefMascara = flag; }
 
 	// Current colour: by index (a small ACI palette) or by 0xFFRRGGBB, kept ABGR
 	private static readonly uint[] paleta = { 0xFF000000, 0xFF0000FF, 0xFF00FFFF, 0xFF00FF00, 0xFFFFFF00, 0xFFFF0000, 0xFFFF00FF, 0xFFFFFFFF };
@@ -76,13 +68,11 @@ internal partial class Module1
 	{
 		if (indice < 0 || indice > 256) return false;
 		uint gris = (uint)(indice * 255 / 256);
-		d.ColorIndice = indice;
 		d.ColorAbgr = indice < paleta.Length ? paleta[indice] : indice == 256 ? 0xFFFFFFFF : 0xFF000000 | gris << 16 | gris << 8 | gris;
 		return true;
 	}
 	private static bool ColorRgb(DibujoCAD d, uint argb)
 	{
-		d.ColorIndice = -1;
 		d.ColorAbgr = (argb & 0xFF00FF00) | (argb & 0xFF) << 16 | (argb >> 16 & 0xFF);
 		return true;
 	}
@@ -122,7 +112,6 @@ internal partial class Module1
 	{
 		double* c = stackalloc double[] { x, y, z };
 		Entidad(point, "Punto", 1, c, false);
-		Motor.De<EntidadCAD>(point).Color = color;
 		return point;
 	}
 	private static unsafe bool Inserta(DibujoCAD d, Entidad* entity)
@@ -130,21 +119,11 @@ internal partial class Module1
 		var e = Motor.De<EntidadCAD>(entity);
 		Motor.Objetos.Remove((IntPtr)entity);
 		Marshal.FreeHGlobal((IntPtr)entity);
-		if (e == null) return false;
-		var cambios = d.Nuevas(new[] { e }, Reactores.kNueva, e.Tipo != "Punto");
-		d.Hecho(cambios);
-		return cambios.Count > 0;
+		return e != null && d.Inserta(e);
 	}
 	internal static unsafe partial bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity) { return Inserta(E(editor).Dibujo, entity); }
 	internal static unsafe partial bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity) { return Inserta(D(drawing), entity); }
-	internal static unsafe partial bool AddDrawingEntity(Dibujo* drawing, long entity, bool redraw)
-	{
-		var d = D(drawing);
-		var cambios = new List<Cambio>();
-		if (!d.Borra(new[] { entity }, cambios)) return false;
-		d.Hecho(cambios);
-		return true;
-	}
+	internal static unsafe partial bool AddDrawingEntity(Dibujo* drawing, long entity, bool redraw) { return D(drawing).Elimina(new[] { entity }); }
 	internal static unsafe int GetEntityVertices(Dibujo* drawing, long id, double* xyz, int max)
 	{
 		var e = D(drawing).Entidad(id);
@@ -186,7 +165,6 @@ internal partial class Module1
 	internal static unsafe partial void CloseDrawingEditor(EditorDibujo* editor)
 	{
 		var e = E(editor);
-		if (e == null) return;
 		e.Cancela();
 		if (e.Pantalla != null) e.Pantalla.Editores.Remove(e);
 		if (e.Dibujo.Editor == e) e.Dibujo.Editor = null;
@@ -195,7 +173,7 @@ internal partial class Module1
 	{
 		E(editor).Reactores[tipo] = funcion == null ? null : Marshal.GetDelegateForFunctionPointer((IntPtr)funcion, Reactores.Tipos[tipo]);
 	}
-	internal static unsafe partial void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, bool value) { E(editor).Repinta = value; }
+	internal static unsafe partial void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, bool value) { }
 	internal static unsafe partial void SetEditorOptions(EditorDibujo* editor, int options, bool snap, bool grid, bool ortho) { E(editor).Tecla(options); }
 	internal static unsafe partial bool IsEditorEntityReady(EditorDibujo* editor) { return E(editor).Activo != null; }
 
@@ -213,13 +191,12 @@ internal partial class Module1
 	{
 		CommitEditorTransaction(editor);
 		var d = E(editor).Dibujo;
-		var cambios = new List<Cambio>();
-		if (d.Borra(d.Seleccion, cambios)) d.Hecho(cambios);
+		d.Elimina(d.Seleccion);
 	}
 	internal static unsafe partial void CancelEditorTransaction(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
-		var cambios = d.Nuevas(Motor.Portapapeles.Select(x => x.Copia()).ToList(), Reactores.kPegada, false);
+		var cambios = d.Nuevas(Motor.Portapapeles.Select(x => x.Copia()).ToList(), Reactores.kPegada);
 		d.Hecho(cambios);
 		d.Seleccion.Clear();
 		foreach (var c in cambios) d.Seleccion.Add(c.Id);
@@ -235,7 +212,6 @@ internal partial class Module1
 		if (!e.Espera(c)) return false;
 		double* r = (double*)result;
 		r[0] = c.Picks[0][0]; r[1] = c.Picks[0][1]; r[2] = c.Picks[0][2];
-		if (cursor != null) GetEditorCursor(editor, cursor);
 		return true;
 	}
 	internal static unsafe bool PickEditorEntity(EditorDibujo* editor, sbyte* prompt, sbyte* tipo, long* id)
@@ -296,9 +272,7 @@ internal partial class Module1
 	internal static unsafe partial void SetDrawingScreenRefresh(Dibujo* drawing, bool enabled, PantallaCAD* screen)
 	{
 		var p = P(screen);
-		if (p == null) return;
-		p.Modo2D = enabled;
-		if (enabled) p.Rotacion = 0;
+		if (p != null) p.Modo2D = enabled;
 	}
 	internal static unsafe partial void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, x, y); }
 	internal static unsafe partial void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, factor, factor); }
@@ -332,15 +306,11 @@ internal partial class Module1
 		Extension(d, E(editor).Pantalla, d.Seleccion.Count > 0 ? d.Seleccionadas() : d.Entidades.Values, 1.1, 1.1);
 		return true;
 	}
-	// dibuja: begin the frame, draw the drawing, the editor's rubber band, show the frame
-	internal static unsafe partial void RefreshDrawingScreen(Dibujo* drawing, PantallaCAD* screen) { var p = P(screen); if (p != null) p.Fotogramas++; }
-	internal static unsafe partial bool IsDrawingScreenAttached(Dibujo* drawing, PantallaCAD* screen)
-	{
-		var p = P(screen);
-		return p == null || !p.Editores.Any(e => e.Dibujo == D(drawing));
-	}
-	internal static unsafe partial void ZoomDrawingExtents(Dibujo* drawing, PantallaCAD* screen) { var p = P(screen); if (p != null) p.Dibujadas = D(drawing).Entidades.Count; }
-	internal static unsafe partial void SetEditorScreenMode(EditorDibujo* editor, PantallaCAD* screen, bool enabled) { var p = P(screen); if (p != null) p.Elastica = !enabled && E(editor).Activo != null; }
+	// dibuja: nothing is rendered
+	internal static unsafe partial void RefreshDrawingScreen(Dibujo* drawing, PantallaCAD* screen) { }
+	internal static unsafe partial bool IsDrawingScreenAttached(Dibujo* drawing, PantallaCAD* screen) { return false; }
+	internal static unsafe partial void ZoomDrawingExtents(Dibujo* drawing, PantallaCAD* screen) { }
+	internal static unsafe partial void SetEditorScreenMode(EditorDibujo* editor, PantallaCAD* screen, bool enabled) { }
 	internal static unsafe partial void RedrawDrawingScreen(Dibujo* drawing, PantallaCAD* screen) { }
 
 	//

@@ -25,48 +25,47 @@ namespace WraperCAD
     {
         private abstract class ReactorWrapper
         {
-            protected readonly WrapDibujoCAD mDibujo;
             private readonly Delegate mNativo;
-            protected ReactorWrapper(WrapDibujoCAD dibujo, Delegate nativo) { mDibujo = dibujo; mNativo = nativo; }
+            protected ReactorWrapper(Delegate nativo) { mNativo = nativo; }
             internal unsafe void* puntero() { return (void*)Marshal.GetFunctionPointerForDelegate(mNativo); }
         }
         private sealed class ProcesoEventosDelegate_Wrapper : ReactorWrapper
         {
-            internal ProcesoEventosDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Evento(d.ejecutaProcesoEventos)) { }
+            internal ProcesoEventosDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Evento(d.ejecutaProcesoEventos)) { }
         }
         private sealed class ActualizaDelegate_Wrapper : ReactorWrapper
         {
-            internal ActualizaDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Actualiza(t => d.actualiza((tipoActualizacion)t))) { }
+            internal ActualizaDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Actualiza(t => d.actualiza((tipoActualizacion)t))) { }
         }
         private sealed unsafe class SalidaTextoDelegate_Wrapper : ReactorWrapper
         {
-            internal SalidaTextoDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.SalidaTexto(t => d.ejecutaSalidaTextos(Marshal.PtrToStringAnsi(new IntPtr(t))))) { }
+            internal SalidaTextoDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.SalidaTexto(t => d.ejecutaSalidaTextos(Marshal.PtrToStringAnsi(new IntPtr(t))))) { }
         }
         private sealed class VisorPropiedadesDelegate_Wrapper : ReactorWrapper
         {
-            internal VisorPropiedadesDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Evento(d.ejecutaVisorPropiedades)) { }
+            internal VisorPropiedadesDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Evento(d.ejecutaVisorPropiedades)) { }
         }
         private sealed class EdicionEntidadesDelegate_Wrapper : ReactorWrapper
         {
             internal EdicionEntidadesDelegate_Wrapper(WrapDibujoCAD d)
-                : base(d, new cad.Reactores.Edicion((h, t, i, x, y, z) => (byte)(d.ejecutaReactorEdicion(h, (tipoEdicionEntidades)t, i, x, y, z) ? 1 : 0))) { }
+                : base(new cad.Reactores.Edicion((h, t, i, x, y, z) => (byte)(d.ejecutaReactorEdicion(h, (tipoEdicionEntidades)t, i, x, y, z) ? 1 : 0))) { }
         }
         private sealed class InsercionEntidadesDelegate_Wrapper : ReactorWrapper
         {
             internal InsercionEntidadesDelegate_Wrapper(WrapDibujoCAD d)
-                : base(d, new cad.Reactores.Insercion((h, t) => (byte)(d.ejecutaReactorInsercion(h, (tipoInsercionEntidades)t) ? 1 : 0))) { }
+                : base(new cad.Reactores.Insercion((h, t) => (byte)(d.ejecutaReactorInsercion(h, (tipoInsercionEntidades)t) ? 1 : 0))) { }
         }
         private sealed class ComandoInteractivoDelegate_Wrapper : ReactorWrapper
         {
-            internal ComandoInteractivoDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Actualiza(e => d.ejecutaReactorComandoInteractivo((estadoComandoInteractivo)e))) { }
+            internal ComandoInteractivoDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Actualiza(e => d.ejecutaReactorComandoInteractivo((estadoComandoInteractivo)e))) { }
         }
         private sealed class InicioProcesoReferenciaEntidadesDelegate_Wrapper : ReactorWrapper
         {
-            internal InicioProcesoReferenciaEntidadesDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Evento(d.ejecutaReactorInicioProcesoReferenciaEntidades)) { }
+            internal InicioProcesoReferenciaEntidadesDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Evento(d.ejecutaReactorInicioProcesoReferenciaEntidades)) { }
         }
         private sealed class FinalizaProcesoReferenciaEntidadesDelegate_Wrapper : ReactorWrapper
         {
-            internal FinalizaProcesoReferenciaEntidadesDelegate_Wrapper(WrapDibujoCAD d) : base(d, new cad.Reactores.Evento(d.ejecutaReactorFinalizaProcesoReferenciaEntidades)) { }
+            internal FinalizaProcesoReferenciaEntidadesDelegate_Wrapper(WrapDibujoCAD d) : base(new cad.Reactores.Evento(d.ejecutaReactorFinalizaProcesoReferenciaEntidades)) { }
         }
 
         private unsafe void registra(cad.Reactores.Tipo tipo, ReactorWrapper wrapper)
@@ -156,7 +155,6 @@ namespace WraperCAD
             }
             if (this.mDibujo != null)
             {
-                Module1.IsDrawingModified(this.mDibujo);
                 Module1.delete(this.mDibujo, 736UL);
                 this.mDibujo = null;
             }
