@@ -11,7 +11,7 @@ internal sealed class AlignmentAxis
 
 	internal AlignmentAxis(IList<double> xy, double firstPk)
 	{
-		if (xy == null || xy.Count % 2 != 0) throw new ArgumentException("The vertices are x, y pairs", nameof(xy));
+		if (xy.Count % 2 != 0) throw new ArgumentException("The vertices are x, y pairs", nameof(xy));
 		int n = xy.Count / 2;
 		X = new double[n]; Y = new double[n]; Pk = new double[n];
 		for (int i = 0; i < n; i++)
@@ -33,12 +33,20 @@ internal sealed class AlignmentAxis
 		ux = (X[i + 1] - X[i]) / len; uy = (Y[i + 1] - Y[i]) / len;
 	}
 
-	// The plan point at pk, offset to the right of the axis, on the segment that starts at or before pk (the
-	// last one past the end, the first one before the start), and the axis azimut there: radians clockwise from +Y.
-	internal void Point(double pk, double offset, out double x, out double y, out double azimut)
+	// The segment (from i to i + 1) of increasing pks that starts at or before pk (the last one past the end,
+	// the first one before the start).
+	internal static int Segment(double[] pks, double pk)
 	{
 		int i = 0;
-		while (i < Count - 2 && pk >= Pk[i + 1]) i++;
+		while (i < pks.Length - 2 && pk >= pks[i + 1]) i++;
+		return i;
+	}
+
+	// The plan point at pk, offset to the right of the axis, on its Segment, and the axis azimut there: radians
+	// clockwise from +Y.
+	internal void Point(double pk, double offset, out double x, out double y, out double azimut)
+	{
+		int i = Segment(Pk, pk);
 		Direction(i, out double ux, out double uy);
 		double t = pk - Pk[i];
 		x = X[i] + t * ux + offset * uy;
@@ -79,14 +87,14 @@ internal sealed class AlignmentAxis
 	}
 }
 
-// The vertical alignment: heights at increasing pks, linear in between and level beyond the ends.
+// The vertical alignment: heights at increasing pks, linear in between.
 internal sealed class VerticalProfile
 {
 	internal readonly double[] Pk, Z;
 
 	internal VerticalProfile(IList<double> pkz)
 	{
-		if (pkz == null || pkz.Count % 2 != 0 || pkz.Count < 4) throw new ArgumentException("At least two pk, z pairs are needed", nameof(pkz));
+		if (pkz.Count % 2 != 0 || pkz.Count < 4) throw new ArgumentException("At least two pk, z pairs are needed", nameof(pkz));
 		int n = pkz.Count / 2;
 		Pk = new double[n]; Z = new double[n];
 		for (int i = 0; i < n; i++)
@@ -98,11 +106,8 @@ internal sealed class VerticalProfile
 
 	internal double Height(double pk)
 	{
-		if (pk <= Pk[0]) return Z[0];
-		int i = 1;
-		while (i < Pk.Length - 1 && pk > Pk[i]) i++;
-		if (pk >= Pk[i]) return Z[i];
-		return Z[i - 1] + (Z[i] - Z[i - 1]) * (pk - Pk[i - 1]) / (Pk[i] - Pk[i - 1]);
+		int i = AlignmentAxis.Segment(Pk, pk);
+		return Z[i] + (Z[i + 1] - Z[i]) * (pk - Pk[i]) / (Pk[i + 1] - Pk[i]);
 	}
 }
 
@@ -185,14 +190,10 @@ internal static partial class Module1
 	// NativeHandle (16 bytes): a GCHandle at offset 0. A copy holds its own handle to the same object; release frees it.
 	internal static unsafe void NativeHandleCopy(void* target, void* source)
 	{
-		*(long*)target = 0; ((long*)target)[1] = ((long*)source)[1];
 		object held = Target(source);
+		*(IntPtr*)target = IntPtr.Zero;
 		if (held != null) Hold(target, held);
 	}
 
-	internal static unsafe void NativeHandleRelease(void* handle)
-	{
-		Free(handle);
-		((long*)handle)[1] = 0;
-	}
+	internal static unsafe void NativeHandleRelease(void* handle) { Free(handle); }
 }

@@ -92,15 +92,10 @@ namespace Wellemex.Wrappers.Alignments
 		// Points beyond the ends project on the end segments extended: false then, and with fewer than two vertices.
 		public bool Analyze(double x, double y, AlignmentVertex result, ref double offset)
 		{
-			bool within = _Axis.Project(x, y, out double pk, out double distance, out double fx, out double fy);
-			if (Count < 2)
-			{
-				return false;
-			}
+			bool within = _Axis.Project(x, y, out double pk, out offset, out double fx, out double fy);
 			result.CoordX = fx;
 			result.CoordY = fy;
 			result.Pk = pk;
-			offset = distance;
 			return within;
 		}
 

@@ -48,21 +48,18 @@ internal static unsafe class MelreNix
     internal static bool Am3Reader_Material(void* reader, uint i, void* material)
     {
         Contents c = Of(reader);
-        if (material == null || i >= c.Materials.Count) return false;
+        if (i >= c.Materials.Count) return false;
         *(ulong*)material = c.Materials[(int)i].Key;
-        IntPtr* file = (IntPtr*)((byte*)material + 8);
-        if (*file != IntPtr.Zero) Marshal.FreeHGlobal(*file);
-        *file = Marshal.StringToHGlobalUni(c.Materials[(int)i].Value);
+        *(IntPtr*)((byte*)material + 8) = Marshal.StringToHGlobalUni(c.Materials[(int)i].Value);
         return true;
     }
 
     internal static bool Am3Reader_Model(void* reader, uint i, void* header)
     {
         Contents c = Of(reader);
-        if (header == null || i >= c.Models.Count) return false;
+        if (i >= c.Models.Count) return false;
         ulong[] ids = c.Models[(int)i].Value;
         ulong* h = (ulong*)header;
-        Free((void*)h[2]);
         h[0] = c.Models[(int)i].Key;
         h[1] = (ulong)ids.Length;
         h[2] = (ulong)Block(ids.Length * 8);
@@ -74,7 +71,7 @@ internal static unsafe class MelreNix
     internal static ulong Am3Reader_ModelMaterialId(void* reader, void* header, uint i)
     {
         ulong* h = (ulong*)header;
-        return h == null || i >= h[1] ? 0 : ((ulong*)h[2])[i];
+        return i >= h[1] ? 0 : ((ulong*)h[2])[i];
     }
 
     internal static void ModelHeader_destruct(void* header) { Free((void*)((ulong*)header)[2]); Free(header); }

@@ -63,10 +63,8 @@ internal static unsafe partial class Module1
 	// Drops each inner vertex that lies within Factor of the segment from the last kept vertex to the next one.
 	internal static void a(NativeLevelCurves* curves, NativeBlock16L* config)
 	{
-		var all = curves == null ? null : Held<List<List<double[]>>>(curves);
-		if (all == null || config == null) return;
 		double factor = *(double*)config;
-		foreach (var curve in all)
+		foreach (var curve in Held<List<List<double[]>>>(curves))
 			for (int i = 1; i + 1 < curve.Count;)
 			{
 				double[] p = curve[i - 1], q = curve[i + 1], v = curve[i];
