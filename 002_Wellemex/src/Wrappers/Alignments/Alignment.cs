@@ -62,7 +62,7 @@ namespace Wellemex.Wrappers.Alignments
 
 		public AlignmentVertex this[int index]
 		{
-			get { return new AlignmentVertex(_Axis.X[index], _Axis.Y[index], _Axis.Pk[index]); }
+			get { return new AlignmentVertex { CoordX = _Axis.X[index], CoordY = _Axis.Y[index], Pk = _Axis.Pk[index] }; }
 		}
 
 		public double FirstPk()

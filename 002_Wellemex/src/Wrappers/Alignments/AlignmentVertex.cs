@@ -8,16 +8,5 @@ namespace Wellemex.Wrappers.Alignments
 		public double CoordY { get; set; }
 
 		public double Pk { get; set; }
-
-		public AlignmentVertex()
-		{
-		}
-
-		public AlignmentVertex(double x, double y, double pk)
-		{
-			CoordX = x;
-			CoordY = y;
-			Pk = pk;
-		}
 	}
 }
