@@ -28,17 +28,11 @@ namespace Wellemex.Wrappers.Surfaces
          _nativePtr = Marshal.AllocHGlobal(24);
          Marshal.WriteInt32(_nativePtr, 0, points);
          Marshal.WriteInt32(_nativePtr, 4, triangles.Length / 3);
-         Marshal.WriteIntPtr(_nativePtr, 8, Copy(xyz));
-         IntPtr t = Marshal.AllocHGlobal(Math.Max(1, triangles.Length) * 4);
+         IntPtr p = Marshal.AllocHGlobal(Math.Max(1, xyz.Length) * 8), t = Marshal.AllocHGlobal(Math.Max(1, triangles.Length) * 4);
+         Marshal.Copy(xyz, 0, p, xyz.Length);
          Marshal.Copy(triangles, 0, t, triangles.Length);
+         Marshal.WriteIntPtr(_nativePtr, 8, p);
          Marshal.WriteIntPtr(_nativePtr, 16, t);
-      }
-
-      private static IntPtr Copy(double[] values)
-      {
-         IntPtr p = Marshal.AllocHGlobal(Math.Max(1, values.Length) * 8);
-         Marshal.Copy(values, 0, p, values.Length);
-         return p;
       }
 
       /// <summary>

@@ -45,22 +45,8 @@ namespace Wellemex.Wrappers.Volumes
         public static VolumeDiffOutputData VolumeDiffBinaryGrids(VolumeDiffCalcConfig config, String grid1Filepath, String grid2Filepath,
             ResultGrid resultGrid, ProgressIndicator progressIndicator)
         {
-            BinaryGrid grid1 = null, grid2 = null;
-            try
-            {
-                grid1 = VolumeFiles.ReadGrid(grid1Filepath);
-                grid2 = VolumeFiles.ReadGrid(grid2Filepath);
-                return VolumeDiffBinaryGrids(config, grid1, grid2, resultGrid, progressIndicator);
-            }
-            catch (Exception e) when (VolumeFiles.IsFileError(e))
-            {
-                return (null);
-            }
-            finally
-            {
-                grid1?.Dispose();
-                grid2?.Dispose();
-            }
+            return VolumeFiles.FromFiles(VolumeFiles.ReadGrid, grid1Filepath, grid2Filepath,
+                (grid1, grid2) => VolumeDiffBinaryGrids(config, grid1, grid2, resultGrid, progressIndicator));
         }
     }
 }

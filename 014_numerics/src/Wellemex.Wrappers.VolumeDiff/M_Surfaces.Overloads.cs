@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using Wellemex.Wrappers.Grids;
 using Wellemex.Wrappers.IO;
 using Wellemex.Wrappers.Surfaces;
@@ -32,22 +31,8 @@ namespace Wellemex.Wrappers.Volumes
         public static VolumeDiffOutputData VolumeDiffSurfaces(VolumeDiffCalcConfig config, String surf1Filepath, String surf2Filepath,
             ResultGrid resultGrid, ProgressIndicator progressIndicator)
         {
-            Surface surf1 = null, surf2 = null;
-            try
-            {
-                surf1 = Surface.Load(surf1Filepath);
-                surf2 = Surface.Load(surf2Filepath);
-                return VolumeDiffSurfaces(config, surf1, surf2, resultGrid, progressIndicator);
-            }
-            catch (Exception e) when (VolumeFiles.IsFileError(e))
-            {
-                return (null);
-            }
-            finally
-            {
-                surf1?.Dispose();
-                surf2?.Dispose();
-            }
+            return VolumeFiles.FromFiles(Surface.Load, surf1Filepath, surf2Filepath,
+                (surf1, surf2) => VolumeDiffSurfaces(config, surf1, surf2, resultGrid, progressIndicator));
         }
     }
 }

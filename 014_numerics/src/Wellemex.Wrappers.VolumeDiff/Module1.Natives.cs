@@ -89,20 +89,12 @@ internal static partial class Module1
     //
     // The table of stations
     //
-    internal static unsafe ProfileResultNative* a(ProfileResultNative* result)
-    {
-        ProfileHead* p = (ProfileHead*)result;
-        p->Count = 0;
-        p->Rows = null;
-        p->Capacity = 0;
-        return result;
-    }
+    // The zeroed block is the empty table.
+    internal static unsafe ProfileResultNative* a(ProfileResultNative* result) { return result; }
     internal static unsafe void Destruct(ProfileResultNative* result)
     {
         ProfileHead* p = (ProfileHead*)result;
         if (p->Rows != null) Marshal.FreeHGlobal((IntPtr)p->Rows);
-        p->Rows = null;
-        p->Count = p->Capacity = 0;
     }
     internal static unsafe void Append(ProfileResultNative* result, double[] row)
     {
@@ -127,16 +119,14 @@ internal static partial class Module1
     // The field of the row at station pk; NOT_FOUND when no station is there.
     private static unsafe double At(ProfileResultNative* result, double pk, int field)
     {
-        ProfileHead* p = (ProfileHead*)result;
-        for (ulong i = 0; i < p->Count; i++)
-            if (Math.Abs(p->Rows[i * RowSize] - pk) < 1e-6) return p->Rows[i * RowSize + (ulong)field];
+        for (ulong i = 0; i < wh(result); i++)
+            if (Math.Abs(Row(result, i)[0] - pk) < 1e-6) return Row(result, i)[field];
         return VolumeDiffProfilesResult.NOT_FOUND;
     }
     private static unsafe double Sum(ProfileResultNative* result, int field)
     {
-        ProfileHead* p = (ProfileHead*)result;
         double sum = 0;
-        for (ulong i = 0; i < p->Count; i++) sum += p->Rows[i * RowSize + (ulong)field];
+        for (ulong i = 0; i < wh(result); i++) sum += Row(result, i)[field];
         return sum;
     }
 

@@ -19,6 +19,28 @@ namespace Wellemex.Wrappers.Volumes
                 || e is ArgumentException || e is NotSupportedException;
         }
 
+        // Reads both inputs and compares them; null when one is missing or unreadable.
+        internal static VolumeDiffOutputData FromFiles<T>(Func<string, T> read, string path1, string path2,
+            Func<T, T, VolumeDiffOutputData> compare) where T : class, IDisposable
+        {
+            T input1 = null, input2 = null;
+            try
+            {
+                input1 = read(path1);
+                input2 = read(path2);
+                return compare(input1, input2);
+            }
+            catch (Exception e) when (IsFileError(e))
+            {
+                return null;
+            }
+            finally
+            {
+                input1?.Dispose();
+                input2?.Dispose();
+            }
+        }
+
         static string[] Words(string path)
         {
             return File.ReadAllText(path).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);

@@ -18,8 +18,8 @@ internal static partial class Module1
 		return p;
 	}
 	internal static unsafe void FreeHGlobal(void* memory, int size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
-	// The view starts at the origin, every parameter 0.
-	internal static unsafe NativeViewParams* ConstructViewParams(NativeViewParams* view) { *view = default; return view; }
+	// The view starts at the origin, every parameter 0 (the zeroed block).
+	internal static unsafe NativeViewParams* ConstructViewParams(NativeViewParams* view) { return view; }
 
 	internal static unsafe NativePyramidGrid* ConstructPyramid(NativePyramidGrid* pyramid)
 	{
@@ -31,12 +31,8 @@ internal static partial class Module1
 	}
 	internal static unsafe void DestructPyramid(NativePyramidGrid* pyramid)
 	{
-		PyramidHead* p = (PyramidHead*)pyramid;
-		GCHandle handle = GCHandle.FromIntPtr(p->Undoable);
-		((UndoableBinaryGrid)handle.Target).Dispose();
-		handle.Free();
-		p->Grid = null;
-		p->Undoable = IntPtr.Zero;
+		Grid(pyramid).Dispose();
+		GCHandle.FromIntPtr(((PyramidHead*)pyramid)->Undoable).Free();
 	}
 	private static unsafe UndoableBinaryGrid Grid(NativePyramidGrid* pyramid) { return (UndoableBinaryGrid)GCHandle.FromIntPtr(((PyramidHead*)pyramid)->Undoable).Target; }
 
