@@ -25,39 +25,15 @@ namespace ReactiveUI.Fody.Helpers
 	{
 		// Each value of item becomes the value of source's [ObservableAsProperty] property, and its change is notified.
 		public static ObservableAsPropertyHelper<TRet> ToPropertyEx<TObj, TRet>(this IObservable<TRet> item, TObj source,
-			Expression<Func<TObj, TRet>> property, TRet initialValue = default(TRet), bool deferSubscription = false,
-			IScheduler scheduler = null) where TObj : ReactiveObject
+			Expression<Func<TObj, TRet>> property) where TObj : ReactiveObject
 		{
-			var member = (property.Body as MemberExpression)?.Member as PropertyInfo;
-			if (member == null)
-			{
-				throw new ArgumentException("ToPropertyEx needs a property of the source", nameof(property));
-			}
-			FieldInfo field = FindBackingField(member);
-			if (field == null)
-			{
-				throw new ArgumentException("Property " + member.Name + " is not an auto-property", nameof(property));
-			}
-			field.SetValue(source, initialValue);
+			MemberInfo member = ((MemberExpression)property.Body).Member;
+			FieldInfo field = member.DeclaringType.GetField("<" + member.Name + ">k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
 			return new ObservableAsPropertyHelper<TRet>(item, value =>
 			{
 				field.SetValue(source, value);
 				source.RaisePropertyChanged(member.Name);
-			}, initialValue, deferSubscription, scheduler ?? ImmediateScheduler.Instance);
-		}
-
-		private static FieldInfo FindBackingField(PropertyInfo property)
-		{
-			string name = "<" + property.Name + ">k__BackingField";
-			for (Type type = property.DeclaringType; type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					return field;
-				}
-			}
-			return null;
+			}, default(TRet), false, ImmediateScheduler.Instance);
 		}
 	}
 }

@@ -24,18 +24,12 @@ namespace Wellemex.App.Editor.ContextMenus
 		public object Image { get; set; }
 	}
 
-	// The menu a right click on a canvas shows; editors add their items. The shell's own: cancel the
-	// interactive command the canvas is in.
+	// The menu a right click on a canvas outside a command shows; editors add their items (the shell has none).
 	public class BasicContextMenu
 	{
 		public virtual IEnumerable<CommandItem> BuildMenu(CanvasInteractionArgs args)
 		{
-			var items = new List<CommandItem>();
-			if (args.Canvas.InInteractiveCommand)
-			{
-				items.Add(new CommandItem { Action = () => args.Canvas.CADControl.cancelaComando(), Description = "Cancel command" });
-			}
-			return items;
+			return new CommandItem[0];
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Wellemex.App.Editor.Contracts
 		IObservable<VirtualKeys> KeyPressed { get; }
 	}
 
-	// File dialogs of the editor (the PointCloudProfileAligner asks for the service but opens none).
+	// File dialogs of the editor (the PointCloudProfileAligner asks for the service but opens none: none is registered).
 	public interface IFileDialogService
 	{
 	}

@@ -70,14 +70,14 @@ namespace Wellemex.App.Editor
 
 		// Inserts node at index (appends when out of range); null nodes are refused. The result only reports
 		// the index used: the insertion is already done.
-		public IObservable<int> AddNode(INativeNode node, int index, bool undoable = true)
+		public IObservable<int> AddNode(INativeNode node, int index)
 		{
 			if (node == null)
 			{
 				return Observable.Return(-1);
 			}
 			NativeInsertNode(ref index, node);
-			Record(undoable, new Change(ChangeKind.Insert, index, node.Clone(), null));
+			Record(true, new Change { Insert = true, Index = index, Node = node.Clone() });
 			Nodes.OnNext(GetNodes());
 			return Observable.Return(index);
 		}
@@ -87,7 +87,7 @@ namespace Wellemex.App.Editor
 		{
 			INativeNode old = GetNode(index);
 			NativeRemoveNode(index);
-			Record(undoable, new Change(ChangeKind.Remove, index, null, old.Clone()));
+			Record(undoable, new Change { Index = index, Node = old.Clone() });
 			if (!silent)
 			{
 				Nodes.OnNext(GetNodes());
@@ -98,27 +98,13 @@ namespace Wellemex.App.Editor
 		// Undoes the last recorded change (at once).
 		public IObservable<Unit> GoBack()
 		{
-			if (_Back.Count > 0)
-			{
-				Change change = _Back.Pop();
-				Apply(change, true);
-				_Forward.Push(change);
-				HistoryChanged.OnNext(Unit.Default);
-			}
-			return Observable.Return(Unit.Default);
+			return Replay(_Back, _Forward, true);
 		}
 
 		// Redoes the last undone change (at once).
 		public IObservable<Unit> GoForward()
 		{
-			if (_Forward.Count > 0)
-			{
-				Change change = _Forward.Pop();
-				Apply(change, false);
-				_Back.Push(change);
-				HistoryChanged.OnNext(Unit.Default);
-			}
-			return Observable.Return(Unit.Default);
+			return Replay(_Forward, _Back, false);
 		}
 
 		public virtual void Dispose()
@@ -136,46 +122,28 @@ namespace Wellemex.App.Editor
 			HistoryChanged.OnNext(Unit.Default);
 		}
 
-		private void Apply(Change change, bool undo)
+		// Takes the last change off one stack, undoes or redoes it and puts it on the other.
+		private IObservable<Unit> Replay(Stack<Change> from, Stack<Change> to, bool undo)
 		{
-			int index = change.Index;
-			switch (change.Kind)
+			if (from.Count > 0)
 			{
-				case ChangeKind.Insert:
-					if (undo) NativeRemoveNode(index);
-					else NativeInsertNode(ref index, change.After.Clone());
-					break;
-				case ChangeKind.Remove:
-					if (undo) NativeInsertNode(ref index, change.Before.Clone());
-					else NativeRemoveNode(index);
-					break;
+				Change change = from.Pop();
+				int index = change.Index;
+				if (change.Insert == undo) NativeRemoveNode(index);
+				else NativeInsertNode(ref index, change.Node.Clone());
+				to.Push(change);
+				Nodes.OnNext(GetNodes());
+				HistoryChanged.OnNext(Unit.Default);
 			}
-			Nodes.OnNext(GetNodes());
+			return Observable.Return(Unit.Default);
 		}
 
-		private enum ChangeKind
-		{
-			Insert,
-			Remove
-		}
-
+		// A recorded insertion (Insert) or removal of a copy of Node at Index.
 		private sealed class Change
 		{
-			public Change(ChangeKind kind, int index, INativeNode after, INativeNode before)
-			{
-				Kind = kind;
-				Index = index;
-				After = after;
-				Before = before;
-			}
-
-			public ChangeKind Kind { get; }
-
-			public int Index { get; }
-
-			public INativeNode After { get; }
-
-			public INativeNode Before { get; }
+			public bool Insert;
+			public int Index;
+			public INativeNode Node;
 		}
 	}
 

@@ -172,7 +172,6 @@ namespace Wellemex.App.Extensions
 			Locator.CurrentMutable.RegisterConstant<IModelService>(new ModelService());
 			Locator.CurrentMutable.RegisterConstant<IMenuService>(new MenuService());
 			Locator.CurrentMutable.RegisterConstant<IKeyboardService>(keyboard);
-			Locator.CurrentMutable.RegisterConstant<IFileDialogService>(new FileDialogService());
 		}
 	}
 }

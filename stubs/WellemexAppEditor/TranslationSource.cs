@@ -1,11 +1,10 @@
 // Stand-in for the Wellemex editor shell (Wellemex.App.Editor): the translated texts (English only).
 using System.Collections.Generic;
-using System.ComponentModel;
 
 namespace Wellemex.App.Translations
 {
 	// Texts by key; an unknown key reads as itself. XAML binds it as {Binding [Key], Source={x:Static ...Instance}}.
-	public class TranslationSource : INotifyPropertyChanged
+	public class TranslationSource
 	{
 		private static readonly Dictionary<string, string> _Texts = new Dictionary<string, string>
 		{
@@ -34,8 +33,6 @@ namespace Wellemex.App.Translations
 		};
 
 		public static TranslationSource Instance { get; } = new TranslationSource();
-
-		public event PropertyChangedEventHandler PropertyChanged;
 
 		public string this[string key]
 		{

@@ -1,5 +1,4 @@
 // Stand-in for the Wellemex editor shell (Wellemex.App.Editor): the base of an editor's view models.
-using System;
 using System.Reactive.Disposables;
 using ReactiveUI;
 using Splat;
@@ -19,16 +18,11 @@ namespace Wellemex.App.Editor.ViewModels
 		public IKeyboardService Keyboard { get; } = Locator.Current.GetService<IKeyboardService>();
 	}
 
-	public class ViewModelBase : ReactiveObject, IDisposable
+	public class ViewModelBase : ReactiveObject
 	{
 		public EditorServices Services { get; } = new EditorServices();
 
 		public CompositeDisposable Disposables { get; } = new CompositeDisposable();
-
-		public virtual void Dispose()
-		{
-			Disposables.Dispose();
-		}
 
 		// Change notification of [Reactive] properties (the woven setters call it): ReactiveUI's, which
 		// WhenAnyValue observes.

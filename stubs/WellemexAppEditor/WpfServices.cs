@@ -24,8 +24,4 @@ namespace Wellemex.Wpf.Controls.Services
 			element.KeyDown += (s, e) => _KeyPressed.OnNext((VirtualKeys)KeyInterop.VirtualKeyFromKey(e.Key));
 		}
 	}
-
-	public class FileDialogService : IFileDialogService
-	{
-	}
 }

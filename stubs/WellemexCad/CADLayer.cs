@@ -13,11 +13,10 @@ namespace Wellemex.Cad
 		private Color _LayerColor = Color.White;
 		private LinePattern _LinePattern = LinePattern.Solid;
 		private double _LineWidth = 1.0;
-		private string _Name;
 
 		public CADLayer(string name, int reference)
 		{
-			_Name = name;
+			Name = name;
 			Reference = reference;
 		}
 
@@ -26,7 +25,7 @@ namespace Wellemex.Cad
 		// The number entities name the layer by.
 		public int Reference { get; }
 
-		public string Name { get { return _Name; } set { Set(ref _Name, value); } }
+		public string Name { get; }
 
 		public Color LayerColor { get { return _LayerColor; } set { Set(ref _LayerColor, value); } }
 

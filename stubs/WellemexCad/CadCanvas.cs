@@ -57,11 +57,6 @@ namespace Wellemex.Cad.Wpf.Controls.Cad
 
 		public CADLayer CurrentLayer { get; set; }
 
-		public IReadOnlyList<CADLayer> Layers
-		{
-			get { return _Layers; }
-		}
-
 		public CADLayer GetLayer(string name)
 		{
 			return _Layers.FirstOrDefault(l => l.Name == name);
@@ -86,13 +81,6 @@ namespace Wellemex.Cad.Wpf.Controls.Cad
 
 		public void ForceRedisplay(bool all)
 		{
-			if (all)
-			{
-				foreach (ICADRenderable entity in Entities)
-				{
-					_Pending.Add(entity);
-				}
-			}
 			if (_Locks == 0)
 			{
 				RenderPending();

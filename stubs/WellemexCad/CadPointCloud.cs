@@ -15,20 +15,11 @@ namespace Wellemex.Cad
 
 		protected double _currentZScale = 1.0;
 
-		public CadPointCloud()
-		{
-		}
-
-		public int Count
-		{
-			get { return _Points.Length / 3; }
-		}
-
 		public void SetPoints(double[] xyz, int[] colors)
 		{
 			_Points = xyz;
 			_Colors = colors;
-			Notify(nameof(Count));
+			Notify(nameof(_Points));
 		}
 
 		protected override void InternalRender(ICadCanvas Canvas)

@@ -16,8 +16,6 @@ namespace Wellemex.Cad
 			public double Z { get; set; }
 		}
 
-		public const string PointPrompt = "Next point (Esc ends)";
-
 		public List<PolylineVertex> Vertices { get; } = new List<PolylineVertex>();
 
 		// Lets the user pick the vertices on the canvas, one getPunto after another until one is refused (Esc);
@@ -27,7 +25,7 @@ namespace Wellemex.Cad
 		{
 			var vertices = new List<PolylineVertex>();
 			double x = 0, y = 0, z = 0;
-			while (canvas.CADControl.getPunto(PointPrompt, ref x, ref y, ref z))
+			while (canvas.CADControl.getPunto("Next point (Esc ends)", ref x, ref y, ref z))
 			{
 				double wx = x, wy = y, wz = z;
 				canvas.CADCRS.FromLocalToWorld(ref wx, ref wy, ref wz);

@@ -3,9 +3,6 @@ namespace Wellemex.Cad.Drawing
 {
 	public enum LinePattern
 	{
-		Solid,
-		Dashed,
-		Dotted,
-		DashDot
+		Solid
 	}
 }

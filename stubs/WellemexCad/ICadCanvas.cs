@@ -33,7 +33,7 @@ namespace Wellemex.Cad
 		// Adding an entity renders it in the drawing; removing it deletes its drawing entities.
 		ObservableCollection<ICADRenderable> Entities { get; }
 
-		// Redraws the view; all: render every entity again first.
+		// Redraws the view after rendering the entity changes pending (editors pass all false).
 		void ForceRedisplay(bool all);
 
 		// While locked (counted), entity changes are not rendered and the view is not redrawn.
