@@ -1,9 +1,6 @@
 using System;
 using System.Windows;
 using Splat;
-using Wellemex.App.Editor.ContextMenus;
-using Wellemex.App.Editor.PointCloudProfileAligner.ContextMenus;
-using Wellemex.App.Editor.PointCloudProfileAligner.Models;
 using Wellemex.App.Editor.PointCloudProfileAligner.Services;
 using Wellemex.App.Extensions;
 using Wellemex.Wpf.Controls.Services;
@@ -16,8 +13,6 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
     /// </summary>
     public partial class App : Application
     {
-        public static CUT_PLANE ViewPlane { get; private set; }
-
         public static string SourceFilePath { get; private set; }
 
         public static string TargetFilePath { get; private set; }
@@ -39,7 +34,6 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
                 return;
             }
 
-            ViewPlane = options.ViewPlane;
             SourceFilePath = options.SourceFilePath;
             TargetFilePath = options.TargetFilePath;
             LockRotation = options.LockRotation;
@@ -49,7 +43,6 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
             EditorServicesRegistration.RegisterEditorServices(keyboard);
             var alignService = new PointCloudAlignService();
             Locator.CurrentMutable.RegisterConstant<IPointCloudAlignService>(alignService);
-            Locator.CurrentMutable.Register<BasicContextMenu>(() => new EditorContextMenu());
 
             string error = options.Configure(alignService.Transformation);
             if (error != null)

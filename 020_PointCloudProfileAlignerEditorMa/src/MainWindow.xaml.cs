@@ -2,7 +2,7 @@ using System.Windows;
 using Splat;
 using Wellemex.App.Editor.Contracts;
 using Wellemex.App.Editor.Controls.ViewModels.Cad;
-using Wellemex.App.Editor.ContextMenus;
+using Wellemex.App.Editor.PointCloudProfileAligner.ContextMenus;
 using Wellemex.App.Editor.PointCloudProfileAligner.ViewModels;
 using Wellemex.App.Editor.ViewModels;
 
@@ -21,11 +21,11 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
             TransformationsPanel.DataContext = new TransformationsViewModel();
             MenuPanel.DataContext = new MenuViewModel();
 
-            var menu = Locator.Current.GetService<IMenuService>() as MenuService;
-            UndoButton.Command = menu?.GoBackCommand;
-            RedoButton.Command = menu?.GoNextCommand;
+            var menu = (MenuService)Locator.Current.GetService<IMenuService>();
+            UndoButton.Command = menu.GoBackCommand;
+            RedoButton.Command = menu.GoNextCommand;
 
-            var contextMenu = Locator.Current.GetService<BasicContextMenu>();
+            var contextMenu = new EditorContextMenu();
             CanvasContextMenu.Attach(UnifiedCanvas, contextMenu);
             CanvasContextMenu.Attach(SourceCanvas, contextMenu);
             CanvasContextMenu.Attach(TargetCanvas, contextMenu);

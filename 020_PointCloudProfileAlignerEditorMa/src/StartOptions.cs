@@ -90,14 +90,11 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
                 }
             }
 
-            AlignReferenceFile reference = null;
-            if (ReferenceFilePath != null)
+            // No reference file: both origins at 0.
+            var reference = new AlignReferenceFile(ReferenceFilePath);
+            if (ReferenceFilePath != null && !reference.IsValid)
             {
-                reference = new AlignReferenceFile(ReferenceFilePath);
-                if (!reference.IsValid)
-                {
-                    return "Unreadable reference file: " + ReferenceFilePath;
-                }
+                return "Unreadable reference file: " + ReferenceFilePath;
             }
 
             Alignment source = Alignment.LoadAlignmentFile(SrcHorAlignFilePath);
@@ -112,12 +109,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
             }
 
             model.CutPlane = ViewPlane;
-            model.SrcReference = reference == null
-                ? new PointCloudReference(source)
-                : new PointCloudReference(source, reference.SrcX, reference.SrcY, reference.SrcZ);
-            model.TrgReference = reference == null
-                ? new PointCloudReference(target)
-                : new PointCloudReference(target, reference.TrgX, reference.TrgY, reference.TrgZ);
+            model.SrcReference = new PointCloudReference(source, reference.SrcX, reference.SrcY, reference.SrcZ);
+            model.TrgReference = new PointCloudReference(target, reference.TrgX, reference.TrgY, reference.TrgZ);
             model.FilePath = TransformFilePath;
 
             if (System.IO.File.Exists(TransformFilePath) && !model.Load(TransformFilePath))

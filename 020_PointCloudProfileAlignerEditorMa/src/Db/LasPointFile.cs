@@ -31,7 +31,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Db
         {
             using (var reader = new BinaryReader(File.OpenRead(path)))
             {
-                if (reader.BaseStream.Length < 227 || new string(reader.ReadChars(4)) != "LASF")
+                if (new string(reader.ReadChars(4)) != "LASF")
                 {
                     throw new InvalidDataException("Not a LAS file: " + path);
                 }
@@ -77,8 +77,6 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Db
                     Colors = colorOffset > 0 ? new int[count] : null
                 };
 
-                var rgb = new ushort[count * 3];
-                bool wide = false;
                 for (ulong i = 0; i < count; i++)
                 {
                     reader.BaseStream.Position = pointOffset + (long)i * recordLength;
@@ -87,22 +85,9 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Db
                     file.Points[i * 3 + 2] = reader.ReadInt32() * sz + oz;
                     if (colorOffset > 0)
                     {
-                        reader.BaseStream.Position = pointOffset + (long)i * recordLength + colorOffset;
-                        for (int c = 0; c < 3; c++)
-                        {
-                            rgb[i * 3 + (ulong)c] = reader.ReadUInt16();
-                            wide |= rgb[i * 3 + (ulong)c] > 255;
-                        }
-                    }
-                }
-
-                // Colours are 16-bit by the standard; files that store 8-bit values are kept as they are.
-                if (colorOffset > 0)
-                {
-                    int shift = wide ? 8 : 0;
-                    for (ulong i = 0; i < count; i++)
-                    {
-                        file.Colors[i] = ((rgb[i * 3] >> shift) << 16) | ((rgb[i * 3 + 1] >> shift) << 8) | (rgb[i * 3 + 2] >> shift);
+                        // 16-bit red, green, blue: their high bytes.
+                        reader.BaseStream.Position += colorOffset - 12;
+                        file.Colors[i] = (reader.ReadUInt16() >> 8 << 16) | (reader.ReadUInt16() >> 8 << 8) | (reader.ReadUInt16() >> 8);
                     }
                 }
 
@@ -118,11 +103,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Db
             switch (format & 0x3F)
             {
                 case 2: return 20;
-                case 3: return 28;
-                case 5: return 28;
-                case 7: return 30;
-                case 8: return 30;
-                case 10: return 30;
+                case 3: case 5: return 28;
+                case 7: case 8: case 10: return 30;
                 default: return 0;
             }
         }

@@ -8,17 +8,13 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
     public static class AngleConversions
     {
         /// <summary>
-        /// Signed angle (radians, counter-clockwise positive, in (-pi, pi]) that turns the direction o→e into t→te.
-        /// 0 when either direction has no length.
+        /// Signed angle (radians, counter-clockwise positive, in (-pi, pi]) that turns the direction o→e into t→te
+        /// (0 when either has no length).
         /// </summary>
         public static double AngleBetween(double ox, double oy, double ex, double ey, double tx, double ty, double tex, double tey)
         {
             double ux = ex - ox, uy = ey - oy;
             double vx = tex - tx, vy = tey - ty;
-            if ((ux == 0 && uy == 0) || (vx == 0 && vy == 0))
-            {
-                return 0;
-            }
             return Math.Atan2(ux * vy - uy * vx, ux * vx + uy * vy);
         }
 

@@ -99,11 +99,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
 
       // Offset to the right of the segment, as Alignment.CalculatePoint does.
       double length = Math.Sqrt((ex - sx) * (ex - sx) + (ey - sy) * (ey - sy));
-      if (length > 0)
-      {
-        x += offset * (ey - sy) / length;
-        y -= offset * (ex - sx) / length;
-      }
+      x += offset * (ey - sy) / length;
+      y -= offset * (ex - sx) / length;
     }
 
     /// <summary>
