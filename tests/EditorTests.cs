@@ -18,18 +18,19 @@ public class EditorTests
 		return path;
 	}
 
-	// The 45-degree alignment (0, 0) → (100, 100).
+	// The 45-degree alignment (0, 0) → (100, 100), then north to (100, 300).
 	static PointCloudReference Diagonal(double rz = 0)
 	{
-		return new PointCloudReference(new Alignment(new double[] { 0, 0, 100, 100 }), 0, 0, rz);
+		return new PointCloudReference(new Alignment(new double[] { 0, 0, 100, 100, 100, 300 }), 0, 0, rz);
 	}
 
-	// Local (pk, offset or height) → real → local, inside the alignment and past either end.
+	// Local (pk, offset or height) → real → local, on either segment and past either end.
 	[Theory]
 	[InlineData(CUT_PLANE.FRONT, 30, 4)]
 	[InlineData(CUT_PLANE.FRONT, -10, 3)]
-	[InlineData(CUT_PLANE.FRONT, 150, -2)]
+	[InlineData(CUT_PLANE.FRONT, 400, -2)]
 	[InlineData(CUT_PLANE.TOP, 30, 5)]
+	[InlineData(CUT_PLANE.TOP, 250, 5)]
 	public void LocalCoordinatesRoundTripThroughRealOnes(CUT_PLANE plane, double pk, double v)
 	{
 		PointCloudReference reference = Diagonal(100);
@@ -144,6 +145,7 @@ public class EditorTests
 		Assert.True(o.LockRotation);
 		Assert.False(StartOptions.Parse(new[] { "--view", "FRONT" }).LockRotation);
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-v", "side" }));
+		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-v", "1" }));
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-x" }));
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-tr" }));
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows;
 using Splat;
 using Wellemex.App.Editor.PointCloudProfileAligner.Services;
@@ -51,7 +52,16 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
                 return;
             }
 
-            var window = new MainWindow();
+            MainWindow window;
+            try
+            {
+                window = new MainWindow();
+            }
+            catch (InvalidDataException ex)
+            {
+                Fail(ex.Message);
+                return;
+            }
             keyboard.Attach(window);
             MainWindow = window;
             window.Show();

@@ -1,3 +1,5 @@
+using System;
+using System.Reactive.Linq;
 using System.Windows;
 using Splat;
 using Wellemex.App.Editor.Contracts;
@@ -19,7 +21,16 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
 
             DataContext = new MainViewModel(SourceCanvas.Canvas, TargetCanvas.Canvas, UnifiedCanvas.Canvas);
             TransformationsPanel.DataContext = new TransformationsViewModel();
-            MenuPanel.DataContext = new MenuViewModel();
+            var menuViewModel = new MenuViewModel();
+            MenuPanel.DataContext = menuViewModel;
+
+            // As the shell does: a click makes a canvas current; the menu's draw buttons follow the current canvas.
+            var canvases = Locator.Current.GetService<ICadService>().Canvas;
+            canvases.Current.Where(canvas => canvas != null).Subscribe(canvas => menuViewModel.TargetCanvasID = (int)canvas.ID);
+            foreach (var control in new[] { UnifiedCanvas, SourceCanvas, TargetCanvas })
+            {
+                control.MouseDown += (s, e) => canvases.SetCurrentSync(control.Canvas.ID);
+            }
 
             var menu = (MenuService)Locator.Current.GetService<IMenuService>();
             UndoButton.Command = menu.GoBackCommand;

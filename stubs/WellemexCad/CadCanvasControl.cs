@@ -10,8 +10,8 @@ using Wellemex.Cad.Wpf.Controls.Cad;
 namespace Wellemex.Cad.Wpf.Controls
 {
 	// A plain surface (the engine stand-in draws nothing) that owns a canvas and hands its mouse to the canvas's
-	// view: the engine turns a click into the pick an interactive command waits for. A right click outside a
-	// command raises ContextMenuRequested.
+	// view, and its keys to the drawing: the engine turns a click into the pick an interactive command waits for,
+	// and Esc ends a polyline or cancels a pick. A right click outside a command raises ContextMenuRequested.
 	public class CadCanvasControl : Border
 	{
 		public CadCanvasControl()
@@ -23,6 +23,8 @@ namespace Wellemex.Cad.Wpf.Controls
 			MouseDown += (s, e) => { Focus(); Canvas.CADDisplay.ratonAbajo(X(e), Y(e), Buttons(e)); };
 			MouseMove += (s, e) => Canvas.CADDisplay.ratonMovido(X(e), Y(e), Buttons(e));
 			MouseUp += OnMouseUp;
+			KeyDown += (s, e) => Canvas.CADControl.teclaPulsada(KeyInterop.VirtualKeyFromKey(e.Key), Keyboard.Modifiers.HasFlag(ModifierKeys.Shift),
+				Keyboard.Modifiers.HasFlag(ModifierKeys.Control), Keyboard.Modifiers.HasFlag(ModifierKeys.Alt));
 		}
 
 		public CadCanvas Canvas { get; }

@@ -166,15 +166,6 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
           {
             CalculatePoint(pk, 0, out x, out y);
 
-            // Calcular cota de planta partiendo del eje.
-            if (Alignment[0].CoordX != Alignment[1].CoordX)
-            {
-              var m = (Alignment[1].CoordY - Alignment[0].CoordY) / (Alignment[1].CoordX - Alignment[0].CoordX);
-              var b = Alignment[0].CoordY - m * Alignment[0].CoordX;
-
-              y = m * x + b;
-            }
-
             z = RealZ + height;
 
             break;
