@@ -117,6 +117,10 @@ public class VolumesTests
 			Assert.Equal(3, rows.Length);
 			Assert.Equal("20 2.5 2.5 1 125 25 20", rows[2]);
 			Assert.Null(Profiles.VolumeDiffProfiles(config, tra1, tra2 + ".missing"));
+			// the same stations, but the sections of one file over [0, 10] and of the other over [20, 30]: nothing compared
+			string apart1 = Temp("0 2\n0 100\n10 100\n20 2\n0 100\n10 100\n"), apart2 = Temp("0 2\n20 99\n30 99\n20 2\n20 99\n30 99\n");
+			Assert.Null(Profiles.VolumeDiffProfiles(config, apart1, apart2));
+			foreach (string f in new[] { apart1, apart2 }) File.Delete(f);
 		}
 		foreach (string f in new[] { tra1, tra2, table }) File.Delete(f);
 	}

@@ -11,7 +11,7 @@ namespace Wellemex.Wrappers.Volumes
         // Volumes between two cross-section files (.tra): at each station both files hold, the areas between the two
         // sections (section 2 below section 1 is cut, above is fill; topsoil = thickness x the width where they differ),
         // and from station to station the volumes by average end areas (cut times CutFactor). resultFilePath, when given,
-        // receives the table of stations. Null when a file is missing or unreadable or no station is in both.
+        // receives the table of stations. Null when a file is missing or unreadable or no station is in both with offsets in common.
         unsafe public static VolumeDiffOutputData VolumeDiffProfiles(ProfileVolumeDiffCalcConfig config, String tra1FilePath, String tra2FilePath,
             String resultFilePath)
         {
@@ -25,8 +25,9 @@ namespace Wellemex.Wrappers.Volumes
                     double[] last = null;
                     foreach (KeyValuePair<double, double[]> station in sections1)
                     {
-                        double[] section2;
-                        if (!sections2.TryGetValue(station.Key, out section2))
+                        double[] section1 = station.Value, section2;
+                        if (!sections2.TryGetValue(station.Key, out section2) || section1.Length == 0 || section2.Length == 0
+                            || Math.Max(section1[0], section2[0]) > Math.Min(section1[section1.Length - 2], section2[section2.Length - 2]))
                             continue;
                         double[] row = new double[Module1.RowSize];
                         row[0] = station.Key;
