@@ -39,6 +39,14 @@ public class Surface2GridTests
 				}
 			Assert.False(Surface2Grid.SetGridHeightsFromSurface(grid, null, null));
 		}
+		// the last triangle degenerate (its three points on y = 0): the progress still ends at 1
+		using (var surf = new Surface(new double[] { 0, 0, 2, 4, 0, 4, 4, 4, 3, 0, 4, 1, 2, 0, 3 }, new[] { 0, 1, 2, 0, 2, 3, 0, 4, 1 }))
+		using (var grid = new BinaryGrid(0, 0, 1, 1, 5u, 5u))
+		using (var progress = new ProgressIndicator())
+		{
+			Assert.True(Surface2Grid.SetGridHeightsFromSurface(grid, surf, progress));
+			Assert.Equal(1.0, progress.Progress);
+		}
 	}
 
 	[Fact]

@@ -44,6 +44,7 @@ namespace Wellemex.Interop.Grids
                }
             if (progress != null) *(double*)progress = (t + 1.0) / s->Triangles;
          }
+         if (progress != null) *(double*)progress = 1;
          return true;
       }
 
