@@ -20,10 +20,15 @@ public class PyramidGridTests
 		using (var progress = new ProgressIndicator())
 		{
 			Assert.Equal(0, pyramid.Levels());
+			int changes = 0;
+			pyramid.Changed += sender => changes++;
+			Assert.False(pyramid.OffsetHeight(1));
+			Assert.Equal(0, changes);
 			for (int j = 0; j < 3; j++)
 				for (int i = 0; i < 257; i++)
 					grid.SetHeight(i, 0.5 * j, 0.5 * i + j);
 			Assert.True(pyramid.Merge(grid));
+			Assert.Equal(1, changes);
 			Assert.Equal(257, pyramid.Width());
 			Assert.Equal(3, pyramid.Height());
 			Assert.Equal(0.5, pyramid.YDelta());
@@ -33,11 +38,18 @@ public class PyramidGridTests
 			Assert.Equal(2, pyramid.MaxSlope(), 9);
 			Assert.True(pyramid.OffsetHeight(10, progress));
 			Assert.Equal(1.0, progress.Progress);
+			Assert.Equal(2, changes);
 			Assert.Equal(12.5, Z(pyramid.GetBinaryGrid(), 1, 2));
 			Assert.True(pyramid.SetHeightsInContour(new[] { 0.5, -1, 1.5, -1, 1.5, 2, 0.5, 2 }, PyramidGrid.CONTOUR_OPERATION.kSetToFixHeight, 0));
 			Assert.Equal(0, Z(pyramid.GetBinaryGrid(), 1, 2));
+			Assert.False(pyramid.SetHeightsInContour(new[] { 1000.0, 1000, 1001, 1000, 1001, 1001 }, PyramidGrid.CONTOUR_OPERATION.kSetToFixHeight, 0));
+			Assert.Equal(3, changes);
 			Assert.True(pyramid.Undo());
 			Assert.Equal(12.5, Z(pyramid.GetBinaryGrid(), 1, 2));
+			Assert.True(pyramid.Redo());
+			Assert.False(pyramid.Redo());
+			Assert.Equal(5, changes);
+			Assert.True(pyramid.Undo());
 			pyramid.UndoAll();
 			Assert.Equal(0, pyramid.Width());
 			Assert.False(pyramid.CanUndo());

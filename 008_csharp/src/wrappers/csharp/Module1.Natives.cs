@@ -21,9 +21,11 @@ internal static partial class Module1
 	// The view starts at the origin, every parameter 0 (the zeroed block).
 	internal static unsafe NativeViewParams* ConstructViewParams(NativeViewParams* view) { return view; }
 
-	internal static unsafe NativePyramidGrid* ConstructPyramid(NativePyramidGrid* pyramid)
+	// changed is called at the end of each edition of the grid (an edit, an undo or a redo step), refused ones having none.
+	internal static unsafe NativePyramidGrid* ConstructPyramid(NativePyramidGrid* pyramid, Action changed)
 	{
 		var grid = new UndoableBinaryGrid();
+		grid.EditionEnds += (sender, args) => changed();
 		PyramidHead* p = (PyramidHead*)pyramid;
 		p->Grid = (byte*)grid.GetNativePtr();
 		p->Undoable = GCHandle.ToIntPtr(GCHandle.Alloc(grid));

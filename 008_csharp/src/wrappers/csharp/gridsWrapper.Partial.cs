@@ -5,10 +5,12 @@ using System.Runtime.InteropServices;
 
 public partial class PyramidGrid
 {
-    // An empty pyramid over a new undoable grid; Merge fills it.
+    // An empty pyramid over a new undoable grid; Merge fills it. _action (OnChanged) is what the pyramid calls after each
+    // change of its heights.
     unsafe public PyramidGrid() {
         void* allocMem = Module1.AllocHGlobal(sizeof(NativePyramidGrid));
-        _nativePtr = new IntPtr(Module1.ConstructPyramid((NativePyramidGrid*)allocMem));
+        _action = OnChanged;
+        _nativePtr = new IntPtr(Module1.ConstructPyramid((NativePyramidGrid*)allocMem, _action));
     }
 
     unsafe void _destructor() {
