@@ -115,6 +115,8 @@ public class AlignmentsTests
 			Assert.Equal(new[] { 1.5, -2.25, 0.1, 0.2, -0.3, 0.123456789 }, new[] { ox, oy, dx, dy, dz, angle });
 			File.WriteAllText(path, "dx=1\nscale=2\n");
 			Assert.Null(LocalSystem.LoadLocalSystemFile(path));
+			File.WriteAllText(path, "0 0 1000\n100 0\n100 50\n");
+			Assert.Null(LocalSystem.LoadLocalSystemFile(path));
 		}
 		finally
 		{

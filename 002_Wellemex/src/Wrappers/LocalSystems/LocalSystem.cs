@@ -33,6 +33,7 @@ namespace Wellemex.Wrappers.LocalSystems
 			{
 				return null;
 			}
+			if (values.Count == 0) return null;
 			values.TryGetValue("cx", out double ox);
 			values.TryGetValue("cy", out double oy);
 			values.TryGetValue("dx", out double dx);
