@@ -18,6 +18,7 @@ public class WraperCadTests
 			double* xyz = stackalloc double[] { 0, 0, 0, 10, 0, 1, 10, 5, 2 };
 			long pol = d.nuevaPolilinea(3, xyz), cara = d.nuevaCara3D(3, xyz), punto = d.nuevoPunto(1, 2, 3, 1);
 			Assert.True(pol > 0 && cara > pol && punto > cara);
+			Assert.Equal(0, d.nuevaPolilinea(0, null));
 			Assert.Equal(punto, d.ultimaEntidadCreada());
 			Assert.Equal(new double[] { 0, 0, 0, 10, 0, 1, 10, 5, 2 }, Vertices(d, pol));
 			Assert.Equal(new double[] { 1, 2, 3 }, Vertices(d, punto));

@@ -166,6 +166,7 @@ namespace cad
 		}
 		public bool Inserta(EntidadCAD e)
 		{
+			if (e.Vertices == 0) return false;
 			var cambios = Nuevas(new[] { e }, Reactores.kNueva);
 			Hecho(cambios);
 			return cambios.Count > 0;
