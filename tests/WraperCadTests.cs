@@ -109,6 +109,8 @@ public class WraperCadTests
 			d.setSalidaTexto(textos.Add);
 			d.setPantalla(pantalla);
 			double x = 0, y = 0, z = 0, cx = 0, cy = 0;
+			d.setReferenciaEntidades(true, 1);
+			d.nuevaPolilinea3D(new double[] { -30, 28, 0, 130, 28, 0 });
 			int vista = -1;
 			Assert.True(d.getPunto("Origen", ref x, ref y, ref z));
 			Assert.Equal(new[] { 50.0, 30.0, 0.0 }, new[] { x, y, z });

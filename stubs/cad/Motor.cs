@@ -309,7 +309,7 @@ namespace cad
 			{
 				Evento(cad.Reactores.Tipo.InicioReferencia);
 				var e = Dibujo.Cercana(x, y, Tolerancia, null);
-				if (e != null) { int i = e.VerticeCercano(x, y); x = e.Xyz[3 * i]; y = e.Xyz[3 * i + 1]; z = e.Xyz[3 * i + 2]; }
+				if (e != null) { int i = e.VerticeCercano(x, y); if (e.D2(i, x, y) <= Tolerancia * Tolerancia) { x = e.Xyz[3 * i]; y = e.Xyz[3 * i + 1]; z = e.Xyz[3 * i + 2]; } }
 				Evento(cad.Reactores.Tipo.FinReferencia);
 			}
 			var c = Activo;
