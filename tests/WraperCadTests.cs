@@ -115,6 +115,7 @@ public class WraperCadTests
 			Assert.True(d.getPunto("Origen", ref x, ref y, ref z));
 			Assert.Equal(new[] { 50.0, 30.0, 0.0 }, new[] { x, y, z });
 			Assert.Contains("Origen", textos);
+			pantalla.ratonArriba(0, 0, 0);
 			d.getCursor(ref cx, ref cy, ref vista);
 			Assert.Equal(new[] { 50.0, 30.0 }, new[] { cx, cy });
 			Assert.False(d.dentroComandoInteractivo());

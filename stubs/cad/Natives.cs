@@ -254,6 +254,7 @@ internal partial class Module1
 		var p = P(screen);
 		if (p == null) return;
 		if (evento == Reactores.Raton.Redimensiona) { p.Ancho = x; p.Alto = y; return; }
+		if (evento == Reactores.Raton.Arriba) return;
 		double wx, wy;
 		p.Mundo(x, y, out wx, out wy);
 		foreach (var e in p.Editores.ToList())
