@@ -119,6 +119,12 @@ public class WraperCadTests
 			d.getCursor(ref cx, ref cy, ref vista);
 			Assert.Equal(new[] { 50.0, 30.0 }, new[] { cx, cy });
 			Assert.False(d.dentroComandoInteractivo());
+			Assert.True(d.comandoPolilinea());
+			pantalla.ratonAbajo(100, 50, 4);
+			pantalla.ratonAbajo(110, 50, 1);
+			pantalla.ratonAbajo(120, 50, 1);
+			pantalla.ratonAbajo(0, 0, 2);
+			Assert.Equal(new double[] { 10, 0, 0, 20, 0, 0 }, Vertices(d, d.ultimaEntidadCreada()));
 		}
 		pantalla.Dispose();
 	}

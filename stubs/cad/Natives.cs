@@ -262,7 +262,7 @@ internal partial class Module1
 			e.CursorX = wx; e.CursorY = wy;
 			if (evento != Reactores.Raton.Abajo) continue;
 			if ((botones & 2) != 0) e.Intro();
-			else e.Pick(wx, wy, 0);
+			else if ((botones & 1) != 0) e.Pick(wx, wy, 0);
 		}
 	}
 	private static void Extension(DibujoCAD d, PantallaEstado p, IEnumerable<EntidadCAD> entidades, double fAncho, double fAlto)
