@@ -79,6 +79,10 @@ public class WraperCadTests
 			d.teclaPulsada(27, false, false, false);
 			Assert.False(d.dentroComandoInteractivo());
 			Assert.Equal(new List<estadoComandoInteractivo> { estadoComandoInteractivo.kInicio, estadoComandoInteractivo.kCancelado }, estados);
+			long a = d.nuevaPolilinea3D(new double[] { 0, 0, 0, 10, 0, 0 });
+			Assert.False(d.comandoEditar(999) || d.comandoEditPol(999) || d.comandoInsertaVertsPol(999) || d.comandoBorrarVertsPol(999) || d.comandoFusionPolilineas(a, 999) || d.comandoFusionPolilineas(999, a));
+			Assert.False(d.dentroComandoInteractivo());
+			Assert.Equal(2, estados.Count);
 		}
 	}
 

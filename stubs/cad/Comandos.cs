@@ -12,6 +12,7 @@ internal partial class Module1
 	private static unsafe bool Cmd(EditorDibujo* editor, string nombre, int puntos, Action<EditorCAD, Comando> fin = null, string filtro = null, bool entidad = false, long id = 0)
 	{
 		var e = E(editor);
+		if (id != 0 && e.Dibujo.Entidad(id) == null) return false;
 		return e.Inicia(nombre, puntos, fin == null ? null : (Action<Comando>)(c => fin(e, c)), filtro, entidad, id);
 	}
 	private static int N(bool b) { return b ? 1 : 0; }
@@ -57,6 +58,7 @@ internal partial class Module1
 	}
 	private static unsafe bool Fusion(EditorDibujo* editor, long pol, long otra, bool nueva, bool borrar)
 	{
+		if (pol != 0 && E(editor).Dibujo.Entidad(pol) == null || otra != 0 && E(editor).Dibujo.Entidad(otra) == null) return false;
 		if (pol != 0 && otra != 0) { Fusiona(E(editor), pol, otra, nueva, borrar); return true; }
 		return Cmd(editor, "Fusion", 1, (e, c) =>
 		{
