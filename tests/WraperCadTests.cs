@@ -100,6 +100,17 @@ public class WraperCadTests
 			Assert.Equal(new List<long> { p }, insertadas);
 			acepta = false;
 			Assert.Equal(0, d.nuevoPunto(1, 1, 1, 1));
+			acepta = true;
+			var indices = new List<int>();
+			d.setReactorEdicion((h, t, i, x, y, z) => { indices.Add(i); return true; });
+			long pol = d.nuevaPolilinea3D(new double[] { 0, 0, 0, 20, 0, 0, 40, 0, 0 });
+			Assert.True(d.comandoInsertaVertsPol());
+			pantalla.ratonAbajo(60, 50, 1);
+			pantalla.ratonAbajo(80, 47, 1);
+			Assert.True(d.comandoBorrarVertsPol(pol));
+			pantalla.ratonAbajo(70, 49, 1);
+			Assert.Equal(new double[] { 0, 0, 0, 30, 3, 0, 40, 0, 0 }, Vertices(d, pol));
+			Assert.Equal(new List<int> { 2, 1 }, indices);
 		}
 	}
 

@@ -134,24 +134,25 @@ internal partial class Module1
 		return Cmd(editor, "InsertaVertice", 1, (e, c) =>
 		{
 			var p = c.Picks[0];
-			Vertices(e, c.Entidad, Reactores.kInsertaVertice, indice, p, (l, x) =>
-			{
-				int i = indice >= 0 && indice <= x.Vertices ? indice : Segmento(x, p);
-				l.InsertRange(3 * i, p);
-				return true;
-			});
+			var ent = e.Dibujo.Entidad(c.Entidad);
+			int i = ent == null ? -1 : indice >= 0 && indice <= ent.Vertices ? indice : Segmento(ent, p);
+			Vertices(e, c.Entidad, Reactores.kInsertaVertice, i, p, (l, x) => { l.InsertRange(3 * i, p); return true; });
 		}, "Polilinea", true, id);
 	}
 	private static unsafe bool BorraVertices(EditorDibujo* editor, string nombre, long id, int puntos, Func<List<double[]>, EntidadCAD, IEnumerable<int>> cuales)
 	{
-		return Cmd(editor, nombre, puntos, (e, c) => Vertices(e, c.Entidad, Reactores.kBorraVertice, -1, c.Picks[0], (l, x) =>
+		return Cmd(editor, nombre, puntos, (e, c) =>
 		{
-			var quita = new HashSet<int>(cuales(c.Picks, x));
-			if (quita.Count == 0 || x.Vertices - quita.Count < 2) return false;
-			l.Clear();
-			l.AddRange(Enumerable.Range(0, x.Vertices).Where(i => !quita.Contains(i)).SelectMany(i => x.Xyz.Skip(3 * i).Take(3)));
-			return true;
-		}), "Polilinea", true, id);
+			var ent = e.Dibujo.Entidad(c.Entidad);
+			var quita = new HashSet<int>(ent == null ? new int[0] : cuales(c.Picks, ent));
+			Vertices(e, c.Entidad, Reactores.kBorraVertice, quita.Count == 1 ? quita.First() : -1, c.Picks[0], (l, x) =>
+			{
+				if (quita.Count == 0 || x.Vertices - quita.Count < 2) return false;
+				l.Clear();
+				l.AddRange(Enumerable.Range(0, x.Vertices).Where(i => !quita.Contains(i)).SelectMany(i => x.Xyz.Skip(3 * i).Take(3)));
+				return true;
+			});
+		}, "Polilinea", true, id);
 	}
 	internal static unsafe partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, bool select, bool redraw) { return MueveVertice(editor, null, entity, layer); }
 	internal static unsafe partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset) { return MueveVertice(editor, "Polilinea", polyline, offset); }
