@@ -18,6 +18,7 @@ public class WraperCadTests
 			double* xyz = stackalloc double[] { 0, 0, 0, 10, 0, 1, 10, 5, 2 };
 			long pol = d.nuevaPolilinea(3, xyz), cara = d.nuevaCara3D(3, xyz), punto = d.nuevoPunto(1, 2, 3, 1);
 			Assert.True(pol > 0 && cara > pol && punto > cara);
+			Assert.Equal(0, d.nuevaPolilinea(0, null));
 			Assert.Equal(punto, d.ultimaEntidadCreada());
 			Assert.Equal(new double[] { 0, 0, 0, 10, 0, 1, 10, 5, 2 }, Vertices(d, pol));
 			Assert.Equal(new double[] { 1, 2, 3 }, Vertices(d, punto));
@@ -78,6 +79,10 @@ public class WraperCadTests
 			d.teclaPulsada(27, false, false, false);
 			Assert.False(d.dentroComandoInteractivo());
 			Assert.Equal(new List<estadoComandoInteractivo> { estadoComandoInteractivo.kInicio, estadoComandoInteractivo.kCancelado }, estados);
+			long a = d.nuevaPolilinea3D(new double[] { 0, 0, 0, 10, 0, 0 });
+			Assert.False(d.comandoEditar(999) || d.comandoEditPol(999) || d.comandoInsertaVertsPol(999) || d.comandoBorrarVertsPol(999) || d.comandoFusionPolilineas(a, 999) || d.comandoFusionPolilineas(999, a));
+			Assert.False(d.dentroComandoInteractivo());
+			Assert.Equal(2, estados.Count);
 		}
 	}
 
@@ -95,6 +100,17 @@ public class WraperCadTests
 			Assert.Equal(new List<long> { p }, insertadas);
 			acepta = false;
 			Assert.Equal(0, d.nuevoPunto(1, 1, 1, 1));
+			acepta = true;
+			var indices = new List<int>();
+			d.setReactorEdicion((h, t, i, x, y, z) => { indices.Add(i); return true; });
+			long pol = d.nuevaPolilinea3D(new double[] { 0, 0, 0, 20, 0, 0, 40, 0, 0 });
+			Assert.True(d.comandoInsertaVertsPol());
+			pantalla.ratonAbajo(60, 50, 1);
+			pantalla.ratonAbajo(80, 47, 1);
+			Assert.True(d.comandoBorrarVertsPol(pol));
+			pantalla.ratonAbajo(70, 49, 1);
+			Assert.Equal(new double[] { 0, 0, 0, 30, 3, 0, 40, 0, 0 }, Vertices(d, pol));
+			Assert.Equal(new List<int> { 2, 1 }, indices);
 		}
 	}
 
@@ -108,13 +124,22 @@ public class WraperCadTests
 			d.setSalidaTexto(textos.Add);
 			d.setPantalla(pantalla);
 			double x = 0, y = 0, z = 0, cx = 0, cy = 0;
+			d.setReferenciaEntidades(true, 1);
+			d.nuevaPolilinea3D(new double[] { -30, 28, 0, 130, 28, 0 });
 			int vista = -1;
 			Assert.True(d.getPunto("Origen", ref x, ref y, ref z));
 			Assert.Equal(new[] { 50.0, 30.0, 0.0 }, new[] { x, y, z });
 			Assert.Contains("Origen", textos);
+			pantalla.ratonArriba(0, 0, 0);
 			d.getCursor(ref cx, ref cy, ref vista);
 			Assert.Equal(new[] { 50.0, 30.0 }, new[] { cx, cy });
 			Assert.False(d.dentroComandoInteractivo());
+			Assert.True(d.comandoPolilinea());
+			pantalla.ratonAbajo(100, 50, 4);
+			pantalla.ratonAbajo(110, 50, 1);
+			pantalla.ratonAbajo(120, 50, 1);
+			pantalla.ratonAbajo(0, 0, 2);
+			Assert.Equal(new double[] { 10, 0, 0, 20, 0, 0 }, Vertices(d, d.ultimaEntidadCreada()));
 		}
 		pantalla.Dispose();
 	}

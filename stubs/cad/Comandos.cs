@@ -12,6 +12,7 @@ internal partial class Module1
 	private static unsafe bool Cmd(EditorDibujo* editor, string nombre, int puntos, Action<EditorCAD, Comando> fin = null, string filtro = null, bool entidad = false, long id = 0)
 	{
 		var e = E(editor);
+		if (id != 0 && e.Dibujo.Entidad(id) == null) return false;
 		return e.Inicia(nombre, puntos, fin == null ? null : (Action<Comando>)(c => fin(e, c)), filtro, entidad, id);
 	}
 	private static int N(bool b) { return b ? 1 : 0; }
@@ -57,6 +58,7 @@ internal partial class Module1
 	}
 	private static unsafe bool Fusion(EditorDibujo* editor, long pol, long otra, bool nueva, bool borrar)
 	{
+		if (pol != 0 && E(editor).Dibujo.Entidad(pol) == null || otra != 0 && E(editor).Dibujo.Entidad(otra) == null) return false;
 		if (pol != 0 && otra != 0) { Fusiona(E(editor), pol, otra, nueva, borrar); return true; }
 		return Cmd(editor, "Fusion", 1, (e, c) =>
 		{
@@ -132,24 +134,25 @@ internal partial class Module1
 		return Cmd(editor, "InsertaVertice", 1, (e, c) =>
 		{
 			var p = c.Picks[0];
-			Vertices(e, c.Entidad, Reactores.kInsertaVertice, indice, p, (l, x) =>
-			{
-				int i = indice >= 0 && indice <= x.Vertices ? indice : Segmento(x, p);
-				l.InsertRange(3 * i, p);
-				return true;
-			});
+			var ent = e.Dibujo.Entidad(c.Entidad);
+			int i = ent == null ? -1 : indice >= 0 && indice <= ent.Vertices ? indice : Segmento(ent, p);
+			Vertices(e, c.Entidad, Reactores.kInsertaVertice, i, p, (l, x) => { l.InsertRange(3 * i, p); return true; });
 		}, "Polilinea", true, id);
 	}
 	private static unsafe bool BorraVertices(EditorDibujo* editor, string nombre, long id, int puntos, Func<List<double[]>, EntidadCAD, IEnumerable<int>> cuales)
 	{
-		return Cmd(editor, nombre, puntos, (e, c) => Vertices(e, c.Entidad, Reactores.kBorraVertice, -1, c.Picks[0], (l, x) =>
+		return Cmd(editor, nombre, puntos, (e, c) =>
 		{
-			var quita = new HashSet<int>(cuales(c.Picks, x));
-			if (quita.Count == 0 || x.Vertices - quita.Count < 2) return false;
-			l.Clear();
-			l.AddRange(Enumerable.Range(0, x.Vertices).Where(i => !quita.Contains(i)).SelectMany(i => x.Xyz.Skip(3 * i).Take(3)));
-			return true;
-		}), "Polilinea", true, id);
+			var ent = e.Dibujo.Entidad(c.Entidad);
+			var quita = new HashSet<int>(ent == null ? new int[0] : cuales(c.Picks, ent));
+			Vertices(e, c.Entidad, Reactores.kBorraVertice, quita.Count == 1 ? quita.First() : -1, c.Picks[0], (l, x) =>
+			{
+				if (quita.Count == 0 || x.Vertices - quita.Count < 2) return false;
+				l.Clear();
+				l.AddRange(Enumerable.Range(0, x.Vertices).Where(i => !quita.Contains(i)).SelectMany(i => x.Xyz.Skip(3 * i).Take(3)));
+				return true;
+			});
+		}, "Polilinea", true, id);
 	}
 	internal static unsafe partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, bool select, bool redraw) { return MueveVertice(editor, null, entity, layer); }
 	internal static unsafe partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset) { return MueveVertice(editor, "Polilinea", polyline, offset); }

@@ -166,6 +166,7 @@ namespace cad
 		}
 		public bool Inserta(EntidadCAD e)
 		{
+			if (e.Vertices == 0) return false;
 			var cambios = Nuevas(new[] { e }, Reactores.kNueva);
 			Hecho(cambios);
 			return cambios.Count > 0;
@@ -308,7 +309,7 @@ namespace cad
 			{
 				Evento(cad.Reactores.Tipo.InicioReferencia);
 				var e = Dibujo.Cercana(x, y, Tolerancia, null);
-				if (e != null) { int i = e.VerticeCercano(x, y); x = e.Xyz[3 * i]; y = e.Xyz[3 * i + 1]; z = e.Xyz[3 * i + 2]; }
+				if (e != null) { int i = e.VerticeCercano(x, y); if (e.D2(i, x, y) <= Tolerancia * Tolerancia) { x = e.Xyz[3 * i]; y = e.Xyz[3 * i + 1]; z = e.Xyz[3 * i + 2]; } }
 				Evento(cad.Reactores.Tipo.FinReferencia);
 			}
 			var c = Activo;

@@ -254,6 +254,7 @@ internal partial class Module1
 		var p = P(screen);
 		if (p == null) return;
 		if (evento == Reactores.Raton.Redimensiona) { p.Ancho = x; p.Alto = y; return; }
+		if (evento == Reactores.Raton.Arriba) return;
 		double wx, wy;
 		p.Mundo(x, y, out wx, out wy);
 		foreach (var e in p.Editores.ToList())
@@ -261,7 +262,7 @@ internal partial class Module1
 			e.CursorX = wx; e.CursorY = wy;
 			if (evento != Reactores.Raton.Abajo) continue;
 			if ((botones & 2) != 0) e.Intro();
-			else e.Pick(wx, wy, 0);
+			else if ((botones & 1) != 0) e.Pick(wx, wy, 0);
 		}
 	}
 	private static void Extension(DibujoCAD d, PantallaEstado p, IEnumerable<EntidadCAD> entidades, double fAncho, double fAlto)
