@@ -146,6 +146,7 @@ public class EditorTests
 		Assert.False(StartOptions.Parse(new[] { "--view", "FRONT" }).LockRotation);
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-v", "side" }));
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-v", "1" }));
+		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-v", "7" }));
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-x" }));
 		Assert.Throws<ArgumentException>(() => StartOptions.Parse(new[] { "-tr" }));
 	}

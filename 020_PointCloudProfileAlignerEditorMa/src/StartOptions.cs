@@ -52,7 +52,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner
             string view = values[EditorArgs.ViewPlanePosition];
             if (view != null)
             {
-                if (!Enum.TryParse(view, true, out CUT_PLANE plane) || plane == CUT_PLANE.UNDEFINED || !view.Equals(plane.ToString(), StringComparison.OrdinalIgnoreCase))
+                if (!Enum.TryParse(view, true, out CUT_PLANE plane) || plane == CUT_PLANE.UNDEFINED || !Enum.IsDefined(typeof(CUT_PLANE), plane) || !view.Equals(plane.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     throw new ArgumentException("View (-" + EditorArgs.ViewPlaneFlag + ") must be front or top: " + view);
                 }
