@@ -108,6 +108,22 @@ public class FaroServiceTests
 		File.Delete(ptx);
 	}
 
+	[Fact]
+	public void AMessageCarryingAnotherTypeIsRefused()
+	{
+		string pipeName = "faro-test-" + Guid.NewGuid().ToString("N");
+		using (var server = new NamedPipeServerStream(pipeName, PipeDirection.InOut))
+		using (var client = new NamedPipeClientStream(".", pipeName, PipeDirection.InOut))
+		{
+			var connected = server.WaitForConnectionAsync();
+			client.Connect(20000);
+			connected.Wait();
+			VelnonorMessage received;
+			Assert.True(VelnonorMessage.SendMessage(client, "BeginReading", new Version(1, 2)));
+			Assert.False(VelnonorMessage.ReceiveMessage(server, out received));
+		}
+	}
+
 	static void AssertPoints(double[] expected, double[] actual)
 	{
 		Assert.Equal(expected.Length, actual.Length);

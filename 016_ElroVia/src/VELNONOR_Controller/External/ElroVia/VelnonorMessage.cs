@@ -73,7 +73,7 @@ namespace ElroVia
             message = null;
             try
             {
-                IFormatter f = new BinaryFormatter();
+                IFormatter f = new BinaryFormatter { Binder = new MessageBinder() };
                 // Receive the message from the pipe (assume it was a Velnonor Message)
                 message = (VelnonorMessage)f.Deserialize(pipe);
             }
@@ -83,6 +83,24 @@ namespace ElroVia
             }
 
             return retval;
+        }
+
+        /// <summary>
+        /// Lets the formatter build only the messages and the values they carry (strings, numbers, arrays of them).
+        /// </summary>
+        private sealed class MessageBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = typeof(VelnonorMessage).Assembly.GetType(typeName);
+                if (type == typeof(VelnonorMessage) || type == typeof(FaroMessage))
+                    return type;
+                type = typeof(object).Assembly.GetType(typeName);
+                Type element = type != null && type.IsArray ? type.GetElementType() : type;
+                if (element != null && (element.IsPrimitive || element == typeof(string)))
+                    return type;
+                throw new SerializationException("Not a message type: " + typeName);
+            }
         }
 
         // Properties
