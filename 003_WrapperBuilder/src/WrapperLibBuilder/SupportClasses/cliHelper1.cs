@@ -74,6 +74,7 @@ internal unsafe class UnmanagedBuffer : NativeOwnerBase, IDisposable
 		{
 			Release();
 		}
+		buffer = null;
 	}
 
 	public void Dispose()

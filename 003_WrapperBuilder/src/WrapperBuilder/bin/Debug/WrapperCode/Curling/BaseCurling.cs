@@ -55,6 +55,7 @@ namespace Wellemex.Wrappers.Curling
                 ptrIndicator = (void*)p.GetNativePtr();
                 if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)curvesPtr, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)ptrIndicator))
                     return lcurves;
+                lcurves.Dispose();
             return null;
         }
         public LevelCurves GenerateCurves(CurlingConfig config)
@@ -66,6 +67,7 @@ namespace Wellemex.Wrappers.Curling
                 void* ptrConfig = (void*)configParam.GetNativePtr();
                 if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)null))
                     return lcurves;
+                lcurves.Dispose();
             return null;
         }
         public void Dispose()
