@@ -280,10 +280,17 @@ public class GridsTests
 				}
 				Assert.Equal(30, n);
 			}
+			// a second Dispose (the using's) frees nothing again
 			using (var it = new IteratorGridTriangle(g, 2))
+			{
 				Assert.Equal(6, it.ExpectedTriangleCount());
+				it.Dispose();
+			}
 			using (var node = new IteratorNodeGridTriangle(g, 0, 0, 1, 1))
+			{
 				Assert.False(node.IsValid());
+				node.Dispose();
+			}
 			using (var node = new IteratorNodeGridTriangle())
 				Assert.True(node.IsNull());
 		}
@@ -319,7 +326,9 @@ public class GridsTests
 			new CallbackCheck((BinaryGrid grid, uint ix, uint iy, out double val) => { val = ix; return true; }).Dispose();
 			new IteratorGridCells(g).Dispose();
 			new IteratorGridGroupedCells(g, 2).Dispose();
-			new IteratorGridVertices(g).Dispose();
+			var vertices = new IteratorGridVertices(g);
+			vertices.Dispose();
+			vertices.Dispose();
 		}
 	}
 }

@@ -57,5 +57,8 @@ public class PyramidGridTests
 			pyramid.RedoAll();
 			Assert.Equal(0, Z(pyramid.GetBinaryGrid(), 1, 2));
 		}
+		var view = new ViewParameters();
+		view.Dispose();
+		view.Dispose();
 	}
 }

@@ -51,6 +51,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 Module1.NativeDelete(_nativePtr.ToPointer(), 40);
             }
+            _nativePtr = IntPtr.Zero;
         }
         public unsafe IteratorNodeGridTriangle Next()
         {

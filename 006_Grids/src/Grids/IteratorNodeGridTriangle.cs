@@ -70,6 +70,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 Module1.NativeDelete(_nativePtr.ToPointer(), 24);
             }
+            _nativePtr = IntPtr.Zero;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -35,6 +35,7 @@ namespace Wellemex.Wrappers.Grids {
 
         unsafe private void Destruct() {
             Module1.funcfree(this._NativeIterVert.ToPointer(), 24ul);
+            this._NativeIterVert = IntPtr.Zero;
         }
 
         virtual protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {

@@ -675,6 +675,7 @@ internal partial class Module1
 					if (++t->Tri == 2) { t->Tri = 0; t->X += t->Inc; }
 					return nodeIterator;
 				}
+		((NodeTriangleHead*)nodeIterator)->G = null;
 		return nodeIterator;
 	}
 	internal static unsafe partial long SizeCalc(GridTriangleIteratorNative* iterator)

@@ -43,6 +43,7 @@ public class ViewParameters : IDisposable
     unsafe void releaseMem() {
         void* nativePtrTemp = _nativePtr.ToPointer();
         Module1.FreeHGlobal(nativePtrTemp, sizeof(byte) * 144);
+        _nativePtr = IntPtr.Zero;
     }
 
 
