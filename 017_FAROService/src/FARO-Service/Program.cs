@@ -147,6 +147,7 @@ namespace FARO_Service
                     if (s_scanIndex < s_totalScans - 1)
                     {
                         s_libRef.unloadScan(s_scanIndex++);
+                        s_scanLoaded = false;
                         s_libRef.setAttribute("#app/ScanLoadColor", "0");
 
                         if (s_libRef.loadScan(s_scanIndex) == 0)
@@ -189,6 +190,7 @@ namespace FARO_Service
                     else
                     {
                         loaded = false;
+                        s_scanLoaded = false;
                     }
                 }
             }
@@ -438,7 +440,7 @@ namespace FARO_Service
                                         break;
                                     case "GetProgress":
                                         double progress = GetProgress();
-                                        if (progress > 0.0)
+                                        if (s_scanLoaded)
                                         {
                                             message.ReplyText = "Ok";
                                             message.ReplyArg1 = progress;
