@@ -76,12 +76,20 @@ namespace Wellemex.Wrappers.Volumes
             uint w = (uint)cols, h = (uint)rows;
             if (words.Length - k != (long)w * h) throw new InvalidDataException("The ESRI ASCII grid does not hold ncols x nrows heights.");
             var grid = new BinaryGrid(x, y, dx, dy, w, h);
-            for (uint r = 0; r < h; r++)
-                for (uint i = 0; i < w; i++)
-                {
-                    double z = double.Parse(words[k + r * w + i], C);
-                    if (z != nodata) grid.SetHeight(x + i * dx, y + (h - 1 - r) * dy, z);
-                }
+            try
+            {
+                for (uint r = 0; r < h; r++)
+                    for (uint i = 0; i < w; i++)
+                    {
+                        double z = double.Parse(words[k + r * w + i], C);
+                        if (z != nodata) grid.SetHeight(x + i * dx, y + (h - 1 - r) * dy, z);
+                    }
+            }
+            catch
+            {
+                grid.Dispose();
+                throw;
+            }
             return grid;
         }
 
