@@ -17,7 +17,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Cad
             {
                 _TargetTranformation = transformationModel.TargetTransformation;
 
-                transformationModel.TargetTransformationSubject.Subscribe( transformation =>
+                var subscription = transformationModel.TargetTransformationSubject.Subscribe( transformation =>
                 {
                     if ( transformation != _TargetTranformation )
                     {
@@ -25,6 +25,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Cad
                         base.Notify("");
                     }
                 });
+                OnRemovedEvent += (s, e) => subscription.Dispose();
             }               
 
         }

@@ -143,7 +143,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
                                 break;
                             }
                     }
-                });
+                })
+                .DisposeWith(Disposables);
 
 
             transformationsSource
