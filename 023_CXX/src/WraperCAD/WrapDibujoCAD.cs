@@ -1779,6 +1779,7 @@ namespace WraperCAD
             Menu.MenuItems.Add(new MenuItem("3"));
             Point p = new Point(x, y);
             Menu.Show(control, p);
+            Menu.Dispose();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
