@@ -13,7 +13,7 @@ namespace FARO_Service
         static bool     s_fileAvailable;         // Archivo cargado
         static bool     s_isReading;             // Estado de lectura
         static int      s_totalScans;            // Numero de escaneos en el archivo
-        static bool     s_isSingleScan;          // Enciende si hay un solo escaneo en el archivo
+        static bool     s_firstScanPending;      // Enciende mientras el escaneo 0, ya cargado, espera al primer LoadNextScan
         static bool     s_scanLoaded;            // Enciende cuando estpa cargado el escaneo
         static int      s_scanIndex;             // El índice actual del scan
         static int      s_columnIndex;           // Indice actual de la lectura en el escaneo
@@ -48,7 +48,7 @@ namespace FARO_Service
                     s_driverAvailable = true;
 
                     s_totalScans = 0;
-                    s_isSingleScan = false;
+                    s_firstScanPending = false;
                     s_scanIndex = -1;
                 }
             }
@@ -74,7 +74,7 @@ namespace FARO_Service
                         if (s_totalScans > 0)
                         {
                             if (s_totalScans >= 1)  // El escaneo 0 ya esta cargado: el primer LoadNextScan lo usa
-                                s_isSingleScan = true;
+                                s_firstScanPending = true;
 
                             s_fileAvailable = true;
                             if (s_libRef.getScanLoadState(0) != 0)
@@ -137,10 +137,10 @@ namespace FARO_Service
             {
                 s_columnIndex = 0;
 
-                if (s_isSingleScan)
+                if (s_firstScanPending)
                 {
                     loaded = true;
-                    s_isSingleScan = false;
+                    s_firstScanPending = false;
                 }
                 else
                 {
