@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace ia
+namespace CrtImplementationDetails
 {
 	[System.Serializable]
 	internal class OpenMPWithMultipleAppdomainsException : System.Exception

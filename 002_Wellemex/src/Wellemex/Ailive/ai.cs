@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Security;
 
-namespace ia
+namespace CrtImplementationDetails
 {
 	[System.Serializable]
 	internal class Exception : System.Exception
