@@ -24,7 +24,7 @@ internal struct NativeValue16
 	}
 }
 
-namespace ModuleErrors
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class Exception : System.Exception
@@ -42,7 +42,7 @@ namespace ModuleErrors
 		}
 	}
 }
-namespace ModuleErrors
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class ModuleLoadException : global::System.Exception
@@ -61,7 +61,7 @@ namespace ModuleErrors
 		}
 	}
 }
-namespace ModuleErrors
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class ModuleLoadExceptionHandlerException : ModuleLoadException
@@ -234,7 +234,7 @@ internal class EventHandlerStack : Stack
 	internal static EventHandlerStack Instance;
 }
 
-namespace ModuleErrors
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class OpenMPWithMultipleAppdomainsException : global::System.Exception
