@@ -7,16 +7,16 @@ using System.Runtime.InteropServices;
 // CurlingConfig: UniqueHeight, a double at 0; SmoothConfig: Factor, a double at 0; progress: the fraction done at 0.
 internal static unsafe partial class Module1
 {
-	internal static void* a(ulong size)
+	internal static void* NativeNew(ulong size)
 	{
 		byte* p = (byte*)Marshal.AllocHGlobal((IntPtr)(long)size);
 		for (ulong i = 0; i < size; i++) p[i] = 0;
 		return p;
 	}
-	internal static void b(void* memory, ulong size) { a(memory); }
-	internal static void a(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
-	internal static void a(void* target, void* source) { *(NativeValue16*)target = *(NativeValue16*)source; }
-	internal static void c(void* target) { *(NativeValue16*)target = default(NativeValue16); }
+	internal static void NativeDelete(void* memory, ulong size) { FreeMemory(memory); }
+	internal static void FreeMemory(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+	internal static void NativeValue16Copy(void* target, void* source) { *(NativeValue16*)target = *(NativeValue16*)source; }
+	internal static void NativeValue16Destroy(void* target) { *(NativeValue16*)target = default(NativeValue16); }
 
 	internal static T Held<T>(void* block) where T : class
 	{
@@ -29,12 +29,12 @@ internal static unsafe partial class Module1
 		*(IntPtr*)block = state == null ? IntPtr.Zero : GCHandle.ToIntPtr(GCHandle.Alloc(state));
 	}
 
-	internal static NativeCurlingBase* b(NativeCurlingBase* curling) { Hold(curling, new List<double[]>()); return curling; }
-	internal static void a(NativeCurlingBase* curling) { Hold(curling, null); }
+	internal static NativeCurlingBase* ConstructCurlingBase(NativeCurlingBase* curling) { Hold(curling, new List<double[]>()); return curling; }
+	internal static void DestructCurlingBase(NativeCurlingBase* curling) { Hold(curling, null); }
 
 	// Each stone, lowest first, continues the curve whose last vertex is nearest in plan among those within
 	// UniqueHeight of it, or starts a curve of its own.
-	internal static bool a(NativeCurlingBase* curling, NativeLevelCurves* curves, NativeCurlingConfig* config, NativeBlock40* progress)
+	internal static bool GenerateCurves(NativeCurlingBase* curling, NativeLevelCurves* curves, NativeCurlingConfig* config, NativeProgressIndicator* progress)
 	{
 		if (curling == null || curves == null || config == null) return false;
 		var stones = new List<double[]>(Held<List<double[]>>(curling));
@@ -61,7 +61,7 @@ internal static unsafe partial class Module1
 	}
 
 	// Drops each inner vertex that lies within Factor of the segment from the last kept vertex to the next one.
-	internal static void a(NativeLevelCurves* curves, NativeBlock16L* config)
+	internal static void SmoothCurves(NativeLevelCurves* curves, NativeSmoothConfig* config)
 	{
 		double factor = *(double*)config;
 		foreach (var curve in Held<List<List<double[]>>>(curves))

@@ -15,12 +15,12 @@ internal struct NativeValue16
 
 	public static unsafe void Copy(NativeValue16* target, NativeValue16* source)
 	{
-		Module1.a((void*)target, (void*)source);
+		Module1.NativeValue16Copy((void*)target, (void*)source);
 	}
 
 	public static unsafe void Destroy(NativeValue16* target)
 	{
-		Module1.c((void*)target);
+		Module1.NativeValue16Destroy((void*)target);
 	}
 }
 
@@ -270,7 +270,7 @@ internal struct NativeBlock115
 	private long data;
 }
 [StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass]
-internal struct NativeBlock40
+internal struct NativeProgressIndicator
 {
 	private long data;
 }
@@ -554,7 +554,7 @@ internal struct NativeBlock24G
 	private long data;
 }
 [StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass]
-internal struct NativeBlock16L
+internal struct NativeSmoothConfig
 {
 	private long data;
 }

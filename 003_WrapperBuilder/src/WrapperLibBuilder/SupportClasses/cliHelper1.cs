@@ -60,7 +60,7 @@ internal unsafe class UnmanagedBuffer : NativeOwnerBase, IDisposable
 
 	private void Release()
 	{
-		Module1.a((void*)buffer);
+		Module1.FreeMemory((void*)buffer);
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -68,7 +68,7 @@ internal unsafe class UnmanagedBuffer : NativeOwnerBase, IDisposable
 	{
 		if (disposing)
 		{
-			Module1.a((void*)buffer);
+			Module1.FreeMemory((void*)buffer);
 		}
 		else
 		{

@@ -8,19 +8,19 @@ namespace Wellemex.Wrappers.Curling
         protected IntPtr _NativePtr;
         public BaseCurling()
         {
-            var ptr = (NativeCurlingBase*)Module1.a(104ul);
+            var ptr = (NativeCurlingBase*)Module1.NativeNew(104ul);
             NativeCurlingBase* native = null;
             bool constructed = false;
             try
             {
                 if (ptr != null)
-                    native = Module1.b(ptr);
+                    native = Module1.ConstructCurlingBase(ptr);
                 constructed = true;
             }
             finally
             {
                 if (!constructed)
-                    Module1.b((void*)ptr, 104ul);
+                    Module1.NativeDelete((void*)ptr, 104ul);
             }
             _NativePtr = new IntPtr(native);
         }
@@ -31,8 +31,8 @@ namespace Wellemex.Wrappers.Curling
                 void* ptr = (void*)_NativePtr;
                 if (ptr != null)
                 {
-                    Module1.a((NativeCurlingBase*)ptr);
-                    Module1.b(ptr, 104ul);
+                    Module1.DestructCurlingBase((NativeCurlingBase*)ptr);
+                    Module1.NativeDelete(ptr, 104ul);
                     _NativePtr = IntPtr.Zero;
                 }
             }
@@ -53,7 +53,7 @@ namespace Wellemex.Wrappers.Curling
                 ptrConfig =  (void*)configParam.GetNativePtr();
                 ProgressIndicator p = (ProgressIndicator)progressIndicator;
                 ptrIndicator = (void*)p.GetNativePtr();
-                if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)curvesPtr, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)ptrIndicator))
+                if (Module1.GenerateCurves((NativeCurlingBase*)ptr, (NativeLevelCurves*)curvesPtr, (NativeCurlingConfig*)ptrConfig, (NativeProgressIndicator*)ptrIndicator))
                     return lcurves;
                 lcurves.Dispose();
             return null;
@@ -65,7 +65,7 @@ namespace Wellemex.Wrappers.Curling
                 void* ptrCurves = (void*)lcurves.GetNativePtr();
                 CurlingConfig configParam = config;
                 void* ptrConfig = (void*)configParam.GetNativePtr();
-                if (Module1.a((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeBlock40*)null))
+                if (Module1.GenerateCurves((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeProgressIndicator*)null))
                     return lcurves;
                 lcurves.Dispose();
             return null;

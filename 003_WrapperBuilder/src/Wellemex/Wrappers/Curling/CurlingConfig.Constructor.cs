@@ -6,7 +6,7 @@ namespace Wellemex.Wrappers.Curling
     {
         public CurlingConfig()
         {
-            _NativePtr = (IntPtr)Module1.a(56ul);
+            _NativePtr = (IntPtr)Module1.NativeNew(56ul);
         }
     }
 }

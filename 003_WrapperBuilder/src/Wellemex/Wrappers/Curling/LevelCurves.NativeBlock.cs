@@ -7,15 +7,15 @@ namespace Wellemex.Wrappers.Curling
         // The curves' native block: the handle of their vertex lists (set by BaseCurling.GenerateCurves).
         internal LevelCurves()
         {
-            _NativePtr = (IntPtr)Module1.a(8ul);
+            _NativePtr = (IntPtr)Module1.NativeNew(8ul);
         }
 
-        private void a()
+        private void ReleaseNative()
         {
             void* ptr = (void*)_NativePtr;
             if (ptr == null) return;
             Module1.Hold(ptr, null);
-            Module1.b(ptr, 8ul);
+            Module1.NativeDelete(ptr, 8ul);
             _NativePtr = IntPtr.Zero;
         }
     }

@@ -23,7 +23,7 @@ namespace Wellemex.Wrappers.Curling
                 void* ptr = (void*)_NativePtr;
                 SmoothConfig configParam = config;
                 void* ptrConfig = (void*)configParam.GetNativePtr();
-                Module1.a((NativeLevelCurves*)ptr, (NativeBlock16L*)ptrConfig);
+                Module1.SmoothCurves((NativeLevelCurves*)ptr, (NativeSmoothConfig*)ptrConfig);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -32,7 +32,7 @@ namespace Wellemex.Wrappers.Curling
             {         // and unmanaged resources. 
 
 
-                a();
+                ReleaseNative();
 
 
             }

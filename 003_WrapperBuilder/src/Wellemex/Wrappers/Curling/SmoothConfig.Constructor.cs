@@ -6,7 +6,7 @@ namespace Wellemex.Wrappers.Curling
     {
         public SmoothConfig()
         {
-            _NativePtr = (IntPtr)Module1.a(16ul);
+            _NativePtr = (IntPtr)Module1.NativeNew(16ul);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Wellemex.Wrappers.Curling
 
                 //releasing unmanaged resource.
 
-                Module1.b((void*)_NativePtr, 16ul);
+                Module1.NativeDelete((void*)_NativePtr, 16ul);
                 _NativePtr = IntPtr.Zero;
 
             }
