@@ -33,7 +33,7 @@ internal class DisposableList : IDisposable
 		}
 	}
 
-	protected virtual void Dispose2(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -43,7 +43,7 @@ internal class DisposableList : IDisposable
 
 	public void Dispose()
 	{
-		this.Dispose2(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
@@ -64,7 +64,7 @@ internal unsafe class UnmanagedBuffer : NativeOwnerBase, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose3(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -79,7 +79,7 @@ internal unsafe class UnmanagedBuffer : NativeOwnerBase, IDisposable
 
 	public void Dispose()
 	{
-		Dispose3(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
@@ -104,7 +104,7 @@ internal unsafe class UnmanagedUnicodeString : NativeOwnerBase, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose4(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -118,7 +118,7 @@ internal unsafe class UnmanagedUnicodeString : NativeOwnerBase, IDisposable
 
 	public void Dispose()
 	{
-		Dispose4(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
