@@ -45,15 +45,11 @@ namespace Wellemex.Wrappers.Curling
         {
                 void* ptr = (void*)_NativePtr;
                 LevelCurves lcurves = new LevelCurves();
-                void* curvesPtr;
                 void* ptrConfig, ptrIndicator;
                 void* ptrCurves = (void*)lcurves.GetNativePtr();
-                curvesPtr = (void*)ptrCurves;
-                CurlingConfig configParam = config;
-                ptrConfig =  (void*)configParam.GetNativePtr();
-                ProgressIndicator p = (ProgressIndicator)progressIndicator;
-                ptrIndicator = (void*)p.GetNativePtr();
-                if (Module1.GenerateCurves((NativeCurlingBase*)ptr, (NativeLevelCurves*)curvesPtr, (NativeCurlingConfig*)ptrConfig, (NativeProgressIndicator*)ptrIndicator))
+                ptrConfig =  (void*)config.GetNativePtr();
+                ptrIndicator = (void*)progressIndicator.GetNativePtr();
+                if (Module1.GenerateCurves((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeProgressIndicator*)ptrIndicator))
                     return lcurves;
                 lcurves.Dispose();
             return null;
@@ -63,8 +59,7 @@ namespace Wellemex.Wrappers.Curling
                 void* ptr = (void*)_NativePtr;
                 LevelCurves lcurves = new LevelCurves();
                 void* ptrCurves = (void*)lcurves.GetNativePtr();
-                CurlingConfig configParam = config;
-                void* ptrConfig = (void*)configParam.GetNativePtr();
+                void* ptrConfig = (void*)config.GetNativePtr();
                 if (Module1.GenerateCurves((NativeCurlingBase*)ptr, (NativeLevelCurves*)ptrCurves, (NativeCurlingConfig*)ptrConfig, (NativeProgressIndicator*)null))
                     return lcurves;
                 lcurves.Dispose();

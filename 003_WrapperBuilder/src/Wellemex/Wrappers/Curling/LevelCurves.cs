@@ -21,8 +21,7 @@ namespace Wellemex.Wrappers.Curling
         public void Smooth(SmoothConfig config)
         {
                 void* ptr = (void*)_NativePtr;
-                SmoothConfig configParam = config;
-                void* ptrConfig = (void*)configParam.GetNativePtr();
+                void* ptrConfig = (void*)config.GetNativePtr();
                 Module1.SmoothCurves((NativeLevelCurves*)ptr, (NativeSmoothConfig*)ptrConfig);
         }
 
