@@ -1,0 +1,16 @@
+using System;
+
+namespace Wellemex.Wrappers.Formats.AM3
+{
+    public partial class ImportableModel
+    {
+        unsafe private void cleanupPtr()
+        {
+            if( _isOwner && _nativePtr != IntPtr.Zero )
+            {
+                MelreNix.ImportableModel_destruct( _nativePtr.ToPointer() );
+                _nativePtr = IntPtr.Zero;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Wellemex.Wrappers.Formats.AM3
+{
+    public partial class ModelHeader
+    {
+        // An owned, empty model header block for Am3Reader.Model to fill.
+        unsafe internal ModelHeader() : this( new IntPtr( MelreNix.Block( MelreNix.HeaderSize ) ), true )
+        {
+        }
+    }
+}

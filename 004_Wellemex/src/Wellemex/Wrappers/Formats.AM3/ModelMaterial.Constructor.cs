@@ -1,0 +1,15 @@
+using System;
+
+namespace Wellemex.Wrappers.Formats.AM3
+{
+    public partial class ModelMaterial
+    {
+        // An owned, empty material block for Am3Reader.Material to fill; its diffuse texture is part of it.
+        unsafe public ModelMaterial()
+        {
+            _nativePtr = new IntPtr( MelreNix.Block( MelreNix.MaterialSize ) );
+            _isPtrOwner = true;
+            _texture = new ModelTexture( _nativePtr + 8, false );
+        }
+    }
+}
