@@ -15,7 +15,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if( param != IntPtr.Zero )
             {
-                MelreNix.Am3ConversionParameters_destruct( param.ToPointer() );
+                Module1.Am3ConversionParameters_destruct( param.ToPointer() );
                 param = IntPtr.Zero;
             }
         }

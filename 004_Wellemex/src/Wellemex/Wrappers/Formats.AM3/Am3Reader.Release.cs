@@ -8,7 +8,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if( _nativePtr != IntPtr.Zero )
             {
-                MelreNix.Am3Reader_destruct( _nativePtr.ToPointer() );
+                Module1.Am3Reader_destruct( _nativePtr.ToPointer() );
                 _nativePtr = IntPtr.Zero;
             }
         }

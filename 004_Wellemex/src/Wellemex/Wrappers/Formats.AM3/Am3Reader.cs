@@ -14,24 +14,24 @@ namespace Wellemex.Wrappers.Formats.AM3
 
         unsafe public Am3Reader()
         {
-            _nativePtr = new IntPtr( MelreNix.Am3Reader_construct() );
+            _nativePtr = new IntPtr( Module1.Am3Reader_construct() );
         }
 
         unsafe public void Close()
         {
-            MelreNix.Am3Reader_Close( _nativePtr.ToPointer() );
+            Module1.Am3Reader_Close( _nativePtr.ToPointer() );
         }
 
         unsafe public uint MaterialCount()
         {
-            return (uint)MelreNix.Am3Reader_MaterialCount( _nativePtr.ToPointer() );
+            return (uint)Module1.Am3Reader_MaterialCount( _nativePtr.ToPointer() );
         }
 
         unsafe public ModelMaterial Material(uint i)
         {
             ModelMaterial x = new ModelMaterial();
             IntPtr matptr = x.GetNativePtr();
-            if( MelreNix.Am3Reader_Material( _nativePtr.ToPointer(), i, matptr.ToPointer() ) )
+            if( Module1.Am3Reader_Material( _nativePtr.ToPointer(), i, matptr.ToPointer() ) )
                 return x;
             x.Dispose();
             return null;
@@ -39,14 +39,14 @@ namespace Wellemex.Wrappers.Formats.AM3
 
         unsafe public uint ModelCount()
         {
-            return (uint)MelreNix.Am3Reader_ModelCount( _nativePtr.ToPointer() );
+            return (uint)Module1.Am3Reader_ModelCount( _nativePtr.ToPointer() );
         }
 
 		unsafe public ModelHeader Model(uint i)
 		{
 			ModelHeader m = new ModelHeader();
 			IntPtr mdlptr = m.GetNativePtr();
-            if( MelreNix.Am3Reader_Model( _nativePtr.ToPointer(), i, mdlptr.ToPointer() ) )
+            if( Module1.Am3Reader_Model( _nativePtr.ToPointer(), i, mdlptr.ToPointer() ) )
                 return m;
 			m.Dispose();
 			return null;
@@ -55,7 +55,7 @@ namespace Wellemex.Wrappers.Formats.AM3
 		unsafe public UInt64 ModelMaterialId(ModelHeader model, uint i)
 		{
 			IntPtr mdlptr = model.GetNativePtr();
-            return (ulong)MelreNix.Am3Reader_ModelMaterialId( _nativePtr.ToPointer(), mdlptr.ToPointer(), i );
+            return (ulong)Module1.Am3Reader_ModelMaterialId( _nativePtr.ToPointer(), mdlptr.ToPointer(), i );
 		}
 
         protected virtual void Dispose( bool isManuallyDisposing )

@@ -8,7 +8,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if( _isOwner && _nativePtr != IntPtr.Zero )
             {
-                MelreNix.ImportableModel_destruct( _nativePtr.ToPointer() );
+                Module1.ImportableModel_destruct( _nativePtr.ToPointer() );
                 _nativePtr = IntPtr.Zero;
             }
         }

@@ -5,7 +5,7 @@ namespace Wellemex.Wrappers.Formats.AM3
     public partial class ModelHeader
     {
         // An owned, empty model header block for Am3Reader.Model to fill.
-        unsafe internal ModelHeader() : this( new IntPtr( MelreNix.Block( MelreNix.HeaderSize ) ), true )
+        unsafe internal ModelHeader() : this( new IntPtr( Module1.NativeNew( Module1.HeaderSize ) ), true )
         {
         }
     }

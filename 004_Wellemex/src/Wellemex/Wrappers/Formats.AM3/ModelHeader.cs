@@ -22,7 +22,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if (_isPtrOwner && _nativePtr != IntPtr.Zero)
             {
-                MelreNix.ModelHeader_destruct(_nativePtr.ToPointer());
+                Module1.ModelHeader_destruct(_nativePtr.ToPointer());
                 _nativePtr = IntPtr.Zero;
             }
         }

@@ -18,7 +18,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if( _isPtrOwner && _nativePtr != IntPtr.Zero )
             {
-                MelreNix.ModelMaterial_destruct( _nativePtr.ToPointer() );
+                Module1.ModelMaterial_destruct( _nativePtr.ToPointer() );
                 _nativePtr = IntPtr.Zero;
             }
         }

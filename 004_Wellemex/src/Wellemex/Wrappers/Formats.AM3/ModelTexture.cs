@@ -22,7 +22,7 @@ namespace Wellemex.Wrappers.Formats.AM3
         {
             if( _isPtrOwner && _nativePtr != IntPtr.Zero )
             {
-                MelreNix.ModelTexture_destruct( _nativePtr.ToPointer() );
+                Module1.ModelTexture_destruct( _nativePtr.ToPointer() );
                 _nativePtr = IntPtr.Zero;
             }
         }
@@ -31,7 +31,7 @@ namespace Wellemex.Wrappers.Formats.AM3
 		{
 			get
 			{
-                return MelreNix.ModelTexture_File_get( _nativePtr.ToPointer() );
+                return Module1.ModelTexture_File_get( _nativePtr.ToPointer() );
 			}
 		}
 				

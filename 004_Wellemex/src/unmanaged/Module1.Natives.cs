@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 // diffuse texture file; models: id and material ids). Material (16 bytes): id at 0, its texture at 8. Texture (8 bytes):
 // its file, a UTF-16 string pointer at 0. Model header (24 bytes): id at 0, material id count at 8, the ids' pointer at 16.
 // Importable model and conversion parameters: blocks with the id at 0, freed whole.
-internal static unsafe class MelreNix
+internal static unsafe class Module1
 {
     internal sealed class Contents
     {
@@ -15,39 +15,39 @@ internal static unsafe class MelreNix
     }
     internal const int MaterialSize = 16, HeaderSize = 24;
 
-    internal static void* Block(int size)
+    internal static void* NativeNew(int size)
     {
         IntPtr p = Marshal.AllocHGlobal(size);
         for (int i = 0; i < size; i++) Marshal.WriteByte(p, i, 0);
         return p.ToPointer();
     }
-    private static void Free(void* block) { if (block != null) Marshal.FreeHGlobal((IntPtr)block); }
-    private static Contents Of(void* reader) { return (Contents)GCHandle.FromIntPtr(*(IntPtr*)reader).Target; }
+    private static void FreeMemory(void* block) { if (block != null) Marshal.FreeHGlobal((IntPtr)block); }
+    private static Contents ContentsOf(void* reader) { return (Contents)GCHandle.FromIntPtr(*(IntPtr*)reader).Target; }
 
     // A new reader holds no file.
     internal static void* Am3Reader_construct()
     {
-        void* reader = Block(8);
+        void* reader = NativeNew(8);
         *(IntPtr*)reader = GCHandle.ToIntPtr(GCHandle.Alloc(new Contents()));
         return reader;
     }
     internal static void Am3Reader_destruct(void* reader)
     {
         GCHandle.FromIntPtr(*(IntPtr*)reader).Free();
-        Free(reader);
+        FreeMemory(reader);
     }
     internal static void Am3Reader_Close(void* reader)
     {
-        Contents c = Of(reader);
+        Contents c = ContentsOf(reader);
         c.Materials.Clear();
         c.Models.Clear();
     }
-    internal static ulong Am3Reader_MaterialCount(void* reader) { return (ulong)Of(reader).Materials.Count; }
-    internal static ulong Am3Reader_ModelCount(void* reader) { return (ulong)Of(reader).Models.Count; }
+    internal static ulong Am3Reader_MaterialCount(void* reader) { return (ulong)ContentsOf(reader).Materials.Count; }
+    internal static ulong Am3Reader_ModelCount(void* reader) { return (ulong)ContentsOf(reader).Models.Count; }
 
     internal static bool Am3Reader_Material(void* reader, uint i, void* material)
     {
-        Contents c = Of(reader);
+        Contents c = ContentsOf(reader);
         if (i >= c.Materials.Count) return false;
         *(ulong*)material = c.Materials[(int)i].Key;
         *(IntPtr*)((byte*)material + 8) = Marshal.StringToHGlobalUni(c.Materials[(int)i].Value);
@@ -56,13 +56,13 @@ internal static unsafe class MelreNix
 
     internal static bool Am3Reader_Model(void* reader, uint i, void* header)
     {
-        Contents c = Of(reader);
+        Contents c = ContentsOf(reader);
         if (i >= c.Models.Count) return false;
         ulong[] ids = c.Models[(int)i].Value;
         ulong* h = (ulong*)header;
         h[0] = c.Models[(int)i].Key;
         h[1] = (ulong)ids.Length;
-        h[2] = (ulong)Block(ids.Length * 8);
+        h[2] = (ulong)NativeNew(ids.Length * 8);
         for (int k = 0; k < ids.Length; k++) ((ulong*)h[2])[k] = ids[k];
         return true;
     }
@@ -74,10 +74,10 @@ internal static unsafe class MelreNix
         return i >= h[1] ? 0 : ((ulong*)h[2])[i];
     }
 
-    internal static void ModelHeader_destruct(void* header) { Free((void*)((ulong*)header)[2]); Free(header); }
-    internal static void ModelTexture_destruct(void* texture) { Free((void*)*(IntPtr*)texture); Free(texture); }
-    internal static void ModelMaterial_destruct(void* material) { Free((void*)*(IntPtr*)((byte*)material + 8)); Free(material); }
-    internal static void Am3ConversionParameters_destruct(void* parameters) { Free(parameters); }
-    internal static void ImportableModel_destruct(void* model) { Free(model); }
+    internal static void ModelHeader_destruct(void* header) { FreeMemory((void*)((ulong*)header)[2]); FreeMemory(header); }
+    internal static void ModelTexture_destruct(void* texture) { FreeMemory((void*)*(IntPtr*)texture); FreeMemory(texture); }
+    internal static void ModelMaterial_destruct(void* material) { FreeMemory((void*)*(IntPtr*)((byte*)material + 8)); FreeMemory(material); }
+    internal static void Am3ConversionParameters_destruct(void* parameters) { FreeMemory(parameters); }
+    internal static void ImportableModel_destruct(void* model) { FreeMemory(model); }
     internal static string ModelTexture_File_get(void* texture) { return Marshal.PtrToStringUni(*(IntPtr*)texture); }
 }
