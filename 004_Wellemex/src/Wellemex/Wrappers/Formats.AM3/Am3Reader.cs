@@ -29,11 +29,11 @@ namespace Wellemex.Wrappers.Formats.AM3
 
         unsafe public ModelMaterial Material(uint i)
         {
-            ModelMaterial x = new ModelMaterial();
-            IntPtr matptr = x.GetNativePtr();
+            ModelMaterial material = new ModelMaterial();
+            IntPtr matptr = material.GetNativePtr();
             if( Module1.Am3Reader_Material( _nativePtr.ToPointer(), i, matptr.ToPointer() ) )
-                return x;
-            x.Dispose();
+                return material;
+            material.Dispose();
             return null;
         }
 
@@ -44,18 +44,18 @@ namespace Wellemex.Wrappers.Formats.AM3
 
 		unsafe public ModelHeader Model(uint i)
 		{
-			ModelHeader m = new ModelHeader();
-			IntPtr mdlptr = m.GetNativePtr();
+			ModelHeader header = new ModelHeader();
+			IntPtr mdlptr = header.GetNativePtr();
             if( Module1.Am3Reader_Model( _nativePtr.ToPointer(), i, mdlptr.ToPointer() ) )
-                return m;
-			m.Dispose();
+                return header;
+			header.Dispose();
 			return null;
 		}
 
 		unsafe public UInt64 ModelMaterialId(ModelHeader model, uint i)
 		{
 			IntPtr mdlptr = model.GetNativePtr();
-            return (ulong)Module1.Am3Reader_ModelMaterialId( _nativePtr.ToPointer(), mdlptr.ToPointer(), i );
+            return Module1.Am3Reader_ModelMaterialId( _nativePtr.ToPointer(), mdlptr.ToPointer(), i );
 		}
 
         protected virtual void Dispose( bool isManuallyDisposing )
