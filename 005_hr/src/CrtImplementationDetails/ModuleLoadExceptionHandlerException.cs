@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using System.Security;
 
-namespace hr
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class ModuleLoadExceptionHandlerException : ModuleLoadException

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace hr
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class Exception : System.Exception
