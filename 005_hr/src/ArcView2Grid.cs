@@ -26,7 +26,7 @@ namespace Wellemex.Wrappers.Grids
 				{
 					unsafe
 					{
-						Module1.a((NativeHeader*)_nativePtr.ToPointer());
+						Module1.DeleteHeader((NativeHeader*)_nativePtr.ToPointer());
 					}
 					_nativePtr = IntPtr.Zero;
 				}
@@ -38,7 +38,7 @@ namespace Wellemex.Wrappers.Grids
 				{
 					unsafe
 					{
-						Module1.a((NativeHeader*)_nativePtr.ToPointer());
+						Module1.DeleteHeader((NativeHeader*)_nativePtr.ToPointer());
 					}
 					_nativePtr = IntPtr.Zero;
 				}
@@ -90,7 +90,7 @@ namespace Wellemex.Wrappers.Grids
 			{
 				unsafe
 				{
-					ImportSettingsNative* ptr = (ImportSettingsNative*)Module1.a(48uL);
+					ImportSettingsNative* ptr = (ImportSettingsNative*)Module1.NativeNew(48uL);
 					bool flag = false;
 					ImportSettingsNative* settings;
 					try
@@ -98,7 +98,7 @@ namespace Wellemex.Wrappers.Grids
 						if (ptr != null)
 						{
 							IntPtr intPtr = header.GetNativePtr();
-							settings = Module1.a(ptr, (NativeHeader*)intPtr.ToPointer(), null, 0u);
+							settings = Module1.ConstructImportSettings(ptr, (NativeHeader*)intPtr.ToPointer(), null, 0u);
 							flag = true;
 						}
 						else
@@ -111,7 +111,7 @@ namespace Wellemex.Wrappers.Grids
 					{
 						if (!flag)
 						{
-							Module1.b(ptr, 48uL);
+							Module1.NativeDelete(ptr, 48uL);
 						}
 					}
 					_nativePtr = new IntPtr(settings);
@@ -132,7 +132,7 @@ namespace Wellemex.Wrappers.Grids
 			{
 				unsafe
 				{
-					Module1.a((ImportSettingsNative*)_nativePtr.ToPointer());
+					Module1.AdjustToContour((ImportSettingsNative*)_nativePtr.ToPointer());
 				}
 			}
 

@@ -10,12 +10,12 @@ internal struct NativeVector
 	[SpecialName]
 	public static unsafe void Copy(NativeVector* target, NativeVector* source)
 	{
-		Module1.a((void*)target, (void*)source);
+		Module1.NativeVectorCopy((void*)target, (void*)source);
 	}
 
 	[SpecialName]
 	public static unsafe void Destroy(NativeVector* vector)
 	{
-		Module1.c((void*)vector);
+		Module1.NativeVectorDestroy((void*)vector);
 	}
 }

@@ -10,7 +10,7 @@ internal class UnmanagedBuffer : RuntimeFlags, IDisposable
 	{
 		unsafe
 		{
-			Module1.a((void*)buffer);
+			Module1.FreeMemory((void*)buffer);
 		}
 	}
 
@@ -18,7 +18,7 @@ internal class UnmanagedBuffer : RuntimeFlags, IDisposable
 	{
 		unsafe
 		{
-			Module1.a((void*)buffer);
+			Module1.FreeMemory((void*)buffer);
 		}
 	}
 
@@ -29,7 +29,7 @@ internal class UnmanagedBuffer : RuntimeFlags, IDisposable
 		{
 			unsafe
 			{
-				Module1.a((void*)buffer);
+				Module1.FreeMemory((void*)buffer);
 			}
 		}
 		else

@@ -11,29 +11,29 @@ internal unsafe struct SettingsHead { public uint Cols, Rows, FirstCol, FirstRow
 
 internal static partial class Module1
 {
-	internal static unsafe void* a(ulong size)
+	internal static unsafe void* NativeNew(ulong size)
 	{
 		byte* p = (byte*)Marshal.AllocHGlobal((IntPtr)(long)size);
 		for (ulong i = 0; i < size; i++) p[i] = 0;
 		return p;
 	}
-	internal static unsafe void b(void* memory, ulong size) { a(memory); }
-	internal static unsafe void a(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+	internal static unsafe void NativeDelete(void* memory, ulong size) { FreeMemory(memory); }
+	internal static unsafe void FreeMemory(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// A two-word record: copied as it is; destroyed, it holds nothing.
-	internal static unsafe void a(void* target, void* source) { *(NativeVector*)target = *(NativeVector*)source; }
-	internal static unsafe void c(void* vector) { *(NativeVector*)vector = default; }
+	internal static unsafe void NativeVectorCopy(void* target, void* source) { *(NativeVector*)target = *(NativeVector*)source; }
+	internal static unsafe void NativeVectorDestroy(void* vector) { *(NativeVector*)vector = default; }
 
-	internal static unsafe void a(NativeHeader* header) { a((void*)header); }
+	internal static unsafe void DeleteHeader(NativeHeader* header) { FreeMemory((void*)header); }
 
 	// The whole extent of the header; the contour (points x, y pairs) is kept for AdjustToContour.
-	internal static unsafe ImportSettingsNative* a(ImportSettingsNative* settings, NativeHeader* header, void* contour, uint points)
+	internal static unsafe ImportSettingsNative* ConstructImportSettings(ImportSettingsNative* settings, NativeHeader* header, void* contour, uint points)
 	{
 		SettingsHead* s = (SettingsHead*)settings;
 		HeaderHead* h = (HeaderHead*)header;
 		*s = new SettingsHead { Cols = h->Cols, Rows = h->Rows, Header = h };
 		if (contour != null && points > 0)
 		{
-			s->Contour = (double*)a(points * 16ul);
+			s->Contour = (double*)NativeNew(points * 16ul);
 			Buffer.MemoryCopy(contour, s->Contour, points * 16ul, points * 16ul);
 			s->Points = points;
 		}
@@ -41,7 +41,7 @@ internal static partial class Module1
 	}
 
 	// Shrinks the window to the cells the contour's bounds touch, inside the extent; empty when they miss it.
-	internal static unsafe void a(ImportSettingsNative* settings)
+	internal static unsafe void AdjustToContour(ImportSettingsNative* settings)
 	{
 		SettingsHead* s = (SettingsHead*)settings;
 		HeaderHead* h = s->Header;
@@ -63,7 +63,7 @@ internal static partial class Module1
 	// Frees the settings' contour and block.
 	internal static unsafe void Release(ImportSettingsNative* settings)
 	{
-		a(((SettingsHead*)settings)->Contour);
-		b(settings, 48ul);
+		FreeMemory(((SettingsHead*)settings)->Contour);
+		NativeDelete(settings, 48ul);
 	}
 }
