@@ -6,12 +6,12 @@ namespace Wellemex.Wrappers.Grids
 	{
 		public partial class ASCImportSettings
 		{
-			private void a()
+			private void FinalizeNative()
 			{
-				b();
+				DestroyNative();
 			}
 
-			private void b()
+			private void DestroyNative()
 			{
 				if (_nativePtr == IntPtr.Zero)
 					return;

@@ -159,11 +159,11 @@ namespace Wellemex.Wrappers.Grids
 			{
 				if (disposing)
 				{
-					b();
+					DestroyNative();
 				}
 				else
 				{
-					a();
+					FinalizeNative();
 				}
 			}
 
