@@ -27,7 +27,7 @@ internal class DisposableList : IDisposable
 		}
 	}
 
-	protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
@@ -37,7 +37,7 @@ internal class DisposableList : IDisposable
 
 	public void Dispose()
 	{
-		Dispose2(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

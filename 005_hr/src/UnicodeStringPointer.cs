@@ -31,7 +31,7 @@ internal class UnicodeStringPointer : RuntimeFlags, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
@@ -43,7 +43,7 @@ internal class UnicodeStringPointer : RuntimeFlags, IDisposable
 
 	public void Dispose()
 	{
-		Dispose4(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
