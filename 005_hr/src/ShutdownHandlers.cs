@@ -19,7 +19,7 @@ internal class ShutdownHandlers : Stack
 		try
 		{
 			RuntimeHelpers.PrepareConstrainedRegions();
-			Monitor.Enter((object)lockObject, ref flag);
+			Monitor.Enter(lockObject, ref flag);
 			RuntimeHelpers.PrepareDelegate(eventHandler);
 			Push(eventHandler);
 		}
@@ -27,7 +27,7 @@ internal class ShutdownHandlers : Stack
 		{
 			if (flag)
 			{
-				Monitor.Exit((object)lockObject);
+				Monitor.Exit(lockObject);
 			}
 		}
 	}
@@ -56,7 +56,7 @@ internal class ShutdownHandlers : Stack
 		try
 		{
 			RuntimeHelpers.PrepareConstrainedRegions();
-			Monitor.Enter((object)lockObject, ref flag);
+			Monitor.Enter(lockObject, ref flag);
 			IEnumerator enumerator = GetEnumerator();
 			try
 			{
@@ -80,7 +80,7 @@ internal class ShutdownHandlers : Stack
 		{
 			if (flag)
 			{
-				Monitor.Exit((object)lockObject);
+				Monitor.Exit(lockObject);
 			}
 		}
 	}
