@@ -90,7 +90,7 @@ namespace CrtImplementationDetails
 				value4 = String.Empty;
 			}
 			obj[3] = value4;
-			return string.Format("\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", obj);
+			return string.Format(formatString, obj);
 		}
 
 		[SecurityCritical]
