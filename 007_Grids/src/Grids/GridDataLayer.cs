@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using Wellemex.CliWrapperTools;
-using ia;
+using CrtImplementationDetails;
 
 namespace Wellemex.Wrappers.Grids
 {

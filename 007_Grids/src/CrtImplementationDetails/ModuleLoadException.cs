@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace ia
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class ModuleLoadException : System.Exception

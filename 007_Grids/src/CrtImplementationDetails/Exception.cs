@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Security;
 
-namespace ia
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class Exception : System.Exception
