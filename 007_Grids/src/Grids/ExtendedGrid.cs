@@ -8,8 +8,8 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                e5u* memory = (e5u*)Module1.a(1208uL);
-                e5u* nativeGrid;
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* nativeGrid;
                 try
                 {
                     nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, lastX, lastY));
@@ -36,8 +36,8 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                e5u* memory = (e5u*)Module1.a(1208uL);
-                e5u* nativeGrid;
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* nativeGrid;
                 try
                 {
                     nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, width, height));
@@ -78,8 +78,8 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                e5u* memory = (e5u*)Module1.a(1208uL);
-                e5u* nativeGrid;
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* nativeGrid;
                 try
                 {
                     nativeGrid = ((memory == null) ? null : Module1.a(memory));
@@ -104,17 +104,17 @@ namespace Wellemex.Wrappers.Grids
 
 		public unsafe bool RemoveLayer(int i)
 		{
-			return Module1.b((e5u*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+			return Module1.b((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
 		}
 
 		public unsafe int LayerCount()
 		{
-			return (int)Module1.nj((e5u*)this._NativeBinaryGrid.ToPointer());
+			return (int)Module1.nj((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer());
 		}
 
 		public unsafe GridDataLayer GetLayer(int i)
 		{
-			e5x* nativeGridDataLayer = Module1.a((e5u*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+			GridDataLayerNative* nativeGridDataLayer = Module1.a((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
 			if (nativeGridDataLayer != null)
 			{
 				return new GridDataLayer(new IntPtr((void*)nativeGridDataLayer));

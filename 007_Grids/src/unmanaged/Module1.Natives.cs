@@ -4,10 +4,10 @@ using Wellemex.Wrappers.Grids;
 
 #pragma warning disable CS0649 // the layer fields are written by the layers' producers, not here
 
-// The extended grid block (e5u, 1208 bytes): the grid block of 006 (origin, delta, nodes, heights; README), then at 1176
+// The extended grid block (ExtendedGridNative, 1208 bytes): the grid block of 006 (origin, delta, nodes, heights; README), then at 1176
 // its data layers: an array of layer pointers and their count. Nothing adds a layer: the list starts empty.
-internal unsafe struct ExtendedGridHead { public fixed byte Grid[1176]; public e5x** Layers; public uint Count; }
-// A data layer block (e5x, 40 bytes): its id (UTF-16, 0-ended), whether it was loaded from an MDX file, layer type,
+internal unsafe struct ExtendedGridHead { public fixed byte Grid[1176]; public GridDataLayerNative** Layers; public uint Count; }
+// A data layer block (GridDataLayerNative, 40 bytes): its id (UTF-16, 0-ended), whether it was loaded from an MDX file, layer type,
 // data type, signed, bytes per item, items, and the items.
 internal unsafe struct LayerHead
 {
@@ -34,26 +34,26 @@ internal static partial class Module1
 	//
 	// The extended grid: its grid part is built by 006's BinaryGrid.Build on the block
 	//
-	internal static unsafe e5u* a(e5u* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
+	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
 	{
 		return a(grid, originX, originY, deltaX, deltaY, Nodes(originX, lastX, deltaX), Nodes(originY, lastY, deltaY));
 	}
-	internal static unsafe e5u* a(e5u* grid, double originX, double originY, double deltaX, double deltaY, uint width, uint height)
+	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint width, uint height)
 	{
 		new BinaryGrid((IntPtr)grid).Build(originX, originY, deltaX, deltaY, width, height);
 		return grid;
 	}
-	internal static unsafe e5u* a(e5u* grid) { return grid; }
+	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid) { return grid; }
 	private static uint Nodes(double from, double to, double delta) { double n = Math.Round((to - from) / delta) + 1; return n > 0 ? (uint)n : 0; }
 
-	internal static unsafe uint nj(e5u* grid) { return ((ExtendedGridHead*)grid)->Count; }
-	internal static unsafe e5x* a(e5u* grid, uint i)
+	internal static unsafe uint nj(ExtendedGridNative* grid) { return ((ExtendedGridHead*)grid)->Count; }
+	internal static unsafe GridDataLayerNative* a(ExtendedGridNative* grid, uint i)
 	{
 		ExtendedGridHead* g = (ExtendedGridHead*)grid;
 		return i < g->Count ? g->Layers[i] : null;
 	}
 	// Removes layer i (the grid owns its layers); false when there is none.
-	internal static unsafe bool b(e5u* grid, uint i)
+	internal static unsafe bool b(ExtendedGridNative* grid, uint i)
 	{
 		ExtendedGridHead* g = (ExtendedGridHead*)grid;
 		if (i >= g->Count) return false;
@@ -62,7 +62,7 @@ internal static partial class Module1
 		g->Count--;
 		return true;
 	}
-	internal static unsafe void DeleteLayer(e5x* layer)
+	internal static unsafe void DeleteLayer(GridDataLayerNative* layer)
 	{
 		a(((LayerHead*)layer)->Id);
 		a(((LayerHead*)layer)->Data);
@@ -72,13 +72,13 @@ internal static partial class Module1
 	//
 	// Layer getters
 	//
-	internal static unsafe bool g(e5x* layer) { return ((LayerHead*)layer)->FromMdx != 0; }
-	internal static unsafe char* f(e5x* layer) { return ((LayerHead*)layer)->Id; }
-	internal static unsafe int e(e5x* layer) { return ((LayerHead*)layer)->Type; }
-	internal static unsafe int d(e5x* layer) { return ((LayerHead*)layer)->DataType; }
-	internal static unsafe bool c(e5x* layer) { return ((LayerHead*)layer)->Signed != 0; }
-	internal static unsafe uint b(e5x* layer) { return ((LayerHead*)layer)->ItemBytes; }
-	internal static unsafe uint a(e5x* layer) { return ((LayerHead*)layer)->Items; }
+	internal static unsafe bool g(GridDataLayerNative* layer) { return ((LayerHead*)layer)->FromMdx != 0; }
+	internal static unsafe char* f(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Id; }
+	internal static unsafe int e(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Type; }
+	internal static unsafe int d(GridDataLayerNative* layer) { return ((LayerHead*)layer)->DataType; }
+	internal static unsafe bool c(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Signed != 0; }
+	internal static unsafe uint b(GridDataLayerNative* layer) { return ((LayerHead*)layer)->ItemBytes; }
+	internal static unsafe uint a(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Items; }
 	// The items' bytes, and with the header the layer block's own 40.
-	internal static unsafe uint a(e5x* layer, bool includeHeaderSize) { return a(layer) * b(layer) + (includeHeaderSize ? 40u : 0u); }
+	internal static unsafe uint a(GridDataLayerNative* layer, bool includeHeaderSize) { return a(layer) * b(layer) + (includeHeaderSize ? 40u : 0u); }
 }

@@ -5,6 +5,6 @@ using System.Runtime.InteropServices;
 #pragma warning disable CS0169
 
 // The extended grid: the grid block of 006 (1176 bytes), then its data layers (ExtendedGridHead, Module1.Natives.cs).
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1208)] internal struct e5u { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1208)] internal struct ExtendedGridNative { private long _data; }
 // A data layer (LayerHead, Module1.Natives.cs).
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct e5x { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct GridDataLayerNative { private long _data; }

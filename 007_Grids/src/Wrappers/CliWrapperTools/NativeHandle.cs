@@ -5,7 +5,7 @@ namespace Wellemex.CliWrapperTools
 {
 	public partial class NativeHandle : IDisposable
 	{
-		private unsafe e5x* pointer;
+		private unsafe GridDataLayerNative* pointer;
 
 		private bool ownsPointer;
 
@@ -25,14 +25,14 @@ namespace Wellemex.CliWrapperTools
 
 		internal unsafe NativeHandle(void* c, bool d)
 		{
-			this.pointer = (e5x*)c;
+			this.pointer = (GridDataLayerNative*)c;
 			this.ownsPointer = d;
 		}
 
 		[SpecialName]
-		internal unsafe e5x* GetPointer()
+		internal unsafe GridDataLayerNative* GetPointer()
 		{
-			e5x* ptr = this.pointer;
+			GridDataLayerNative* ptr = this.pointer;
 			if (ptr == null)
 			{
 				throw new Exception("Attempted to access a native null pointer");
