@@ -52,12 +52,12 @@ internal class NativePointerHolder : NativeHandleBase, IDisposable
 
 	private unsafe void FinalRelease()
 	{
-		Module1.a((void*)this.buffer);
+		Module1.FreeMemory((void*)this.buffer);
 	}
 
 	private unsafe void ReleaseBuffer()
 	{
-		Module1.a((void*)this.buffer);
+		Module1.FreeMemory((void*)this.buffer);
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -65,7 +65,7 @@ internal class NativePointerHolder : NativeHandleBase, IDisposable
 	{
 		if (disposing)
 		{
-			Module1.a((void*)this.buffer);
+			Module1.FreeMemory((void*)this.buffer);
 			return;
 		}
 		this.ReleaseBuffer();

@@ -8,17 +8,17 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.NativeNew(1208uL);
                 ExtendedGridNative* nativeGrid;
                 try
                 {
-                    nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, lastX, lastY));
+                    nativeGrid = ((memory == null) ? null : Module1.Construct(memory, originX, originY, deltaX, deltaY, lastX, lastY));
                 }
                 catch
                 {
                     if (memory != null)
                     {
-                        Module1.b((void*)memory, 1208uL);
+                        Module1.NativeDelete((void*)memory, 1208uL);
                     }
                     throw;
                 }
@@ -36,17 +36,17 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.NativeNew(1208uL);
                 ExtendedGridNative* nativeGrid;
                 try
                 {
-                    nativeGrid = ((memory == null) ? null : Module1.a(memory, originX, originY, deltaX, deltaY, width, height));
+                    nativeGrid = ((memory == null) ? null : Module1.Construct(memory, originX, originY, deltaX, deltaY, width, height));
                 }
                 catch
                 {
                     if (memory != null)
                     {
-                        Module1.b((void*)memory, 1208uL);
+                        Module1.NativeDelete((void*)memory, 1208uL);
                     }
                     throw;
                 }
@@ -78,17 +78,17 @@ namespace Wellemex.Wrappers.Grids
         {
             try
             {
-                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.a(1208uL);
+                ExtendedGridNative* memory = (ExtendedGridNative*)Module1.NativeNew(1208uL);
                 ExtendedGridNative* nativeGrid;
                 try
                 {
-                    nativeGrid = ((memory == null) ? null : Module1.a(memory));
+                    nativeGrid = ((memory == null) ? null : Module1.Construct(memory));
                 }
                 catch
                 {
                     if (memory != null)
                     {
-                        Module1.b((void*)memory, 1208uL);
+                        Module1.NativeDelete((void*)memory, 1208uL);
                     }
                     throw;
                 }
@@ -104,17 +104,17 @@ namespace Wellemex.Wrappers.Grids
 
 		public unsafe bool RemoveLayer(int i)
 		{
-			return Module1.b((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+			return Module1.RemoveLayer((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
 		}
 
 		public unsafe int LayerCount()
 		{
-			return (int)Module1.nj((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer());
+			return (int)Module1.LayerCount((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer());
 		}
 
 		public unsafe GridDataLayer GetLayer(int i)
 		{
-			GridDataLayerNative* nativeGridDataLayer = Module1.a((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
+			GridDataLayerNative* nativeGridDataLayer = Module1.GetLayer((ExtendedGridNative*)this._NativeBinaryGrid.ToPointer(), (uint)i);
 			if (nativeGridDataLayer != null)
 			{
 				return new GridDataLayer(new IntPtr((void*)nativeGridDataLayer));

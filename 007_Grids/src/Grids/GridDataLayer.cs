@@ -39,42 +39,42 @@ namespace Wellemex.Wrappers.Grids
 
 		public unsafe bool LoadedFromMdx()
 		{
-			return Module1.g(this._nativeGridDataLayer.GetPointer());
+			return Module1.LayerLoadedFromMdx(this._nativeGridDataLayer.GetPointer());
 		}
 
 		public unsafe string Id()
 		{
-			return new string(Module1.f(this._nativeGridDataLayer.GetPointer()));
+			return new string(Module1.LayerId(this._nativeGridDataLayer.GetPointer()));
 		}
 
 		public unsafe GridDataLayer.LAYER_TYPE Type()
 		{
-			return (GridDataLayer.LAYER_TYPE)Module1.e(this._nativeGridDataLayer.GetPointer());
+			return (GridDataLayer.LAYER_TYPE)Module1.LayerType(this._nativeGridDataLayer.GetPointer());
 		}
 
 		public unsafe GridDataLayer.DATA_TYPE DataType()
 		{
-			return (GridDataLayer.DATA_TYPE)Module1.d(this._nativeGridDataLayer.GetPointer());
+			return (GridDataLayer.DATA_TYPE)Module1.LayerDataType(this._nativeGridDataLayer.GetPointer());
 		}
 
 		public unsafe bool IsSigned()
 		{
-			return Module1.c(this._nativeGridDataLayer.GetPointer());
+			return Module1.LayerIsSigned(this._nativeGridDataLayer.GetPointer());
 		}
 
 		public unsafe int ItemByteSize()
 		{
-			return (int)Module1.b(this._nativeGridDataLayer.GetPointer());
+			return (int)Module1.LayerItemByteSize(this._nativeGridDataLayer.GetPointer());
 		}
 
 		public unsafe int TotalLayerSize(bool includeHeaderSize)
 		{
-			return (int)Module1.a(this._nativeGridDataLayer.GetPointer(), includeHeaderSize);
+			return (int)Module1.LayerTotalSize(this._nativeGridDataLayer.GetPointer(), includeHeaderSize);
 		}
 
 		public unsafe int Size()
 		{
-			return (int)Module1.a(this._nativeGridDataLayer.GetPointer());
+			return (int)Module1.LayerSize(this._nativeGridDataLayer.GetPointer());
 		}
 
 		internal NativeHandle GetNative()

@@ -9,11 +9,11 @@ internal struct NativeRecord16
     [SpecialName]
     public static unsafe void CopyFrom(NativeRecord16* destination, NativeRecord16* source)
     {
-        Module1.a((void*)destination, (void*)source);
+        Module1.NativeRecord16Copy((void*)destination, (void*)source);
     }
     [SpecialName]
     public static unsafe void Release(NativeRecord16* record)
     {
-        Module1.c((void*)record);
+        Module1.NativeRecord16Release((void*)record);
     }
 }

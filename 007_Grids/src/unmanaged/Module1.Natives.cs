@@ -19,41 +19,41 @@ internal static partial class Module1
 	//
 	// Memory
 	//
-	internal static unsafe void* a(ulong size)
+	internal static unsafe void* NativeNew(ulong size)
 	{
 		byte* p = (byte*)Marshal.AllocHGlobal((IntPtr)(long)size);
 		for (ulong i = 0; i < size; i++) p[i] = 0;
 		return p;
 	}
-	internal static unsafe void b(void* memory, ulong size) { a(memory); }
-	internal static unsafe void a(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+	internal static unsafe void NativeDelete(void* memory, ulong size) { FreeMemory(memory); }
+	internal static unsafe void FreeMemory(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// A two-word record: copied as it is; released, it holds nothing.
-	internal static unsafe void a(void* target, void* source) { *(NativeRecord16*)target = *(NativeRecord16*)source; }
-	internal static unsafe void c(void* record) { *(NativeRecord16*)record = default; }
+	internal static unsafe void NativeRecord16Copy(void* target, void* source) { *(NativeRecord16*)target = *(NativeRecord16*)source; }
+	internal static unsafe void NativeRecord16Release(void* record) { *(NativeRecord16*)record = default; }
 
 	//
 	// The extended grid: its grid part is built by 006's BinaryGrid.Build on the block
 	//
-	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
+	internal static unsafe ExtendedGridNative* Construct(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
 	{
-		return a(grid, originX, originY, deltaX, deltaY, Nodes(originX, lastX, deltaX), Nodes(originY, lastY, deltaY));
+		return Construct(grid, originX, originY, deltaX, deltaY, Nodes(originX, lastX, deltaX), Nodes(originY, lastY, deltaY));
 	}
-	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint width, uint height)
+	internal static unsafe ExtendedGridNative* Construct(ExtendedGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint width, uint height)
 	{
 		new BinaryGrid((IntPtr)grid).Build(originX, originY, deltaX, deltaY, width, height);
 		return grid;
 	}
-	internal static unsafe ExtendedGridNative* a(ExtendedGridNative* grid) { return grid; }
+	internal static unsafe ExtendedGridNative* Construct(ExtendedGridNative* grid) { return grid; }
 	private static uint Nodes(double from, double to, double delta) { double n = Math.Round((to - from) / delta) + 1; return n > 0 ? (uint)n : 0; }
 
-	internal static unsafe uint nj(ExtendedGridNative* grid) { return ((ExtendedGridHead*)grid)->Count; }
-	internal static unsafe GridDataLayerNative* a(ExtendedGridNative* grid, uint i)
+	internal static unsafe uint LayerCount(ExtendedGridNative* grid) { return ((ExtendedGridHead*)grid)->Count; }
+	internal static unsafe GridDataLayerNative* GetLayer(ExtendedGridNative* grid, uint i)
 	{
 		ExtendedGridHead* g = (ExtendedGridHead*)grid;
 		return i < g->Count ? g->Layers[i] : null;
 	}
 	// Removes layer i (the grid owns its layers); false when there is none.
-	internal static unsafe bool b(ExtendedGridNative* grid, uint i)
+	internal static unsafe bool RemoveLayer(ExtendedGridNative* grid, uint i)
 	{
 		ExtendedGridHead* g = (ExtendedGridHead*)grid;
 		if (i >= g->Count) return false;
@@ -64,21 +64,21 @@ internal static partial class Module1
 	}
 	internal static unsafe void DeleteLayer(GridDataLayerNative* layer)
 	{
-		a(((LayerHead*)layer)->Id);
-		a(((LayerHead*)layer)->Data);
-		a((void*)layer);
+		FreeMemory(((LayerHead*)layer)->Id);
+		FreeMemory(((LayerHead*)layer)->Data);
+		FreeMemory((void*)layer);
 	}
 
 	//
 	// Layer getters
 	//
-	internal static unsafe bool g(GridDataLayerNative* layer) { return ((LayerHead*)layer)->FromMdx != 0; }
-	internal static unsafe char* f(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Id; }
-	internal static unsafe int e(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Type; }
-	internal static unsafe int d(GridDataLayerNative* layer) { return ((LayerHead*)layer)->DataType; }
-	internal static unsafe bool c(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Signed != 0; }
-	internal static unsafe uint b(GridDataLayerNative* layer) { return ((LayerHead*)layer)->ItemBytes; }
-	internal static unsafe uint a(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Items; }
+	internal static unsafe bool LayerLoadedFromMdx(GridDataLayerNative* layer) { return ((LayerHead*)layer)->FromMdx != 0; }
+	internal static unsafe char* LayerId(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Id; }
+	internal static unsafe int LayerType(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Type; }
+	internal static unsafe int LayerDataType(GridDataLayerNative* layer) { return ((LayerHead*)layer)->DataType; }
+	internal static unsafe bool LayerIsSigned(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Signed != 0; }
+	internal static unsafe uint LayerItemByteSize(GridDataLayerNative* layer) { return ((LayerHead*)layer)->ItemBytes; }
+	internal static unsafe uint LayerSize(GridDataLayerNative* layer) { return ((LayerHead*)layer)->Items; }
 	// The items' bytes, and with the header the layer block's own 40.
-	internal static unsafe uint a(GridDataLayerNative* layer, bool includeHeaderSize) { return a(layer) * b(layer) + (includeHeaderSize ? 40u : 0u); }
+	internal static unsafe uint LayerTotalSize(GridDataLayerNative* layer, bool includeHeaderSize) { return LayerSize(layer) * LayerItemByteSize(layer) + (includeHeaderSize ? 40u : 0u); }
 }
