@@ -4,9 +4,9 @@ namespace Wellemex.CliWrapperTools
 	{
 		// The flag is the borrowed one (GridDataLayer passes true for a layer its grid owns, as 013's
 		// NativeHandleWrapper(pointer, borrowed)): a borrowed pointer is only dropped, an owned layer is deleted.
-		private unsafe void b()
+		private unsafe void ReleaseOnDispose()
 		{
-			if (!this.ownsPointer && this.pointer != null) Module1.DeleteLayer(this.pointer);
+			if (!this.isBorrowed && this.pointer != null) Module1.DeleteLayer(this.pointer);
 			this.pointer = null;
 		}
 	}

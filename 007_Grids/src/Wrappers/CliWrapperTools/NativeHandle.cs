@@ -7,13 +7,13 @@ namespace Wellemex.CliWrapperTools
 	{
 		private unsafe GridDataLayerNative* pointer;
 
-		private bool ownsPointer;
+		private bool isBorrowed;
 
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				this.b();
+				this.ReleaseOnDispose();
 			}
 		}
 
@@ -23,10 +23,10 @@ namespace Wellemex.CliWrapperTools
 			GC.SuppressFinalize(this);
 		}
 
-		internal unsafe NativeHandle(void* c, bool d)
+		internal unsafe NativeHandle(void* pointer, bool borrowed)
 		{
-			this.pointer = (GridDataLayerNative*)c;
-			this.ownsPointer = d;
+			this.pointer = (GridDataLayerNative*)pointer;
+			this.isBorrowed = borrowed;
 		}
 
 		[SpecialName]
