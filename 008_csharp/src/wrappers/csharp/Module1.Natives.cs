@@ -11,13 +11,13 @@ internal static partial class Module1
 {
 	internal const uint BlockNodes = 256;
 
-	internal static unsafe void* AllocHGlobal(int size)
+	internal static unsafe void* NativeNew(int size)
 	{
 		byte* p = (byte*)Marshal.AllocHGlobal(size);
 		for (int i = 0; i < size; i++) p[i] = 0;
 		return p;
 	}
-	internal static unsafe void FreeHGlobal(void* memory, int size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+	internal static unsafe void NativeDelete(void* memory, int size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// The view starts at the origin, every parameter 0 (the zeroed block).
 	internal static unsafe NativeViewParams* ConstructViewParams(NativeViewParams* view) { return view; }
 

@@ -8,7 +8,7 @@ public partial class PyramidGrid
     // An empty pyramid over a new undoable grid; Merge fills it. _action (OnChanged) is what the pyramid calls after each
     // change of its heights.
     unsafe public PyramidGrid() {
-        void* allocMem = Module1.AllocHGlobal(sizeof(NativePyramidGrid));
+        void* allocMem = Module1.NativeNew(sizeof(NativePyramidGrid));
         _action = OnChanged;
         _nativePtr = new IntPtr(Module1.ConstructPyramid((NativePyramidGrid*)allocMem, _action));
     }
@@ -16,7 +16,7 @@ public partial class PyramidGrid
     unsafe void _destructor() {
         if (_nativePtr == IntPtr.Zero) return;
         Module1.DestructPyramid((NativePyramidGrid*)_nativePtr.ToPointer());
-        Module1.FreeHGlobal(_nativePtr.ToPointer(), sizeof(NativePyramidGrid));
+        Module1.NativeDelete(_nativePtr.ToPointer(), sizeof(NativePyramidGrid));
         _nativePtr = IntPtr.Zero;
     }
 

@@ -17,7 +17,7 @@ public class ViewParameters : IDisposable
     unsafe public ViewParameters() {
           IntPtr tempPtr = IntPtr.Zero;
           {
-                  void* allocMem = Module1.AllocHGlobal(sizeof(byte) * 144);
+                  void* allocMem = Module1.NativeNew(sizeof(byte) * 144);
                   bool isAllocExceptionSafe = false;
                   void* tempPtrm = null;
                   try {
@@ -31,7 +31,7 @@ public class ViewParameters : IDisposable
                   }
                   finally {
                     if (!isAllocExceptionSafe) {
-                      Module1.FreeHGlobal(allocMem, sizeof(byte) * 144);
+                      Module1.NativeDelete(allocMem, sizeof(byte) * 144);
                     }
                   }
                   tempPtr = new IntPtr(tempPtrm);
@@ -42,7 +42,7 @@ public class ViewParameters : IDisposable
 
     unsafe void releaseMem() {
         void* nativePtrTemp = _nativePtr.ToPointer();
-        Module1.FreeHGlobal(nativePtrTemp, sizeof(byte) * 144);
+        Module1.NativeDelete(nativePtrTemp, sizeof(byte) * 144);
         _nativePtr = IntPtr.Zero;
     }
 
