@@ -194,13 +194,13 @@ public partial class PyramidGrid : IDisposable {
       }
     }
     public double Area2D() {
-      unsafe { return (double)Module1._area2D((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._area2D((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public double Area3D() {
-      unsafe { return (double)Module1._area3D((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._area3D((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public double MaxSlope() {
-      unsafe { return (double)Module1._maxSlope((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._maxSlope((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public int Width() {
       unsafe { return (int)Module1._getWidth((NativePyramidGrid*)_nativePtr.ToPointer()); }
@@ -209,10 +209,10 @@ public partial class PyramidGrid : IDisposable {
       unsafe { return (int)Module1._getHeight((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public double XDelta() {
-      unsafe { return (double)Module1._getXDelta((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._getXDelta((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public double YDelta() {
-      unsafe { return (double)Module1._getYDelta((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._getYDelta((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public int Levels() {
       unsafe { return (int)Module1._getLevels((NativePyramidGrid*)_nativePtr.ToPointer()); }
@@ -226,19 +226,19 @@ public partial class PyramidGrid : IDisposable {
 
     [return: MarshalAs(UnmanagedType.U1)]
     public bool CanUndo() {
-      unsafe { return (bool)Module1._canUndo((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._canUndo((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     [return: MarshalAs(UnmanagedType.U1)]
     public bool CanRedo() {
-      unsafe { return (bool)Module1._canRedo((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._canRedo((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     [return: MarshalAs(UnmanagedType.U1)]
     public bool Undo() {
-      unsafe { return (bool)Module1._undo((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._undo((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     [return: MarshalAs(UnmanagedType.U1)]
     public bool Redo() {
-      unsafe { return (bool)Module1._redo((NativePyramidGrid*)_nativePtr.ToPointer()); }
+      unsafe { return Module1._redo((NativePyramidGrid*)_nativePtr.ToPointer()); }
     }
     public void UndoAll() {
       unsafe { Module1._undoAll((NativePyramidGrid*)_nativePtr.ToPointer()); }
@@ -258,7 +258,7 @@ public partial class PyramidGrid : IDisposable {
         NativeBinaryGrid* ptr1;
         IntPtr tmp1 = otherGrid.GetNativePtr();
         ptr1 = (NativeBinaryGrid*)tmp1.ToPointer();
-        return (bool)Module1._merge((NativePyramidGrid*)_nativePtr.ToPointer(), (NativeBinaryGrid*)ptr1);
+        return Module1._merge((NativePyramidGrid*)_nativePtr.ToPointer(), ptr1);
     } }
     [return: MarshalAs(UnmanagedType.U1)]
     public bool OffsetHeight(double offset) {
@@ -271,7 +271,7 @@ public partial class PyramidGrid : IDisposable {
           IntPtr tmp1 = progressIndicator.GetNativePtr();
           ptr1 = (NativeProgressIndicator*)tmp1.ToPointer();
         }
-        return (bool)Module1._offsetHeight((NativePyramidGrid*)_nativePtr.ToPointer(), offset, (NativeProgressIndicator*)ptr1);
+        return Module1._offsetHeight((NativePyramidGrid*)_nativePtr.ToPointer(), offset, ptr1);
       }
     }
 
