@@ -148,10 +148,10 @@ public partial class PyramidGrid : IDisposable {
       [MethodImplAttribute(MethodImplOptions.Synchronized)]
       remove { _viewUpdated = (ViewUpdatedEventHandler)Delegate.Remove(_viewUpdated, value); }
     }
-    protected void raise_ViewUpdated(Object value0, ViewUpdatedEventArgs value1) {
+    protected void raise_ViewUpdated(Object sender, ViewUpdatedEventArgs args) {
       ViewUpdatedEventHandler _ViewUpdated = _viewUpdated;
       if (_ViewUpdated != null) {
-             _ViewUpdated(value0, value1);
+             _ViewUpdated(sender, args);
       }
     }
     public event BlockComputedEventHandler BlockComputed {
@@ -161,10 +161,10 @@ public partial class PyramidGrid : IDisposable {
       [MethodImplAttribute(MethodImplOptions.Synchronized)]
       remove { _blockComputed = (BlockComputedEventHandler)Delegate.Remove(_blockComputed, value); }
     }
-    protected void raise_BlockComputed(Object value0, BlockComputedEventArgs value1) {
+    protected void raise_BlockComputed(Object sender, BlockComputedEventArgs args) {
       BlockComputedEventHandler _BlockComputed = _blockComputed;
       if (_BlockComputed != null) {
-             _BlockComputed(value0, value1);
+             _BlockComputed(sender, args);
       }
     }
     public event ChangedEventHandler Changed {
@@ -174,10 +174,10 @@ public partial class PyramidGrid : IDisposable {
       [MethodImplAttribute(MethodImplOptions.Synchronized)]
       remove { _changed = (ChangedEventHandler)Delegate.Remove(_changed, value); }
     }
-    protected void raise_Changed(Object value0) {
+    protected void raise_Changed(Object sender) {
       ChangedEventHandler _Changed = _changed;
       if (_Changed != null) {
-        _Changed(value0);
+        _Changed(sender);
       }
     }
     public IntPtr GetNativePtr() { return _nativePtr; }
