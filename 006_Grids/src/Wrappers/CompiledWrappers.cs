@@ -411,7 +411,7 @@ namespace Wellemex.Wrappers.Grids {
     }
 }
 
-namespace oa {
+namespace CrtImplementationDetails {
     /// <summary>OpenMP application consists of single appdomain.</summary>
     [Serializable]
     internal class OpenMPWithMultipleAppdomainsException : System.Exception {

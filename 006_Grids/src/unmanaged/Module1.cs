@@ -1576,19 +1576,19 @@ internal partial class Module1
 		return entry;
 	}
 
-	internal static void ThrowNestedLoadFailure(System.Exception ex, System.Exception ex2)
+	internal static void ThrowNestedLoadFailure(System.Exception primaryException, System.Exception nestedException)
 	{
-		throw new oa.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", ex, ex2);
+		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException(CrtImplementationDetails.ModuleLoadException.Nested, primaryException, nestedException);
 	}
 
 	internal static void ThrowModuleLoadFailure(string message)
 	{
-		throw new oa.ModuleLoadException(message);
+		throw new CrtImplementationDetails.ModuleLoadException(message);
 	}
 
 	internal static void ThrowModuleLoadFailureWithCause(string message, System.Exception innerException)
 	{
-		throw new oa.ModuleLoadException(message, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(message, innerException);
 	}
 
 	internal static void SubscribeUnloadHandler(System.EventHandler handler)
