@@ -44,7 +44,7 @@ namespace Wellemex.Wrappers.Grids {
         double lastX, double lastY, int maxUndoSteps) {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -62,7 +62,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -87,7 +87,7 @@ namespace Wellemex.Wrappers.Grids {
         double lastX, double lastY) {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -105,7 +105,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -130,7 +130,7 @@ namespace Wellemex.Wrappers.Grids {
         uint width, uint height, int maxUndoSteps) {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -148,7 +148,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -173,7 +173,7 @@ namespace Wellemex.Wrappers.Grids {
         uint width, uint height) {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -191,7 +191,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -216,7 +216,7 @@ namespace Wellemex.Wrappers.Grids {
             try {
                 IntPtr ptr = grid.GrabNativePtr();
                 var ptrgrid = (BinaryGridNative*)ptr.ToPointer();
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -228,7 +228,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -253,7 +253,7 @@ namespace Wellemex.Wrappers.Grids {
             try {
                 IntPtr ptr = grid.GrabNativePtr();
                 var ptrgrid = (BinaryGridNative*)ptr.ToPointer();
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -265,7 +265,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -288,7 +288,7 @@ namespace Wellemex.Wrappers.Grids {
         public unsafe UndoableBinaryGrid(int maxUndoSteps) {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -300,7 +300,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
@@ -323,7 +323,7 @@ namespace Wellemex.Wrappers.Grids {
         public unsafe UndoableBinaryGrid() {
             bool created = false;
             try {
-                var buffer = (UndoableBinaryGridNative*)Module1.funcmalloc(1248ul);
+                var buffer = (UndoableBinaryGridNative*)Module1.NativeNew(1248ul);
                 try {
                     UndoableBinaryGridNative* ptrnative;
                     if (buffer != null) {
@@ -335,7 +335,7 @@ namespace Wellemex.Wrappers.Grids {
                     }
                     this._NativeBinaryGrid = new IntPtr(ptrnative);
                 } catch {
-                    Module1.funcfree(buffer, 1248ul);
+                    Module1.NativeDelete(buffer, 1248ul);
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);

@@ -18,7 +18,7 @@ namespace Wellemex.Wrappers.Grids {
         public unsafe IteratorGridVertices(BinaryGrid grid) {
             IntPtr ptr = grid.GetNativePtr();
             var ptrgrid = (BinaryGridNative*)ptr.ToPointer();
-            var buffer = (IterGridVerticesNative*)Module1.funcmalloc(24ul);
+            var buffer = (IterGridVerticesNative*)Module1.NativeNew(24ul);
             try {
                 IterGridVerticesNative* ptrnative;
                 if (buffer != null) {
@@ -28,13 +28,13 @@ namespace Wellemex.Wrappers.Grids {
                 }
                 this._NativeIterVert = new IntPtr(ptrnative);
             } catch {
-                Module1.funcfree(buffer, 24ul);
+                Module1.NativeDelete(buffer, 24ul);
                 throw;
             }
         }
 
         unsafe private void Destruct() {
-            Module1.funcfree(this._NativeIterVert.ToPointer(), 24ul);
+            Module1.NativeDelete(this._NativeIterVert.ToPointer(), 24ul);
             this._NativeIterVert = IntPtr.Zero;
         }
 

@@ -6,7 +6,7 @@ namespace Wellemex.Wrappers.Grids {
         unsafe private void Destruct() {
             if (this._NativeBinaryGrid == IntPtr.Zero) return;
             Module1.Destruct((BinaryGridNative*)this._NativeBinaryGrid.ToPointer());
-            Module1.funcfree(this._NativeBinaryGrid.ToPointer(), 1248ul);
+            Module1.NativeDelete(this._NativeBinaryGrid.ToPointer(), 1248ul);
             this._NativeBinaryGrid = IntPtr.Zero;
         }
     }

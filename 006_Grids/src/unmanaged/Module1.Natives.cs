@@ -30,8 +30,6 @@ internal partial class Module1
 		return p;
 	}
 	internal static unsafe partial void NativeDelete(void* memory, ulong size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
-	internal static unsafe void* funcmalloc(ulong size) { return NativeNew(size); }
-	internal static unsafe void funcfree(void* memory, ulong size) { NativeDelete(memory, size); }
 
 	//
 	// Grid helpers
