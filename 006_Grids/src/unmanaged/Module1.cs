@@ -199,12 +199,12 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial em0* CreateIterGridVertices(em0* iterator, BinaryGridNative* grid);
+	internal static unsafe partial IterGridVerticesNative* CreateIterGridVertices(IterGridVerticesNative* iterator, BinaryGridNative* grid);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetEm0Point(em0* iterator, elp* point);
+	internal static extern unsafe bool GetVertexPoint(IterGridVerticesNative* iterator, elp* point);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -234,47 +234,47 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial em1* create_purenativeUndoableBinaryGrid(em1* target, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, uint count);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial em1* create_purenativeUndoableBinaryGrid(em1* target, double minX, double minY, double maxX, double maxY, uint columns, uint rows, uint count);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, uint columns, uint rows, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial em1* create_purenativeUndoableBinaryGridFromAlreadyCreatedGrid(em1* target, BinaryGridNative* grid, uint count);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGridFromAlreadyCreatedGrid(UndoableBinaryGridNative* target, BinaryGridNative* grid, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial em1* create_purenativeUndoableBinaryGridWithoutCoordinates(em1* target, uint count);
-
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-	[System.Security.SuppressUnmanagedCodeSecurity]
-	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool UndoableBinaryGridCanRedo(em1* target);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGridWithoutCoordinates(UndoableBinaryGridNative* target, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool UndoableBinaryGridCanUndo(em1* target);
+	internal static unsafe partial bool UndoableBinaryGridCanRedo(UndoableBinaryGridNative* target);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool UndoableBinaryGridRedo(em1* target);
+	internal static unsafe partial bool UndoableBinaryGridCanUndo(UndoableBinaryGridNative* target);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool UndoableBinaryGridUndo(em1* target);
+	internal static unsafe partial bool UndoableBinaryGridRedo(UndoableBinaryGridNative* target);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void UndoableBinaryGridUndoAll(em1* target);
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe partial bool UndoableBinaryGridUndo(UndoableBinaryGridNative* target);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void UndoableBinaryGridRedoAll(em1* target);
+	internal static unsafe partial void UndoableBinaryGridUndoAll(UndoableBinaryGridNative* target);
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial void UndoableBinaryGridRedoAll(UndoableBinaryGridNative* target);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
 	[System.Security.SuppressUnmanagedCodeSecurity]

@@ -1,7 +1,4 @@
 // Native types that the decompiled files name and the repo did not define: opaque shells, sizes from the new/delete calls.
-// The em0/em1 natives are the vertex iterator and the undoable grid under their callers' names.
-global using em0 = global::IterGridVerticesNative;
-global using em1 = global::UndoableBinaryGridNative;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
