@@ -695,7 +695,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEkf(NativeBlock24T* list)
 	{
-		c((ekq*)list);
+		ClearList((ekq*)list);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -719,12 +719,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEkq(ekq* list)
 	{
-		c(list);
+		ClearList(list);
 	}
 
 	internal static unsafe void InitializeEkzEntry(ekz* list, NativeBlock24S* entry, ulong count)
 	{
-		a((void*)entry, count, 24uL);
+		NativeDeleteArray((void*)entry, count, 24uL);
 	}
 
 	internal static unsafe NativeBlock24S** GetEkeSlotsFromEk0(NativeBlock24K* block)
@@ -783,7 +783,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* GetEkeAt(ekz* list, ulong count)
 	{
-		return (NativeBlock24S*)a(count, 24uL, true);
+		return (NativeBlock24S*)NativeNewArray(count, 24uL, true);
 	}
 
 	internal static unsafe NativeBlock24L* GetEk1FromEk0Second(NativeBlock24K* block)
@@ -798,7 +798,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEk5Entry(ek5* list, NativeBlock24S* entry, ulong count)
 	{
-		a((void*)entry, count, 24uL);
+		NativeDeleteArray((void*)entry, count, 24uL);
 	}
 
 	internal static unsafe NativeBlock24L* GetEk1FromEk4Alias(NativeBlock24N* block)
@@ -813,7 +813,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* GetEkeFromEk5(ek5* list, ulong count)
 	{
-		return (NativeBlock24S*)a(count, 24uL, true);
+		return (NativeBlock24S*)NativeNewArray(count, 24uL, true);
 	}
 
 	internal static unsafe ulong GetEk5Length(ek5* list)
@@ -858,7 +858,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe NativeBlock24T* AssignEkf(NativeBlock24T* target, NativeBlock24T* source)
 	{
-		b((ekq*)target, (ekq*)source);
+		AssignListAlias((ekq*)target, (ekq*)source);
 		return target;
 	}
 
@@ -891,7 +891,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeFromEaw(ekq* list, NativeBlock8A first, NativeBlock8A last, NativeBlock24S* entry)
 	{
-		return a(first, last, entry, (ekz*)list);
+		return CopyEntries(first, last, entry, (ekz*)list);
 	}
 
 	internal static unsafe ekz* SetEkzFromEk5(ekz* list, ek5* other)
@@ -916,7 +916,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeResult(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
 	{
-		return a(first, last, target, list, default(ei1), default(ei5));
+		return CopyEntries(first, last, target, list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe ekz* IdentityEkz(ekz* list)
@@ -941,7 +941,7 @@ internal partial class Module1
 
 	internal static unsafe void AppendEkeToEkf(NativeBlock24T* list, NativeBlock24S* entry)
 	{
-		a((ekq*)list, entry);
+		PushBack((ekq*)list, entry);
 	}
 
 	internal static unsafe void AppendConditionPointers(System.Collections.Generic.IEnumerable<Wellemex.Wrappers.Grids.Conditionals.GridCheckCondition> conditions, NativeBlock24T* list)
@@ -955,7 +955,7 @@ internal partial class Module1
 				{
 					System.IntPtr nativePtr = enumerator.Current.GetNativePtr();
 					NativeBlock24S* ptr = (NativeBlock24S*)nativePtr.ToPointer();
-					a((ekq*)list, ptr);
+					PushBack((ekq*)list, ptr);
 				}
 			}
 			finally
@@ -979,7 +979,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeInEkq(ekq* list, NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target)
 	{
-		return b(first, last, target, (ekz*)list, default(ei1), default(ei5));
+		return CopyEntriesAlias(first, last, target, (ekz*)list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe ekz* IdentityEkz3(ekz* list)
@@ -1004,12 +1004,12 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeResultD(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
 	{
-		return b(first, last, target, list, default(ei1), default(ei5));
+		return CopyEntriesAlias(first, last, target, list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe NativeBlock24S* ComputeEkeResultC(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
 	{
-		return b(first, last, target, list, default(ei1), default(ei5));
+		return CopyEntriesAlias(first, last, target, list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe NativeBlock24S* IdentityEke6(NativeBlock24S* entry)
@@ -1061,7 +1061,7 @@ internal partial class Module1
 	{
 		if (target != source)
 		{
-			a((ekq*)target, (ekq*)source);
+			AssignList((ekq*)target, (ekq*)source);
 		}
 		return target;
 	}
@@ -1097,12 +1097,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseKo(eko* list)
 	{
-		a(list);
+		ClearList(list);
 	}
 
 	internal static unsafe void InitializeKr(ekr* block, ulong count)
 	{
-		b(block, count, 0);
+		FillBlock(block, count, 0);
 	}
 
 	internal static unsafe void DisposeEk2(NativeBlock32A* block)
@@ -1223,7 +1223,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeEkyEntry(eky* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
 	{
-		a((void*)entry, count, 32uL);
+		NativeDeleteArray((void*)entry, count, 32uL);
 	}
 
 	internal static unsafe ekx* GetEkxFromEkwAlias(ekw* block)
@@ -1253,7 +1253,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeEpmBuffer(epm* text, sbyte* buffer, ulong count)
 	{
-		a((void*)buffer, count, 1uL);
+		NativeDeleteArray((void*)buffer, count, 1uL);
 	}
 
 	internal static unsafe NativeBlock32B.ExplicitBlock16* GetEk6aFromEk2(NativeBlock32A* block)
@@ -1283,7 +1283,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock32D.SequentialBlock32* GetEkyEntry(eky* list, ulong count)
 	{
-		return (NativeBlock32D.SequentialBlock32*)a(count, 32uL, true);
+		return (NativeBlock32D.SequentialBlock32*)NativeNewArray(count, 32uL, true);
 	}
 
 	internal static unsafe eky* GetEkyFromEkwAlias(ekw* block)
@@ -1293,7 +1293,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeEk7Entry(ek7* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
 	{
-		a((void*)entry, count, 32uL);
+		NativeDeleteArray((void*)entry, count, 32uL);
 	}
 
 	internal static unsafe NativeBlock32B* GetEk6FromEk8(NativeBlock32C* block)
@@ -1319,7 +1319,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeEpuBuffer(epu* text, sbyte* buffer, ulong count)
 	{
-		a((void*)buffer, count, 1uL);
+		NativeDeleteArray((void*)buffer, count, 1uL);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -1340,7 +1340,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock32D.SequentialBlock32* GetEk7Entry(ek7* list, ulong count)
 	{
-		return (NativeBlock32D.SequentialBlock32*)a(count, 32uL, true);
+		return (NativeBlock32D.SequentialBlock32*)NativeNewArray(count, 32uL, true);
 	}
 
 	internal static unsafe ulong GetEpmLength(epm* text, ei0 tag)
@@ -1350,7 +1350,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetEpmBuffer(epm* text, ulong count)
 	{
-		return (sbyte*)a(count, 1uL, true);
+		return (sbyte*)NativeNewArray(count, 1uL, true);
 	}
 
 	internal static unsafe ulong GetEk7LengthAlias(ek7* list)
@@ -1365,7 +1365,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetEpuBuffer(epu* text, ulong count)
 	{
-		return (sbyte*)a(count, 1uL, true);
+		return (sbyte*)NativeNewArray(count, 1uL, true);
 	}
 
 	internal static unsafe ulong GetEpuLengthAlias(epu* text)
@@ -1391,7 +1391,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeInEkqAlias(ekq* list, NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target)
 	{
-		return vp(first, last, target, (ekz*)list, default(ei1), default(ei5));
+		return CopyEntriesSecond(first, last, target, (ekz*)list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe epm* IdentityEpm(epm* text)
@@ -1442,7 +1442,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock32D.SequentialBlock32* ComputeEkhInEko(eko* list, NativeBlock32D.SequentialBlock32* first, NativeBlock32D.SequentialBlock32* last, NativeBlock32D.SequentialBlock32* target)
 	{
-		return b(first, last, target, (eky*)list);
+		return CopyEntries(first, last, target, (eky*)list);
 	}
 
 	internal static unsafe eky* IdentityEky(eky* list)
@@ -1493,7 +1493,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeResultB(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
 	{
-		return vp(first, last, target, list, default(ei1), default(ei5));
+		return CopyEntriesSecond(first, last, target, list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe epm* IdentityEpm3(epm* text)
@@ -1545,7 +1545,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock24S* ComputeEkeResultVm(NativeBlock24S* first, NativeBlock24S* last, NativeBlock24S* target, ekz* list)
 	{
-		return vp(first, last, target, list, default(ei1), default(ei5));
+		return CopyEntriesSecond(first, last, target, list, default(ei1), default(ei5));
 	}
 
 	internal static unsafe void SetEpuPointerAlias(epu* text, sbyte** pointer)
@@ -1611,15 +1611,15 @@ internal partial class Module1
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	[System.Security.SecuritySafeCritical]
-	internal static bool ShouldUnloadNow()
+	internal static bool NeedsInitialization()
 	{
-		return (ao() && !kx) || (an() && !k3 && nt == default(esk));
+		return (HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && nativeStartupState == default(NativeStartupState));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static bool IsUnloadFlagSet()
 	{
-		return kv;
+		return unloadFlag;
 	}
 
 	internal static void ResetUnloadStage()
@@ -1637,22 +1637,22 @@ internal partial class Module1
 		isInitialized = false;
 	}
 
-	internal static void ResetK2Slot()
+	internal static void ResetTertiaryHandleSlot()
 	{
 		tertiaryHandleSlot = default(esm);
 	}
 
-	internal static void ResetKqSlot()
+	internal static void ResetPrimaryHandleSlot()
 	{
 		primaryHandleSlot = default(esm);
 	}
 
-	internal static void ResetK4Slot()
+	internal static void ResetQuaternaryHandleSlot()
 	{
 		quaternaryHandleSlot = default(esm);
 	}
 
-	internal static void ResetKuSlot()
+	internal static void ResetSecondaryHandleSlot()
 	{
 		secondaryHandleSlot = default(esm);
 	}
@@ -1673,23 +1673,23 @@ internal partial class Module1
 	}
 
 	[System.Security.SecurityCritical]
-	internal static void ReleaseUnloadLock()
+	internal static void RunDomainExit()
 	{
-		l();
+		RunDomainExitCallbacks();
 	}
 
 	[System.Security.SecurityCritical]
 	internal static unsafe int FinalizeUnload(void* context)
 	{
-		o();
-		kx = false;
-		if (k0)
+		RunExitCallbacks();
+		initializedPerProcess = false;
+		if (initializedNativeFromCctor)
 		{
 			RunNativeShutdown();
-			nt = default(esk);
-			k0 = false;
+			nativeStartupState = default(NativeStartupState);
+			initializedNativeFromCctor = false;
 		}
-		k3 = false;
+		initializedNative = false;
 		return 0;
 	}
 
@@ -1700,11 +1700,11 @@ internal partial class Module1
 	{
 		if (unloadStage != 0 && System.Threading.Interlocked.Exchange(ref unloadGuard, 1) == 0)
 		{
-			bool isLastDomain = System.Threading.Interlocked.Decrement(ref ky) == 0;
-			ReleaseUnloadLock();
+			bool isLastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
+			RunDomainExit();
 			if (isLastDomain)
 			{
-				ab();
+				UninitializeLastDomain();
 			}
 		}
 	}
@@ -1716,11 +1716,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool isLastDomain = System.Threading.Interlocked.Decrement(ref ky) == 0;
-			ReleaseUnloadLock();
+			bool isLastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
+			RunDomainExit();
 			if (isLastDomain)
 			{
-				ab();
+				UninitializeLastDomain();
 			}
 		}
 		catch (System.Exception nestedException)
@@ -1758,10 +1758,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				System.Threading.Interlocked.Increment(ref ky);
+				System.Threading.Interlocked.Increment(ref domainCount);
 				counted = true;
 			}
-			d(handle);
+			InitializeModule(handle);
 		}
 		catch (System.Exception ex)
 		{
@@ -1814,7 +1814,7 @@ internal partial class Module1
 	[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
 	internal static unsafe void RunWithCallback(void* array, ulong elementSize, int count, delegate*<void*, void> callback)
 	{
-		b(array, elementSize, (ulong)count, callback);
+		ForEachElement(array, elementSize, (ulong)count, callback);
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -1834,7 +1834,7 @@ internal partial class Module1
 	internal static unsafe void StoreThreadHandle(object lockObject)
 	{
 		threadHandleStorage = (void*)0;
-		a(lockObject);
+		SetThreadHandleTarget(lockObject);
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -1934,9 +1934,9 @@ internal partial class Module1
 		if (PrepareLockState())
 		{
 			System.IntPtr hGlobal = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-			mq = (delegate*<void>*)EncodePointer(hGlobal.ToPointer());
-			mv = mq;
-			mr = 32uL;
+			callbackTableBegin = (delegate*<void>*)EncodePointer(hGlobal.ToPointer());
+			callbackTableEnd = callbackTableBegin;
+			callbackTableSize = 32uL;
 			result = 1;
 		}
 		return result;

@@ -65,4 +65,4 @@ using System.Runtime.InteropServices;
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct eaq { private int _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct es8 { private byte _data; }
 internal enum eao { }
-internal enum esk { }
+internal enum NativeStartupState { }
