@@ -722,7 +722,7 @@ internal partial class Module1
 		ClearList(list);
 	}
 
-	internal static unsafe void InitializeEkzEntry(ekz* list, NativeBlock24S* entry, ulong count)
+	internal static unsafe void ReleaseEkzEntry(ekz* list, NativeBlock24S* entry, ulong count)
 	{
 		NativeDeleteArray((void*)entry, count, 24uL);
 	}
@@ -1057,7 +1057,7 @@ internal partial class Module1
 		*destination = *source;
 	}
 
-	internal static unsafe NativeBlock24T* CopyGridIfDifferent(NativeBlock24T* target, NativeBlock24T* source)
+	internal static unsafe NativeBlock24T* CopyListIfDifferent(NativeBlock24T* target, NativeBlock24T* source)
 	{
 		if (target != source)
 		{
@@ -1073,7 +1073,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreEqualPointers(NativeBlock8B* first, NativeBlock8B* second)
+	internal static unsafe bool ArePointersDifferent(NativeBlock8B* first, NativeBlock8B* second)
 	{
 		return *(long*)first != *(long*)second;
 	}
@@ -1123,7 +1123,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ArePointersDifferent(NativeBlock8B* first, NativeBlock8B* second)
+	internal static unsafe bool ArePointersEqual(NativeBlock8B* first, NativeBlock8B* second)
 	{
 		return *(long*)first == *(long*)second;
 	}
@@ -1221,7 +1221,7 @@ internal partial class Module1
 		return cursor;
 	}
 
-	internal static unsafe void InitializeEkyEntry(eky* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
+	internal static unsafe void ReleaseEkyEntry(eky* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
 	{
 		NativeDeleteArray((void*)entry, count, 32uL);
 	}
@@ -1251,7 +1251,7 @@ internal partial class Module1
 		return text;
 	}
 
-	internal static unsafe void InitializeEpmBuffer(epm* text, sbyte* buffer, ulong count)
+	internal static unsafe void ReleaseEpmBuffer(epm* text, sbyte* buffer, ulong count)
 	{
 		NativeDeleteArray((void*)buffer, count, 1uL);
 	}
@@ -1291,7 +1291,7 @@ internal partial class Module1
 		return (eky*)block;
 	}
 
-	internal static unsafe void InitializeEk7Entry(ek7* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
+	internal static unsafe void ReleaseEk7Entry(ek7* list, NativeBlock32D.SequentialBlock32* entry, ulong count)
 	{
 		NativeDeleteArray((void*)entry, count, 32uL);
 	}
@@ -1317,7 +1317,7 @@ internal partial class Module1
 		return text;
 	}
 
-	internal static unsafe void InitializeEpuBuffer(epu* text, sbyte* buffer, ulong count)
+	internal static unsafe void ReleaseEpuBuffer(epu* text, sbyte* buffer, ulong count)
 	{
 		NativeDeleteArray((void*)buffer, count, 1uL);
 	}
