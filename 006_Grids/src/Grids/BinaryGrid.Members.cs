@@ -28,7 +28,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 double* lower = stackalloc double[] { minX, minY };
                 double* upper = stackalloc double[] { maxX, maxY };
-                LongBlock40* nativeProgress = progressIndicator != null ? (LongBlock40*)progressIndicator.GetNativePtr().ToPointer() : null;
+                ProgressNative* nativeProgress = progressIndicator != null ? (ProgressNative*)progressIndicator.GetNativePtr().ToPointer() : null;
                 return Module1.RemoveRegion((BinaryGridNative*)_NativeBinaryGrid.ToPointer(), (emz*)lower, (emz*)upper, nativeProgress);
             }
         }
@@ -41,10 +41,10 @@ namespace Wellemex.Wrappers.Grids
         {
             unsafe
             {
-                LongBlock40* nativeProgress = progressIndicator != null ? (LongBlock40*)progressIndicator.GetNativePtr().ToPointer() : null;
+                ProgressNative* nativeProgress = progressIndicator != null ? (ProgressNative*)progressIndicator.GetNativePtr().ToPointer() : null;
                 fixed (double* xy = contourXY)
                 {
-                    emx* vertices = (emx*)xy;
+                    Point2DNative* vertices = (Point2DNative*)xy;
                     return Module1.RemoveContour((BinaryGridNative*)_NativeBinaryGrid.ToPointer(), &vertices, (uint)(contourXY.Length / 2), nativeProgress);
                 }
             }
@@ -60,9 +60,9 @@ namespace Wellemex.Wrappers.Grids
             {
                 fixed (double* xy = contour)
                 {
-                    emx* vertices = (emx*)xy;
+                    Point2DNative* vertices = (Point2DNative*)xy;
                     return Module1.SetHeightsInContour((BinaryGridNative*)_NativeBinaryGrid.ToPointer(), &vertices, (uint)(contour.Length / 2),
-                                                       (BinaryGridNative.e)operation, height);
+                                                       (BinaryGridNative.NativeContourOperation)operation, height);
                 }
             }
         }

@@ -357,11 +357,11 @@ namespace Wellemex.Wrappers.Grids
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
                 // Non managed interop between
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progressIndicator != null)
                 {
                     IntPtr ptr = progressIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;
@@ -375,7 +375,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, radius, treshold, iterations, (LongBlock40*)null);
+                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, radius, treshold, iterations, (ProgressNative*)null);
             }
         }
         public uint RemovePeaks(UInt32 radius, double treshold)
@@ -384,7 +384,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, radius, treshold, 1, (LongBlock40*)null);
+                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, radius, treshold, 1, (ProgressNative*)null);
             }
         }
         public uint RemovePeaks(double treshold, UInt32 iterations)
@@ -393,7 +393,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, 1, treshold, iterations, (LongBlock40*)null);
+                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, 1, treshold, iterations, (ProgressNative*)null);
             }
         }
         public uint RemovePeaks(double treshold)
@@ -402,7 +402,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, 1, treshold, 1, (LongBlock40*)null);
+                return Module1.RemovePeaks((BinaryGridNative*)gridPtr, 1, treshold, 1, (ProgressNative*)null);
             }
         }
 
@@ -423,11 +423,11 @@ namespace Wellemex.Wrappers.Grids
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
                 // Non managed interop between
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progressIndicator != null)
                 {
                     IntPtr ptr = progressIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;
@@ -443,11 +443,11 @@ namespace Wellemex.Wrappers.Grids
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
                 // Non managed interop between
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progressIndicator != null)
                 {
                     IntPtr ptr = progressIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;
@@ -462,7 +462,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.Smooth((BinaryGridNative*)gridPtr, radius, iterations, BinaryGridNative.NativeSmoothFilter.kNone, (LongBlock40*) null);
+                return Module1.Smooth((BinaryGridNative*)gridPtr, radius, iterations, BinaryGridNative.NativeSmoothFilter.kNone, (ProgressNative*) null);
             }
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -472,7 +472,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.Smooth((BinaryGridNative*)gridPtr, radius, 1, BinaryGridNative.NativeSmoothFilter.kNone, (LongBlock40*) null);
+                return Module1.Smooth((BinaryGridNative*)gridPtr, radius, 1, BinaryGridNative.NativeSmoothFilter.kNone, (ProgressNative*) null);
             }
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -482,7 +482,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return Module1.Smooth((BinaryGridNative*)gridPtr, 1, 1, BinaryGridNative.NativeSmoothFilter.kNone, (LongBlock40*) null);
+                return Module1.Smooth((BinaryGridNative*)gridPtr, 1, 1, BinaryGridNative.NativeSmoothFilter.kNone, (ProgressNative*) null);
             }
         }
 
@@ -497,11 +497,11 @@ namespace Wellemex.Wrappers.Grids
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
                 // Non managed interop between
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progressIndicator != null)
                 {
                     IntPtr ptr = progressIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;
@@ -515,7 +515,7 @@ namespace Wellemex.Wrappers.Grids
             {
                 void* gridPtr = _NativeBinaryGrid.ToPointer();
 
-                return (int)Module1.FillHoles((BinaryGridNative*)gridPtr, (LongBlock40*) null);
+                return (int)Module1.FillHoles((BinaryGridNative*)gridPtr, (ProgressNative*) null);
             }
         }
 
@@ -543,7 +543,7 @@ namespace Wellemex.Wrappers.Grids
         {
             unsafe
             {
-                Module1.OffsetHeights((BinaryGridNative*)_NativeBinaryGrid.ToPointer(), offset, (LongBlock40*)null);
+                Module1.OffsetHeights((BinaryGridNative*)_NativeBinaryGrid.ToPointer(), offset, (ProgressNative*)null);
             }
         }
 
@@ -590,7 +590,7 @@ namespace Wellemex.Wrappers.Grids
                 BinaryGridNative* newGridPtr = (BinaryGridNative*) newGrid._NativeBinaryGrid.ToPointer();
                 if (Module1.ResampleEndXY((BinaryGridNative*) gridToResample._NativeBinaryGrid.ToPointer(),
                                                 newOriginX, newOriginY, newDeltaX, newDeltaY, newEndX, newEndY,
-                                                newGridPtr, (LongBlock40*)null))
+                                                newGridPtr, (ProgressNative*)null))
                     return newGrid;
             }
 
@@ -610,7 +610,7 @@ namespace Wellemex.Wrappers.Grids
                 BinaryGridNative* newGridPtr = (BinaryGridNative*)newGrid._NativeBinaryGrid.ToPointer();
                 if (Module1.ResampleDims((BinaryGridNative*)gridToResample._NativeBinaryGrid.ToPointer(),
                                                 newOriginX, newOriginY, newDeltaX, newDeltaY, newWidth, newHeight,
-                                                newGridPtr, (LongBlock40*)null))
+                                                newGridPtr, (ProgressNative*)null))
                     return newGrid;
             }
 
@@ -632,11 +632,11 @@ namespace Wellemex.Wrappers.Grids
                 BinaryGridNative* newGridPtr = (BinaryGridNative*)newGrid._NativeBinaryGrid.ToPointer();
 
                 // Non managed interop
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progresIndicator != null)
                 {
                     IntPtr ptr = progresIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;
@@ -664,11 +664,11 @@ namespace Wellemex.Wrappers.Grids
                 BinaryGridNative* newGridPtr = (BinaryGridNative*)newGrid._NativeBinaryGrid.ToPointer();
 
                 // Non managed interop between
-                LongBlock40* nativeProgress;
+                ProgressNative* nativeProgress;
                 if (progresIndicator != null)
                 {
                     IntPtr ptr = progresIndicator.GetNativePtr();
-                    nativeProgress = (LongBlock40*)ptr.ToPointer();
+                    nativeProgress = (ProgressNative*)ptr.ToPointer();
                 }
                 else
                     nativeProgress = null;

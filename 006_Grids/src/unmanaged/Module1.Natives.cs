@@ -43,7 +43,7 @@ internal partial class Module1
 	}
 	private static unsafe void FreeHeights(double* z) { if (z != null) Marshal.FreeHGlobal((IntPtr)z); }
 	private static unsafe uint Nodes(double from, double to, double delta) { double n = Math.Round((to - from) / delta) + 1; return n > 0 ? (uint)n : 0; }
-	private static unsafe void Progress(LongBlock40* progress, double done) { if (progress != null) *(double*)progress = done; }
+	private static unsafe void Progress(ProgressNative* progress, double done) { if (progress != null) *(double*)progress = done; }
 
 	// Bilinear height at (x, y); a node hit exactly takes only that node; undefined when a needed node is.
 	private static unsafe double Sample(GridHead* g, double x, double y)
@@ -68,7 +68,7 @@ internal partial class Module1
 	}
 
 	// Rebuild g on a new lattice, sampling src (which may be g itself).
-	private static unsafe void Reshape(GridHead* g, GridHead* src, double ox, double oy, double dx, double dy, uint w, uint h, LongBlock40* progress)
+	private static unsafe void Reshape(GridHead* g, GridHead* src, double ox, double oy, double dx, double dy, uint w, uint h, ProgressNative* progress)
 	{
 		GridHead s = *src;
 		double* old = g->Z;
@@ -108,7 +108,7 @@ internal partial class Module1
 	}
 
 	// Apply f to every defined height; counts the changed ones.
-	private static unsafe uint Map(GridHead* g, Func<double, double> f, LongBlock40* progress)
+	private static unsafe uint Map(GridHead* g, Func<double, double> f, ProgressNative* progress)
 	{
 		Begin(g, 0, 0, g->W, g->H);
 		uint changed = 0;
@@ -318,7 +318,7 @@ internal partial class Module1
 	{
 		Map((GridHead*)grid, z => z * value, null);
 	}
-	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, LongBlock40* context)
+	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* context)
 	{
 		Map((GridHead*)grid, z => z + value, context);
 		return true;
@@ -362,7 +362,7 @@ internal partial class Module1
 		return n;
 	}
 	// A node further than threshold from the mean of its neighbours within radius takes that mean; returns how many.
-	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, LongBlock40* context)
+	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, ProgressNative* context)
 	{
 		GridHead* g = (GridHead*)grid;
 		uint n = 0;
@@ -386,7 +386,7 @@ internal partial class Module1
 		return n;
 	}
 	// Mean filter over the (2r+1)^2 window; kOnlyCut only lowers, kOnlyFill only raises.
-	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context)
+	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context)
 	{
 		GridHead* g = (GridHead*)grid;
 		Begin(g, 0, 0, g->W, g->H);
@@ -408,7 +408,7 @@ internal partial class Module1
 	}
 	// Undefined areas that do not touch the border are filled, each node by the mean of the linear
 	// interpolations along its row and its column; returns the nodes filled.
-	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, LongBlock40* context)
+	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* context)
 	{
 		GridHead* g = (GridHead*)grid;
 		int w = (int)g->W, h = (int)g->H;
@@ -452,7 +452,7 @@ internal partial class Module1
 	//
 	// Box and polygon edits (corners and vertices are x, y pairs)
 	//
-	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, LongBlock40* context)
+	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* context)
 	{
 		GridHead* g = (GridHead*)grid;
 		double* lo = (double*)lowerCorner, hi = (double*)upperCorner;
@@ -469,7 +469,7 @@ internal partial class Module1
 		End(g, 0, 0, g->W, g->H);
 		return true;
 	}
-	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, emx** vertices, uint vertexCount, LongBlock40* context)
+	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* context)
 	{
 		GridHead* g = (GridHead*)grid;
 		if (vertexCount < 3) return false;
@@ -480,7 +480,7 @@ internal partial class Module1
 		return true;
 	}
 	// The nodes inside take the fixed height, the min, max or mean of their defined heights, or the plane fitted to them.
-	internal static unsafe partial bool SetHeightsInContour(BinaryGridNative* grid, emx** vertices, uint vertexCount, BinaryGridNative.e operation, double value)
+	internal static unsafe partial bool SetHeightsInContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, BinaryGridNative.NativeContourOperation operation, double value)
 	{
 		GridHead* g = (GridHead*)grid;
 		List<uint> nodes = NodesInside(g, (double*)*vertices, vertexCount);
@@ -493,7 +493,7 @@ internal partial class Module1
 			min = Math.Min(min, z); max = Math.Max(max, z); sum += z; n++;
 			cx += g->OX + node % g->W * g->DX; cy += g->OY + node / g->W * g->DY;
 		}
-		if (nodes.Count == 0 || (operation != BinaryGridNative.e.kSetToFixHeight && n == 0)) return false;
+		if (nodes.Count == 0 || (operation != BinaryGridNative.NativeContourOperation.kSetToFixHeight && n == 0)) return false;
 		double mean = sum / Math.Max(n, 1), sxx = 0, sxy = 0, syy = 0, sxz = 0, syz = 0;
 		cx /= Math.Max(n, 1); cy /= Math.Max(n, 1);
 		foreach (uint node in nodes)
@@ -503,14 +503,14 @@ internal partial class Module1
 			sxx += x * x; sxy += x * y; syy += y * y; sxz += x * (z - mean); syz += y * (z - mean);
 		}
 		double det = sxx * syy - sxy * sxy;
-		if (operation == BinaryGridNative.e.kMakeRegularSurface && (n < 3 || Math.Abs(det) < 1e-12)) return false;
-		double bx = operation == BinaryGridNative.e.kMakeRegularSurface ? (sxz * syy - syz * sxy) / det : 0;
-		double by = operation == BinaryGridNative.e.kMakeRegularSurface ? (syz * sxx - sxz * sxy) / det : 0;
+		if (operation == BinaryGridNative.NativeContourOperation.kMakeRegularSurface && (n < 3 || Math.Abs(det) < 1e-12)) return false;
+		double bx = operation == BinaryGridNative.NativeContourOperation.kMakeRegularSurface ? (sxz * syy - syz * sxy) / det : 0;
+		double by = operation == BinaryGridNative.NativeContourOperation.kMakeRegularSurface ? (syz * sxx - sxz * sxy) / det : 0;
 		Begin(g, 0, 0, g->W, g->H);
 		foreach (uint node in nodes)
-			g->Z[node] = operation == BinaryGridNative.e.kSetToFixHeight ? value
-				: operation == BinaryGridNative.e.kSetToMinHeight ? min
-				: operation == BinaryGridNative.e.kSetToMaxHeight ? max
+			g->Z[node] = operation == BinaryGridNative.NativeContourOperation.kSetToFixHeight ? value
+				: operation == BinaryGridNative.NativeContourOperation.kSetToMinHeight ? min
+				: operation == BinaryGridNative.NativeContourOperation.kSetToMaxHeight ? max
 				: mean + bx * (g->OX + node % g->W * g->DX - cx) + by * (g->OY + node / g->W * g->DY - cy);
 		End(g, 0, 0, g->W, g->H);
 		return true;
@@ -519,11 +519,11 @@ internal partial class Module1
 	//
 	// Resample (bilinear) into result: origin, delta and last node or node counts
 	//
-	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, LongBlock40* context)
+	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, ProgressNative* context)
 	{
 		return ResampleDims(grid, minX, minY, maxX, maxY, Nodes(minX, cellWidth, maxX), Nodes(minY, cellHeight, maxY), result, context);
 	}
-	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, LongBlock40* context)
+	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* context)
 	{
 		if (columns == 0 || rows == 0 || maxX <= 0 || maxY <= 0) return false;
 		Reshape((GridHead*)result, (GridHead*)grid, minX, minY, maxX, maxY, columns, rows, context);

@@ -161,12 +161,12 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetNodeTrianglePointAt(NodeTriangleIteratorNative* iterator, elp* point, uint index);
+	internal static extern unsafe bool GetNodeTrianglePointAt(NodeTriangleIteratorNative* iterator, Point3DNative* point, uint index);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetNodeTrianglePoint(NodeTriangleIteratorNative* iterator, elp* point);
+	internal static extern unsafe bool GetNodeTrianglePoint(NodeTriangleIteratorNative* iterator, Point3DNative* point);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -191,11 +191,11 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void SetPoint3D(elp* point, double x, double y, double z);
+	internal static extern unsafe void SetPoint3D(Point3DNative* point, double x, double y, double z);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void SetPoint2D(emx* point, double x, double y);
+	internal static extern unsafe void SetPoint2D(Point2DNative* point, double x, double y);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -204,7 +204,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetVertexPoint(IterGridVerticesNative* iterator, elp* point);
+	internal static extern unsafe bool GetVertexPoint(IterGridVerticesNative* iterator, Point3DNative* point);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -216,7 +216,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe GridRegionNative* ConstructRegionFromPolygon(GridRegionNative* region, BinaryGridNative* grid, emx** vertices, uint vertexCount);
+	internal static extern unsafe GridRegionNative* ConstructRegionFromPolygon(GridRegionNative* region, BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -323,17 +323,17 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool ClipGridToPolygonInto(BinaryGridNative* grid, emx** vertices, uint vertexCount, BinaryGridNative* result);
+	internal static extern unsafe bool ClipGridToPolygonInto(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, BinaryGridNative* result);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, LongBlock40* context);
+	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, emx** vertices, uint vertexCount, LongBlock40* context);
+	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -358,7 +358,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GridFileOperationWithFormat(BinaryGridNative* grid, sbyte* path, BinaryGridNative.a format);
+	internal static extern unsafe bool GridFileOperationWithFormat(BinaryGridNative* grid, sbyte* path, BinaryGridNative.NativeFileFormat format);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -452,36 +452,36 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, LongBlock40* context);
+	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool SmoothGridAroundPoint(BinaryGridNative* grid, emx* point, uint first, uint second, uint third, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+	internal static extern unsafe bool SmoothGridAroundPoint(BinaryGridNative* grid, Point2DNative* point, uint first, uint second, uint third, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool SmoothGridAreasAroundPoint(BinaryGridNative* grid, NativeBlock32D* areas, emx* point, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+	internal static extern unsafe bool SmoothGridAreasAroundPoint(BinaryGridNative* grid, NativeBlock32D* areas, Point2DNative* point, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool SmoothGridAreas(BinaryGridNative* grid, NativeBlock32D* areas, uint first, BinaryGridNative.NativeSmoothFilter filter, LongBlock40* context);
+	internal static extern unsafe bool SmoothGridAreas(BinaryGridNative* grid, NativeBlock32D* areas, uint first, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, LongBlock40* context);
+	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool SetHeightsInContour(BinaryGridNative* grid, emx** vertices, uint vertexCount, BinaryGridNative.e operation, double value);
+	internal static unsafe partial bool SetHeightsInContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, BinaryGridNative.NativeContourOperation operation, double value);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -501,7 +501,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, LongBlock40* context);
+	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -515,12 +515,12 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetCellPoint(BinaryGridNative* grid, elp* point, uint column, uint row);
+	internal static extern unsafe bool GetCellPoint(BinaryGridNative* grid, Point3DNative* point, uint column, uint row);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool GetPointAt(BinaryGridNative* grid, elp* point, double x, double y);
+	internal static extern unsafe bool GetPointAt(BinaryGridNative* grid, Point3DNative* point, double x, double y);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -562,42 +562,42 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool WriteGridRangeByBounds(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, sbyte* path, LongBlock40* context);
+	internal static extern unsafe bool WriteGridRangeByBounds(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, sbyte* path, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool WriteGridRangeByCells(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, sbyte* path, LongBlock40* context);
+	internal static extern unsafe bool WriteGridRangeByCells(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, sbyte* path, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool ReadGridByBoundsWithFormat(sbyte* path, BinaryGridNative.a format, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, LongBlock40* context);
+	internal static extern unsafe bool ReadGridByBoundsWithFormat(sbyte* path, BinaryGridNative.NativeFileFormat format, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool ReadGridByCellsWithFormat(sbyte* path, BinaryGridNative.a format, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, LongBlock40* context);
+	internal static extern unsafe bool ReadGridByCellsWithFormat(sbyte* path, BinaryGridNative.NativeFileFormat format, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool ReadGridByCells(sbyte* path, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, LongBlock40* context);
+	internal static extern unsafe bool ReadGridByCells(sbyte* path, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* grid, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern unsafe bool ReadGridByBounds(sbyte* path, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, LongBlock40* context);
+	internal static extern unsafe bool ReadGridByBounds(sbyte* path, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* grid, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, LongBlock40* context);
+	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, LongBlock40* context);
+	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* context);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]

@@ -10,8 +10,8 @@ using System.Runtime.InteropServices;
 	private long _data;
 	public enum NativeMergeCriteria { kReplace = 0, kMax = 1, kMin = 2 }
 	public enum NativeSmoothFilter { kNone = 0, kOnlyCut = 1, kOnlyFill = 2 }
-	public enum a { MDE = 0, MLL = 1, MDX = 2 }
-	public enum e { kSetToFixHeight = 0, kSetToMinHeight = 1, kSetToMaxHeight = 2, kSetToAvgHeight = 3, kMakeRegularSurface = 4 }
+	public enum NativeFileFormat { MDE = 0, MLL = 1, MDX = 2 }
+	public enum NativeContourOperation { kSetToFixHeight = 0, kSetToMinHeight = 1, kSetToMaxHeight = 2, kSetToAvgHeight = 3, kMakeRegularSurface = 4 }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] public struct b { private long _data; }
 }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct SlopeCheckNative
@@ -26,7 +26,7 @@ using System.Runtime.InteropServices;
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct GroupedCellsIteratorNative { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct IterGridVerticesNative { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct GridRegionNative { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct LongBlock40 { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct ProgressNative { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LongBlock8B { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LongBlock8C { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct LongBlock16D { private long _data; }
@@ -44,9 +44,9 @@ using System.Runtime.InteropServices;
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct epm { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct epu { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct epv { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct emx { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct Point2DNative { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct emz { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct elp { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct Point3DNative { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct eop { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct emn { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct emd { private long _data; }
