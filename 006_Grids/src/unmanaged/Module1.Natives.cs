@@ -152,15 +152,15 @@ internal partial class Module1
 	//
 	// Construction and size
 	//
-	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight)
+	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY)
 	{
 		// origin, delta, last node
-		Alloc((GridHead*)grid, minX, minY, maxX, maxY, Nodes(minX, cellWidth, maxX), Nodes(minY, cellHeight, maxY));
+		Alloc((GridHead*)grid, originX, originY, deltaX, deltaY, Nodes(originX, lastX, deltaX), Nodes(originY, lastY, deltaY));
 		return grid;
 	}
-	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows)
+	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows)
 	{
-		Alloc((GridHead*)grid, minX, minY, maxX, maxY, columns, rows);
+		Alloc((GridHead*)grid, originX, originY, deltaX, deltaY, columns, rows);
 		return grid;
 	}
 	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid) { return grid; }
@@ -172,12 +172,12 @@ internal partial class Module1
 		if (g->Undo != null && g->Undo->History != IntPtr.Zero) GCHandle.FromIntPtr(g->Undo->History).Free();
 		g->Undo = null;
 	}
-	internal static unsafe partial void Build(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows)
+	internal static unsafe partial void Build(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows)
 	{
 		GridHead* g = (GridHead*)grid;
 		Begin(g, 0, 0, g->W, g->H);
 		FreeHeights(g->Z);
-		Alloc(g, minX, minY, maxX, maxY, columns, rows);
+		Alloc(g, originX, originY, deltaX, deltaY, columns, rows);
 		End(g, 0, 0, columns, rows);
 	}
 	// Moves the origin to the nearest multiple of delta, heights resampled there; true when it moved.
@@ -192,13 +192,13 @@ internal partial class Module1
 		return true;
 	}
 	// This grid becomes source over the same extent at the new delta.
-	internal static unsafe partial void Resize(BinaryGridNative* grid, BinaryGridNative* source, double first, double second)
+	internal static unsafe partial void Resize(BinaryGridNative* grid, BinaryGridNative* source, double deltaX, double deltaY)
 	{
 		GridHead* g = (GridHead*)grid, s = (GridHead*)source;
 		Begin(g, 0, 0, g->W, g->H);
-		uint w = s->W > 0 ? (uint)Math.Floor((s->W - 1) * s->DX / first + 1e-9) + 1 : 0;
-		uint h = s->H > 0 ? (uint)Math.Floor((s->H - 1) * s->DY / second + 1e-9) + 1 : 0;
-		Reshape(g, s, s->OX, s->OY, first, second, w, h, null);
+		uint w = s->W > 0 ? (uint)Math.Floor((s->W - 1) * s->DX / deltaX + 1e-9) + 1 : 0;
+		uint h = s->H > 0 ? (uint)Math.Floor((s->H - 1) * s->DY / deltaY + 1e-9) + 1 : 0;
+		Reshape(g, s, s->OX, s->OY, deltaX, deltaY, w, h, null);
 		End(g, 0, 0, g->W, g->H);
 	}
 
@@ -209,11 +209,11 @@ internal partial class Module1
 	{
 		return Merge(grid, grid, other, criteria);
 	}
-	internal static unsafe partial bool Merge(BinaryGridNative* grid, BinaryGridNative* other, BinaryGridNative* result, BinaryGridNative.NativeMergeCriteria criteria)
+	internal static unsafe partial bool Merge(BinaryGridNative* grid, BinaryGridNative* gridA, BinaryGridNative* gridB, BinaryGridNative.NativeMergeCriteria criteria)
 	{
 		// called with result = this, A, B
 		GridHead* r = (GridHead*)grid;
-		GridHead a = *(GridHead*)other, b = *(GridHead*)result;
+		GridHead a = *(GridHead*)gridA, b = *(GridHead*)gridB;
 		if (a.W == 0 || a.H == 0) { GridHead t = a; a = b; b = t; }
 		if (a.W == 0 || a.H == 0) return false;
 		double ox = a.OX, oy = a.OY, ex = a.OX + (a.W - 1) * a.DX, ey = a.OY + (a.H - 1) * a.DY;
@@ -302,25 +302,25 @@ internal partial class Module1
 		return true;
 	}
 	// Heights outside [min, max] become undefined; returns how many.
-	internal static unsafe partial uint FilterHeights(BinaryGridNative* grid, double x, double y)
+	internal static unsafe partial uint FilterHeights(BinaryGridNative* grid, double minHeight, double maxHeight)
 	{
-		return Map((GridHead*)grid, z => z < x || z > y ? UndefinedHeight : z, null);
+		return Map((GridHead*)grid, z => z < minHeight || z > maxHeight ? UndefinedHeight : z, null);
 	}
-	internal static unsafe partial void SetHeightsLessThan(BinaryGridNative* grid, double first, double second)
+	internal static unsafe partial void SetHeightsLessThan(BinaryGridNative* grid, double threshold, double height)
 	{
-		Map((GridHead*)grid, z => z < first ? second : z, null);
+		Map((GridHead*)grid, z => z < threshold ? height : z, null);
 	}
-	internal static unsafe partial void SetHeightsGreaterThan(BinaryGridNative* grid, double first, double second)
+	internal static unsafe partial void SetHeightsGreaterThan(BinaryGridNative* grid, double threshold, double height)
 	{
-		Map((GridHead*)grid, z => z > first ? second : z, null);
+		Map((GridHead*)grid, z => z > threshold ? height : z, null);
 	}
 	internal static unsafe partial void ScaleHeights(BinaryGridNative* grid, double value)
 	{
 		Map((GridHead*)grid, z => z * value, null);
 	}
-	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* context)
+	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* progress)
 	{
-		Map((GridHead*)grid, z => z + value, context);
+		Map((GridHead*)grid, z => z + value, progress);
 		return true;
 	}
 	// Undefined nodes take the other grid's height there.
@@ -362,53 +362,53 @@ internal partial class Module1
 		return n;
 	}
 	// A node further than threshold from the mean of its neighbours within radius takes that mean; returns how many.
-	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, ProgressNative* context)
+	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint radius, double threshold, uint iterations, ProgressNative* progress)
 	{
 		GridHead* g = (GridHead*)grid;
 		uint n = 0;
 		Begin(g, 0, 0, g->W, g->H);
-		for (uint k = 0; k < second; k++)
+		for (uint k = 0; k < iterations; k++)
 		{
 			double[] z = Copy(g);
 			for (int j = 0; j < g->H; j++)
 				for (int i = 0; i < g->W; i++)
 				{
-					double m = Mean(z, g, i, j, (int)first, false);
-					if (z[j * g->W + i] != UndefinedHeight && m != UndefinedHeight && Math.Abs(z[j * g->W + i] - m) > value)
+					double m = Mean(z, g, i, j, (int)radius, false);
+					if (z[j * g->W + i] != UndefinedHeight && m != UndefinedHeight && Math.Abs(z[j * g->W + i] - m) > threshold)
 					{
 						g->Z[j * g->W + i] = m;
 						n++;
 					}
 				}
-			Progress(context, (k + 1.0) / second);
+			Progress(progress, (k + 1.0) / iterations);
 		}
 		End(g, 0, 0, g->W, g->H);
 		return n;
 	}
 	// Mean filter over the (2r+1)^2 window; kOnlyCut only lowers, kOnlyFill only raises.
-	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context)
+	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint radius, uint iterations, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* progress)
 	{
 		GridHead* g = (GridHead*)grid;
 		Begin(g, 0, 0, g->W, g->H);
-		for (uint k = 0; k < second; k++)
+		for (uint k = 0; k < iterations; k++)
 		{
 			double[] z = Copy(g);
 			for (int j = 0; j < g->H; j++)
 				for (int i = 0; i < g->W; i++)
 				{
-					double old = z[j * g->W + i], m = Mean(z, g, i, j, (int)first, true);
+					double old = z[j * g->W + i], m = Mean(z, g, i, j, (int)radius, true);
 					if (old == UndefinedHeight || (filter == BinaryGridNative.NativeSmoothFilter.kOnlyCut && m > old)
 						|| (filter == BinaryGridNative.NativeSmoothFilter.kOnlyFill && m < old)) continue;
 					g->Z[j * g->W + i] = m;
 				}
-			Progress(context, (k + 1.0) / second);
+			Progress(progress, (k + 1.0) / iterations);
 		}
 		End(g, 0, 0, g->W, g->H);
 		return true;
 	}
 	// Undefined areas that do not touch the border are filled, each node by the mean of the linear
 	// interpolations along its row and its column; returns the nodes filled.
-	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* context)
+	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* progress)
 	{
 		GridHead* g = (GridHead*)grid;
 		int w = (int)g->W, h = (int)g->H;
@@ -442,9 +442,9 @@ internal partial class Module1
 					g->Z[node] = (zx + zy) / 2;
 					filled++;
 				}
-			Progress(context, (start + 1.0) / z.Length);
+			Progress(progress, (start + 1.0) / z.Length);
 		}
-		Progress(context, 1);
+		Progress(progress, 1);
 		End(g, 0, 0, g->W, g->H);
 		return filled;
 	}
@@ -452,7 +452,7 @@ internal partial class Module1
 	//
 	// Box and polygon edits (corners and vertices are x, y pairs)
 	//
-	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* context)
+	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* progress)
 	{
 		GridHead* g = (GridHead*)grid;
 		double* lo = (double*)lowerCorner, hi = (double*)upperCorner;
@@ -464,18 +464,18 @@ internal partial class Module1
 				double x = g->OX + i * g->DX, y = g->OY + j * g->DY;
 				if (x >= lo[0] && x <= hi[0] && y >= lo[1] && y <= hi[1]) g->Z[j * g->W + i] = UndefinedHeight;
 			}
-			Progress(context, (j + 1.0) / g->H);
+			Progress(progress, (j + 1.0) / g->H);
 		}
 		End(g, 0, 0, g->W, g->H);
 		return true;
 	}
-	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* context)
+	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* progress)
 	{
 		GridHead* g = (GridHead*)grid;
 		if (vertexCount < 3) return false;
 		Begin(g, 0, 0, g->W, g->H);
 		foreach (uint node in NodesInside(g, (double*)*vertices, vertexCount)) g->Z[node] = UndefinedHeight;
-		Progress(context, 1);
+		Progress(progress, 1);
 		End(g, 0, 0, g->W, g->H);
 		return true;
 	}
@@ -519,14 +519,14 @@ internal partial class Module1
 	//
 	// Resample (bilinear) into result: origin, delta and last node or node counts
 	//
-	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, ProgressNative* context)
+	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY, BinaryGridNative* result, ProgressNative* progress)
 	{
-		return ResampleDims(grid, minX, minY, maxX, maxY, Nodes(minX, cellWidth, maxX), Nodes(minY, cellHeight, maxY), result, context);
+		return ResampleDims(grid, originX, originY, deltaX, deltaY, Nodes(originX, lastX, deltaX), Nodes(originY, lastY, deltaY), result, progress);
 	}
-	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* context)
+	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* progress)
 	{
-		if (columns == 0 || rows == 0 || maxX <= 0 || maxY <= 0) return false;
-		Reshape((GridHead*)result, (GridHead*)grid, minX, minY, maxX, maxY, columns, rows, context);
+		if (columns == 0 || rows == 0 || deltaX <= 0 || deltaY <= 0) return false;
+		Reshape((GridHead*)result, (GridHead*)grid, originX, originY, deltaX, deltaY, columns, rows, progress);
 		return true;
 	}
 
@@ -544,14 +544,14 @@ internal partial class Module1
 		((GridHead*)grid)->Undo = u;
 		return grid;
 	}
-	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, uint count)
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY, uint count)
 	{
-		Construct((BinaryGridNative*)target, minX, minY, maxX, maxY, cellWidth, cellHeight);
+		Construct((BinaryGridNative*)target, originX, originY, deltaX, deltaY, lastX, lastY);
 		return InitUndo(target, count);
 	}
-	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, uint columns, uint rows, uint count)
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows, uint count)
 	{
-		Construct((BinaryGridNative*)target, minX, minY, maxX, maxY, columns, rows);
+		Construct((BinaryGridNative*)target, originX, originY, deltaX, deltaY, columns, rows);
 		return InitUndo(target, count);
 	}
 	// Takes over the grabbed grid: its heights move here and its block is freed.
@@ -639,10 +639,10 @@ internal partial class Module1
 	//
 	// Triangles: cell (X, Y) of side Inc nodes; triangle 0 is (X,Y) (X+Inc,Y) (X+Inc,Y+Inc), 1 is (X,Y) (X+Inc,Y+Inc) (X,Y+Inc)
 	//
-	internal static unsafe partial NodeTriangleIteratorNative* Construct(NodeTriangleIteratorNative* iterator, BinaryGridNative* grid, int fromColumn, int fromRow, int toColumn, int toRow)
+	internal static unsafe partial NodeTriangleIteratorNative* Construct(NodeTriangleIteratorNative* iterator, BinaryGridNative* grid, int column, int row, int increment, int triangle)
 	{
 		// grid, x, y, inc, tri
-		*(NodeTriangleHead*)iterator = new NodeTriangleHead { G = (GridHead*)grid, X = fromColumn, Y = fromRow, Inc = toColumn, Tri = toRow };
+		*(NodeTriangleHead*)iterator = new NodeTriangleHead { G = (GridHead*)grid, X = column, Y = row, Inc = increment, Tri = triangle };
 		return iterator;
 	}
 	internal static unsafe partial NodeTriangleIteratorNative* Construct(NodeTriangleIteratorNative* iterator) { return iterator; }
@@ -655,10 +655,10 @@ internal partial class Module1
 		return g->Z[c] != UndefinedHeight && g->Z[c + s * w + s] != UndefinedHeight && g->Z[t->Tri == 0 ? c + s : c + s * w] != UndefinedHeight;
 	}
 	internal static unsafe partial bool IsNull(NodeTriangleIteratorNative* iterator) { return ((NodeTriangleHead*)iterator)->G == null; }
-	internal static unsafe partial GridTriangleIteratorNative* Construct(GridTriangleIteratorNative* iterator, BinaryGridNative* grid, double tolerance)
+	internal static unsafe partial GridTriangleIteratorNative* Construct(GridTriangleIteratorNative* iterator, BinaryGridNative* grid, double resolution)
 	{
 		GridHead* g = (GridHead*)grid;
-		*(TriangleIterHead*)iterator = new TriangleIterHead { G = g, Inc = Math.Max(1, (int)Math.Round(tolerance / g->DX)) };
+		*(TriangleIterHead*)iterator = new TriangleIterHead { G = g, Inc = Math.Max(1, (int)Math.Round(resolution / g->DX)) };
 		return iterator;
 	}
 	// The next triangle of a valid cell at the iterator's resolution; a null node iterator after the last.

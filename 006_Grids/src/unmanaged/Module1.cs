@@ -142,7 +142,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial NodeTriangleIteratorNative* Construct(NodeTriangleIteratorNative* iterator, BinaryGridNative* grid, int fromColumn, int fromRow, int toColumn, int toRow);
+	internal static unsafe partial NodeTriangleIteratorNative* Construct(NodeTriangleIteratorNative* iterator, BinaryGridNative* grid, int column, int row, int increment, int triangle);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -175,7 +175,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial GridTriangleIteratorNative* Construct(GridTriangleIteratorNative* iterator, BinaryGridNative* grid, double tolerance);
+	internal static unsafe partial GridTriangleIteratorNative* Construct(GridTriangleIteratorNative* iterator, BinaryGridNative* grid, double resolution);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -234,11 +234,11 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, uint count);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double minX, double minY, double maxX, double maxY, uint columns, uint rows, uint count);
+	internal static unsafe partial UndoableBinaryGridNative* create_purenativeUndoableBinaryGrid(UndoableBinaryGridNative* target, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows, uint count);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -282,11 +282,11 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight);
+	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows);
+	internal static unsafe partial BinaryGridNative* Construct(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -294,7 +294,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void Build(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows);
+	internal static unsafe partial void Build(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -303,7 +303,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void Resize(BinaryGridNative* grid, BinaryGridNative* source, double first, double second);
+	internal static unsafe partial void Resize(BinaryGridNative* grid, BinaryGridNative* source, double deltaX, double deltaY);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -313,7 +313,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool Merge(BinaryGridNative* grid, BinaryGridNative* other, BinaryGridNative* result, BinaryGridNative.NativeMergeCriteria criteria);
+	internal static unsafe partial bool Merge(BinaryGridNative* grid, BinaryGridNative* gridA, BinaryGridNative* gridB, BinaryGridNative.NativeMergeCriteria criteria);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -328,12 +328,12 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* context);
+	internal static unsafe partial bool RemoveRegion(BinaryGridNative* grid, emz* lowerCorner, emz* upperCorner, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* context);
+	internal static unsafe partial bool RemoveContour(BinaryGridNative* grid, Point2DNative** vertices, uint vertexCount, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -432,15 +432,15 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial uint FilterHeights(BinaryGridNative* grid, double x, double y);
+	internal static unsafe partial uint FilterHeights(BinaryGridNative* grid, double minHeight, double maxHeight);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void SetHeightsLessThan(BinaryGridNative* grid, double first, double second);
+	internal static unsafe partial void SetHeightsLessThan(BinaryGridNative* grid, double threshold, double height);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void SetHeightsGreaterThan(BinaryGridNative* grid, double first, double second);
+	internal static unsafe partial void SetHeightsGreaterThan(BinaryGridNative* grid, double threshold, double height);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -452,7 +452,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint first, double value, uint second, ProgressNative* context);
+	internal static unsafe partial uint RemovePeaks(BinaryGridNative* grid, uint radius, double threshold, uint iterations, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -462,7 +462,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint first, uint second, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* context);
+	internal static unsafe partial bool Smooth(BinaryGridNative* grid, uint radius, uint iterations, BinaryGridNative.NativeSmoothFilter filter, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -476,7 +476,7 @@ internal partial class Module1
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* context);
+	internal static unsafe partial uint FillHoles(BinaryGridNative* grid, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -501,7 +501,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* context);
+	internal static unsafe partial bool OffsetHeights(BinaryGridNative* grid, double value, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -592,12 +592,12 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, double cellWidth, double cellHeight, BinaryGridNative* result, ProgressNative* context);
+	internal static unsafe partial bool ResampleEndXY(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, double lastX, double lastY, BinaryGridNative* result, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double minX, double minY, double maxX, double maxY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* context);
+	internal static unsafe partial bool ResampleDims(BinaryGridNative* grid, double originX, double originY, double deltaX, double deltaY, uint columns, uint rows, BinaryGridNative* result, ProgressNative* progress);
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
