@@ -66,12 +66,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -109,12 +109,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -152,12 +152,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -195,12 +195,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -232,12 +232,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -269,12 +269,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -304,12 +304,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -339,12 +339,12 @@ namespace Wellemex.Wrappers.Grids {
                     throw;
                 }
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
-                IntPtr f = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
-                long u = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, f.ToPointer());
+                IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
+                long handlerTag = Module1.EditionHandlerTag;
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
-                IntPtr g = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), u, g.ToPointer());
+                IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
