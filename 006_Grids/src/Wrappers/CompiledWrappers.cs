@@ -68,10 +68,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -111,10 +111,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -154,10 +154,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -197,10 +197,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -234,10 +234,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -271,10 +271,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -306,10 +306,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -341,10 +341,10 @@ namespace Wellemex.Wrappers.Grids {
                 this.editionBegin = new GridEditionDelegate(OnEditionBegins);
                 IntPtr beginPointer = Marshal.GetFunctionPointerForDelegate(this.editionBegin);
                 long handlerTag = Module1.EditionHandlerTag;
-                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, beginPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionBegins((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, beginPointer.ToPointer());
                 this.editionEnd = new GridEditionDelegate(OnEditionEnds);
                 IntPtr endPointer = Marshal.GetFunctionPointerForDelegate(this.editionEnd);
-                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer(), handlerTag, endPointer.ToPointer());
+                Module1.UndoableBinaryGridSetHandlerSetEditionEnds((UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer(), handlerTag, endPointer.ToPointer());
                 created = true;
             }
             finally {
@@ -358,35 +358,35 @@ namespace Wellemex.Wrappers.Grids {
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool CanUndo() {
             return Module1.UndoableBinaryGridCanUndo(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool CanRedo() {
             return Module1.UndoableBinaryGridCanRedo(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool Undo() {
             return Module1.UndoableBinaryGridUndo(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool Redo() {
             return Module1.UndoableBinaryGridRedo(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         unsafe public void UndoAll() {
             Module1.UndoableBinaryGridUndoAll(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         unsafe public void RedoAll() {
             Module1.UndoableBinaryGridRedoAll(
-              (UndoableBinaryGridNative*)((IntPtr)this._NativeBinaryGrid).ToPointer());
+              (UndoableBinaryGridNative*)this._NativeBinaryGrid.ToPointer());
         }
 
         [HandleProcessCorruptedStateExceptions]

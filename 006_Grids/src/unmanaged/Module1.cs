@@ -706,14 +706,13 @@ internal partial class Module1
 			return false;
 		}
 		nint callbackPointer = new System.IntPtr(callback);
-		Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate getValue = (Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate)(object)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate));
+		Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate getValue = (Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.Conditionals.GridCheckGetValueDelegate));
 		nint gridPointer = new System.IntPtr((void*)grid);
 		bool found = false;
 		Wellemex.Wrappers.Grids.BinaryGrid managedGrid = new Wellemex.Wrappers.Grids.BinaryGrid(gridPointer);
 		double value;
 		found = getValue.Invoke(managedGrid, column, row, out value);
-		double* target = result;
-		*target = value;
+		*result = value;
 		return found;
 	}
 
@@ -1025,7 +1024,7 @@ internal partial class Module1
 	internal static unsafe void RaiseGridEditionEvent(BinaryGridNative* grid, uint fromX, uint fromY, uint width, uint height, void* callback)
 	{
 		nint callbackPointer = new System.IntPtr(callback);
-		Wellemex.Wrappers.Grids.GridEditionDelegate handler = (Wellemex.Wrappers.Grids.GridEditionDelegate)(object)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.GridEditionDelegate));
+		Wellemex.Wrappers.Grids.GridEditionDelegate handler = (Wellemex.Wrappers.Grids.GridEditionDelegate)System.Runtime.InteropServices.Marshal.GetDelegateForFunctionPointer(callbackPointer, typeof(Wellemex.Wrappers.Grids.GridEditionDelegate));
 		Wellemex.Wrappers.Grids.GridEditionEventArgs args = new Wellemex.Wrappers.Grids.GridEditionEventArgs();
 		args.FromX = fromX;
 		args.FromY = fromY;
