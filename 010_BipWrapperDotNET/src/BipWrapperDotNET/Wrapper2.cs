@@ -18,7 +18,7 @@ namespace Wellemex.Collections
 namespace Wellemex.Wrappers.BIM
 {
     /// <summary>
-    /// Native glue of the BIM wrappers. A property is a flat 8208-byte block (see BimProperty.Partial.cs);
+    /// Native glue of the BIM wrappers. A property is a flat 8208-byte block (see BimProperty.Value.cs);
     /// a property set and an object's list of sets are 24-byte blocks holding, at offset 0, the GCHandle of
     /// the list of their element blocks. Lists own their elements: inserting or assigning copies them.
     /// </summary>
