@@ -19,7 +19,7 @@ namespace Wellemex.Wrappers.BIM
                 unsafe
                 {
                     Wrapper2.wcBimObjPropertiesDestroy((Wellemex.Collections.NativePropertySetList*)(_nativePtr).ToPointer());
-                    Wrapper2.delete((_nativePtr).ToPointer(), 24ul);
+                    Wrapper2.NativeDelete((_nativePtr).ToPointer(), 24ul);
                 }
             }
 

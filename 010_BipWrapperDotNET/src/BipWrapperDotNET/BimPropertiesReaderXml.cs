@@ -42,7 +42,7 @@ namespace Wellemex.Wrappers.BIM
             {
                 unsafe
                 {
-                    Wrapper2.delete((_nativePtr).ToPointer(), 1ul);
+                    Wrapper2.NativeDelete((_nativePtr).ToPointer(), 1ul);
                 }
             }
 
@@ -55,7 +55,7 @@ namespace Wellemex.Wrappers.BIM
             {
                 unsafe
                 {
-                    Wrapper2.delete((_nativePtr).ToPointer(), 1ul);
+                    Wrapper2.NativeDelete((_nativePtr).ToPointer(), 1ul);
                 }
             }
 

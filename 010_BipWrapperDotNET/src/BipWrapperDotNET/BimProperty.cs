@@ -39,7 +39,7 @@ namespace Wellemex.Wrappers.BIM
             {
                 unsafe
                 {
-                    Wrapper2.delete((_nativePtr).ToPointer(), 8208ul);
+                    Wrapper2.NativeDelete((_nativePtr).ToPointer(), 8208ul);
                 }
             }
 
@@ -52,7 +52,7 @@ namespace Wellemex.Wrappers.BIM
             {
                 unsafe
                 {
-                    Wrapper2.delete((_nativePtr).ToPointer(), 8208ul);
+                    Wrapper2.NativeDelete((_nativePtr).ToPointer(), 8208ul);
                 }
             }
 

@@ -31,7 +31,7 @@ namespace Wellemex.Wrappers.BIM
             return (List<IntPtr>)GCHandle.FromIntPtr(*(IntPtr*)list).Target;
         }
 
-        private static void* New(int size)
+        private static void* NativeNew(int size)
         {
             byte* p = (byte*)Marshal.AllocHGlobal(size);
             for (int i = 0; i < size; i++) p[i] = 0;
@@ -40,14 +40,14 @@ namespace Wellemex.Wrappers.BIM
 
         private static void* NewList()
         {
-            void* list = New(ListSize);
+            void* list = NativeNew(ListSize);
             *(IntPtr*)list = GCHandle.ToIntPtr(GCHandle.Alloc(new List<IntPtr>()));
             return list;
         }
 
         private static IntPtr CopyProperty(IntPtr prop)
         {
-            void* copy = New(PropertySize);
+            void* copy = NativeNew(PropertySize);
             wcBimProperttVecAssign((Wellemex.BIM.BimProperty*)copy, (Wellemex.BIM.BimProperty*)prop);
             return (IntPtr)copy;
         }
@@ -59,7 +59,7 @@ namespace Wellemex.Wrappers.BIM
             return (IntPtr)copy;
         }
 
-        internal static void delete(void* p, ulong size)
+        internal static void NativeDelete(void* p, ulong size)
         {
             Marshal.FreeHGlobal((IntPtr)p);
         }
@@ -95,7 +95,7 @@ namespace Wellemex.Wrappers.BIM
             for (int i = (int)index; i < index + count; i++)
             {
                 wcBimPropertySetDestroy((Wellemex.BIM.BimPropertySet*)items[i]);
-                delete((void*)items[i], ListSize);
+                NativeDelete((void*)items[i], ListSize);
             }
             items.RemoveRange((int)index, (int)count);
         }
@@ -140,12 +140,12 @@ namespace Wellemex.Wrappers.BIM
 
         internal static void* wcBimPropertiesReaderXmlNew()
         {
-            return New(1);
+            return NativeNew(1);
         }
 
         internal static void* wcBimPropertiesWriterXmlNew()
         {
-            return New(1);
+            return NativeNew(1);
         }
     }
 }
