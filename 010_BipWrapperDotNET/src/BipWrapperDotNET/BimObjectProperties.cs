@@ -63,7 +63,7 @@ namespace Wellemex.Wrappers.BIM
                 //set
                 Wellemex.BIM.BimPropertySet* ptr_at = Wrapper2.wcBimObjPropertiesVec_at((Wellemex.Collections.NativePropertySetList*)(_nativePtr).ToPointer(), (uint)index);
                 Wellemex.BIM.BimPropertySet* ptr_supp_set = (Wellemex.BIM.BimPropertySet*)(value.GetNativePtr()).ToPointer();
-                Wrapper2.wcBimObjPropVecAssign((Wellemex.BIM.BimPropertySet*)ptr_at, ptr_supp_set);
+                Wrapper2.wcBimObjPropVecAssign(ptr_at, ptr_supp_set);
             }
         }
 

@@ -63,7 +63,7 @@ namespace Wellemex.Wrappers.BIM
                 //set
                 Wellemex.BIM.BimProperty* ptr_at = Wrapper2.wcBimPropertySetVec_at((Wellemex.Collections.NativePropertyList*)(_nativePtr).ToPointer(), (uint)index);
                 Wellemex.BIM.BimProperty* ptr_prop = (Wellemex.BIM.BimProperty*)(value.GetNativePtr()).ToPointer();
-                Wrapper2.wcBimProperttVecAssign((Wellemex.BIM.BimProperty*)ptr_at, ptr_prop);
+                Wrapper2.wcBimProperttVecAssign(ptr_at, ptr_prop);
             }
         }
 
