@@ -302,7 +302,7 @@ internal unsafe struct NativeBlock16D {
   }
 }
 
-namespace hs {
+namespace CrtImplementationDetails {
 [System.Serializable]
 internal class Exception : global::System.Exception {
   protected Exception(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) {
