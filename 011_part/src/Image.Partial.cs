@@ -10,7 +10,7 @@ namespace Wellemex.Wrappers.Imaging {
     }
 
     protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
-      Module1.Destroy((haj*) ptr.ToPointer());
+      Module1.Destroy((NativeImage*) ptr.ToPointer());
       Module1.b(ptr.ToPointer(), 16ul);
     }
   }
@@ -21,7 +21,7 @@ namespace Wellemex.Wrappers.Imaging {
     }
 
     protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
-      Module1.Destroy((g7r*) ptr.ToPointer());
+      Module1.Destroy((NativeImageChannel*) ptr.ToPointer());
       Module1.b(ptr.ToPointer(), 8ul);
     }
   }

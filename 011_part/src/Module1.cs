@@ -4,12 +4,12 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Wellemex.Wrappers.Imaging;
 
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct haj { private long _storage; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct g7r { private long _storage; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct g9x { private long _storage; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativeImage { private long _storage; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeImageChannel { private long _storage; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct NativeGeoReference { private long _storage; }
 
-// The native half of the image wrappers. An image (haj) holds at offset 0 the GCHandle of its ImageState;
-// a channel (g7r) holds at offset 0 the pointer to its plane of one byte per pixel.
+// The native half of the image wrappers. An image (NativeImage) holds at offset 0 the GCHandle of its ImageState;
+// a channel (NativeImageChannel) holds at offset 0 the pointer to its plane of one byte per pixel.
 internal static unsafe class Module1 {
   private sealed class ImageState {
     internal uint Width;
@@ -50,77 +50,77 @@ internal static unsafe class Module1 {
     *((long*) target + 1) = 0;
   }
 
-  private static ImageState State(haj* image) {
+  private static ImageState State(NativeImage* image) {
     return (ImageState) GCHandle.FromIntPtr(*(IntPtr*) image).Target;
   }
 
-  internal static haj* a(haj* image) {
+  internal static NativeImage* a(NativeImage* image) {
     *(IntPtr*) image = GCHandle.ToIntPtr(GCHandle.Alloc(new ImageState()));
     return image;
   }
 
-  internal static void Destroy(haj* image) {
+  internal static void Destroy(NativeImage* image) {
     FreeChannels(State(image));
     GCHandle.FromIntPtr(*(IntPtr*) image).Free();
     *(IntPtr*) image = IntPtr.Zero;
   }
 
-  internal static void Destroy(g7r* channel) {
+  internal static void Destroy(NativeImageChannel* channel) {
     Marshal.FreeHGlobal(*(IntPtr*) channel);
     *(IntPtr*) channel = IntPtr.Zero;
   }
 
   private static void FreeChannels(ImageState state) {
     foreach (IntPtr channel in state.Channels) {
-      Destroy((g7r*) channel.ToPointer());
+      Destroy((NativeImageChannel*) channel.ToPointer());
       b(channel.ToPointer(), 8ul);
     }
     state.Channels.Clear();
   }
 
   // IsValid
-  internal static bool g(haj* image) {
+  internal static bool g(NativeImage* image) {
     return State(image).Channels.Count != 0;
   }
 
   // Format
-  internal static int f(haj* image) {
+  internal static int f(NativeImage* image) {
     return (int) State(image).Format;
   }
 
   // BitsPerPixel
-  internal static uint e(haj* image) {
+  internal static uint e(NativeImage* image) {
     return State(image).BitsPerPixel;
   }
 
   // ChannelCount
-  internal static uint d(haj* image) {
+  internal static uint d(NativeImage* image) {
     return (uint) State(image).Channels.Count;
   }
 
   // Width
-  internal static uint b(haj* image) {
+  internal static uint b(NativeImage* image) {
     return State(image).Width;
   }
 
   // Height
-  internal static uint ml(haj* image) {
+  internal static uint ml(NativeImage* image) {
     return State(image).Height;
   }
 
   // channel i, or null when there is none
-  internal static g7r* a(haj* image, uint i) {
+  internal static NativeImageChannel* a(NativeImage* image, uint i) {
     ImageState state = State(image);
-    return i < (uint) state.Channels.Count ? (g7r*) state.Channels[(int) i].ToPointer() : null;
+    return i < (uint) state.Channels.Count ? (NativeImageChannel*) state.Channels[(int) i].ToPointer() : null;
   }
 
   // HasGeoReference
-  internal static bool c(haj* image) {
+  internal static bool c(NativeImage* image) {
     return State(image).GeoReference != null;
   }
 
   // SetGeoReference: the image keeps a copy of the 40-byte georeference
-  internal static bool mm(haj* image, g9x* geoReference) {
+  internal static bool mm(NativeImage* image, NativeGeoReference* geoReference) {
     if (geoReference == null) {
       return false;
     }
@@ -131,14 +131,14 @@ internal static unsafe class Module1 {
   }
 
   // SetSize: allocates the three 8-bit planes of an RGB image of width x height pixels
-  internal static bool a(haj* image, uint width, uint height) {
+  internal static bool a(NativeImage* image, uint width, uint height) {
     if (width == 0 || height == 0) {
       return false;
     }
     ImageState state = State(image);
     FreeChannels(state);
     for (int i = 0; i < 3; i++) {
-      g7r* channel = (g7r*) a(8ul);
+      NativeImageChannel* channel = (NativeImageChannel*) a(8ul);
       *(IntPtr*) channel = new IntPtr(a((ulong) width * height));
       state.Channels.Add(new IntPtr(channel));
     }

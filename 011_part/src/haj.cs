@@ -128,8 +128,8 @@ namespace Wellemex.Wrappers.Imaging {
 
   public partial class Image : WrappedNativeObject {
     protected override unsafe IntPtr InternalAllocNativeObject() {
-      haj* memory = (haj*) Module1.a(16ul);
-      haj* created;
+      NativeImage* memory = (NativeImage*) Module1.a(16ul);
+      NativeImage* created;
       try {
         created = memory != null ? Module1.a(memory) : null;
       } catch {
@@ -153,31 +153,31 @@ namespace Wellemex.Wrappers.Imaging {
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsValid() {
-      return Module1.g((haj*) _NativePtr.ToPointer());
+      return Module1.g((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe IMAGE_FORMAT Format() {
-      return (IMAGE_FORMAT) Module1.f((haj*) _NativePtr.ToPointer());
+      return (IMAGE_FORMAT) Module1.f((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int BitsPerPixel() {
-      return (int) Module1.e((haj*) _NativePtr.ToPointer());
+      return (int) Module1.e((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int ChannelCount() {
-      return (int) Module1.d((haj*) _NativePtr.ToPointer());
+      return (int) Module1.d((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe List<ImageChannel> GetChannels() {
       List<ImageChannel> channels = new List<ImageChannel>();
-      for (int index = 0; index < (int) Module1.d((haj*) _NativePtr.ToPointer()); index++) {
+      for (int index = 0; index < (int) Module1.d((NativeImage*) _NativePtr.ToPointer()); index++) {
         channels.Add(GetChannel(index));
       }
       return channels;
     }
 
     public unsafe ImageChannel GetChannel(int i) {
-      g7r* channel = Module1.a((haj*) _NativePtr.ToPointer(), (uint) i);
+      NativeImageChannel* channel = Module1.a((NativeImage*) _NativePtr.ToPointer(), (uint) i);
       if (channel == null) {
         return null;
       }
@@ -186,26 +186,26 @@ namespace Wellemex.Wrappers.Imaging {
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool HasGeoReference() {
-      return Module1.c((haj*) _NativePtr.ToPointer());
+      return Module1.c((NativeImage*) _NativePtr.ToPointer());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool SetGeoReference(GeoReferenceInfo geoRefInfo) {
       IntPtr geoRefPtr = geoRefInfo.GetNativePtr();
-      return Module1.mm((haj*) _NativePtr.ToPointer(), (g9x*) geoRefPtr.ToPointer());
+      return Module1.mm((NativeImage*) _NativePtr.ToPointer(), (NativeGeoReference*) geoRefPtr.ToPointer());
     }
 
     public unsafe int Width() {
-      return (int) Module1.b((haj*) _NativePtr.ToPointer());
+      return (int) Module1.b((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int Height() {
-      return (int) Module1.ml((haj*) _NativePtr.ToPointer());
+      return (int) Module1.ml((NativeImage*) _NativePtr.ToPointer());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool SetSize(int width, int height) {
-      return Module1.a((haj*) _NativePtr.ToPointer(), (uint) width, (uint) height);
+      return Module1.a((NativeImage*) _NativePtr.ToPointer(), (uint) width, (uint) height);
     }
 
     public enum RESAMPLE_MODE : int {
