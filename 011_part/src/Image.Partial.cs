@@ -11,24 +11,24 @@ namespace Wellemex.Wrappers.Imaging {
 
     protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
       Module1.Destroy((NativeImage*) ptr.ToPointer());
-      Module1.b(ptr.ToPointer(), 16ul);
+      Module1.NativeDelete(ptr.ToPointer(), 16ul);
     }
   }
 
   public partial class ImageChannel {
     protected override unsafe IntPtr InternalAllocNativeObject() {
-      return new IntPtr(Module1.a(8ul));
+      return new IntPtr(Module1.NativeNew(8ul));
     }
 
     protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
       Module1.Destroy((NativeImageChannel*) ptr.ToPointer());
-      Module1.b(ptr.ToPointer(), 8ul);
+      Module1.NativeDelete(ptr.ToPointer(), 8ul);
     }
   }
 
   public partial class GeoReferenceInfo {
     protected override unsafe IntPtr InternalAllocNativeObject() {
-      return new IntPtr(Module1.a(40ul));
+      return new IntPtr(Module1.NativeNew(40ul));
     }
   }
 }

@@ -21,7 +21,7 @@ internal static unsafe class Module1 {
   }
 
   // operator new: a zeroed block
-  internal static void* a(ulong size) {
+  internal static void* NativeNew(ulong size) {
     byte* block = (byte*) Marshal.AllocHGlobal(new IntPtr((long) size)).ToPointer();
     for (ulong i = 0; i < size; i++) {
       block[i] = 0;
@@ -30,22 +30,22 @@ internal static unsafe class Module1 {
   }
 
   // operator delete
-  internal static void b(void* block, ulong size) {
+  internal static void NativeDelete(void* block, ulong size) {
     Marshal.FreeHGlobal(new IntPtr(block));
   }
 
   // free of a buffer
-  internal static void a(void* buffer) {
+  internal static void NativeFree(void* buffer) {
     Marshal.FreeHGlobal(new IntPtr(buffer));
   }
 
   // assignment of a 16-byte block
-  internal static void a(void* target, void* source) {
+  internal static void NativeBlock16DAssign(void* target, void* source) {
     Buffer.MemoryCopy(source, target, 16, 16);
   }
 
   // destruction of a 16-byte block
-  internal static void c(void* target) {
+  internal static void NativeBlock16DDestroy(void* target) {
     *(long*) target = 0;
     *((long*) target + 1) = 0;
   }
@@ -54,7 +54,7 @@ internal static unsafe class Module1 {
     return (ImageState) GCHandle.FromIntPtr(*(IntPtr*) image).Target;
   }
 
-  internal static NativeImage* a(NativeImage* image) {
+  internal static NativeImage* Construct(NativeImage* image) {
     *(IntPtr*) image = GCHandle.ToIntPtr(GCHandle.Alloc(new ImageState()));
     return image;
   }
@@ -73,54 +73,47 @@ internal static unsafe class Module1 {
   private static void FreeChannels(ImageState state) {
     foreach (IntPtr channel in state.Channels) {
       Destroy((NativeImageChannel*) channel.ToPointer());
-      b(channel.ToPointer(), 8ul);
+      NativeDelete(channel.ToPointer(), 8ul);
     }
     state.Channels.Clear();
   }
 
-  // IsValid
-  internal static bool g(NativeImage* image) {
+  internal static bool IsValid(NativeImage* image) {
     return State(image).Channels.Count != 0;
   }
 
-  // Format
-  internal static int f(NativeImage* image) {
+  internal static int Format(NativeImage* image) {
     return (int) State(image).Format;
   }
 
-  // BitsPerPixel
-  internal static uint e(NativeImage* image) {
+  internal static uint BitsPerPixel(NativeImage* image) {
     return State(image).BitsPerPixel;
   }
 
-  // ChannelCount
-  internal static uint d(NativeImage* image) {
+  internal static uint ChannelCount(NativeImage* image) {
     return (uint) State(image).Channels.Count;
   }
 
-  // Width
-  internal static uint b(NativeImage* image) {
+  internal static uint Width(NativeImage* image) {
     return State(image).Width;
   }
 
-  // Height
-  internal static uint ml(NativeImage* image) {
+  internal static uint Height(NativeImage* image) {
     return State(image).Height;
   }
 
   // channel i, or null when there is none
-  internal static NativeImageChannel* a(NativeImage* image, uint i) {
+  internal static NativeImageChannel* GetChannel(NativeImage* image, uint i) {
     ImageState state = State(image);
     return i < (uint) state.Channels.Count ? (NativeImageChannel*) state.Channels[(int) i].ToPointer() : null;
   }
 
-  // HasGeoReference
-  internal static bool c(NativeImage* image) {
+  internal static bool HasGeoReference(NativeImage* image) {
     return State(image).GeoReference != null;
   }
 
   // SetGeoReference: the image keeps a copy of the 40-byte georeference
-  internal static bool mm(NativeImage* image, NativeGeoReference* geoReference) {
+  internal static bool SetGeoReference(NativeImage* image, NativeGeoReference* geoReference) {
     if (geoReference == null) {
       return false;
     }
@@ -131,15 +124,15 @@ internal static unsafe class Module1 {
   }
 
   // SetSize: allocates the three 8-bit planes of an RGB image of width x height pixels
-  internal static bool a(NativeImage* image, uint width, uint height) {
+  internal static bool SetSize(NativeImage* image, uint width, uint height) {
     if (width == 0 || height == 0) {
       return false;
     }
     ImageState state = State(image);
     FreeChannels(state);
     for (int i = 0; i < 3; i++) {
-      NativeImageChannel* channel = (NativeImageChannel*) a(8ul);
-      *(IntPtr*) channel = new IntPtr(a((ulong) width * height));
+      NativeImageChannel* channel = (NativeImageChannel*) NativeNew(8ul);
+      *(IntPtr*) channel = new IntPtr(NativeNew((ulong) width * height));
       state.Channels.Add(new IntPtr(channel));
     }
     state.Width = width;

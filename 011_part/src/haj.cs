@@ -89,7 +89,7 @@ namespace Wellemex.Wrappers.Imaging {
 
   public partial class GeoReferenceInfo : WrappedNativeObject {
     protected override unsafe void ReleaseNativeObject(IntPtr ptr) {
-      Module1.b(_NativePtr.ToPointer(), 40ul);
+      Module1.NativeDelete(_NativePtr.ToPointer(), 40ul);
     }
 
     public GeoReferenceInfo(IntPtr ptr) {
@@ -128,12 +128,12 @@ namespace Wellemex.Wrappers.Imaging {
 
   public partial class Image : WrappedNativeObject {
     protected override unsafe IntPtr InternalAllocNativeObject() {
-      NativeImage* memory = (NativeImage*) Module1.a(16ul);
+      NativeImage* memory = (NativeImage*) Module1.NativeNew(16ul);
       NativeImage* created;
       try {
-        created = memory != null ? Module1.a(memory) : null;
+        created = memory != null ? Module1.Construct(memory) : null;
       } catch {
-        Module1.b((void*) memory, 16ul);
+        Module1.NativeDelete((void*) memory, 16ul);
         throw;
       }
       return new IntPtr((void*) created);
@@ -153,31 +153,31 @@ namespace Wellemex.Wrappers.Imaging {
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsValid() {
-      return Module1.g((NativeImage*) _NativePtr.ToPointer());
+      return Module1.IsValid((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe IMAGE_FORMAT Format() {
-      return (IMAGE_FORMAT) Module1.f((NativeImage*) _NativePtr.ToPointer());
+      return (IMAGE_FORMAT) Module1.Format((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int BitsPerPixel() {
-      return (int) Module1.e((NativeImage*) _NativePtr.ToPointer());
+      return (int) Module1.BitsPerPixel((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int ChannelCount() {
-      return (int) Module1.d((NativeImage*) _NativePtr.ToPointer());
+      return (int) Module1.ChannelCount((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe List<ImageChannel> GetChannels() {
       List<ImageChannel> channels = new List<ImageChannel>();
-      for (int index = 0; index < (int) Module1.d((NativeImage*) _NativePtr.ToPointer()); index++) {
+      for (int index = 0; index < (int) Module1.ChannelCount((NativeImage*) _NativePtr.ToPointer()); index++) {
         channels.Add(GetChannel(index));
       }
       return channels;
     }
 
     public unsafe ImageChannel GetChannel(int i) {
-      NativeImageChannel* channel = Module1.a((NativeImage*) _NativePtr.ToPointer(), (uint) i);
+      NativeImageChannel* channel = Module1.GetChannel((NativeImage*) _NativePtr.ToPointer(), (uint) i);
       if (channel == null) {
         return null;
       }
@@ -186,26 +186,26 @@ namespace Wellemex.Wrappers.Imaging {
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool HasGeoReference() {
-      return Module1.c((NativeImage*) _NativePtr.ToPointer());
+      return Module1.HasGeoReference((NativeImage*) _NativePtr.ToPointer());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool SetGeoReference(GeoReferenceInfo geoRefInfo) {
       IntPtr geoRefPtr = geoRefInfo.GetNativePtr();
-      return Module1.mm((NativeImage*) _NativePtr.ToPointer(), (NativeGeoReference*) geoRefPtr.ToPointer());
+      return Module1.SetGeoReference((NativeImage*) _NativePtr.ToPointer(), (NativeGeoReference*) geoRefPtr.ToPointer());
     }
 
     public unsafe int Width() {
-      return (int) Module1.b((NativeImage*) _NativePtr.ToPointer());
+      return (int) Module1.Width((NativeImage*) _NativePtr.ToPointer());
     }
 
     public unsafe int Height() {
-      return (int) Module1.ml((NativeImage*) _NativePtr.ToPointer());
+      return (int) Module1.Height((NativeImage*) _NativePtr.ToPointer());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool SetSize(int width, int height) {
-      return Module1.a((NativeImage*) _NativePtr.ToPointer(), (uint) width, (uint) height);
+      return Module1.SetSize((NativeImage*) _NativePtr.ToPointer(), (uint) width, (uint) height);
     }
 
     public enum RESAMPLE_MODE : int {
@@ -251,12 +251,12 @@ internal class DisposableList : IDisposable {
 internal class NativeBufferHolder : NativeResourceBase, IDisposable {
   private unsafe sbyte* _buffer;
   private unsafe void FreeBuffer() {
-    Module1.a((void*) _buffer);
+    Module1.NativeFree((void*) _buffer);
   }
   [HandleProcessCorruptedStateExceptions]
   protected virtual unsafe void Dispose3([MarshalAs(UnmanagedType.U1)] bool disposing) {
     if (disposing) {
-      Module1.a((void*) _buffer);
+      Module1.NativeFree((void*) _buffer);
     }
     else {
       FreeBuffer();
@@ -295,10 +295,10 @@ internal class UnicodeStringHandle : NativeResourceBase, IDisposable {
 internal unsafe struct NativeBlock16D {
   private long _storage;
   public static void Assign(NativeBlock16D* target, NativeBlock16D* source) {
-    Module1.a((void*) target, (void*) source);
+    Module1.NativeBlock16DAssign((void*) target, (void*) source);
   }
   public static void Destroy(NativeBlock16D* target) {
-    Module1.c((void*) target);
+    Module1.NativeBlock16DDestroy((void*) target);
   }
 }
 
