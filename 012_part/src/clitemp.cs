@@ -344,7 +344,7 @@ internal struct NativeCell24S
 {
 	private long data;
 }
-namespace ho
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class Exception : System.Exception
@@ -393,7 +393,7 @@ internal class RuntimeFlags
 	{
 	}
 }
-namespace ho
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class ModuleLoadExceptionHandlerException : ModuleLoadException
