@@ -38,7 +38,7 @@ internal static unsafe class Module1
 	}
 
 	// operator new: a zeroed block
-	internal static void* a(ulong size)
+	internal static void* NativeNew(ulong size)
 	{
 		byte* block = (byte*)Marshal.AllocHGlobal(new IntPtr((long)size)).ToPointer();
 		for (ulong i = 0; i < size; i++)
@@ -49,25 +49,25 @@ internal static unsafe class Module1
 	}
 
 	// operator delete
-	internal static void b(void* block, ulong size)
+	internal static void NativeDelete(void* block, ulong size)
 	{
 		Marshal.FreeHGlobal(new IntPtr(block));
 	}
 
 	// free of a buffer
-	internal static void a(void* buffer)
+	internal static void NativeFree(void* buffer)
 	{
 		Marshal.FreeHGlobal(new IntPtr(buffer));
 	}
 
 	// copy of a 16-byte block
-	internal static void a(void* target, void* source)
+	internal static void NativeVector16Copy(void* target, void* source)
 	{
 		Buffer.MemoryCopy(source, target, 16, 16);
 	}
 
 	// destruction of a 16-byte block
-	internal static void c(void* target)
+	internal static void NativeVector16Destroy(void* target)
 	{
 		*(long*)target = 0;
 		*((long*)target + 1) = 0;
@@ -102,7 +102,7 @@ internal static unsafe class Module1
 		return (uint)((sizeAtLevel + blockSize - 1) / blockSize);
 	}
 
-	internal static NativePyramid* a(NativePyramid* pyramid)
+	internal static NativePyramid* Construct(NativePyramid* pyramid)
 	{
 		*(IntPtr*)pyramid = GCHandle.ToIntPtr(GCHandle.Alloc(new PyramidState()));
 		return pyramid;
@@ -113,53 +113,45 @@ internal static unsafe class Module1
 		FreeState(pyramid);
 	}
 
-	// SetHeight
-	internal static void b(NativePyramid* pyramid, double height)
+	internal static void SetHeight(NativePyramid* pyramid, double height)
 	{
 		State<PyramidState>(pyramid).Elevation = height;
 	}
 
-	// SetThickness
-	internal static void a(NativePyramid* pyramid, double thickness)
+	internal static void SetThickness(NativePyramid* pyramid, double thickness)
 	{
 		State<PyramidState>(pyramid).Thickness = thickness;
 	}
 
-	// BlockSize
-	internal static uint b(NativePyramid* pyramid)
+	internal static uint BlockSize(NativePyramid* pyramid)
 	{
 		return State<PyramidState>(pyramid).BlockSize;
 	}
 
-	// Levels
-	internal static uint c(NativePyramid* pyramid)
+	internal static uint Levels(NativePyramid* pyramid)
 	{
 		PyramidState state = State<PyramidState>(pyramid);
 		return LevelCount(Math.Max(state.Width, state.Height), state.BlockSize);
 	}
 
-	// BlockCountX
-	internal static uint d(NativePyramid* pyramid, uint level)
+	internal static uint BlockCountX(NativePyramid* pyramid, uint level)
 	{
 		PyramidState state = State<PyramidState>(pyramid);
 		return BlockCount(state.Width, level, state.BlockSize);
 	}
 
-	// BlockCountY
-	internal static uint c(NativePyramid* pyramid, uint level)
+	internal static uint BlockCountY(NativePyramid* pyramid, uint level)
 	{
 		PyramidState state = State<PyramidState>(pyramid);
 		return BlockCount(state.Height, level, state.BlockSize);
 	}
 
-	// PixelSizeX
-	internal static double b(NativePyramid* pyramid, uint level)
+	internal static double PixelSizeX(NativePyramid* pyramid, uint level)
 	{
 		return State<PyramidState>(pyramid).PixelSizeX * Math.Pow(2.0, level);
 	}
 
-	// PixelSizeY
-	internal static double a(NativePyramid* pyramid, uint level)
+	internal static double PixelSizeY(NativePyramid* pyramid, uint level)
 	{
 		return State<PyramidState>(pyramid).PixelSizeY * Math.Pow(2.0, level);
 	}
@@ -176,21 +168,19 @@ internal static unsafe class Module1
 		FreeState(converter);
 	}
 
-	// ImgIsValid
-	internal static bool l(NativeConverter* converter)
+	internal static bool ImgIsValid(NativeConverter* converter)
 	{
 		ConverterState state = State<ConverterState>(converter);
 		return state.Width != 0 && state.Height != 0;
 	}
 
 	// ConversionIsMandatory: one level is not enough
-	internal static bool k(NativeConverter* converter)
+	internal static bool ConversionIsMandatory(NativeConverter* converter)
 	{
-		return j(converter) > 1;
+		return EstimatedLevelCount(converter) > 1;
 	}
 
-	// SetBlockSize
-	internal static bool b(NativeConverter* converter, uint blockSize)
+	internal static bool SetBlockSize(NativeConverter* converter, uint blockSize)
 	{
 		if (blockSize == 0)
 		{
@@ -201,7 +191,7 @@ internal static unsafe class Module1
 	}
 
 	// EstimatedLevelCount: the levels that the region, at its scales, needs
-	internal static uint j(NativeConverter* converter)
+	internal static uint EstimatedLevelCount(NativeConverter* converter)
 	{
 		ConverterState state = State<ConverterState>(converter);
 		double width = OutputSize(state.RegionWidth, state.ScaleX);
@@ -217,14 +207,13 @@ internal static unsafe class Module1
 	}
 
 	// RealLevelCount: the level count set, else the estimated one
-	internal static uint i(NativeConverter* converter)
+	internal static uint RealLevelCount(NativeConverter* converter)
 	{
 		uint levels = State<ConverterState>(converter).Levels;
-		return levels != 0 ? levels : j(converter);
+		return levels != 0 ? levels : EstimatedLevelCount(converter);
 	}
 
-	// SetLevelCount
-	internal static bool a(NativeConverter* converter, uint levels)
+	internal static bool SetLevelCount(NativeConverter* converter, uint levels)
 	{
 		if (levels == 0)
 		{
@@ -234,58 +223,50 @@ internal static unsafe class Module1
 		return true;
 	}
 
-	// Width
-	internal static uint h(NativeConverter* converter)
+	internal static uint Width(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).Width;
 	}
 
-	// Height
-	internal static uint g(NativeConverter* converter)
+	internal static uint Height(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).Height;
 	}
 
-	// RegionWidth
-	internal static uint f(NativeConverter* converter)
+	internal static uint RegionWidth(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).RegionWidth;
 	}
 
-	// RegionHeight
-	internal static uint e(NativeConverter* converter)
+	internal static uint RegionHeight(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).RegionHeight;
 	}
 
-	// PixelSizeX
-	internal static double d(NativeConverter* converter)
+	internal static double PixelSizeX(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).PixelSizeX;
 	}
 
-	// PixelSizeY
-	internal static double c(NativeConverter* converter)
+	internal static double PixelSizeY(NativeConverter* converter)
 	{
 		return State<ConverterState>(converter).PixelSizeY;
 	}
 
-	// RegionPixelSizeX
-	internal static double b(NativeConverter* converter)
+	internal static double RegionPixelSizeX(NativeConverter* converter)
 	{
 		ConverterState state = State<ConverterState>(converter);
 		return state.PixelSizeX * state.ScaleX;
 	}
 
-	// RegionPixelSizeY
-	internal static double a(NativeConverter* converter)
+	internal static double RegionPixelSizeY(NativeConverter* converter)
 	{
 		ConverterState state = State<ConverterState>(converter);
 		return state.PixelSizeY * state.ScaleY;
 	}
 
 	// ApplyScaleX: source pixels per output pixel across
-	internal static bool b(NativeConverter* converter, double scaleX)
+	internal static bool ApplyScaleX(NativeConverter* converter, double scaleX)
 	{
 		if (!(scaleX > 0.0))
 		{
@@ -296,7 +277,7 @@ internal static unsafe class Module1
 	}
 
 	// ApplyScaleY: source pixels per output pixel down
-	internal static bool a(NativeConverter* converter, double scaleY)
+	internal static bool ApplyScaleY(NativeConverter* converter, double scaleY)
 	{
 		if (!(scaleY > 0.0))
 		{
@@ -307,7 +288,7 @@ internal static unsafe class Module1
 	}
 
 	// SetTargetResolution: the scales that bring the region to width x height output pixels
-	internal static bool a(NativeConverter* converter, uint width, uint height)
+	internal static bool SetTargetResolution(NativeConverter* converter, uint width, uint height)
 	{
 		ConverterState state = State<ConverterState>(converter);
 		if (width == 0 || height == 0 || state.RegionWidth == 0 || state.RegionHeight == 0)
@@ -320,7 +301,7 @@ internal static unsafe class Module1
 	}
 
 	// SelectRegion: the source pixels from (pixelX, pixelY), width x height
-	internal static bool a(NativeConverter* converter, int pixelX, int pixelY, uint width, uint height)
+	internal static bool SelectRegion(NativeConverter* converter, int pixelX, int pixelY, uint width, uint height)
 	{
 		if (width == 0 || height == 0)
 		{

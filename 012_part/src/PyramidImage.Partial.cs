@@ -13,7 +13,7 @@ namespace Wellemex.Wrappers.Imaging
 			if (_nativePtr != IntPtr.Zero)
 			{
 				Module1.Destroy((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
-				Module1.b(((IntPtr)_nativePtr).ToPointer(), 32uL);
+				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 32uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}
@@ -24,7 +24,7 @@ namespace Wellemex.Wrappers.Imaging
 		// A converter holding no image yet.
 		public unsafe PyramidImageConverter()
 		{
-			_nativePtr = new IntPtr(Module1.Construct((NativeConverter*)Module1.a(8uL)));
+			_nativePtr = new IntPtr(Module1.Construct((NativeConverter*)Module1.NativeNew(8uL)));
 		}
 
 		private unsafe void a()
@@ -32,7 +32,7 @@ namespace Wellemex.Wrappers.Imaging
 			if (_nativePtr != IntPtr.Zero)
 			{
 				Module1.Destroy((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
-				Module1.b(((IntPtr)_nativePtr).ToPointer(), 8uL);
+				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 8uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}
@@ -42,7 +42,7 @@ namespace Wellemex.Wrappers.Imaging
 	{
 		public unsafe PyramidImageSettings()
 		{
-			_nativePtr = new IntPtr(Module1.a(2056uL));
+			_nativePtr = new IntPtr(Module1.NativeNew(2056uL));
 		}
 	}
 
@@ -50,7 +50,7 @@ namespace Wellemex.Wrappers.Imaging
 	{
 		public unsafe ViewParameters()
 		{
-			_nativePtr = new IntPtr(Module1.a(136uL));
+			_nativePtr = new IntPtr(Module1.NativeNew(136uL));
 		}
 	}
 }

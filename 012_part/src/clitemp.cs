@@ -499,7 +499,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 
 	private unsafe void Free()
 	{
-		Module1.a((void*)buffer);
+		Module1.NativeFree((void*)buffer);
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -507,7 +507,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 	{
 		if (disposing)
 		{
-			Module1.a((void*)buffer);
+			Module1.NativeFree((void*)buffer);
 		}
 		else
 		{
@@ -543,7 +543,7 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{
-				Module1.b(((IntPtr)_nativePtr).ToPointer(), 2056uL);
+				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 2056uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}
@@ -598,7 +598,7 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (A_0)
 			{
-				Module1.b(((IntPtr)_nativePtr).ToPointer(), 136uL);
+				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 136uL);
 			}
 		}
 
@@ -727,14 +727,14 @@ namespace Wellemex.Wrappers.Imaging
 
 		public unsafe PyramidImage()
 		{
-			NativePyramid* ptr = (NativePyramid*)Module1.a(32uL);
+			NativePyramid* ptr = (NativePyramid*)Module1.NativeNew(32uL);
 			bool flag = default(bool);
 			NativePyramid* ptr2;
 			try
 			{
 				if (ptr != null)
 				{
-					ptr2 = Module1.a(ptr);
+					ptr2 = Module1.Construct(ptr);
 					flag = true;
 				}
 				else
@@ -747,7 +747,7 @@ namespace Wellemex.Wrappers.Imaging
 			{
 				if (!flag)
 				{
-					Module1.b((void*)ptr, 32uL);
+					Module1.NativeDelete((void*)ptr, 32uL);
 				}
 			}
 			IntPtr value = new IntPtr(ptr2);
@@ -756,42 +756,42 @@ namespace Wellemex.Wrappers.Imaging
 
 		public unsafe void SetHeight(double height)
 		{
-			Module1.b((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), height);
+			Module1.SetHeight((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), height);
 		}
 
 		public unsafe void SetThickness(double thickness)
 		{
-			Module1.a((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), thickness);
+			Module1.SetThickness((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), thickness);
 		}
 
 		public unsafe uint BlockSize()
 		{
-			return Module1.b((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.BlockSize((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint Levels()
 		{
-			return Module1.c((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Levels((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint BlockCountX(uint level)
 		{
-			return Module1.d((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.BlockCountX((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
 		}
 
 		public unsafe uint BlockCountY(uint level)
 		{
-			return Module1.c((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.BlockCountY((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
 		}
 
 		public unsafe double PixelSizeX(uint level)
 		{
-			return Module1.b((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.PixelSizeX((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
 		}
 
 		public unsafe double PixelSizeY(uint level)
 		{
-			return Module1.a((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.PixelSizeY((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
@@ -823,99 +823,99 @@ namespace Wellemex.Wrappers.Imaging
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ImgIsValid()
 		{
-			return Module1.l((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.ImgIsValid((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ConversionIsMandatory()
 		{
-			return Module1.k((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.ConversionIsMandatory((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetBlockSize(uint blockSize)
 		{
-			return Module1.b((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), blockSize);
+			return Module1.SetBlockSize((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), blockSize);
 		}
 
 		public unsafe uint EstimatedLevelCount()
 		{
-			return Module1.j((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.EstimatedLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint RealLevelCount()
 		{
-			return Module1.i((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RealLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetLevelCount(uint levels)
 		{
-			return Module1.a((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), levels);
+			return Module1.SetLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), levels);
 		}
 
 		public unsafe uint Width()
 		{
-			return Module1.h((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Width((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint Height()
 		{
-			return Module1.g((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Height((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint RegionWidth()
 		{
-			return Module1.f((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionWidth((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe uint RegionHeight()
 		{
-			return Module1.e((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionHeight((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe double PixelSizeX()
 		{
-			return Module1.d((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.PixelSizeX((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe double PixelSizeY()
 		{
-			return Module1.c((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.PixelSizeY((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe double RegionPixelSizeX()
 		{
-			return Module1.b((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionPixelSizeX((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		public unsafe double RegionPixelSizeY()
 		{
-			return Module1.a((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionPixelSizeY((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ApplyScaleX(double scaleX)
 		{
-			return Module1.b((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleX);
+			return Module1.ApplyScaleX((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleX);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ApplyScaleY(double scaleY)
 		{
-			return Module1.a((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleY);
+			return Module1.ApplyScaleY((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleY);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetTargetResolution(int width, int height)
 		{
-			return Module1.a((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (uint)width, (uint)height);
+			return Module1.SetTargetResolution((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (uint)width, (uint)height);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SelectRegion(uint pixelX, uint pixelY, uint width, uint height)
 		{
-			return Module1.a((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (int)pixelX, (int)pixelY, width, height);
+			return Module1.SelectRegion((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (int)pixelX, (int)pixelY, width, height);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
@@ -1062,12 +1062,12 @@ internal struct NativeVector16
 	[SpecialName]
 	public static unsafe void Copy(NativeVector16* target, NativeVector16* source)
 	{
-		Module1.a((void*)target, (void*)source);
+		Module1.NativeVector16Copy((void*)target, (void*)source);
 	}
 
 	[SpecialName]
 	public static unsafe void Destroy(NativeVector16* target)
 	{
-		Module1.c((void*)target);
+		Module1.NativeVector16Destroy((void*)target);
 	}
 }
