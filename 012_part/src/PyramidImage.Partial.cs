@@ -8,7 +8,7 @@ namespace Wellemex.Wrappers.Imaging
 
 	public partial class PyramidImage
 	{
-		private unsafe void a()
+		private unsafe void Release()
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{
@@ -27,7 +27,7 @@ namespace Wellemex.Wrappers.Imaging
 			_nativePtr = new IntPtr(Module1.Construct((NativeConverter*)Module1.NativeNew(8uL)));
 		}
 
-		private unsafe void a()
+		private unsafe void Release()
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{

@@ -435,9 +435,9 @@ namespace CrtImplementationDetails
 
 		public override string ToString()
 		{
-			string text = ((InnerException != null) ? InnerException.ToString() : string.Empty);
-			string text2 = ((NestedException != null) ? NestedException.ToString() : string.Empty);
-			return string.Format(formatString, GetType(), (Message == null) ? string.Empty : Message, (text == null) ? string.Empty : text, (text2 == null) ? string.Empty : text2);
+			string innerText = ((InnerException != null) ? InnerException.ToString() : string.Empty);
+			string nestedText = ((NestedException != null) ? NestedException.ToString() : string.Empty);
+			return string.Format(formatString, GetType(), (Message == null) ? string.Empty : Message, (innerText == null) ? string.Empty : innerText, (nestedText == null) ? string.Empty : nestedText);
 		}
 	}
 	[Serializable]
@@ -554,9 +554,9 @@ namespace Wellemex.Wrappers.Imaging
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Release();
 			}
@@ -594,9 +594,9 @@ namespace Wellemex.Wrappers.Imaging
 			return _nativePtr;
 		}
 
-		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 136uL);
 			}
@@ -683,22 +683,22 @@ namespace Wellemex.Wrappers.Imaging
 		}
 
 		[SpecialName]
-		protected void raise_ViewUpdated(object value0, ViewUpdatedEventArgs value1)
+		protected void raise_ViewUpdated(object sender, ViewUpdatedEventArgs e)
 		{
 			ViewUpdatedEventHandler viewUpdatedEventHandler = viewUpdated;
 			if (viewUpdatedEventHandler != null)
 			{
-				viewUpdatedEventHandler.Invoke(value0, value1);
+				viewUpdatedEventHandler.Invoke(sender, e);
 			}
 		}
 
 		[SpecialName]
-		protected void raise_BlockComputed(object value0, BlockComputedEventArgs value1)
+		protected void raise_BlockComputed(object sender, BlockComputedEventArgs e)
 		{
 			BlockComputedEventHandler blockComputedEventHandler = blockComputed;
 			if (blockComputedEventHandler != null)
 			{
-				blockComputedEventHandler.Invoke(value0, value1);
+				blockComputedEventHandler.Invoke(sender, e);
 			}
 		}
 
@@ -727,30 +727,30 @@ namespace Wellemex.Wrappers.Imaging
 
 		public unsafe PyramidImage()
 		{
-			NativePyramid* ptr = (NativePyramid*)Module1.NativeNew(32uL);
-			bool flag = default(bool);
-			NativePyramid* ptr2;
+			NativePyramid* memory = (NativePyramid*)Module1.NativeNew(32uL);
+			bool succeeded = default(bool);
+			NativePyramid* constructed;
 			try
 			{
-				if (ptr != null)
+				if (memory != null)
 				{
-					ptr2 = Module1.Construct(ptr);
-					flag = true;
+					constructed = Module1.Construct(memory);
+					succeeded = true;
 				}
 				else
 				{
-					ptr2 = null;
-					flag = true;
+					constructed = null;
+					succeeded = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!succeeded)
 				{
-					Module1.NativeDelete((void*)ptr, 32uL);
+					Module1.NativeDelete((void*)memory, 32uL);
 				}
 			}
-			IntPtr value = new IntPtr(ptr2);
+			IntPtr value = new IntPtr(constructed);
 			_nativePtr = value;
 		}
 
@@ -794,11 +794,11 @@ namespace Wellemex.Wrappers.Imaging
 			return Module1.PixelSizeY((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
-				a();
+				Release();
 			}
 		}
 
@@ -918,11 +918,11 @@ namespace Wellemex.Wrappers.Imaging
 			return Module1.SelectRegion((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (int)pixelX, (int)pixelY, width, height);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
-				a();
+				Release();
 			}
 		}
 
@@ -939,8 +939,8 @@ internal class UnmanagedString : RuntimeFlags, IDisposable
 
 	public unsafe UnmanagedString(char** target, string value)
 	{
-		IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-		handle = intPtr;
+		IntPtr native = Marshal.StringToHGlobalUni(value);
+		handle = native;
 		*target = (char*)((IntPtr)handle).ToPointer();
 	}
 
@@ -981,18 +981,18 @@ internal class UnloadHandlerStack : Stack
 	[SecuritySafeCritical]
 	internal void PushHandler(EventHandler handler)
 	{
-		bool @lock = false;
+		bool lockTaken = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
 			RuntimeHelpers.PrepareConstrainedRegions();
-			Monitor.Enter(lockObject, ref @lock);
+			Monitor.Enter(lockObject, ref lockTaken);
 			RuntimeHelpers.PrepareDelegate(handler);
 			Push(handler);
 		}
 		finally
 		{
-			if (@lock)
+			if (lockTaken)
 			{
 				Monitor.Exit(lockObject);
 			}
