@@ -12,8 +12,8 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{
-				Module1.Destroy((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
-				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 32uL);
+				Module1.Destroy((NativePyramid*)_nativePtr.ToPointer());
+				Module1.NativeDelete(_nativePtr.ToPointer(), 32uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}
@@ -31,8 +31,8 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{
-				Module1.Destroy((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
-				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 8uL);
+				Module1.Destroy((NativeConverter*)_nativePtr.ToPointer());
+				Module1.NativeDelete(_nativePtr.ToPointer(), 8uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}

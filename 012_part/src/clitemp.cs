@@ -531,11 +531,11 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			get
 			{
-				return *(int*)((IntPtr)_nativePtr).ToPointer();
+				return *(int*)_nativePtr.ToPointer();
 			}
 			set
 			{
-				*(int*)((IntPtr)_nativePtr).ToPointer() = value;
+				*(int*)_nativePtr.ToPointer() = value;
 			}
 		}
 
@@ -543,7 +543,7 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (_nativePtr != IntPtr.Zero)
 			{
-				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 2056uL);
+				Module1.NativeDelete(_nativePtr.ToPointer(), 2056uL);
 				_nativePtr = IntPtr.Zero;
 			}
 		}
@@ -581,11 +581,11 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			get
 			{
-				return *(double*)((IntPtr)_nativePtr).ToPointer();
+				return *(double*)_nativePtr.ToPointer();
 			}
 			set
 			{
-				*(double*)((IntPtr)_nativePtr).ToPointer() = value;
+				*(double*)_nativePtr.ToPointer() = value;
 			}
 		}
 
@@ -598,7 +598,7 @@ namespace Wellemex.Wrappers.Imaging
 		{
 			if (disposing)
 			{
-				Module1.NativeDelete(((IntPtr)_nativePtr).ToPointer(), 136uL);
+				Module1.NativeDelete(_nativePtr.ToPointer(), 136uL);
 			}
 		}
 
@@ -756,42 +756,42 @@ namespace Wellemex.Wrappers.Imaging
 
 		public unsafe void SetHeight(double height)
 		{
-			Module1.SetHeight((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), height);
+			Module1.SetHeight((NativePyramid*)_nativePtr.ToPointer(), height);
 		}
 
 		public unsafe void SetThickness(double thickness)
 		{
-			Module1.SetThickness((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), thickness);
+			Module1.SetThickness((NativePyramid*)_nativePtr.ToPointer(), thickness);
 		}
 
 		public unsafe uint BlockSize()
 		{
-			return Module1.BlockSize((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.BlockSize((NativePyramid*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint Levels()
 		{
-			return Module1.Levels((NativePyramid*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Levels((NativePyramid*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint BlockCountX(uint level)
 		{
-			return Module1.BlockCountX((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.BlockCountX((NativePyramid*)_nativePtr.ToPointer(), level);
 		}
 
 		public unsafe uint BlockCountY(uint level)
 		{
-			return Module1.BlockCountY((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.BlockCountY((NativePyramid*)_nativePtr.ToPointer(), level);
 		}
 
 		public unsafe double PixelSizeX(uint level)
 		{
-			return Module1.PixelSizeX((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.PixelSizeX((NativePyramid*)_nativePtr.ToPointer(), level);
 		}
 
 		public unsafe double PixelSizeY(uint level)
 		{
-			return Module1.PixelSizeY((NativePyramid*)((IntPtr)_nativePtr).ToPointer(), level);
+			return Module1.PixelSizeY((NativePyramid*)_nativePtr.ToPointer(), level);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -823,99 +823,99 @@ namespace Wellemex.Wrappers.Imaging
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ImgIsValid()
 		{
-			return Module1.ImgIsValid((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.ImgIsValid((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ConversionIsMandatory()
 		{
-			return Module1.ConversionIsMandatory((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.ConversionIsMandatory((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetBlockSize(uint blockSize)
 		{
-			return Module1.SetBlockSize((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), blockSize);
+			return Module1.SetBlockSize((NativeConverter*)_nativePtr.ToPointer(), blockSize);
 		}
 
 		public unsafe uint EstimatedLevelCount()
 		{
-			return Module1.EstimatedLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.EstimatedLevelCount((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint RealLevelCount()
 		{
-			return Module1.RealLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RealLevelCount((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetLevelCount(uint levels)
 		{
-			return Module1.SetLevelCount((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), levels);
+			return Module1.SetLevelCount((NativeConverter*)_nativePtr.ToPointer(), levels);
 		}
 
 		public unsafe uint Width()
 		{
-			return Module1.Width((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Width((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint Height()
 		{
-			return Module1.Height((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.Height((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint RegionWidth()
 		{
-			return Module1.RegionWidth((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionWidth((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe uint RegionHeight()
 		{
-			return Module1.RegionHeight((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionHeight((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe double PixelSizeX()
 		{
-			return Module1.PixelSizeX((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.PixelSizeX((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe double PixelSizeY()
 		{
-			return Module1.PixelSizeY((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.PixelSizeY((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe double RegionPixelSizeX()
 		{
-			return Module1.RegionPixelSizeX((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionPixelSizeX((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		public unsafe double RegionPixelSizeY()
 		{
-			return Module1.RegionPixelSizeY((NativeConverter*)((IntPtr)_nativePtr).ToPointer());
+			return Module1.RegionPixelSizeY((NativeConverter*)_nativePtr.ToPointer());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ApplyScaleX(double scaleX)
 		{
-			return Module1.ApplyScaleX((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleX);
+			return Module1.ApplyScaleX((NativeConverter*)_nativePtr.ToPointer(), scaleX);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ApplyScaleY(double scaleY)
 		{
-			return Module1.ApplyScaleY((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), scaleY);
+			return Module1.ApplyScaleY((NativeConverter*)_nativePtr.ToPointer(), scaleY);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SetTargetResolution(int width, int height)
 		{
-			return Module1.SetTargetResolution((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (uint)width, (uint)height);
+			return Module1.SetTargetResolution((NativeConverter*)_nativePtr.ToPointer(), (uint)width, (uint)height);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool SelectRegion(uint pixelX, uint pixelY, uint width, uint height)
 		{
-			return Module1.SelectRegion((NativeConverter*)((IntPtr)_nativePtr).ToPointer(), (int)pixelX, (int)pixelY, width, height);
+			return Module1.SelectRegion((NativeConverter*)_nativePtr.ToPointer(), (int)pixelX, (int)pixelY, width, height);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -941,7 +941,7 @@ internal class UnmanagedString : RuntimeFlags, IDisposable
 	{
 		IntPtr native = Marshal.StringToHGlobalUni(value);
 		handle = native;
-		*target = (char*)((IntPtr)handle).ToPointer();
+		*target = (char*)handle.ToPointer();
 	}
 
 	private void Free()
