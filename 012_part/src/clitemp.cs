@@ -728,7 +728,7 @@ namespace Wellemex.Wrappers.Imaging
 		public unsafe PyramidImage()
 		{
 			NativePyramid* memory = (NativePyramid*)Module1.NativeNew(32uL);
-			bool succeeded = default(bool);
+			bool succeeded = false;
 			NativePyramid* constructed;
 			try
 			{
@@ -750,8 +750,7 @@ namespace Wellemex.Wrappers.Imaging
 					Module1.NativeDelete((void*)memory, 32uL);
 				}
 			}
-			IntPtr value = new IntPtr(constructed);
-			_nativePtr = value;
+			_nativePtr = new IntPtr(constructed);
 		}
 
 		public unsafe void SetHeight(double height)
