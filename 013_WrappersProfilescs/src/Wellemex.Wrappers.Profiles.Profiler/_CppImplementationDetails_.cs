@@ -451,7 +451,7 @@ internal class PinnedRange
         this.end = endValue;
     }
 }
-namespace qk
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class Exception : System.Exception
@@ -461,7 +461,7 @@ namespace qk
         public Exception(string message) : base(message) { }
     }
 }
-namespace qk
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadException : System.Exception
@@ -472,7 +472,7 @@ namespace qk
         public ModuleLoadException(string message) : base(message) { }
     }
 }
-namespace qk
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadExceptionHandlerException : ModuleLoadException
@@ -614,7 +614,7 @@ internal class ShutdownHookStack : Stack
         }
     }
 }
-namespace qk
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class OpenMPWithMultipleAppdomainsException : System.Exception
