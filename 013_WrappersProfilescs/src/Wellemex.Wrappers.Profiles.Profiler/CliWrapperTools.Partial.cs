@@ -6,33 +6,33 @@ namespace Wellemex.CliWrapperTools
 	{
 		public unsafe NativeHandleWrapper()
 		{
-			this.nativePtr = (RawRecord32A*)Module1.AllocateNativeHandle(32UL);
+			this.nativePtr = (RawRecord32A*)Module1.NativeNew(32UL);
 			this.isBorrowed = false;
 		}
 	}
 	public partial class NativeSessionHandle
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.SetNativeBlockCapacity(this.nativePtr, 80UL); this.nativePtr = null; }
+		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 80UL); this.nativePtr = null; }
 		private void c() { this.b(); }
 	}
 	public partial class NativeObjectRef
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.SetNativeBlockCapacity(this.nativePtr, (ulong)sizeof(jhb)); this.nativePtr = null; }
+		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(jhb)); this.nativePtr = null; }
 		private void c() { this.b(); }
 	}
 	public partial class NativeRecordHandle
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.SetNativeBlockCapacity(this.nativePtr, (ulong)sizeof(jhe)); this.nativePtr = null; }
+		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(jhe)); this.nativePtr = null; }
 		private void c() { this.b(); }
 	}
 	public partial class NativeAllocation
 	{
-		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.SetNativeBlockCapacity(this.nativePtr, 1176UL); this.nativePtr = null; }
+		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 1176UL); this.nativePtr = null; }
 		private void d() { this.c(); }
 	}
 	public partial class NativeSmallBlock
 	{
-		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.SetNativeBlockCapacity(this.nativePtr, 272UL); this.nativePtr = null; }
+		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 272UL); this.nativePtr = null; }
 		private void d() { this.c(); }
 	}
 }

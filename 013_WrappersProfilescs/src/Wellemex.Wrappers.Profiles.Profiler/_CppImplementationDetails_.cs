@@ -50,13 +50,13 @@ internal class DisposableList : IDisposable
 internal class NativeBufferHolder : RuntimeFlags, IDisposable
 {
     private unsafe sbyte* buffer;
-    private unsafe void FreeBuffer() { Module1.FinalizeNativeBlock((void*)this.buffer); }
+    private unsafe void FreeBuffer() { Module1.NativeFree((void*)this.buffer); }
     [HandleProcessCorruptedStateExceptions]
     protected virtual unsafe void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
         {
-            Module1.FinalizeNativeBlock((void*)this.buffer);
+            Module1.NativeFree((void*)this.buffer);
         }
         else
         {
@@ -168,7 +168,7 @@ namespace Wellemex.CliWrapperTools
                 RawRecord32A* ptr = this.nativePtr;
                 if (ptr != null)
                 {
-                    Module1.SetNativeBlockCapacity((void*)ptr, 32UL);
+                    Module1.NativeDelete((void*)ptr, 32UL);
                     this.nativePtr = null;
                 }
             }
@@ -180,7 +180,7 @@ namespace Wellemex.CliWrapperTools
                 RawRecord32A* ptr = this.nativePtr;
                 if (ptr != null)
                 {
-                    Module1.SetNativeBlockCapacity((void*)ptr, 32UL);
+                    Module1.NativeDelete((void*)ptr, 32UL);
                     this.nativePtr = null;
                 }
             }
@@ -239,8 +239,8 @@ namespace Wellemex.CliWrapperTools
 [NativeCppClass]
 internal struct NativeVector16
 {
-    public static unsafe void CopyFrom(NativeVector16* target, NativeVector16* source) { Module1.LinkNativeObjects((void*)target, (void*)source); }
-    public static unsafe void Destroy(NativeVector16* target) { Module1.ReleaseNativeBlock((void*)target); }
+    public static unsafe void CopyFrom(NativeVector16* target, NativeVector16* source) { Module1.NativeVector16Copy((void*)target, (void*)source); }
+    public static unsafe void Destroy(NativeVector16* target) { Module1.NativeVector16Destroy((void*)target); }
     private long data;
 }
 namespace Wellemex.CliWrapperTools
@@ -279,14 +279,14 @@ namespace Wellemex.CliWrapperTools
         private bool isBorrowed;
         internal unsafe NativeAllocation()
         {
-            jhc* ptr = (jhc*)Module1.AllocateNativeHandle(1176UL);
+            jhc* ptr = (jhc*)Module1.NativeNew(1176UL);
             bool flag = false;
             jhc* ptr2;
             try
             {
                 if (ptr != null)
                 {
-                    ptr2 = Module1.NextNativeIterator(ptr);
+                    ptr2 = Module1.ConstructNativeAllocation(ptr);
                 }
                 else
                 {
@@ -298,7 +298,7 @@ namespace Wellemex.CliWrapperTools
             {
                 if (!flag)
                 {
-                    Module1.SetNativeBlockCapacity((void*)ptr, 1176UL);
+                    Module1.NativeDelete((void*)ptr, 1176UL);
                 }
             }
             this.nativePtr = ptr2;
@@ -330,14 +330,14 @@ namespace Wellemex.CliWrapperTools
         private bool isBorrowed;
         internal unsafe NativeSmallBlock()
         {
-            jhd* ptr = (jhd*)Module1.AllocateNativeHandle(272UL);
+            jhd* ptr = (jhd*)Module1.NativeNew(272UL);
             bool flag = false;
             jhd* ptr2;
             try
             {
                 if (ptr != null)
                 {
-                    ptr2 = Module1.NextNativeNode(ptr);
+                    ptr2 = Module1.ConstructNativeSmallBlock(ptr);
                 }
                 else
                 {
@@ -349,7 +349,7 @@ namespace Wellemex.CliWrapperTools
             {
                 if (!flag)
                 {
-                    Module1.SetNativeBlockCapacity((void*)ptr, 272UL);
+                    Module1.NativeDelete((void*)ptr, 272UL);
                 }
             }
             this.nativePtr = ptr2;
@@ -427,7 +427,7 @@ internal class GcHandleReleaser
             IntPtr intPtr = new IntPtr(*(long*)ptr);
             GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
             gCHandle.Free();
-            Module1.SetNativeBlockCapacity((void*)ptr, 8UL);
+            Module1.NativeDelete((void*)ptr, 8UL);
         }
         while(this.pendingHandles.Count > 0);
     }
