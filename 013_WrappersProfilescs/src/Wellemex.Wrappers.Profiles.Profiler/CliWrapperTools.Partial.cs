@@ -17,12 +17,12 @@ namespace Wellemex.CliWrapperTools
 	}
 	public partial class NativeObjectRef
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(jhb)); this.nativePtr = null; }
+		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8F)); this.nativePtr = null; }
 		private void c() { this.b(); }
 	}
 	public partial class NativeRecordHandle
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(jhe)); this.nativePtr = null; }
+		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8G)); this.nativePtr = null; }
 		private void c() { this.b(); }
 	}
 	public partial class NativeAllocation

@@ -16,8 +16,8 @@ internal partial class Module1
 	// free(p).
 	internal static unsafe void NativeFree(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// Constructors of the 1176- and 272-byte objects: an empty object is its zeroed block.
-	internal static unsafe jhc* ConstructNativeAllocation(jhc* target) { return target; }
-	internal static unsafe jhd* ConstructNativeSmallBlock(jhd* target) { return target; }
+	internal static unsafe RawRecord1176* ConstructNativeAllocation(RawRecord1176* target) { return target; }
+	internal static unsafe RawRecord272* ConstructNativeSmallBlock(RawRecord272* target) { return target; }
 	// Copy and destroy of a 16-byte object (two words, nothing owned).
 	internal static unsafe void NativeVector16Copy(void* target, void* source)
 	{

@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 #pragma warning disable CS0169
 
 // A gcroot cell: the GCHandle of a managed object (ReadNativeProfileCoordinate reads a vertex through it).
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct jhh { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct GcHandleCell { private long _data; }
 // Objects only ever borrowed (NativeObjectRef, NativeRecordHandle): no new/delete names their size.
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct jhb { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct jhe { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct RawRecord8F { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct RawRecord8G { private long _data; }
 // A BinaryGrid-sized object (NativeAllocation) and a 272-byte one (NativeSmallBlock).
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1176)] internal struct jhc { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 272)] internal struct jhd { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 1176)] internal struct RawRecord1176 { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 272)] internal struct RawRecord272 { private long _data; }

@@ -49,7 +49,7 @@ internal partial class Module1
         }
         return false;
     }
-    internal static unsafe double ReadNativeProfileCoordinate(jhh* vertexRoot, ulong axis)
+    internal static unsafe double ReadNativeProfileCoordinate(GcHandleCell* vertexRoot, ulong axis)
     {
         IFacedProfilableEntityVertex facedProfilableEntityVertex = GetProfileEntityVertex((void*)(*(ulong*)vertexRoot));
         if (axis != 0uL)

@@ -247,14 +247,14 @@ namespace Wellemex.CliWrapperTools
 {
     public partial class NativeObjectRef : IDisposable
     {
-        private unsafe jhb* nativePtr;
+        private unsafe RawRecord8F* nativePtr;
         private bool isBorrowed;
         internal unsafe NativeObjectRef(void* pointer)
         {
-            this.nativePtr = (jhb*)pointer;
+            this.nativePtr = (RawRecord8F*)pointer;
             this.isBorrowed = true;
         }
-        internal unsafe jhb* GetObjectPointer() { return this.nativePtr; }
+        internal unsafe RawRecord8F* GetObjectPointer() { return this.nativePtr; }
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -275,13 +275,13 @@ namespace Wellemex.CliWrapperTools
     }
     public partial class NativeAllocation : IDisposable
     {
-        private unsafe jhc* nativePtr;
+        private unsafe RawRecord1176* nativePtr;
         private bool isBorrowed;
         internal unsafe NativeAllocation()
         {
-            jhc* ptr = (jhc*)Module1.NativeNew(1176UL);
+            RawRecord1176* ptr = (RawRecord1176*)Module1.NativeNew(1176UL);
             bool flag = false;
-            jhc* ptr2;
+            RawRecord1176* ptr2;
             try
             {
                 if (ptr != null)
@@ -304,8 +304,8 @@ namespace Wellemex.CliWrapperTools
             this.nativePtr = ptr2;
             this.isBorrowed = false;
         }
-        internal unsafe jhc* GetAllocation() { return this.nativePtr; }
-        internal unsafe jhc* GetAllocationPointer() { return this.nativePtr; }
+        internal unsafe RawRecord1176* GetAllocation() { return this.nativePtr; }
+        internal unsafe RawRecord1176* GetAllocationPointer() { return this.nativePtr; }
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -326,13 +326,13 @@ namespace Wellemex.CliWrapperTools
     }
     public partial class NativeSmallBlock : IDisposable
     {
-        private unsafe jhd* nativePtr;
+        private unsafe RawRecord272* nativePtr;
         private bool isBorrowed;
         internal unsafe NativeSmallBlock()
         {
-            jhd* ptr = (jhd*)Module1.NativeNew(272UL);
+            RawRecord272* ptr = (RawRecord272*)Module1.NativeNew(272UL);
             bool flag = false;
-            jhd* ptr2;
+            RawRecord272* ptr2;
             try
             {
                 if (ptr != null)
@@ -355,8 +355,8 @@ namespace Wellemex.CliWrapperTools
             this.nativePtr = ptr2;
             this.isBorrowed = false;
         }
-        internal unsafe jhd* GetSmallBlock() { return this.nativePtr; }
-        internal unsafe jhd* GetSmallBlockPointer() { return this.nativePtr; }
+        internal unsafe RawRecord272* GetSmallBlock() { return this.nativePtr; }
+        internal unsafe RawRecord272* GetSmallBlockPointer() { return this.nativePtr; }
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -377,14 +377,14 @@ namespace Wellemex.CliWrapperTools
     }
     public partial class NativeRecordHandle : IDisposable
     {
-        private unsafe jhe* nativePtr;
+        private unsafe RawRecord8G* nativePtr;
         private bool isBorrowed;
         internal unsafe NativeRecordHandle(void* pointer)
         {
-            this.nativePtr = (jhe*)pointer;
+            this.nativePtr = (RawRecord8G*)pointer;
             this.isBorrowed = true;
         }
-        internal unsafe jhe* GetRecordPointer() { return this.nativePtr; }
+        internal unsafe RawRecord8G* GetRecordPointer() { return this.nativePtr; }
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -423,7 +423,7 @@ internal class GcHandleReleaser
         }
         do
         {
-            jhh* ptr = (jhh*)this.pendingHandles.Dequeue().ToPointer();
+            GcHandleCell* ptr = (GcHandleCell*)this.pendingHandles.Dequeue().ToPointer();
             IntPtr intPtr = new IntPtr(*(long*)ptr);
             GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
             gCHandle.Free();
