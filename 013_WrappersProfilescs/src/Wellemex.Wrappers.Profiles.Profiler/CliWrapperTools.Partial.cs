@@ -12,27 +12,27 @@ namespace Wellemex.CliWrapperTools
 	}
 	public partial class NativeSessionHandle
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 80UL); this.nativePtr = null; }
-		private void c() { this.b(); }
+		private unsafe void ReleaseOnFinalize() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 80UL); this.nativePtr = null; }
+		private void ReleaseOnDispose() { this.ReleaseOnFinalize(); }
 	}
 	public partial class NativeObjectRef
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8F)); this.nativePtr = null; }
-		private void c() { this.b(); }
+		private unsafe void ReleaseOnFinalize() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8F)); this.nativePtr = null; }
+		private void ReleaseOnDispose() { this.ReleaseOnFinalize(); }
 	}
 	public partial class NativeRecordHandle
 	{
-		private unsafe void b() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8G)); this.nativePtr = null; }
-		private void c() { this.b(); }
+		private unsafe void ReleaseOnFinalize() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, (ulong)sizeof(RawRecord8G)); this.nativePtr = null; }
+		private void ReleaseOnDispose() { this.ReleaseOnFinalize(); }
 	}
 	public partial class NativeAllocation
 	{
-		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 1176UL); this.nativePtr = null; }
-		private void d() { this.c(); }
+		private unsafe void ReleaseOnFinalize() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 1176UL); this.nativePtr = null; }
+		private void ReleaseOnDispose() { this.ReleaseOnFinalize(); }
 	}
 	public partial class NativeSmallBlock
 	{
-		private unsafe void c() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 272UL); this.nativePtr = null; }
-		private void d() { this.c(); }
+		private unsafe void ReleaseOnFinalize() { if (!this.isBorrowed && this.nativePtr != null) Module1.NativeDelete(this.nativePtr, 272UL); this.nativePtr = null; }
+		private void ReleaseOnDispose() { this.ReleaseOnFinalize(); }
 	}
 }

@@ -221,11 +221,11 @@ namespace Wellemex.CliWrapperTools
         {
             if (disposing)
             {
-                this.c();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.b();
+                this.ReleaseOnFinalize();
             }
         }
         public void Dispose()
@@ -260,11 +260,11 @@ namespace Wellemex.CliWrapperTools
         {
             if (disposing)
             {
-                this.c();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.b();
+                this.ReleaseOnFinalize();
             }
         }
         public void Dispose()
@@ -311,11 +311,11 @@ namespace Wellemex.CliWrapperTools
         {
             if (disposing)
             {
-                this.d();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.c();
+                this.ReleaseOnFinalize();
             }
         }
         public void Dispose()
@@ -362,11 +362,11 @@ namespace Wellemex.CliWrapperTools
         {
             if (disposing)
             {
-                this.d();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.c();
+                this.ReleaseOnFinalize();
             }
         }
         public void Dispose()
@@ -390,11 +390,11 @@ namespace Wellemex.CliWrapperTools
         {
             if (disposing)
             {
-                this.c();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.b();
+                this.ReleaseOnFinalize();
             }
         }
         public void Dispose()
