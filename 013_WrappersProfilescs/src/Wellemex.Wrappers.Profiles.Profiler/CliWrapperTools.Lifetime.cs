@@ -1,4 +1,4 @@
-// The constructor and release halves that the wrappers of _CppImplementationDetails_.cs call: destroy, then sized delete,
+// The constructor and release halves that the wrappers of CppImplementationDetails.cs call: destroy, then sized delete,
 // unless the block is borrowed. The blocks own nothing beyond themselves, so destroying is releasing the block.
 namespace Wellemex.CliWrapperTools
 {
