@@ -279,29 +279,29 @@ namespace Wellemex.CliWrapperTools
         private bool isBorrowed;
         internal unsafe NativeAllocation()
         {
-            RawRecord1176* ptr = (RawRecord1176*)Module1.NativeNew(1176UL);
-            bool flag = false;
-            RawRecord1176* ptr2;
+            RawRecord1176* memory = (RawRecord1176*)Module1.NativeNew(1176UL);
+            bool succeeded = false;
+            RawRecord1176* constructed;
             try
             {
-                if (ptr != null)
+                if (memory != null)
                 {
-                    ptr2 = Module1.ConstructNativeAllocation(ptr);
+                    constructed = Module1.ConstructNativeAllocation(memory);
                 }
                 else
                 {
-                    ptr2 = null;
+                    constructed = null;
                 }
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                 {
-                    Module1.NativeDelete((void*)ptr, 1176UL);
+                    Module1.NativeDelete((void*)memory, 1176UL);
                 }
             }
-            this.nativePtr = ptr2;
+            this.nativePtr = constructed;
             this.isBorrowed = false;
         }
         internal unsafe RawRecord1176* GetAllocation() { return this.nativePtr; }
@@ -330,29 +330,29 @@ namespace Wellemex.CliWrapperTools
         private bool isBorrowed;
         internal unsafe NativeSmallBlock()
         {
-            RawRecord272* ptr = (RawRecord272*)Module1.NativeNew(272UL);
-            bool flag = false;
-            RawRecord272* ptr2;
+            RawRecord272* memory = (RawRecord272*)Module1.NativeNew(272UL);
+            bool succeeded = false;
+            RawRecord272* constructed;
             try
             {
-                if (ptr != null)
+                if (memory != null)
                 {
-                    ptr2 = Module1.ConstructNativeSmallBlock(ptr);
+                    constructed = Module1.ConstructNativeSmallBlock(memory);
                 }
                 else
                 {
-                    ptr2 = null;
+                    constructed = null;
                 }
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                 {
-                    Module1.NativeDelete((void*)ptr, 272UL);
+                    Module1.NativeDelete((void*)memory, 272UL);
                 }
             }
-            this.nativePtr = ptr2;
+            this.nativePtr = constructed;
             this.isBorrowed = false;
         }
         internal unsafe RawRecord272* GetSmallBlock() { return this.nativePtr; }
@@ -490,58 +490,58 @@ namespace CrtImplementationDetails
         public System.Exception NestedException { get { return this.nestedException; } set { this.nestedException = value; } }
         public override string ToString()
         {
-            object[] array;
-            string text;
-            string text2;
+            object[] formatArgs;
+            string innerText;
+            string nestedText;
             if (this.InnerException != null)
             {
-                text = this.InnerException.ToString();
+                innerText = this.InnerException.ToString();
             }
             else
             {
-                text = String.Empty;
+                innerText = String.Empty;
             }
             if (this.NestedException != null)
             {
-                text2 = this.NestedException.ToString();
+                nestedText = this.NestedException.ToString();
             }
             else
             {
-                text2 = String.Empty;
+                nestedText = String.Empty;
             }
-            array = new object[4];
-            array[0] = this.GetType();
-            string text3;
-            string text4;
-            string text5;
+            formatArgs = new object[4];
+            formatArgs[0] = this.GetType();
+            string nestedPart;
+            string innerPart;
+            string messagePart;
             if (this.Message != null)
             {
-                text5 = this.Message;
+                messagePart = this.Message;
             }
             else
             {
-                text5 = String.Empty;
+                messagePart = String.Empty;
             }
-            array[1] = text5;
-            if (text != null)
+            formatArgs[1] = messagePart;
+            if (innerText != null)
             {
-                text4 = text;
+                innerPart = innerText;
             }
             else
             {
-                text4 = String.Empty;
+                innerPart = String.Empty;
             }
-            array[2] = text4;
-            if (text2 != null)
+            formatArgs[2] = innerPart;
+            if (nestedText != null)
             {
-                text3 = text2;
+                nestedPart = nestedText;
             }
             else
             {
-                text3 = String.Empty;
+                nestedPart = String.Empty;
             }
-            array[3] = text3;
-            return String.Format(ModuleLoadExceptionHandlerException.formatString, array);
+            formatArgs[3] = nestedPart;
+            return String.Format(ModuleLoadExceptionHandlerException.formatString, formatArgs);
         }
         [SecurityCritical]
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -558,16 +558,16 @@ internal class ShutdownHookStack : Stack
     [SecuritySafeCritical]
     internal void Register(EventHandler handler)
     {
-        bool flag = false;
+        bool lockTaken = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             RuntimeHelpers.PrepareConstrainedRegions();
-            Monitor.Enter(ShutdownHookStack.syncRoot, ref flag);
+            Monitor.Enter(ShutdownHookStack.syncRoot, ref lockTaken);
             RuntimeHelpers.PrepareDelegate(handler);
             this.Push(handler);
         } finally {
-            if (flag)
+            if (lockTaken)
             {
                 Monitor.Exit(ShutdownHookStack.syncRoot);
             }
@@ -586,12 +586,12 @@ internal class ShutdownHookStack : Stack
     [SecurityCritical]
     private void OnShutdown(object sender, EventArgs e)
     {
-        bool flag = false;
+        bool lockTaken = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             RuntimeHelpers.PrepareConstrainedRegions();
-            Monitor.Enter(ShutdownHookStack.syncRoot, ref flag);
+            Monitor.Enter(ShutdownHookStack.syncRoot, ref lockTaken);
             System.Collections.IEnumerator enumerator = this.GetEnumerator();
             try
             {
@@ -607,7 +607,7 @@ internal class ShutdownHookStack : Stack
                 }
             }
         } finally {
-            if (flag)
+            if (lockTaken)
             {
                 Monitor.Exit(ShutdownHookStack.syncRoot);
             }
