@@ -50,13 +50,13 @@ internal class DisposableList : IDisposable
 internal class NativeBufferHolder : RuntimeFlags, IDisposable
 {
     private unsafe sbyte* buffer;
-    private unsafe void FreeBuffer() { Module1.NativeFree((void*)this.buffer); }
+    private unsafe void FreeBuffer() { Module1.NativeFree(this.buffer); }
     [HandleProcessCorruptedStateExceptions]
     protected virtual unsafe void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
         {
-            Module1.NativeFree((void*)this.buffer);
+            Module1.NativeFree(this.buffer);
         }
         else
         {
@@ -74,8 +74,7 @@ internal class NativeString : RuntimeFlags, IDisposable
     private IntPtr handle;
     public unsafe NativeString(char** target, string value)
     {
-        IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-        this.handle = intPtr;
+        this.handle = Marshal.StringToHGlobalUni(value);
         *target = (char*)this.handle.ToPointer();
     }
     private void FreeString()
@@ -120,7 +119,7 @@ namespace Wellemex.Wrappers.Profiles
         {
             if (this._nativeConfig != null && this._nativeConfig.GetHandleCopy() != null)
             {
-                IDisposable disposable = (IDisposable)this._nativeConfig;
+                IDisposable disposable = this._nativeConfig;
                 if (disposable != null)
                 {
                     disposable.Dispose();
@@ -131,9 +130,9 @@ namespace Wellemex.Wrappers.Profiles
         public unsafe bool GetSingularPoints
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return *(byte*)((IntPtr)this._nativeConfig.GetRawPointer()).ToPointer() != 0; }
+            get { return *(byte*)this._nativeConfig.GetRawPointer() != 0; }
             [param: MarshalAs(UnmanagedType.U1)]
-            set { *(byte*)((IntPtr)this._nativeConfig.GetRawPointer()).ToPointer() = value ? (byte)1 : (byte)0; }
+            set { *(byte*)this._nativeConfig.GetRawPointer() = value ? (byte)1 : (byte)0; }
         }
         internal Wellemex.CliWrapperTools.NativeHandleWrapper GetNativeConfig() { return this._nativeConfig; }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -168,7 +167,7 @@ namespace Wellemex.CliWrapperTools
                 RawRecord32A* ptr = this.nativePtr;
                 if (ptr != null)
                 {
-                    Module1.NativeDelete((void*)ptr, 32UL);
+                    Module1.NativeDelete(ptr, 32UL);
                     this.nativePtr = null;
                 }
             }
@@ -180,7 +179,7 @@ namespace Wellemex.CliWrapperTools
                 RawRecord32A* ptr = this.nativePtr;
                 if (ptr != null)
                 {
-                    Module1.NativeDelete((void*)ptr, 32UL);
+                    Module1.NativeDelete(ptr, 32UL);
                     this.nativePtr = null;
                 }
             }
@@ -239,8 +238,8 @@ namespace Wellemex.CliWrapperTools
 [NativeCppClass]
 internal struct NativeVector16
 {
-    public static unsafe void CopyFrom(NativeVector16* target, NativeVector16* source) { Module1.NativeVector16Copy((void*)target, (void*)source); }
-    public static unsafe void Destroy(NativeVector16* target) { Module1.NativeVector16Destroy((void*)target); }
+    public static unsafe void CopyFrom(NativeVector16* target, NativeVector16* source) { Module1.NativeVector16Copy(target, source); }
+    public static unsafe void Destroy(NativeVector16* target) { Module1.NativeVector16Destroy(target); }
     private long data;
 }
 namespace Wellemex.CliWrapperTools
@@ -298,7 +297,7 @@ namespace Wellemex.CliWrapperTools
             {
                 if (!succeeded)
                 {
-                    Module1.NativeDelete((void*)memory, 1176UL);
+                    Module1.NativeDelete(memory, 1176UL);
                 }
             }
             this.nativePtr = constructed;
@@ -349,7 +348,7 @@ namespace Wellemex.CliWrapperTools
             {
                 if (!succeeded)
                 {
-                    Module1.NativeDelete((void*)memory, 272UL);
+                    Module1.NativeDelete(memory, 272UL);
                 }
             }
             this.nativePtr = constructed;
@@ -427,7 +426,7 @@ internal class GcHandleReleaser
             IntPtr intPtr = new IntPtr(*(long*)ptr);
             GCHandle gCHandle = GCHandle.FromIntPtr(intPtr);
             gCHandle.Free();
-            Module1.NativeDelete((void*)ptr, 8UL);
+            Module1.NativeDelete(ptr, 8UL);
         }
         while(this.pendingHandles.Count > 0);
     }

@@ -9,8 +9,7 @@ internal partial class Module1
 {
     internal static unsafe void* AllocateGcHandle(object target)
     {
-        IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(target));
-        return (void*)intPtr;
+        return (void*)GCHandle.ToIntPtr(GCHandle.Alloc(target));
     }
     internal static unsafe void FreeGcHandle(void* handle)
     {
