@@ -40,7 +40,7 @@ namespace Wellemex.Wrappers.Volumes
             IntPtr configPtr = config.GetNativePtr();
             VolumeDiffConfigData* pConfig_Ptr = (VolumeDiffConfigData*)configPtr.ToPointer();
 
-            bool val = Module1.a(pConfig_Ptr, pGrid1_Native, pGrid2_Native, pResult_Native, null, pProgressIndicator_Native);
+            bool val = Module1.VolumeDiffGrids(pConfig_Ptr, pGrid1_Native, pGrid2_Native, pResult_Native, null, pProgressIndicator_Native);
             if (val == true)
                 return (result);
             return (null);

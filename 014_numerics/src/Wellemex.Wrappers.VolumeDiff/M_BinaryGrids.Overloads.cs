@@ -16,7 +16,7 @@ namespace Wellemex.Wrappers.Volumes
             using (BinaryGrid difference = write ? new BinaryGrid() : null)
             {
                 VolumeDiffOutputData result = new VolumeDiffOutputData();
-                bool val = Module1.a((VolumeDiffConfigData*)config.GetNativePtr().ToPointer(), (GridNative*)grid1.GetNativePtr().ToPointer(),
+                bool val = Module1.VolumeDiffGrids((VolumeDiffConfigData*)config.GetNativePtr().ToPointer(), (GridNative*)grid1.GetNativePtr().ToPointer(),
                     (GridNative*)grid2.GetNativePtr().ToPointer(), (VolumeOutputNative*)result.GetNativePtr().ToPointer(),
                     write ? (GridNative*)difference.GetNativePtr().ToPointer() : null, pProgressIndicator_Native);
                 try

@@ -15,18 +15,18 @@ internal static partial class Module1
     internal const double UndefinedHeight = -9999.0;
     internal const int RowSize = 7;
 
-    internal static unsafe void* a(ulong size)
+    internal static unsafe void* NativeNew(ulong size)
     {
         byte* p = (byte*)Marshal.AllocHGlobal((IntPtr)(long)size);
         for (ulong i = 0; i < size; i++) p[i] = 0;
         return p;
     }
-    internal static unsafe void b(void* memory, ulong size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+    internal static unsafe void NativeDelete(void* memory, ulong size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 
     //
     // Configuration: CutFactor 1, no topsoil, cell size 1 for surfaces
     //
-    internal static unsafe VolumeDiffConfigData* b(VolumeDiffConfigData* config)
+    internal static unsafe VolumeDiffConfigData* ConstructConfig(VolumeDiffConfigData* config)
     {
         double* c = (double*)config;
         c[0] = 1.0;
@@ -41,7 +41,7 @@ internal static partial class Module1
     // from the positive ones, topsoil = thickness x the area of the cells that changed. resultGrid, when given, becomes
     // dz on grid1's lattice. False without a common cell.
     //
-    internal static unsafe bool a(VolumeDiffConfigData* config, GridNative* grid1, GridNative* grid2, VolumeOutputNative* output,
+    internal static unsafe bool VolumeDiffGrids(VolumeDiffConfigData* config, GridNative* grid1, GridNative* grid2, VolumeOutputNative* output,
         GridNative* resultGrid, ProgressNative* progress)
     {
         if (config == null || grid1 == null || grid2 == null || output == null) return false;
@@ -90,7 +90,7 @@ internal static partial class Module1
     // The table of stations
     //
     // The zeroed block is the empty table.
-    internal static unsafe ProfileResultNative* a(ProfileResultNative* result) { return result; }
+    internal static unsafe ProfileResultNative* ConstructProfileResult(ProfileResultNative* result) { return result; }
     internal static unsafe void Destruct(ProfileResultNative* result)
     {
         ProfileHead* p = (ProfileHead*)result;
@@ -119,41 +119,41 @@ internal static partial class Module1
     // The field of the row at station pk; NOT_FOUND when no station is there.
     private static unsafe double At(ProfileResultNative* result, double pk, int field)
     {
-        for (ulong i = 0; i < wh(result); i++)
+        for (ulong i = 0; i < Count(result); i++)
             if (Math.Abs(Row(result, i)[0] - pk) < 1e-6) return Row(result, i)[field];
         return VolumeDiffProfilesResult.NOT_FOUND;
     }
     private static unsafe double Sum(ProfileResultNative* result, int field)
     {
         double sum = 0;
-        for (ulong i = 0; i < wh(result); i++) sum += Row(result, i)[field];
+        for (ulong i = 0; i < Count(result); i++) sum += Row(result, i)[field];
         return sum;
     }
 
     // station of row i
-    internal static unsafe double* wi(ProfileResultNative* result, ulong i) { return Row(result, i); }
+    internal static unsafe double* Station(ProfileResultNative* result, ulong i) { return Row(result, i); }
     // cut area
-    internal static unsafe double f(ProfileResultNative* result, ulong i) { return Row(result, i)[1]; }
-    internal static unsafe double f(ProfileResultNative* result, double pk) { return At(result, pk, 1); }
-    internal static unsafe double f(ProfileResultNative* result) { return Sum(result, 1); }
+    internal static unsafe double CutArea(ProfileResultNative* result, ulong i) { return Row(result, i)[1]; }
+    internal static unsafe double CutArea(ProfileResultNative* result, double pk) { return At(result, pk, 1); }
+    internal static unsafe double CutArea(ProfileResultNative* result) { return Sum(result, 1); }
     // fill area
-    internal static unsafe double e(ProfileResultNative* result, ulong i) { return Row(result, i)[2]; }
-    internal static unsafe double e(ProfileResultNative* result, double pk) { return At(result, pk, 2); }
-    internal static unsafe double e(ProfileResultNative* result) { return Sum(result, 2); }
+    internal static unsafe double FillArea(ProfileResultNative* result, ulong i) { return Row(result, i)[2]; }
+    internal static unsafe double FillArea(ProfileResultNative* result, double pk) { return At(result, pk, 2); }
+    internal static unsafe double FillArea(ProfileResultNative* result) { return Sum(result, 2); }
     // topsoil area; the total is the cut volume
-    internal static unsafe double d(ProfileResultNative* result, ulong i) { return Row(result, i)[3]; }
-    internal static unsafe double d(ProfileResultNative* result, double pk) { return At(result, pk, 3); }
-    internal static unsafe double d(ProfileResultNative* result) { return Sum(result, 4); }
+    internal static unsafe double TopsoilArea(ProfileResultNative* result, ulong i) { return Row(result, i)[3]; }
+    internal static unsafe double TopsoilArea(ProfileResultNative* result, double pk) { return At(result, pk, 3); }
+    internal static unsafe double Cut(ProfileResultNative* result) { return Sum(result, 4); }
     // cut volume; the total is the fill volume
-    internal static unsafe double c(ProfileResultNative* result, ulong i) { return Row(result, i)[4]; }
-    internal static unsafe double c(ProfileResultNative* result, double pk) { return At(result, pk, 4); }
-    internal static unsafe double c(ProfileResultNative* result) { return Sum(result, 5); }
+    internal static unsafe double Cut(ProfileResultNative* result, ulong i) { return Row(result, i)[4]; }
+    internal static unsafe double Cut(ProfileResultNative* result, double pk) { return At(result, pk, 4); }
+    internal static unsafe double Fill(ProfileResultNative* result) { return Sum(result, 5); }
     // fill volume
-    internal static unsafe double b(ProfileResultNative* result, ulong i) { return Row(result, i)[5]; }
-    internal static unsafe double b(ProfileResultNative* result, double pk) { return At(result, pk, 5); }
+    internal static unsafe double Fill(ProfileResultNative* result, ulong i) { return Row(result, i)[5]; }
+    internal static unsafe double Fill(ProfileResultNative* result, double pk) { return At(result, pk, 5); }
     // topsoil volume, its total, the row count
-    internal static unsafe double a(ProfileResultNative* result, ulong i) { return Row(result, i)[6]; }
-    internal static unsafe double a(ProfileResultNative* result, double pk) { return At(result, pk, 6); }
-    internal static unsafe double wf(ProfileResultNative* result) { return Sum(result, 6); }
-    internal static unsafe ulong wh(ProfileResultNative* result) { return ((ProfileHead*)result)->Count; }
+    internal static unsafe double Topsoil(ProfileResultNative* result, ulong i) { return Row(result, i)[6]; }
+    internal static unsafe double Topsoil(ProfileResultNative* result, double pk) { return At(result, pk, 6); }
+    internal static unsafe double Topsoil(ProfileResultNative* result) { return Sum(result, 6); }
+    internal static unsafe ulong Count(ProfileResultNative* result) { return ((ProfileHead*)result)->Count; }
 }

@@ -6,7 +6,7 @@ namespace Wellemex.Wrappers.Volumes
     {
         unsafe private void Destructor()
         {
-            Module1.b(_nativePtr.ToPointer(), 112ul);
+            Module1.NativeDelete(_nativePtr.ToPointer(), 112ul);
             _nativePtr = IntPtr.Zero;
         }
     }

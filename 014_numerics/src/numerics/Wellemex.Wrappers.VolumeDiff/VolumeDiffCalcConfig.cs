@@ -23,13 +23,13 @@ namespace Wellemex.Wrappers.Volumes
 
         unsafe public VolumeDiffCalcConfig()
         {
-            VolumeDiffConfigData* memory = (VolumeDiffConfigData*)Module1.a(112ul);
+            VolumeDiffConfigData* memory = (VolumeDiffConfigData*)Module1.NativeNew(112ul);
             bool constructed = false;
             VolumeDiffConfigData* native;
             try
             {
                 if (memory != null)
-                    native = Module1.b(memory);
+                    native = Module1.ConstructConfig(memory);
                 else
                     native = null;
                 constructed = true;
@@ -37,7 +37,7 @@ namespace Wellemex.Wrappers.Volumes
             finally
             {
                 if (!constructed)
-                    Module1.b((void*)memory, 112ul);
+                    Module1.NativeDelete((void*)memory, 112ul);
             }
             _nativePtr = new IntPtr((void*)native);
         }

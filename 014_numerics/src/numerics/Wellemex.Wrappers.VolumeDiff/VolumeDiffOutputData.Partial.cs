@@ -7,7 +7,7 @@ namespace Wellemex.Wrappers.Volumes
     {
         unsafe public VolumeDiffOutputData()
         {
-            _nativePtr = new IntPtr(Module1.a(56ul));
+            _nativePtr = new IntPtr(Module1.NativeNew(56ul));
         }
     }
 }

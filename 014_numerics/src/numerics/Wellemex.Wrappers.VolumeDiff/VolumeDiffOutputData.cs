@@ -29,7 +29,7 @@ namespace Wellemex.Wrappers.Volumes
         }
         private unsafe void Destructor()
         {
-            Module1.b(_nativePtr.ToPointer(), 56ul);
+            Module1.NativeDelete(_nativePtr.ToPointer(), 56ul);
         }
         protected virtual void Dispose(bool disposing)
         {

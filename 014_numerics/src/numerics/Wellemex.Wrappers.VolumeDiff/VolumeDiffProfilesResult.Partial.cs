@@ -8,7 +8,7 @@ namespace Wellemex.Wrappers.Volumes
         {
             if (_nativePtr == IntPtr.Zero) return;
             Module1.Destruct((ProfileResultNative*)_nativePtr.ToPointer());
-            Module1.b(_nativePtr.ToPointer(), 216ul);
+            Module1.NativeDelete(_nativePtr.ToPointer(), 216ul);
             _nativePtr = IntPtr.Zero;
         }
     }

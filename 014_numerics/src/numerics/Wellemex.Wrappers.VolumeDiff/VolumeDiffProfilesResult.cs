@@ -10,13 +10,13 @@ namespace Wellemex.Wrappers.Volumes
 
         unsafe public VolumeDiffProfilesResult()
         {
-            ProfileResultNative* memory = (ProfileResultNative*)Module1.a(216ul);
+            ProfileResultNative* memory = (ProfileResultNative*)Module1.NativeNew(216ul);
             bool constructed = false;
             ProfileResultNative* native;
             try
             {
                 if (memory != null)
-                    native = Module1.a(memory);
+                    native = Module1.ConstructProfileResult(memory);
                 else
                     native = null;
                 constructed = true;
@@ -24,7 +24,7 @@ namespace Wellemex.Wrappers.Volumes
             finally
             {
                 if (!constructed)
-                    Module1.b((void*)memory, 216ul);
+                    Module1.NativeDelete((void*)memory, 216ul);
             }
             _nativePtr = new IntPtr((void*)native);
         }
@@ -41,86 +41,86 @@ namespace Wellemex.Wrappers.Volumes
 
         unsafe public double PeakAt(int i)
         {
-            return *((double*)Module1.wi((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i));
+            return *((double*)Module1.Station((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i));
         }
 
         unsafe public double CutArea(int i)
         {
-            return Module1.f((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.CutArea((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double CutArea(double pk)
         {
-            return Module1.f((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.CutArea((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
         unsafe public double CutArea()
         {
-            return Module1.f((ProfileResultNative*)_nativePtr.ToPointer());
+            return Module1.CutArea((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         unsafe public double FillArea(int i)
         {
-            return Module1.e((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.FillArea((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double FillArea(double pk)
         {
-            return Module1.e((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.FillArea((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
         unsafe public double FillArea()
         {
-            return Module1.e((ProfileResultNative*)_nativePtr.ToPointer());
+            return Module1.FillArea((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         unsafe public double TopsoilArea(int i)
         {
-            return Module1.d((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.TopsoilArea((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double TopsoilArea(double pk)
         {
-            return Module1.d((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.TopsoilArea((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
 
         unsafe public double Cut(int i)
         {
-            return Module1.c((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.Cut((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double Cut(double pk)
         {
-            return Module1.c((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.Cut((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
         unsafe public double Cut()
         {
-            return Module1.d((ProfileResultNative*)_nativePtr.ToPointer());
+            return Module1.Cut((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         unsafe public double Fill(int i)
         {
-            return Module1.b((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.Fill((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double Fill(double pk)
         {
-            return Module1.b((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.Fill((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
         unsafe public double Fill()
         {
-            return Module1.c((ProfileResultNative*)_nativePtr.ToPointer());
+            return Module1.Fill((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         unsafe public double Topsoil(int i)
         {
-            return Module1.a((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
+            return Module1.Topsoil((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
         unsafe public double Topsoil(double pk)
         {
-            return Module1.a((ProfileResultNative*)_nativePtr.ToPointer(), pk);
+            return Module1.Topsoil((ProfileResultNative*)_nativePtr.ToPointer(), pk);
         }
         unsafe public double Topsoil()
         {
-            return Module1.wf((ProfileResultNative*)_nativePtr.ToPointer());
+            return Module1.Topsoil((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         unsafe public int Size()
         {
-            return (int)Module1.wh((ProfileResultNative*)_nativePtr.ToPointer());
+            return (int)Module1.Count((ProfileResultNative*)_nativePtr.ToPointer());
         }
 
         protected virtual void Dispose(bool disposing)
