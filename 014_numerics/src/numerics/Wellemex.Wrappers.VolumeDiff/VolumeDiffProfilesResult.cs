@@ -29,9 +29,9 @@ namespace Wellemex.Wrappers.Volumes
             _nativePtr = new IntPtr((void*)native);
         }
 
-        internal VolumeDiffProfilesResult(IntPtr b)
+        internal VolumeDiffProfilesResult(IntPtr nativePtr)
         {
-            _nativePtr = b;
+            _nativePtr = nativePtr;
         }
 
         public IntPtr GetNativePtr()
