@@ -37,9 +37,9 @@ namespace Wellemex.Wrappers.Volumes
             finally
             {
                 if (!constructed)
-                    Module1.NativeDelete((void*)memory, 112ul);
+                    Module1.NativeDelete(memory, 112ul);
             }
-            _nativePtr = new IntPtr((void*)native);
+            _nativePtr = new IntPtr(native);
         }
 
         protected virtual void Dispose(bool disposing)

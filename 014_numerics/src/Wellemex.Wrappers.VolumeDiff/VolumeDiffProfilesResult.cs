@@ -24,9 +24,9 @@ namespace Wellemex.Wrappers.Volumes
             finally
             {
                 if (!constructed)
-                    Module1.NativeDelete((void*)memory, 216ul);
+                    Module1.NativeDelete(memory, 216ul);
             }
-            _nativePtr = new IntPtr((void*)native);
+            _nativePtr = new IntPtr(native);
         }
 
         internal VolumeDiffProfilesResult(IntPtr nativePtr)
@@ -41,7 +41,7 @@ namespace Wellemex.Wrappers.Volumes
 
         unsafe public double PeakAt(int i)
         {
-            return *((double*)Module1.Station((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i));
+            return *Module1.Station((ProfileResultNative*)_nativePtr.ToPointer(), (ulong)i);
         }
 
         unsafe public double CutArea(int i)
