@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 #pragma warning disable 1570, 1584, 1591
 
-namespace arv
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class OpenMPWithMultipleAppdomainsException

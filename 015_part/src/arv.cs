@@ -4,7 +4,7 @@ using System.Security;
 
 #pragma warning disable 1570, 1584, 1591
 
-namespace arv
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class Exception
@@ -27,7 +27,7 @@ namespace arv
     }
 }
 
-namespace arv
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadException
@@ -52,11 +52,11 @@ namespace arv
     }
 }
 
-namespace arv
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadExceptionHandlerException
-      : arv.ModuleLoadException
+      : CrtImplementationDetails.ModuleLoadException
     {
         protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context)
           : base(info, context)
