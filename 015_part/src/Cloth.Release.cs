@@ -9,8 +9,8 @@ namespace ClothSimulationFilter.NET
         {
             if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
             {
-                Module1.a(this.GetNativeState());
-                Module1.b(this._nativePtr.ToPointer(), 128ul);
+                Module1.DestroyCloth(this.GetNativeState());
+                Module1.NativeDelete(this._nativePtr.ToPointer(), 128ul);
                 this._nativePtr = IntPtr.Zero;
             }
         }

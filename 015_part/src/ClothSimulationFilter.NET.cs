@@ -31,7 +31,7 @@ namespace ClothSimulationFilter.NET
         {
             if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
             {
-                Module1.b(this._nativePtr.ToPointer(), 40ul);
+                Module1.NativeDelete(this._nativePtr.ToPointer(), 40ul);
                 this._nativePtr = IntPtr.Zero;
             }
         }
@@ -147,8 +147,8 @@ namespace ClothSimulationFilter.NET
                 NativeCsfHandle* ptr_ = (NativeCsfHandle*)this._nativePtr.ToPointer();
                 if (ptr_ != null)
                 {
-                    Module1.a(ptr_);
-                    Module1.b((void*)ptr_, 72ul);
+                    Module1.DestroyCsf(ptr_);
+                    Module1.NativeDelete((void*)ptr_, 72ul);
                 }
                 this._nativePtr = IntPtr.Zero;
             }
@@ -157,8 +157,8 @@ namespace ClothSimulationFilter.NET
                 NativePcState* ptr_0 = (NativePcState*)this._pcNativePtr.ToPointer();
                 if (ptr_0 != null)
                 {
-                    Module1.a((NativeCacheRecord*)ptr_0);
-                    Module1.b((void*)ptr_0, 24ul);
+                    Module1.DestroyPointCloud((NativeCacheRecord*)ptr_0);
+                    Module1.NativeDelete((void*)ptr_0, 24ul);
                 }
                 this._pcNativePtr = IntPtr.Zero;
             }
@@ -240,12 +240,12 @@ internal class NativeBufferHolder
 {
     private unsafe void ___collectGarbageInternal()
     {
-        Module1.a((void*)this.lockObject);
+        Module1.NativeDelete((void*)this.lockObject);
     }
 
     private unsafe void safeLockRelease()
     {
-        Module1.a((void*)this.lockObject);
+        Module1.NativeDelete((void*)this.lockObject);
     }
 
     [HandleProcessCorruptedStateExceptionsAttribute]
@@ -254,7 +254,7 @@ internal class NativeBufferHolder
     {
         if (disposing)
         {
-            Module1.a((void*)this.lockObject);
+            Module1.NativeDelete((void*)this.lockObject);
         }
         else
         {

@@ -7,31 +7,31 @@ using System.Runtime.InteropServices;
 internal static unsafe class Module1
 {
     // Sized delete.
-    internal static void b(void* block, ulong size)
+    internal static void NativeDelete(void* block, ulong size)
     {
         Marshal.FreeHGlobal((IntPtr)block);
     }
 
     // delete.
-    internal static void a(void* block)
+    internal static void NativeDelete(void* block)
     {
         Marshal.FreeHGlobal((IntPtr)block);
     }
 
     // ~CSF: its point cloud is the first member; the Params and index hold nothing.
-    internal static void a(NativeCsfHandle* csf)
+    internal static void DestroyCsf(NativeCsfHandle* csf)
     {
-        a((NativeCacheRecord*)csf);
+        DestroyPointCloud((NativeCacheRecord*)csf);
     }
 
     // ~PointCloud: the vector of points gives back its storage.
-    internal static void a(NativeCacheRecord* cloud)
+    internal static void DestroyPointCloud(NativeCacheRecord* cloud)
     {
         ReleaseVector(cloud);
     }
 
     // ~Cloth: the particles vector (at 16) and the height values vector (at 96).
-    internal static void a(ClothNativeState* cloth)
+    internal static void DestroyCloth(ClothNativeState* cloth)
     {
         ReleaseVector((byte*)cloth + 16);
         ReleaseVector((byte*)cloth + 96);
@@ -39,12 +39,12 @@ internal static unsafe class Module1
 
     private static void ReleaseVector(void* vector)
     {
-        a(*(void**)vector);
+        NativeDelete(*(void**)vector);
         ((long*)vector)[0] = ((long*)vector)[1] = ((long*)vector)[2] = 0;
     }
 
     // Exception data copy: an owned text is duplicated, a borrowed one shared.
-    internal static void a(void* target, void* source)
+    internal static void CopyExceptionData(void* target, void* source)
     {
         sbyte* text = *(sbyte**)source;
         bool owns = ((byte*)source)[8] != 0 && text != null;
@@ -64,32 +64,32 @@ internal static unsafe class Module1
     }
 
     // Exception data destroy: an owned text is freed.
-    internal static void c(void* data)
+    internal static void DestroyExceptionData(void* data)
     {
         if (((byte*)data)[8] != 0)
         {
-            a(*(void**)data);
+            NativeDelete(*(void**)data);
         }
         *(void**)data = null;
         ((byte*)data)[8] = 0;
     }
 
-    internal static void a(NativeRecord24A* target, NativeRecord24A* source) { CopyException(target, source); }
+    internal static void CopyNativeException(NativeRecord24A* target, NativeRecord24A* source) { CopyException(target, source); }
 
-    internal static void d(NativeRecord24A* target) { c((byte*)target + 8); }
+    internal static void DestroyNativeException(NativeRecord24A* target) { DestroyExceptionData((byte*)target + 8); }
 
-    internal static void a(NativeRecord24B* target, NativeRecord24B* source) { CopyException(target, source); }
+    internal static void CopyNativeException(NativeRecord24B* target, NativeRecord24B* source) { CopyException(target, source); }
 
-    internal static void a(NativeRecord24B* target) { c((byte*)target + 8); }
+    internal static void DestroyNativeException(NativeRecord24B* target) { DestroyExceptionData((byte*)target + 8); }
 
-    internal static void a(NativeRecord24C* target, NativeRecord24C* source) { CopyException(target, source); }
+    internal static void CopyNativeException(NativeRecord24C* target, NativeRecord24C* source) { CopyException(target, source); }
 
-    internal static void a(NativeRecord24C* target) { c((byte*)target + 8); }
+    internal static void DestroyNativeException(NativeRecord24C* target) { DestroyExceptionData((byte*)target + 8); }
 
     // Exception copy constructor: same vtable slot, copied what-text data.
     private static void CopyException(void* target, void* source)
     {
         *(void**)target = *(void**)source;
-        a((byte*)target + 8, (byte*)source + 8);
+        CopyExceptionData((byte*)target + 8, (byte*)source + 8);
     }
 }

@@ -12,12 +12,12 @@ internal struct NativeRecord16A
     [SpecialName]
     public static unsafe void Copy(NativeRecord16A* target, NativeRecord16A* source)
     {
-        Module1.a((void*)target, (void*)source);
+        Module1.CopyExceptionData((void*)target, (void*)source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord16A* target)
     {
-        Module1.c((void*)target);
+        Module1.DestroyExceptionData((void*)target);
     }
 }

@@ -12,12 +12,12 @@ internal struct NativeRecord24A
     [SpecialName]
     public static unsafe void Copy(NativeRecord24A* target, NativeRecord24A* source)
     {
-        Module1.a(target, source);
+        Module1.CopyNativeException(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord24A* target)
     {
-        Module1.d(target);
+        Module1.DestroyNativeException(target);
     }
 }

@@ -12,12 +12,12 @@ internal struct NativeRecord24B
     [SpecialName]
     public static unsafe void Copy(NativeRecord24B* target, NativeRecord24B* source)
     {
-        Module1.a(target, source);
+        Module1.CopyNativeException(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord24B* target)
     {
-        Module1.a(target);
+        Module1.DestroyNativeException(target);
     }
 }

@@ -12,12 +12,12 @@ internal struct NativeRecord24C
     [SpecialName]
     public static unsafe void Copy(NativeRecord24C* target, NativeRecord24C* source)
     {
-        Module1.a(target, source);
+        Module1.CopyNativeException(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord24C* target)
     {
-        Module1.a(target);
+        Module1.DestroyNativeException(target);
     }
 }
