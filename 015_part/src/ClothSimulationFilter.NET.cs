@@ -157,7 +157,7 @@ namespace ClothSimulationFilter.NET
                 NativePcState* ptr_0 = (NativePcState*)this._pcNativePtr.ToPointer();
                 if (ptr_0 != null)
                 {
-                    Module1.DestroyPointCloud((NativeCacheRecord*)ptr_0);
+                    Module1.DestroyPointCloud((NativePointCloud*)ptr_0);
                     Module1.NativeDelete((void*)ptr_0, 24ul);
                 }
                 this._pcNativePtr = IntPtr.Zero;

@@ -21,11 +21,11 @@ internal static unsafe class Module1
     // ~CSF: its point cloud is the first member; the Params and index hold nothing.
     internal static void DestroyCsf(NativeCsfHandle* csf)
     {
-        DestroyPointCloud((NativeCacheRecord*)csf);
+        DestroyPointCloud((NativePointCloud*)csf);
     }
 
     // ~PointCloud: the vector of points gives back its storage.
-    internal static void DestroyPointCloud(NativeCacheRecord* cloud)
+    internal static void DestroyPointCloud(NativePointCloud* cloud)
     {
         ReleaseVector(cloud);
     }
