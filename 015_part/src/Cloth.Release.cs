@@ -5,7 +5,7 @@ namespace ClothSimulationFilter.NET
     public partial class Cloth
     {
         // Release when owner: destroy the native cloth and delete its 128 bytes.
-        private unsafe void a()
+        private unsafe void ReleaseOnDispose()
         {
             if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
             {

@@ -27,7 +27,7 @@ namespace ClothSimulationFilter.NET
             return (NativeParamsRecord*)this._nativePtr.ToPointer();
         }
 
-        private unsafe void ___collectGarbageInternal()
+        private unsafe void ReleaseOnDispose()
         {
             if (this._isPtrOwner && this._nativePtr != IntPtr.Zero)
             {
@@ -62,7 +62,7 @@ namespace ClothSimulationFilter.NET
         {
             if (disposing)
             {
-                this.___collectGarbageInternal();
+                this.ReleaseOnDispose();
             }
         }
 
@@ -106,7 +106,7 @@ namespace ClothSimulationFilter.NET
         {
             if (disposing)
             {
-                this.a();
+                this.ReleaseOnDispose();
             }
         }
 
@@ -140,7 +140,7 @@ namespace ClothSimulationFilter.NET
             return _nativePtr;
         }
 
-        private unsafe void ___collectGarbageInternal()
+        private unsafe void ReleaseOnDispose()
         {
             if (this._nativePtr != IntPtr.Zero)
             {
@@ -168,7 +168,7 @@ namespace ClothSimulationFilter.NET
         {
             if (disposing)
             {
-                this.___collectGarbageInternal();
+                this.ReleaseOnDispose();
             }
         }
 
@@ -201,7 +201,7 @@ internal class DisposableCollection
 
     internal readonly LinkedList<object> Items = new LinkedList<object>();
 
-    private void ___collectGarbageInternal()
+    private void DisposeItems()
     {
         LinkedList<object>.Enumerator enumerator;
         enumerator = this.Items.GetEnumerator();
@@ -224,7 +224,7 @@ internal class DisposableCollection
     {
         if (disposing)
         {
-            this.___collectGarbageInternal();
+            this.DisposeItems();
         }
     }
 
@@ -238,12 +238,12 @@ internal class DisposableCollection
 internal class NativeBufferHolder
   : NativeResourceBase, IDisposable
 {
-    private unsafe void ___collectGarbageInternal()
+    private unsafe void ReleaseOnDispose()
     {
         Module1.NativeDelete((void*)this.lockObject);
     }
 
-    private unsafe void safeLockRelease()
+    private unsafe void FreeBuffer()
     {
         Module1.NativeDelete((void*)this.lockObject);
     }
@@ -258,7 +258,7 @@ internal class NativeBufferHolder
         }
         else
         {
-            this.safeLockRelease();
+            this.FreeBuffer();
         }
     }
 
@@ -282,12 +282,12 @@ internal class NativeStringPointer
         *@ref = ((char*)this.stringVal.ToPointer());
     }
 
-    private void ___collectGarbageInternal()
+    private void ReleaseOnDispose()
     {
-        this.safeLockRelease();
+        this.FreeString();
     }
 
-    private void safeLockRelease()
+    private void FreeString()
     {
         if (this.stringVal != IntPtr.Zero)
         {
@@ -301,11 +301,11 @@ internal class NativeStringPointer
     {
         if (disposing)
         {
-            this.safeLockRelease();
+            this.FreeString();
         }
         else
         {
-            this.safeLockRelease();
+            this.FreeString();
         }
     }
 

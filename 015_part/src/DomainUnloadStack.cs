@@ -17,7 +17,7 @@ internal class DomainUnloadStack
     private DomainUnloadStack()
     {
         EventHandler eh;
-        eh = new EventHandler(this.___collectGarbageInternal);
+        eh = new EventHandler(this.OnShutdown);
         AppDomain.CurrentDomain.DomainUnload +=
           eh;
         AppDomain.CurrentDomain.ProcessExit +=
@@ -26,7 +26,7 @@ internal class DomainUnloadStack
 
     [SecurityCritical]
     [PrePrepareMethod]
-    private void ___collectGarbageInternal (Object sender, EventArgs e)
+    private void OnShutdown (Object sender, EventArgs e)
     {
         Boolean lockTaken;
         IEnumerator enumerator;
