@@ -144,21 +144,21 @@ namespace ClothSimulationFilter.NET
         {
             if (this._nativePtr != IntPtr.Zero)
             {
-                NativeCsfHandle* ptr_ = (NativeCsfHandle*)this._nativePtr.ToPointer();
-                if (ptr_ != null)
+                NativeCsfHandle* csf = (NativeCsfHandle*)this._nativePtr.ToPointer();
+                if (csf != null)
                 {
-                    Module1.DestroyCsf(ptr_);
-                    Module1.NativeDelete((void*)ptr_, 72ul);
+                    Module1.DestroyCsf(csf);
+                    Module1.NativeDelete((void*)csf, 72ul);
                 }
                 this._nativePtr = IntPtr.Zero;
             }
             if (this._pcNativePtr != IntPtr.Zero)
             {
-                NativePcState* ptr_0 = (NativePcState*)this._pcNativePtr.ToPointer();
-                if (ptr_0 != null)
+                NativePcState* cloud = (NativePcState*)this._pcNativePtr.ToPointer();
+                if (cloud != null)
                 {
-                    Module1.DestroyPointCloud((NativePointCloud*)ptr_0);
-                    Module1.NativeDelete((void*)ptr_0, 24ul);
+                    Module1.DestroyPointCloud((NativePointCloud*)cloud);
+                    Module1.NativeDelete((void*)cloud, 24ul);
                 }
                 this._pcNativePtr = IntPtr.Zero;
             }
@@ -209,10 +209,10 @@ internal class DisposableCollection
         {
             do
             {
-                System.IDisposable ret = enumerator.Current as System.IDisposable;
-                if (ret != null)
+                System.IDisposable item = enumerator.Current as System.IDisposable;
+                if (item != null)
                 {
-                    System.IDisposable disposable = ret;
+                    System.IDisposable disposable = item;
                     disposable.Dispose();
                 }
             }
@@ -220,7 +220,7 @@ internal class DisposableCollection
         }
     }
 
-    protected virtual void Dispose2([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
+    protected virtual void Dispose([MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
     {
         if (disposing)
         {
@@ -230,7 +230,7 @@ internal class DisposableCollection
 
     public void Dispose()
     {
-        this.Dispose2(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }
@@ -240,21 +240,21 @@ internal class NativeBufferHolder
 {
     private unsafe void ReleaseOnDispose()
     {
-        Module1.NativeDelete((void*)this.lockObject);
+        Module1.NativeDelete((void*)this.buffer);
     }
 
     private unsafe void FreeBuffer()
     {
-        Module1.NativeDelete((void*)this.lockObject);
+        Module1.NativeDelete((void*)this.buffer);
     }
 
     [HandleProcessCorruptedStateExceptionsAttribute]
-    protected virtual unsafe void Dispose3(
+    protected virtual unsafe void Dispose(
         [MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
     {
         if (disposing)
         {
-            Module1.NativeDelete((void*)this.lockObject);
+            Module1.NativeDelete((void*)this.buffer);
         }
         else
         {
@@ -264,11 +264,11 @@ internal class NativeBufferHolder
 
     public void Dispose()
     {
-        this.Dispose3(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 
-    private unsafe sbyte* lockObject;
+    private unsafe sbyte* buffer;
 }
 
 internal class NativeStringPointer
@@ -276,10 +276,10 @@ internal class NativeStringPointer
 {
     private IntPtr stringVal;
 
-    public unsafe NativeStringPointer(Char** @ref, String value)
+    public unsafe NativeStringPointer(Char** target, String value)
     {
         this.stringVal = Marshal.StringToHGlobalUni(value);
-        *@ref = ((char*)this.stringVal.ToPointer());
+        *target = ((char*)this.stringVal.ToPointer());
     }
 
     private void ReleaseOnDispose()
@@ -296,7 +296,7 @@ internal class NativeStringPointer
     }
 
     [HandleProcessCorruptedStateExceptionsAttribute]
-    protected virtual void Dispose4(
+    protected virtual void Dispose(
         [MarshalAsAttribute(UnmanagedType.U1)] Boolean disposing)
     {
         if (disposing)
@@ -311,7 +311,7 @@ internal class NativeStringPointer
 
     public void Dispose()
     {
-        this.Dispose4(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }

@@ -16,12 +16,12 @@ internal class DomainUnloadStack
     [SecuritySafeCritical]
     private DomainUnloadStack()
     {
-        EventHandler eh;
-        eh = new EventHandler(this.OnShutdown);
+        EventHandler handler;
+        handler = new EventHandler(this.OnShutdown);
         AppDomain.CurrentDomain.DomainUnload +=
-          eh;
+          handler;
         AppDomain.CurrentDomain.ProcessExit +=
-          eh;
+          handler;
     }
 
     [SecurityCritical]
@@ -46,8 +46,8 @@ internal class DomainUnloadStack
             }
             finally
             {
-                System.IDisposable ret = enumerator as System.IDisposable;
-                if (ret != null)
+                System.IDisposable disposable = enumerator as System.IDisposable;
+                if (disposable != null)
                 {
                     ((IDisposable) enumerator).Dispose();
                 }
