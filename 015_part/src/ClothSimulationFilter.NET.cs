@@ -84,9 +84,8 @@ namespace ClothSimulationFilter.NET
     {
         internal Cloth(IntPtr ptr, [MarshalAsAttribute(UnmanagedType.U1)] Boolean isPtrOwner)
         {
-            IntPtr intPtr = ptr;
             {
-                this._nativePtr = intPtr;
+                this._nativePtr = ptr;
                 this._isPtrOwner = isPtrOwner;
             }
         }
@@ -148,7 +147,7 @@ namespace ClothSimulationFilter.NET
                 if (csf != null)
                 {
                     Module1.DestroyCsf(csf);
-                    Module1.NativeDelete((void*)csf, 72ul);
+                    Module1.NativeDelete(csf, 72ul);
                 }
                 this._nativePtr = IntPtr.Zero;
             }
@@ -158,7 +157,7 @@ namespace ClothSimulationFilter.NET
                 if (cloud != null)
                 {
                     Module1.DestroyPointCloud((NativePointCloud*)cloud);
-                    Module1.NativeDelete((void*)cloud, 24ul);
+                    Module1.NativeDelete(cloud, 24ul);
                 }
                 this._pcNativePtr = IntPtr.Zero;
             }
@@ -212,8 +211,7 @@ internal class DisposableCollection
                 System.IDisposable item = enumerator.Current as System.IDisposable;
                 if (item != null)
                 {
-                    System.IDisposable disposable = item;
-                    disposable.Dispose();
+                    item.Dispose();
                 }
             }
             while (enumerator.MoveNext());
@@ -240,12 +238,12 @@ internal class NativeBufferHolder
 {
     private unsafe void ReleaseOnDispose()
     {
-        Module1.NativeDelete((void*)this.buffer);
+        Module1.NativeDelete(this.buffer);
     }
 
     private unsafe void FreeBuffer()
     {
-        Module1.NativeDelete((void*)this.buffer);
+        Module1.NativeDelete(this.buffer);
     }
 
     [HandleProcessCorruptedStateExceptionsAttribute]
@@ -254,7 +252,7 @@ internal class NativeBufferHolder
     {
         if (disposing)
         {
-            Module1.NativeDelete((void*)this.buffer);
+            Module1.NativeDelete(this.buffer);
         }
         else
         {

@@ -49,7 +49,7 @@ internal class DomainUnloadStack
                 System.IDisposable disposable = enumerator as System.IDisposable;
                 if (disposable != null)
                 {
-                    ((IDisposable) enumerator).Dispose();
+                    disposable.Dispose();
                 }
 	    }
         }

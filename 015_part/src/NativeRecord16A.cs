@@ -12,12 +12,12 @@ internal struct NativeRecord16A
     [SpecialName]
     public static unsafe void Copy(NativeRecord16A* target, NativeRecord16A* source)
     {
-        Module1.CopyExceptionData((void*)target, (void*)source);
+        Module1.CopyExceptionData(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeRecord16A* target)
     {
-        Module1.DestroyExceptionData((void*)target);
+        Module1.DestroyExceptionData(target);
     }
 }
