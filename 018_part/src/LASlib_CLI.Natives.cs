@@ -6,11 +6,11 @@ using System.Runtime.InteropServices;
 
 // LASzip/LASlib classes: ArithmeticDecoder, ArithmeticBitModel, ArithmeticModel, ArithmeticEncoder, LASquadtree,
 // point writers and readers, ByteStreamIn, LASitem.
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct mdk { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct md8 { private int _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 56)] internal struct md9 { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct mdm { private long _data; }
-[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 184)] internal struct mej { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ArithmeticDecoder { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct ArithmeticBitModel { private int _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 56)] internal struct ArithmeticModel { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct ArithmeticEncoder { private long _data; }
+[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 184)] internal struct LASquadtree { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct mdx { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct mdy { private long _data; }
 [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct mdr { private long _data; }

@@ -86,23 +86,23 @@ internal partial class Module1
         return 1;
     }
 
-    internal static unsafe mdk* InitializeDecoder(mdk* decoder)
+    internal static unsafe ArithmeticDecoder* InitializeDecoder(ArithmeticDecoder* decoder)
     {
         *(long*)decoder = 0L;
 
         return decoder;
     }
 
-    internal static unsafe void ClearDecoder(mdk* decoder)
+    internal static unsafe void ClearDecoder(ArithmeticDecoder* decoder)
     {
         *(long*)decoder = 0L;
     }
 
-    internal static unsafe md8* CreateBitModel(mdk* decoder)
+    internal static unsafe ArithmeticBitModel* CreateBitModel(ArithmeticDecoder* decoder)
     {
-        md8* memory = (md8*)AllocateMemory(20uL);
+        ArithmeticBitModel* memory = (ArithmeticBitModel*)AllocateMemory(20uL);
         bool constructed = false;
-        md8* model;
+        ArithmeticBitModel* model;
         try
         {
             model = memory != null ? d(memory) : null;
@@ -120,12 +120,12 @@ internal partial class Module1
         return model;
     }
 
-    internal static unsafe void InitBitModel(mdk* decoder, md8* model)
+    internal static unsafe void InitBitModel(ArithmeticDecoder* decoder, ArithmeticBitModel* model)
     {
         b(model);
     }
 
-    internal static unsafe void DestroyBitModel(mdk* decoder, md8* model)
+    internal static unsafe void DestroyBitModel(ArithmeticDecoder* decoder, ArithmeticBitModel* model)
     {
         if (model != null)
         {
@@ -135,11 +135,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe md9* CreateSymbolModel(mdk* decoder, uint symbols)
+    internal static unsafe ArithmeticModel* CreateSymbolModel(ArithmeticDecoder* decoder, uint symbols)
     {
-        md9* memory = (md9*)AllocateMemory(56uL);
+        ArithmeticModel* memory = (ArithmeticModel*)AllocateMemory(56uL);
         bool constructed = false;
-        md9* model;
+        ArithmeticModel* model;
         try
         {
             model = memory != null ? a(memory, symbols, 0) : null;
@@ -157,12 +157,12 @@ internal partial class Module1
         return model;
     }
 
-    internal static unsafe void InitSymbolModel(mdk* decoder, md9* model, uint* table)
+    internal static unsafe void InitSymbolModel(ArithmeticDecoder* decoder, ArithmeticModel* model, uint* table)
     {
         a(model, table);
     }
 
-    internal static unsafe void DestroySymbolModel(mdk* decoder, md9* model)
+    internal static unsafe void DestroySymbolModel(ArithmeticDecoder* decoder, ArithmeticModel* model)
     {
         if (model != null)
         {
@@ -172,14 +172,14 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe uint ReadInt(mdk* decoder)
+    internal static unsafe uint ReadInt(ArithmeticDecoder* decoder)
     {
         uint lower = g(decoder);
 
         return (uint)g(decoder) << 16 | lower;
     }
 
-    internal static unsafe ulong ReadInt64(mdk* decoder)
+    internal static unsafe ulong ReadInt64(ArithmeticDecoder* decoder)
     {
         uint part0 = g(decoder);
         uint part1 = g(decoder);
@@ -188,15 +188,15 @@ internal partial class Module1
         return ((ulong)(uint)(g(decoder) << 16) | (ulong)part2) << 32 | part1 << 16 | part0;
     }
 
-    internal static unsafe void FinishDecoding(mdk* decoder)
+    internal static unsafe void FinishDecoding(ArithmeticDecoder* decoder)
     {
     }
 
-    internal static unsafe md8* CreateBitModel(mdm* encoder)
+    internal static unsafe ArithmeticBitModel* CreateBitModel(ArithmeticEncoder* encoder)
     {
-        md8* memory = (md8*)AllocateMemory(20uL);
+        ArithmeticBitModel* memory = (ArithmeticBitModel*)AllocateMemory(20uL);
         bool constructed = false;
-        md8* model;
+        ArithmeticBitModel* model;
         try
         {
             model = memory != null ? d(memory) : null;
@@ -214,12 +214,12 @@ internal partial class Module1
         return model;
     }
 
-    internal static unsafe void InitBitModel(mdm* encoder, md8* model)
+    internal static unsafe void InitBitModel(ArithmeticEncoder* encoder, ArithmeticBitModel* model)
     {
         b(model);
     }
 
-    internal static unsafe void DestroyBitModel(mdm* encoder, md8* model)
+    internal static unsafe void DestroyBitModel(ArithmeticEncoder* encoder, ArithmeticBitModel* model)
     {
         if (model != null)
         {
@@ -229,11 +229,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe md9* CreateSymbolModel(mdm* encoder, uint symbols)
+    internal static unsafe ArithmeticModel* CreateSymbolModel(ArithmeticEncoder* encoder, uint symbols)
     {
-        md9* memory = (md9*)AllocateMemory(56uL);
+        ArithmeticModel* memory = (ArithmeticModel*)AllocateMemory(56uL);
         bool constructed = false;
-        md9* model;
+        ArithmeticModel* model;
         try
         {
             model = memory != null ? a(memory, symbols, 1) : null;
@@ -251,12 +251,12 @@ internal partial class Module1
         return model;
     }
 
-    internal static unsafe void InitSymbolModel(mdm* encoder, md9* model, uint* table)
+    internal static unsafe void InitSymbolModel(ArithmeticEncoder* encoder, ArithmeticModel* model, uint* table)
     {
         a(model, table);
     }
 
-    internal static unsafe void DestroySymbolModel(mdm* encoder, md9* model)
+    internal static unsafe void DestroySymbolModel(ArithmeticEncoder* encoder, ArithmeticModel* model)
     {
         if (model != null)
         {
@@ -266,13 +266,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void WriteInt(mdm* encoder, uint value)
+    internal static unsafe void WriteInt(ArithmeticEncoder* encoder, uint value)
     {
         a(encoder, (ushort)value);
         a(encoder, (ushort)(value >> 16));
     }
 
-    internal static unsafe void WriteInt64(mdm* encoder, ulong value)
+    internal static unsafe void WriteInt64(ArithmeticEncoder* encoder, ulong value)
     {
         uint lower = (uint)value;
         a(encoder, (ushort)lower);
@@ -282,7 +282,7 @@ internal partial class Module1
         a(encoder, (ushort)(upper >> 16));
     }
 
-    internal static unsafe void ReleaseSymbolModel(md9* model)
+    internal static unsafe void ReleaseSymbolModel(ArithmeticModel* model)
     {
         ulong buffer = (ulong)(*(long*)model);
 
@@ -292,68 +292,68 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ReleaseBitModel(md8* model)
+    internal static unsafe void ReleaseBitModel(ArithmeticBitModel* model)
     {
     }
 
-    internal static unsafe void GetCellBoundingBox(mej* quadtree, double x, double y, float* min, float* max)
+    internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, double x, double y, float* min, float* max)
     {
         b(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
     }
 
-    internal static unsafe void GetCellBoundingBox(mej* quadtree, uint cellIndex, float* min, float* max)
+    internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, uint cellIndex, float* min, float* max)
     {
         a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
     }
 
-    internal static unsafe void GetCellBoundingBox(mej* quadtree, uint cellIndex, double* min, double* max)
+    internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, uint cellIndex, double* min, double* max)
     {
         a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
     }
 
-    internal static unsafe uint GetLevelIndex(mej* quadtree, double x, double y)
+    internal static unsafe uint GetLevelIndex(LASquadtree* quadtree, double x, double y)
     {
         return b(quadtree, x, y, (uint)(*(int*)quadtree));
     }
 
-    internal static unsafe uint GetCellIndexWithBoundingBox(mej* quadtree, double x, double y, float* min, float* max)
+    internal static unsafe uint GetCellIndexWithBoundingBox(LASquadtree* quadtree, double x, double y, float* min, float* max)
     {
         return a(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
     }
 
-    internal static unsafe uint GetCellIndex(mej* quadtree, double x, double y)
+    internal static unsafe uint GetCellIndex(LASquadtree* quadtree, double x, double y)
     {
         return a(quadtree, x, y, (uint)(*(int*)quadtree));
     }
 
-    internal static unsafe uint GetNumberOfCells(mej* quadtree, uint level)
+    internal static unsafe uint GetNumberOfCells(LASquadtree* quadtree, uint level)
     {
         return (1u << (int)level) * (1u << (int)level);
     }
 
-    internal static unsafe uint GetNumberOfCells(mej* quadtree)
+    internal static unsafe uint GetNumberOfCells(LASquadtree* quadtree)
     {
         uint level = (uint)(*(int*)quadtree);
 
         return (1u << (int)level) * (1u << (int)level);
     }
 
-    internal static unsafe uint IntersectRectangle(mej* quadtree, double minX, double minY, double maxX, double maxY)
+    internal static unsafe uint IntersectRectangle(LASquadtree* quadtree, double minX, double minY, double maxX, double maxY)
     {
         return a(quadtree, minX, minY, maxX, maxY, (uint)(*(int*)quadtree));
     }
 
-    internal static unsafe uint IntersectTile(mej* quadtree, float lowerLeftX, float lowerLeftY, float size)
+    internal static unsafe uint IntersectTile(LASquadtree* quadtree, float lowerLeftX, float lowerLeftY, float size)
     {
         return a(quadtree, lowerLeftX, lowerLeftY, size, (uint)(*(int*)quadtree));
     }
 
-    internal static unsafe uint IntersectCircle(mej* quadtree, double centerX, double centerY, double radius)
+    internal static unsafe uint IntersectCircle(LASquadtree* quadtree, double centerX, double centerY, double radius)
     {
         return a(quadtree, centerX, centerY, radius, (uint)(*(int*)quadtree));
     }
 
-    internal static unsafe int IntersectCircleWithRectangle(mej* quadtree, double centerX, double centerY, double radius, float minX, float maxX, float minY, float maxY)
+    internal static unsafe int IntersectCircleWithRectangle(LASquadtree* quadtree, double centerX, double centerY, double radius, float minX, float maxX, float minY, float maxY)
     {
         double dx, dy;
         double radiusSquared = radius * radius;

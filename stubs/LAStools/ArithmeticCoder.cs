@@ -12,14 +12,14 @@ internal partial class Module1
     private const int BufferSize = 4096;
 
     // ArithmeticBitModel(): an equiprobable bit model.
-    internal static unsafe md8* d(md8* model)
+    internal static unsafe ArithmeticBitModel* d(ArithmeticBitModel* model)
     {
         b(model);
         return model;
     }
 
     // ArithmeticBitModel::init: update_cycle, bits_until_update, bit_0_prob, bit_0_count, bit_count.
-    internal static unsafe void b(md8* model)
+    internal static unsafe void b(ArithmeticBitModel* model)
     {
         uint* fields = (uint*)model;
         fields[0] = fields[1] = 4;
@@ -29,7 +29,7 @@ internal partial class Module1
     }
 
     // ArithmeticModel(symbols, compress): no tables until init.
-    internal static unsafe md9* a(md9* model, uint symbols, int compress)
+    internal static unsafe ArithmeticModel* a(ArithmeticModel* model, uint symbols, int compress)
     {
         *(uint**)model = null;
         ModelFields(model)[3] = symbols;
@@ -39,13 +39,13 @@ internal partial class Module1
 
     // Pointers distribution, symbol_count, decoder_table; then total_count, update_cycle, symbols_until_update,
     // symbols, last_symbol, table_size, table_shift, compress.
-    private static unsafe uint* ModelFields(md9* model)
+    private static unsafe uint* ModelFields(ArithmeticModel* model)
     {
         return (uint*)((byte*)model + 24);
     }
 
     // ArithmeticModel::init: tables on first use, counts from the table (or all 1), distribution computed.
-    internal static unsafe int a(md9* model, uint* table)
+    internal static unsafe int a(ArithmeticModel* model, uint* table)
     {
         uint** tables = (uint**)model;
         uint* fields = ModelFields(model);
@@ -84,7 +84,7 @@ internal partial class Module1
     }
 
     // ArithmeticModel::update: halve the counts past the maximum, cumulative distribution, decoder table.
-    private static unsafe void UpdateModel(md9* model)
+    private static unsafe void UpdateModel(ArithmeticModel* model)
     {
         uint** tables = (uint**)model;
         uint* fields = ModelFields(model);
@@ -121,7 +121,7 @@ internal partial class Module1
     }
 
     // ArithmeticDecoder::readShort (instream, value, length): 16 raw bits, refilling from the stream.
-    internal static unsafe uint g(mdk* decoder)
+    internal static unsafe uint g(ArithmeticDecoder* decoder)
     {
         uint* state = (uint*)((byte*)decoder + 8);
         uint symbol = state[0] / (state[1] >>= 16);
@@ -148,7 +148,7 @@ internal partial class Module1
     }
 
     // ArithmeticEncoder::writeShort (outstream, outbuffer, endbuffer, outbyte, endbyte, base, length).
-    internal static unsafe void a(mdm* encoder, ushort symbol)
+    internal static unsafe void a(ArithmeticEncoder* encoder, ushort symbol)
     {
         byte** buffer = (byte**)encoder;
         uint* state = (uint*)((byte*)encoder + 40);
