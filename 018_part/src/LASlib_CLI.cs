@@ -105,7 +105,7 @@ internal partial class Module1
         ArithmeticBitModel* model;
         try
         {
-            model = memory != null ? d(memory) : null;
+            model = memory != null ? ConstructBitModel(memory) : null;
 
             constructed = true;
         }
@@ -122,7 +122,7 @@ internal partial class Module1
 
     internal static unsafe void InitBitModel(ArithmeticDecoder* decoder, ArithmeticBitModel* model)
     {
-        b(model);
+        BitModelInit(model);
     }
 
     internal static unsafe void DestroyBitModel(ArithmeticDecoder* decoder, ArithmeticBitModel* model)
@@ -142,7 +142,7 @@ internal partial class Module1
         ArithmeticModel* model;
         try
         {
-            model = memory != null ? a(memory, symbols, 0) : null;
+            model = memory != null ? ConstructModel(memory, symbols, 0) : null;
 
             constructed = true;
         }
@@ -159,7 +159,7 @@ internal partial class Module1
 
     internal static unsafe void InitSymbolModel(ArithmeticDecoder* decoder, ArithmeticModel* model, uint* table)
     {
-        a(model, table);
+        ModelInit(model, table);
     }
 
     internal static unsafe void DestroySymbolModel(ArithmeticDecoder* decoder, ArithmeticModel* model)
@@ -174,18 +174,18 @@ internal partial class Module1
 
     internal static unsafe uint ReadInt(ArithmeticDecoder* decoder)
     {
-        uint lower = g(decoder);
+        uint lower = ReadShort(decoder);
 
-        return (uint)g(decoder) << 16 | lower;
+        return (uint)ReadShort(decoder) << 16 | lower;
     }
 
     internal static unsafe ulong ReadInt64(ArithmeticDecoder* decoder)
     {
-        uint part0 = g(decoder);
-        uint part1 = g(decoder);
-        uint part2 = g(decoder);
+        uint part0 = ReadShort(decoder);
+        uint part1 = ReadShort(decoder);
+        uint part2 = ReadShort(decoder);
 
-        return ((ulong)(uint)(g(decoder) << 16) | (ulong)part2) << 32 | part1 << 16 | part0;
+        return ((ulong)(uint)(ReadShort(decoder) << 16) | (ulong)part2) << 32 | part1 << 16 | part0;
     }
 
     internal static unsafe void FinishDecoding(ArithmeticDecoder* decoder)
@@ -199,7 +199,7 @@ internal partial class Module1
         ArithmeticBitModel* model;
         try
         {
-            model = memory != null ? d(memory) : null;
+            model = memory != null ? ConstructBitModel(memory) : null;
 
             constructed = true;
         }
@@ -216,7 +216,7 @@ internal partial class Module1
 
     internal static unsafe void InitBitModel(ArithmeticEncoder* encoder, ArithmeticBitModel* model)
     {
-        b(model);
+        BitModelInit(model);
     }
 
     internal static unsafe void DestroyBitModel(ArithmeticEncoder* encoder, ArithmeticBitModel* model)
@@ -236,7 +236,7 @@ internal partial class Module1
         ArithmeticModel* model;
         try
         {
-            model = memory != null ? a(memory, symbols, 1) : null;
+            model = memory != null ? ConstructModel(memory, symbols, 1) : null;
 
             constructed = true;
         }
@@ -253,7 +253,7 @@ internal partial class Module1
 
     internal static unsafe void InitSymbolModel(ArithmeticEncoder* encoder, ArithmeticModel* model, uint* table)
     {
-        a(model, table);
+        ModelInit(model, table);
     }
 
     internal static unsafe void DestroySymbolModel(ArithmeticEncoder* encoder, ArithmeticModel* model)
@@ -268,18 +268,18 @@ internal partial class Module1
 
     internal static unsafe void WriteInt(ArithmeticEncoder* encoder, uint value)
     {
-        a(encoder, (ushort)value);
-        a(encoder, (ushort)(value >> 16));
+        WriteShort(encoder, (ushort)value);
+        WriteShort(encoder, (ushort)(value >> 16));
     }
 
     internal static unsafe void WriteInt64(ArithmeticEncoder* encoder, ulong value)
     {
         uint lower = (uint)value;
-        a(encoder, (ushort)lower);
-        a(encoder, (ushort)(lower >> 16));
+        WriteShort(encoder, (ushort)lower);
+        WriteShort(encoder, (ushort)(lower >> 16));
         uint upper = (uint)(value >> 32);
-        a(encoder, (ushort)upper);
-        a(encoder, (ushort)(upper >> 16));
+        WriteShort(encoder, (ushort)upper);
+        WriteShort(encoder, (ushort)(upper >> 16));
     }
 
     internal static unsafe void ReleaseSymbolModel(ArithmeticModel* model)
@@ -298,32 +298,32 @@ internal partial class Module1
 
     internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, double x, double y, float* min, float* max)
     {
-        b(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
+        CellBoundingBox(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
     }
 
     internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, uint cellIndex, float* min, float* max)
     {
-        a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
+        CellBoundingBox(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
     }
 
     internal static unsafe void GetCellBoundingBox(LASquadtree* quadtree, uint cellIndex, double* min, double* max)
     {
-        a(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
+        CellBoundingBox(quadtree, cellIndex, (uint)(*(int*)quadtree), min, max);
     }
 
     internal static unsafe uint GetLevelIndex(LASquadtree* quadtree, double x, double y)
     {
-        return b(quadtree, x, y, (uint)(*(int*)quadtree));
+        return LevelIndex(quadtree, x, y, (uint)(*(int*)quadtree));
     }
 
     internal static unsafe uint GetCellIndexWithBoundingBox(LASquadtree* quadtree, double x, double y, float* min, float* max)
     {
-        return a(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
+        return LevelIndex(quadtree, x, y, (uint)(*(int*)quadtree), min, max);
     }
 
     internal static unsafe uint GetCellIndex(LASquadtree* quadtree, double x, double y)
     {
-        return a(quadtree, x, y, (uint)(*(int*)quadtree));
+        return CellIndex(quadtree, x, y, (uint)(*(int*)quadtree));
     }
 
     internal static unsafe uint GetNumberOfCells(LASquadtree* quadtree, uint level)
@@ -340,17 +340,17 @@ internal partial class Module1
 
     internal static unsafe uint IntersectRectangle(LASquadtree* quadtree, double minX, double minY, double maxX, double maxY)
     {
-        return a(quadtree, minX, minY, maxX, maxY, (uint)(*(int*)quadtree));
+        return IntersectRectangleAtLevel(quadtree, minX, minY, maxX, maxY, (uint)(*(int*)quadtree));
     }
 
     internal static unsafe uint IntersectTile(LASquadtree* quadtree, float lowerLeftX, float lowerLeftY, float size)
     {
-        return a(quadtree, lowerLeftX, lowerLeftY, size, (uint)(*(int*)quadtree));
+        return IntersectTileAtLevel(quadtree, lowerLeftX, lowerLeftY, size, (uint)(*(int*)quadtree));
     }
 
     internal static unsafe uint IntersectCircle(LASquadtree* quadtree, double centerX, double centerY, double radius)
     {
-        return a(quadtree, centerX, centerY, radius, (uint)(*(int*)quadtree));
+        return IntersectCircleAtLevel(quadtree, centerX, centerY, radius, (uint)(*(int*)quadtree));
     }
 
     internal static unsafe int IntersectCircleWithRectangle(LASquadtree* quadtree, double centerX, double centerY, double radius, float minX, float maxX, float minY, float maxY)

@@ -12,14 +12,14 @@ internal partial class Module1
     private const int BufferSize = 4096;
 
     // ArithmeticBitModel(): an equiprobable bit model.
-    internal static unsafe ArithmeticBitModel* d(ArithmeticBitModel* model)
+    internal static unsafe ArithmeticBitModel* ConstructBitModel(ArithmeticBitModel* model)
     {
-        b(model);
+        BitModelInit(model);
         return model;
     }
 
     // ArithmeticBitModel::init: update_cycle, bits_until_update, bit_0_prob, bit_0_count, bit_count.
-    internal static unsafe void b(ArithmeticBitModel* model)
+    internal static unsafe void BitModelInit(ArithmeticBitModel* model)
     {
         uint* fields = (uint*)model;
         fields[0] = fields[1] = 4;
@@ -29,7 +29,7 @@ internal partial class Module1
     }
 
     // ArithmeticModel(symbols, compress): no tables until init.
-    internal static unsafe ArithmeticModel* a(ArithmeticModel* model, uint symbols, int compress)
+    internal static unsafe ArithmeticModel* ConstructModel(ArithmeticModel* model, uint symbols, int compress)
     {
         *(uint**)model = null;
         ModelFields(model)[3] = symbols;
@@ -45,7 +45,7 @@ internal partial class Module1
     }
 
     // ArithmeticModel::init: tables on first use, counts from the table (or all 1), distribution computed.
-    internal static unsafe int a(ArithmeticModel* model, uint* table)
+    internal static unsafe int ModelInit(ArithmeticModel* model, uint* table)
     {
         uint** tables = (uint**)model;
         uint* fields = ModelFields(model);
@@ -121,7 +121,7 @@ internal partial class Module1
     }
 
     // ArithmeticDecoder::readShort (instream, value, length): 16 raw bits, refilling from the stream.
-    internal static unsafe uint g(ArithmeticDecoder* decoder)
+    internal static unsafe uint ReadShort(ArithmeticDecoder* decoder)
     {
         uint* state = (uint*)((byte*)decoder + 8);
         uint symbol = state[0] / (state[1] >>= 16);
@@ -148,7 +148,7 @@ internal partial class Module1
     }
 
     // ArithmeticEncoder::writeShort (outstream, outbuffer, endbuffer, outbyte, endbyte, base, length).
-    internal static unsafe void a(ArithmeticEncoder* encoder, ushort symbol)
+    internal static unsafe void WriteShort(ArithmeticEncoder* encoder, ushort symbol)
     {
         byte** buffer = (byte**)encoder;
         uint* state = (uint*)((byte*)encoder + 40);

@@ -10,13 +10,13 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     // get_cell_bounding_box(x, y, level): the box of the cell holding x, y at that level.
-    internal static unsafe void b(LASquadtree* quadtree, double x, double y, uint level, float* min, float* max)
+    internal static unsafe void CellBoundingBox(LASquadtree* quadtree, double x, double y, uint level, float* min, float* max)
     {
-        a(quadtree, x, y, level, min, max);
+        LevelIndex(quadtree, x, y, level, min, max);
     }
 
     // get_level_index(x, y, level, min, max): two bits a level (1: east half, 2: north half), and the cell's box.
-    internal static unsafe uint a(LASquadtree* quadtree, double x, double y, uint level, float* min, float* max)
+    internal static unsafe uint LevelIndex(LASquadtree* quadtree, double x, double y, uint level, float* min, float* max)
     {
         float* bounds = (float*)quadtree;
         float minX = bounds[2], maxX = bounds[3], minY = bounds[4], maxY = bounds[5];
@@ -34,20 +34,20 @@ internal partial class Module1
     }
 
     // get_level_index(x, y, level).
-    internal static unsafe uint b(LASquadtree* quadtree, double x, double y, uint level)
+    internal static unsafe uint LevelIndex(LASquadtree* quadtree, double x, double y, uint level)
     {
-        return a(quadtree, x, y, level, null, null);
+        return LevelIndex(quadtree, x, y, level, null, null);
     }
 
     // get_cell_index(x, y, level): the level index moved past the cells of the coarser levels.
-    internal static unsafe uint a(LASquadtree* quadtree, double x, double y, uint level)
+    internal static unsafe uint CellIndex(LASquadtree* quadtree, double x, double y, uint level)
     {
         uint* fields = (uint*)quadtree;
-        return fields[11 + fields[9] + level] + (fields[10] << (int)(2 * level)) + b(quadtree, x, y, level);
+        return fields[11 + fields[9] + level] + (fields[10] << (int)(2 * level)) + LevelIndex(quadtree, x, y, level);
     }
 
     // get_cell_bounding_box(level_index, level) in single precision.
-    internal static unsafe void a(LASquadtree* quadtree, uint levelIndex, uint level, float* min, float* max)
+    internal static unsafe void CellBoundingBox(LASquadtree* quadtree, uint levelIndex, uint level, float* min, float* max)
     {
         double* box = stackalloc double[4];
         CellBox(quadtree, levelIndex, level, true, box);
@@ -56,7 +56,7 @@ internal partial class Module1
     }
 
     // get_cell_bounding_box(level_index, level) in double precision.
-    internal static unsafe void a(LASquadtree* quadtree, uint levelIndex, uint level, double* min, double* max)
+    internal static unsafe void CellBoundingBox(LASquadtree* quadtree, uint levelIndex, uint level, double* min, double* max)
     {
         double* box = stackalloc double[4];
         CellBox(quadtree, levelIndex, level, false, box);
@@ -81,19 +81,19 @@ internal partial class Module1
     }
 
     // intersect_rectangle: the cells at that level the rectangle overlaps.
-    internal static unsafe uint a(LASquadtree* quadtree, double minX, double minY, double maxX, double maxY, uint level)
+    internal static unsafe uint IntersectRectangleAtLevel(LASquadtree* quadtree, double minX, double minY, double maxX, double maxY, uint level)
     {
         return Intersect(quadtree, minX, minY, maxX, maxY, level, null);
     }
 
     // intersect_tile: the square of that size from its lower left corner.
-    internal static unsafe uint a(LASquadtree* quadtree, float lowerLeftX, float lowerLeftY, float size, uint level)
+    internal static unsafe uint IntersectTileAtLevel(LASquadtree* quadtree, float lowerLeftX, float lowerLeftY, float size, uint level)
     {
         return Intersect(quadtree, lowerLeftX, lowerLeftY, (float)(lowerLeftX + size), (float)(lowerLeftY + size), level, null);
     }
 
     // intersect_circle: the circle's box narrows the search, each cell is then checked against the circle.
-    internal static unsafe uint a(LASquadtree* quadtree, double centerX, double centerY, double radius, uint level)
+    internal static unsafe uint IntersectCircleAtLevel(LASquadtree* quadtree, double centerX, double centerY, double radius, uint level)
     {
         return Intersect(quadtree, centerX - radius, centerY - radius, centerX + radius, centerY + radius, level, new[] { centerX, centerY, radius });
     }
