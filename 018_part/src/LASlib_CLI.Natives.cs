@@ -23,7 +23,7 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     // The flag SetGlobalFlag raises.
-    internal static bool ce9;
+    internal static bool GlobalFlag;
 
     // free: the block at that address (a model's distribution table).
     internal static unsafe partial void* ReleaseMemory(ulong memory)

@@ -18,7 +18,7 @@ internal partial class Module1
 
     internal static void SetGlobalFlag()
     {
-        ce9 = true;
+        GlobalFlag = true;
     }
 
     internal static unsafe int ChunkSizes(mdx* writer)
@@ -176,7 +176,7 @@ internal partial class Module1
     {
         uint lower = ReadShort(decoder);
 
-        return (uint)ReadShort(decoder) << 16 | lower;
+        return ReadShort(decoder) << 16 | lower;
     }
 
     internal static unsafe ulong ReadInt64(ArithmeticDecoder* decoder)
@@ -185,7 +185,7 @@ internal partial class Module1
         uint part1 = ReadShort(decoder);
         uint part2 = ReadShort(decoder);
 
-        return ((ulong)(uint)(ReadShort(decoder) << 16) | (ulong)part2) << 32 | part1 << 16 | part0;
+        return ((ulong)(ReadShort(decoder) << 16) | part2) << 32 | part1 << 16 | part0;
     }
 
     internal static unsafe void FinishDecoding(ArithmeticDecoder* decoder)
@@ -410,8 +410,8 @@ internal partial class Module1
         *northing = 0.0;
 
         double secondEccentricity = Math.Sqrt(2.723316066819453e+11) / 6.3567523142e+06;
-        double latitudeRad = latitude * 3.141592653589793 / 180.0;
-        double deltaLongitude = longitude * 3.141592653589793 / 180.0 - ((int)(longitude / 6.0 + 31.0) * 6 - 183) * 0.017453292519943295;
+        double latitudeRad = latitude * Math.PI / 180.0;
+        double deltaLongitude = longitude * Math.PI / 180.0 - ((int)(longitude / 6.0 + 31.0) * 6 - 183) * 0.017453292519943295;
         double cosLatitude = Math.Cos(latitudeRad);
         double sinProduct = Math.Sin(deltaLongitude) * cosLatitude;
         double xi = Math.Log((sinProduct + 1.0) / (1.0 - sinProduct)) * 0.5;
