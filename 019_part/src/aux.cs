@@ -4,7 +4,7 @@ using System.Security;
 
 #pragma warning disable 0809, 0628, 0114, 0108
 
-namespace aux
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadException : Exception
