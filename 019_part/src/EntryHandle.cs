@@ -12,12 +12,12 @@ internal struct EntryHandle
     [SpecialName]
     public unsafe static void Transfer(EntryHandle* pThis, EntryHandle* other)
     {
-        global::Module1.b(pThis, other);
+        global::Module1.MoveEntry(pThis, other);
     }
 
     [SpecialName]
     public unsafe static void Transfer(EntryHandle* pThis)
     {
-        global::Module1.b(pThis);
+        global::Module1.ReleaseEntry(pThis);
     }
 }

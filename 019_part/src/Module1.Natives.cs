@@ -6,50 +6,50 @@ using System.Runtime.InteropServices;
 internal static unsafe class Module1
 {
 	// delete[]: a buffer of the reader or writer.
-	internal static void b(void* pointer)
+	internal static void NativeDeleteArray(void* pointer)
 	{
 		Marshal.FreeHGlobal((IntPtr)pointer);
 	}
 
 	// An entry (owned buffer, length, capacity) takes over another's buffer; the other is left empty.
-	internal static void b(EntryHandle* target, EntryHandle* source)
+	internal static void MoveEntry(EntryHandle* target, EntryHandle* source)
 	{
 		if (target == source)
 		{
 			return;
 		}
-		b(target);
+		ReleaseEntry(target);
 		Buffer.MemoryCopy(source, target, 24, 24);
 		Clear(source, 24);
 	}
 
 	// An entry gives back its buffer and is left empty.
-	internal static void b(EntryHandle* entry)
+	internal static void ReleaseEntry(EntryHandle* entry)
 	{
-		b(*(void**)entry);
+		NativeDeleteArray(*(void**)entry);
 		Clear(entry, 24);
 	}
 
 	// A node handle (object, reference count block) drops its reference; the last one frees the object.
-	internal static void a(ReleaseBaseTwo* node)
+	internal static void ReleaseNode(ReleaseBaseTwo* node)
 	{
 		int* count = ((int**)node)[1];
 		if (count != null && --*count == 0)
 		{
-			b(((void**)node)[0]);
-			b(count);
+			NativeDeleteArray(((void**)node)[0]);
+			NativeDeleteArray(count);
 		}
 		Clear(node, 16);
 	}
 
 	// std::string tidy: a heap buffer is given back (its first newSize characters kept inline), length newSize.
-	internal static void a(NodeHandle* text, bool built, ulong newSize)
+	internal static void TidyString(NodeHandle* text, bool built, ulong newSize)
 	{
 		Tidy((byte*)text, built, newSize, 1);
 	}
 
 	// std::wstring tidy, as above with two-byte characters.
-	internal static void a(NodeHandleTwo* text, bool built, ulong newSize)
+	internal static void TidyString(NodeHandleTwo* text, bool built, ulong newSize)
 	{
 		Tidy((byte*)text, built, newSize, 2);
 	}
@@ -63,7 +63,7 @@ internal static unsafe class Module1
 		{
 			byte* heap = *(byte**)text;
 			Buffer.MemoryCopy(heap, text, 16, (long)newSize * charSize);
-			b(heap);
+			NativeDeleteArray(heap);
 		}
 		*capacity = inline - 1;
 		*(ulong*)(text + 16) = newSize;

@@ -13,6 +13,6 @@ internal struct NodeHandle
     [SpecialName]
     public unsafe static void Initialize(NodeHandle* pThis)
     {
-        global::Module1.a(pThis, true, 0ul);
+        global::Module1.TidyString(pThis, true, 0ul);
     }
 }

@@ -13,6 +13,6 @@ internal struct NodeHandleTwo
     [SpecialName]
     public unsafe static void Initialize(NodeHandleTwo* pThis)
     {
-        global::Module1.a(pThis, true, 0ul);
+        global::Module1.TidyString(pThis, true, 0ul);
     }
 }

@@ -12,6 +12,6 @@ internal struct ReleaseBaseTwo
     [SpecialName]
     public unsafe static void Initialize(ReleaseBaseTwo* pThis)
     {
-        global::Module1.a(pThis);
+        global::Module1.ReleaseNode(pThis);
     }
 }

@@ -92,110 +92,110 @@ namespace libE57
 			pointer = this.cartesianX;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.cartesianX = null;
 			}
 			pointer = this.cartesianY;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.cartesianY = null;
 			}
 			pointer = this.cartesianZ;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.cartesianZ = null;
 			}
 			pointer = this.cartesianInvalidState;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.cartesianInvalidState = null;
 			}
 			pointer = this.sphericalRange;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.sphericalRange = null;
 			}
 			pointer = this.sphericalAzimuth;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.sphericalAzimuth = null;
 			}
 			pointer = this.sphericalElevation;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.sphericalElevation = null;
 			}
 			pointer = this.sphericalInvalidState;
 			if (pointer != null)
 			{
-				Module1.b(pointer);
+				Module1.NativeDeleteArray(pointer);
 				this.sphericalInvalidState = null;
 			}
 			void* pointer2;
 			pointer2 = this.colorRed;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.colorRed = null;
 			}
 			pointer2 = this.colorGreen;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.colorGreen = null;
 			}
 			pointer2 = this.colorBlue;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.colorBlue = null;
 			}
 			pointer2 = this.isColorInvalid;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.isColorInvalid = null;
 			}
 			pointer2 = this.intensity;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.intensity = null;
 			}
 			pointer2 = this.isIntensityInvalid;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.isIntensityInvalid = null;
 			}
 			pointer2 = this.timeStamp;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.timeStamp = null;
 			}
 			pointer2 = this.isTimeStampInvalid;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.isTimeStampInvalid = null;
 			}
 			pointer2 = this.returnIndex;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.returnIndex = null;
 			}
 			pointer2 = this.returnCount;
 			if (pointer2 != null)
 			{
-				Module1.b(pointer2);
+				Module1.NativeDeleteArray(pointer2);
 				this.returnCount = null;
 			}
 		}
