@@ -16,7 +16,7 @@ internal struct EntryHandle
     }
 
     [SpecialName]
-    public unsafe static void Transfer(EntryHandle* pThis)
+    public unsafe static void Release(EntryHandle* pThis)
     {
         global::Module1.ReleaseEntry(pThis);
     }

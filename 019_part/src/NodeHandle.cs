@@ -11,7 +11,7 @@ internal struct NodeHandle
     private long data;
 
     [SpecialName]
-    public unsafe static void Initialize(NodeHandle* pThis)
+    public unsafe static void Release(NodeHandle* pThis)
     {
         global::Module1.TidyString(pThis, true, 0ul);
     }

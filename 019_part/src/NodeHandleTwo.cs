@@ -11,7 +11,7 @@ internal struct NodeHandleTwo
     private long data;
 
     [SpecialName]
-    public unsafe static void Initialize(NodeHandleTwo* pThis)
+    public unsafe static void Release(NodeHandleTwo* pThis)
     {
         global::Module1.TidyString(pThis, true, 0ul);
     }

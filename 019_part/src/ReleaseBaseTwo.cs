@@ -10,7 +10,7 @@ internal struct ReleaseBaseTwo
     private long data;
 
     [SpecialName]
-    public unsafe static void Initialize(ReleaseBaseTwo* pThis)
+    public unsafe static void Release(ReleaseBaseTwo* pThis)
     {
         global::Module1.ReleaseNode(pThis);
     }
