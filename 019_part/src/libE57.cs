@@ -6,7 +6,7 @@ namespace libE57
 {
 	public class E57Reader
 	{
-		private unsafe mts* imageFile;
+		private unsafe e57.Reader* imageFile;
 		private unsafe ArrayHandle* scanData;
 		private int currentScan;
 		private int numberOfScans;
@@ -228,7 +228,7 @@ namespace libE57
 	{
 		private string fileName;
 		private bool isOpen;
-		private unsafe mtu* imageFile;
+		private unsafe e57.Writer* imageFile;
 		private int scanIndex;
 		private unsafe ListHandle* scanList;
 		private long numberOfPoints;
