@@ -26,27 +26,27 @@ internal static unsafe class Module1
     }
 
     // delete[]
-    internal static void a(void* memory)
+    internal static void NativeDeleteArray(void* memory)
     {
         Marshal.FreeHGlobal((IntPtr)memory);
     }
 
     // sized delete
-    internal static void b(void* memory, ulong size)
+    internal static void NativeDelete(void* memory, ulong size)
     {
         Marshal.FreeHGlobal((IntPtr)memory);
     }
 
-    internal static bool a(NativeBlock264* project) => ((ReaderState*)project)->HasTimeStamp;
-    internal static bool b(NativeBlock264* project) => ((ReaderState*)project)->HasIntensity;
-    internal static bool c(NativeBlock264* project) => ((ReaderState*)project)->HasColor;
-    internal static long d(NativeBlock264* project) => ((ReaderState*)project)->CurrentPoint;
-    internal static long e(NativeBlock264* project) => ((ReaderState*)project)->TotalPoints;
-    internal static int f(NativeBlock264* project) => ((ReaderState*)project)->CurrentScan;
-    internal static int g(NativeBlock264* project) => ((ReaderState*)project)->TotalScans;
+    internal static bool HasTimeStamp(NativeBlock264* project) => ((ReaderState*)project)->HasTimeStamp;
+    internal static bool HasIntensity(NativeBlock264* project) => ((ReaderState*)project)->HasIntensity;
+    internal static bool HasColor(NativeBlock264* project) => ((ReaderState*)project)->HasColor;
+    internal static long CurrentPoint(NativeBlock264* project) => ((ReaderState*)project)->CurrentPoint;
+    internal static long TotalPoints(NativeBlock264* project) => ((ReaderState*)project)->TotalPoints;
+    internal static int CurrentScan(NativeBlock264* project) => ((ReaderState*)project)->CurrentScan;
+    internal static int TotalScans(NativeBlock264* project) => ((ReaderState*)project)->TotalScans;
 
     // LoadNextScan: moves to the next scan when one is left
-    internal static bool h(NativeBlock264* project)
+    internal static bool LoadNextScan(NativeBlock264* project)
     {
         ReaderState* state = (ReaderState*)project;
         if (state->CurrentScan + 1 >= state->TotalScans)
@@ -58,31 +58,31 @@ internal static unsafe class Module1
     }
 
     // destructor
-    internal static void i(NativeBlock264* project)
+    internal static void Destroy(NativeBlock264* project)
     {
         *(ReaderState*)project = default(ReaderState);
     }
 
-    internal static bool a(NativeBlock192* scan) => ((ReaderState*)scan)->HasTimeStamp;
-    internal static bool b(NativeBlock192* scan) => ((ReaderState*)scan)->HasIntensity;
-    internal static bool c(NativeBlock192* scan) => ((ReaderState*)scan)->HasColor;
-    internal static long d(NativeBlock192* scan) => ((ReaderState*)scan)->CurrentPoint;
-    internal static long e(NativeBlock192* scan) => ((ReaderState*)scan)->TotalPoints;
+    internal static bool HasTimeStamp(NativeBlock192* scan) => ((ReaderState*)scan)->HasTimeStamp;
+    internal static bool HasIntensity(NativeBlock192* scan) => ((ReaderState*)scan)->HasIntensity;
+    internal static bool HasColor(NativeBlock192* scan) => ((ReaderState*)scan)->HasColor;
+    internal static long CurrentPoint(NativeBlock192* scan) => ((ReaderState*)scan)->CurrentPoint;
+    internal static long TotalPoints(NativeBlock192* scan) => ((ReaderState*)scan)->TotalPoints;
 
     // destructor
-    internal static void f(NativeBlock192* scan)
+    internal static void Destroy(NativeBlock192* scan)
     {
         *(ReaderState*)scan = default(ReaderState);
     }
 
     // release without commit: the points added since the last commit are dropped
-    internal static void a(NativeBlock32D* writer)
+    internal static void ReleaseWithoutCommit(NativeBlock32D* writer)
     {
         ((WriterState*)writer)->PointsAdded = 0;
     }
 
     // finish: the points added are committed
-    internal static void b(NativeBlock32D* writer)
+    internal static void Finish(NativeBlock32D* writer)
     {
         WriterState* state = (WriterState*)writer;
         state->PointsWritten += state->PointsAdded;
@@ -90,7 +90,7 @@ internal static unsafe class Module1
     }
 
     // destructor
-    internal static void c(NativeBlock32D* writer)
+    internal static void Destroy(NativeBlock32D* writer)
     {
         *(WriterState*)writer = default(WriterState);
     }

@@ -27,7 +27,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.h(this.project);
+				return Module1.LoadNextScan(this.project);
 			}
 			return false;
 		}
@@ -39,8 +39,8 @@ namespace ReCapLib
 				NativeBlock264* current = this.project;
 				if (current != null)
 				{
-					Module1.i(current);
-					Module1.b((void*)current, 264uL);
+					Module1.Destroy(current);
+					Module1.NativeDelete((void*)current, 264uL);
 				}
 				this.project = null;
 				this.isOpen = false;
@@ -51,7 +51,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.g(this.project);
+				return Module1.TotalScans(this.project);
 			}
 			return -1;
 		}
@@ -60,7 +60,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.f(this.project);
+				return Module1.CurrentScan(this.project);
 			}
 			return -1;
 		}
@@ -69,7 +69,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.e(this.project);
+				return Module1.TotalPoints(this.project);
 			}
 			return -1L;
 		}
@@ -78,7 +78,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.d(this.project);
+				return Module1.CurrentPoint(this.project);
 			}
 			return -1L;
 		}
@@ -88,7 +88,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.c(this.project);
+				return Module1.HasColor(this.project);
 			}
 			return false;
 		}
@@ -98,7 +98,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.b(this.project);
+				return Module1.HasIntensity(this.project);
 			}
 			return false;
 		}
@@ -108,7 +108,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.a(this.project);
+				return Module1.HasTimeStamp(this.project);
 			}
 			return false;
 		}

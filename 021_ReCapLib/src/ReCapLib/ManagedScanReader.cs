@@ -29,8 +29,8 @@ namespace ReCapLib
 				NativeBlock192* current = this.scan;
 				if (current != null)
 				{
-					Module1.f(current);
-					Module1.b((void*)current, 192uL);
+					Module1.Destroy(current);
+					Module1.NativeDelete((void*)current, 192uL);
 				}
 				this.scan = null;
 				this.isOpen = false;
@@ -41,7 +41,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.e(this.scan);
+				return Module1.TotalPoints(this.scan);
 			}
 			return -1L;
 		}
@@ -50,7 +50,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.d(this.scan);
+				return Module1.CurrentPoint(this.scan);
 			}
 			return -1L;
 		}
@@ -60,7 +60,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.c(this.scan);
+				return Module1.HasColor(this.scan);
 			}
 			return false;
 		}
@@ -70,7 +70,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.b(this.scan);
+				return Module1.HasIntensity(this.scan);
 			}
 			return false;
 		}
@@ -80,7 +80,7 @@ namespace ReCapLib
 		{
 			if (this.isOpen)
 			{
-				return Module1.a(this.scan);
+				return Module1.HasTimeStamp(this.scan);
 			}
 			return false;
 		}

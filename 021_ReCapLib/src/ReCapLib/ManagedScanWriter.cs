@@ -25,7 +25,7 @@ namespace ReCapLib
 			if (this.isOpen)
 			{
 				this.isOpen = false;
-				Module1.a(this.writer);
+				Module1.ReleaseWithoutCommit(this.writer);
 			}
 		}
 
@@ -34,12 +34,12 @@ namespace ReCapLib
 			if (this.isOpen)
 			{
 				this.isOpen = false;
-				Module1.b(this.writer);
+				Module1.Finish(this.writer);
 				NativeBlock32D* current = this.writer;
 				if (current != null)
 				{
-					Module1.c(current);
-					Module1.b((void*)current, 32uL);
+					Module1.Destroy(current);
+					Module1.NativeDelete((void*)current, 32uL);
 				}
 				this.writer = null;
 			}
