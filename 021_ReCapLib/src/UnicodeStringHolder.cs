@@ -8,8 +8,7 @@ internal class UnicodeStringHolder : ResourceBase, IDisposable
 
     public unsafe UnicodeStringHolder(char** target, string text)
     {
-        IntPtr value = Marshal.StringToHGlobalUni(text);
-        this.handle = value;
+        this.handle = Marshal.StringToHGlobalUni(text);
         *target = (char*)this.handle.ToPointer();
     }
 

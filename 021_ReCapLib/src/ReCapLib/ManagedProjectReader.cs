@@ -40,7 +40,7 @@ namespace ReCapLib
 				if (current != null)
 				{
 					Module1.Destroy(current);
-					Module1.NativeDelete((void*)current, 264uL);
+					Module1.NativeDelete(current, 264uL);
 				}
 				this.project = null;
 				this.isOpen = false;

@@ -30,7 +30,7 @@ namespace ReCapLib
 				if (current != null)
 				{
 					Module1.Destroy(current);
-					Module1.NativeDelete((void*)current, 192uL);
+					Module1.NativeDelete(current, 192uL);
 				}
 				this.scan = null;
 				this.isOpen = false;

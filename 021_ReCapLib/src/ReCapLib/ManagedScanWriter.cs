@@ -39,7 +39,7 @@ namespace ReCapLib
 				if (current != null)
 				{
 					Module1.Destroy(current);
-					Module1.NativeDelete((void*)current, 32uL);
+					Module1.NativeDelete(current, 32uL);
 				}
 				this.writer = null;
 			}
