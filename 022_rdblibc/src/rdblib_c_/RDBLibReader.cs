@@ -2,19 +2,19 @@ namespace RDBLib
 {
     public class RDBLibReader
     {
-        private unsafe mvz* handle;
+        private unsafe RDBLibReaderNative* handle;
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool Open(string fichero)
         {
-            mvz* instance;
-            mvz* memory;
+            RDBLibReaderNative* instance;
+            RDBLibReaderNative* memory;
             bool opened = false;
             System.IntPtr path = default(System.IntPtr);
             try
             {
                 path = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(fichero);
-                memory = (mvz*)NativeMethods.Allocate(288uL);
+                memory = (RDBLibReaderNative*)NativeMethods.Allocate(288uL);
                 bool constructed = false;
                 try
                 {
