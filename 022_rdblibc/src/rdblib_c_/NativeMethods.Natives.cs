@@ -29,7 +29,7 @@ internal partial class NativeMethods
         return state.Block[state.Current][state.Cloud.Column(attribute) + offset];
     }
 
-    internal static unsafe partial void* Allocate(ulong size)
+    internal static unsafe partial void* NativeNew(ulong size)
     {
         byte* memory = (byte*)Marshal.AllocHGlobal((IntPtr)(long)size);
         for (ulong i = 0; i < size; i++)
@@ -39,7 +39,7 @@ internal partial class NativeMethods
         return memory;
     }
 
-    internal static unsafe partial void Free(void* memory, ulong size)
+    internal static unsafe partial void NativeDelete(void* memory, ulong size)
     {
         Marshal.FreeHGlobal((IntPtr)memory);
     }

@@ -117,9 +117,9 @@ internal partial class NativeMethods
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial void Free(void* memory, ulong size);
+    internal static unsafe partial void NativeDelete(void* memory, ulong size);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial void* Allocate(ulong size);
+    internal static unsafe partial void* NativeNew(ulong size);
 }

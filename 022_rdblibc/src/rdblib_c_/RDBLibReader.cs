@@ -14,7 +14,7 @@ namespace RDBLib
             try
             {
                 path = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(fichero);
-                memory = (RDBLibReaderNative*)NativeMethods.Allocate(288uL);
+                memory = (RDBLibReaderNative*)NativeMethods.NativeNew(288uL);
                 bool constructed = false;
                 try
                 {
@@ -32,7 +32,7 @@ namespace RDBLib
                 {
                     if (!constructed)
                     {
-                        NativeMethods.Free(memory, 288uL);
+                        NativeMethods.NativeDelete(memory, 288uL);
                     }
                 }
                 handle = instance;
