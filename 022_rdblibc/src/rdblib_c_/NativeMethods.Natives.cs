@@ -69,12 +69,12 @@ internal partial class NativeMethods
 
     internal static unsafe partial long GetTotalPoints(RDBLibReaderNative* reader) => Of(reader)?.Cloud?.PointCount ?? 0;
     internal static unsafe partial long GetPointsRead(RDBLibReaderNative* reader) => Of(reader)?.PointsRead ?? 0;
-    internal static unsafe partial double GetBound0(RDBLibReaderNative* reader) => Of(reader)?.Bounds[0] ?? 0.0;
-    internal static unsafe partial double GetBound1(RDBLibReaderNative* reader) => Of(reader)?.Bounds[1] ?? 0.0;
-    internal static unsafe partial double GetBound2(RDBLibReaderNative* reader) => Of(reader)?.Bounds[2] ?? 0.0;
-    internal static unsafe partial double GetBound3(RDBLibReaderNative* reader) => Of(reader)?.Bounds[3] ?? 0.0;
-    internal static unsafe partial double GetBound4(RDBLibReaderNative* reader) => Of(reader)?.Bounds[4] ?? 0.0;
-    internal static unsafe partial double GetBound5(RDBLibReaderNative* reader) => Of(reader)?.Bounds[5] ?? 0.0;
+    internal static unsafe partial double GetMinX(RDBLibReaderNative* reader) => Of(reader)?.Bounds[0] ?? 0.0;
+    internal static unsafe partial double GetMinY(RDBLibReaderNative* reader) => Of(reader)?.Bounds[1] ?? 0.0;
+    internal static unsafe partial double GetMinZ(RDBLibReaderNative* reader) => Of(reader)?.Bounds[2] ?? 0.0;
+    internal static unsafe partial double GetMaxX(RDBLibReaderNative* reader) => Of(reader)?.Bounds[3] ?? 0.0;
+    internal static unsafe partial double GetMaxY(RDBLibReaderNative* reader) => Of(reader)?.Bounds[4] ?? 0.0;
+    internal static unsafe partial double GetMaxZ(RDBLibReaderNative* reader) => Of(reader)?.Bounds[5] ?? 0.0;
     internal static unsafe partial bool HasColor(RDBLibReaderNative* reader) => Of(reader)?.Cloud?.Column("rgb") >= 0;
     internal static unsafe partial bool HasIntensity(RDBLibReaderNative* reader) => Of(reader)?.Cloud?.Column("intensity") >= 0;
     internal static unsafe partial bool HasCategory(RDBLibReaderNative* reader) => Of(reader)?.Cloud?.Column("class") >= 0;

@@ -27,27 +27,27 @@ internal partial class NativeMethods
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound0(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMinX(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound1(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMinY(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound2(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMinZ(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound3(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMaxX(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound4(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMaxY(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal static unsafe partial double GetBound5(RDBLibReaderNative* reader);
+    internal static unsafe partial double GetMaxZ(RDBLibReaderNative* reader);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]

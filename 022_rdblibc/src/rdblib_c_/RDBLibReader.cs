@@ -53,12 +53,12 @@ namespace RDBLib
         {
             return new double[6]
             {
-                NativeMethods.GetBound0(handle),
-                NativeMethods.GetBound1(handle),
-                NativeMethods.GetBound2(handle),
-                NativeMethods.GetBound3(handle),
-                NativeMethods.GetBound4(handle),
-                NativeMethods.GetBound5(handle)
+                NativeMethods.GetMinX(handle),
+                NativeMethods.GetMinY(handle),
+                NativeMethods.GetMinZ(handle),
+                NativeMethods.GetMaxX(handle),
+                NativeMethods.GetMaxY(handle),
+                NativeMethods.GetMaxZ(handle)
             };
         }
 
