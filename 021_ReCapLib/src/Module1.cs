@@ -25,8 +25,8 @@ internal static unsafe class Module1
         public long PointsWritten;
     }
 
-    // delete[]
-    internal static void NativeDeleteArray(void* memory)
+    // free of a buffer (NativeBuffer)
+    internal static void NativeFree(void* memory)
     {
         Marshal.FreeHGlobal((IntPtr)memory);
     }
