@@ -26,7 +26,7 @@ internal partial class Module1
     internal static bool GlobalFlag;
 
     // free: the block at that address (a model's distribution table).
-    internal static unsafe partial void* ReleaseMemory(ulong memory)
+    internal static unsafe partial void* NativeFree(ulong memory)
     {
         Marshal.FreeHGlobal((IntPtr)(long)memory);
         return null;
@@ -39,7 +39,7 @@ internal partial class Module1
     }
 
     // new: a zeroed block.
-    internal static unsafe partial void* AllocateMemory(ulong size)
+    internal static unsafe partial void* NativeNew(ulong size)
     {
         IntPtr block = Marshal.AllocHGlobal((IntPtr)(long)size);
         for (ulong i = 0; i < size; i++)

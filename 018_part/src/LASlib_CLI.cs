@@ -6,7 +6,7 @@ internal partial class Module1
 {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe partial void* ReleaseMemory(ulong memory);
+    internal static unsafe partial void* NativeFree(ulong memory);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -14,7 +14,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe partial void* AllocateMemory(ulong size);
+    internal static unsafe partial void* NativeNew(ulong size);
 
     internal static void SetGlobalFlag()
     {
@@ -100,7 +100,7 @@ internal partial class Module1
 
     internal static unsafe ArithmeticBitModel* CreateBitModel(ArithmeticDecoder* decoder)
     {
-        ArithmeticBitModel* memory = (ArithmeticBitModel*)AllocateMemory(20uL);
+        ArithmeticBitModel* memory = (ArithmeticBitModel*)NativeNew(20uL);
         bool constructed = false;
         ArithmeticBitModel* model;
         try
@@ -137,7 +137,7 @@ internal partial class Module1
 
     internal static unsafe ArithmeticModel* CreateSymbolModel(ArithmeticDecoder* decoder, uint symbols)
     {
-        ArithmeticModel* memory = (ArithmeticModel*)AllocateMemory(56uL);
+        ArithmeticModel* memory = (ArithmeticModel*)NativeNew(56uL);
         bool constructed = false;
         ArithmeticModel* model;
         try
@@ -194,7 +194,7 @@ internal partial class Module1
 
     internal static unsafe ArithmeticBitModel* CreateBitModel(ArithmeticEncoder* encoder)
     {
-        ArithmeticBitModel* memory = (ArithmeticBitModel*)AllocateMemory(20uL);
+        ArithmeticBitModel* memory = (ArithmeticBitModel*)NativeNew(20uL);
         bool constructed = false;
         ArithmeticBitModel* model;
         try
@@ -231,7 +231,7 @@ internal partial class Module1
 
     internal static unsafe ArithmeticModel* CreateSymbolModel(ArithmeticEncoder* encoder, uint symbols)
     {
-        ArithmeticModel* memory = (ArithmeticModel*)AllocateMemory(56uL);
+        ArithmeticModel* memory = (ArithmeticModel*)NativeNew(56uL);
         bool constructed = false;
         ArithmeticModel* model;
         try
@@ -288,7 +288,7 @@ internal partial class Module1
 
         if (buffer != 0uL)
         {
-            ReleaseMemory(buffer);
+            NativeFree(buffer);
         }
     }
 

@@ -68,7 +68,7 @@ internal partial class Module1
                 fields[5] = 1u << bits;
                 fields[6] = (uint)(15 - bits);
             }
-            tables[0] = (uint*)AllocateMemory(4ul * (2 * symbols + (fields[5] != 0 ? fields[5] + 2 : 0)));
+            tables[0] = (uint*)NativeNew(4ul * (2 * symbols + (fields[5] != 0 ? fields[5] + 2 : 0)));
             tables[1] = tables[0] + symbols;
             tables[2] = fields[5] != 0 ? tables[0] + 2 * symbols : null;
         }
