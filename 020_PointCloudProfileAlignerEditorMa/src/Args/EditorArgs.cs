@@ -9,7 +9,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Args
 
             Args = Wellemex.App.Editor.Args.EditorArgs.Args;
 
-            Args.Add(new CliOption("v", ViewPlaneOption, true));
+            Args.Add(new CliOption(ViewPlaneFlag, ViewPlaneOption, true));
             ViewPlanePosition = Args.Count - 1;
 
             Args.Add(new CliOption(SourceFileFlag, SourceFileOption, true));

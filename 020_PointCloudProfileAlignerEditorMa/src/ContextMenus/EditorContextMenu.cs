@@ -47,7 +47,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ContextMenus
       {
         Action = () =>
         {
-          cadService.SetCurrentLayer("SRC_DRW")
+          cadService.SetCurrentLayer(EditorLayers.SRC_DRAWING_LAYER)
             .ObserveOnDispatcher()
             .Subscribe(_ =>
             {
@@ -76,7 +76,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ContextMenus
       {
         Action = () =>
         {
-          cadService.SetCurrentLayer("REF_DRW")
+          cadService.SetCurrentLayer(EditorLayers.REF_DRAWING_LAYER)
             .ObserveOnDispatcher()
             .Subscribe(_ =>
             {

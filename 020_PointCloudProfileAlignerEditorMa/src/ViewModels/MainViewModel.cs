@@ -179,12 +179,12 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
                 }
 
                 // Crea capa del dibujo
-                var srcdrwlayer = srcCanvas.NewLayer("SRC_DRW");
+                var srcdrwlayer = srcCanvas.NewLayer(EditorLayers.SRC_DRAWING_LAYER);
                 // escribir sobre esta capa
                 srcdrwlayer.LineWidth = Properties.Settings.Default.UserLineWidth;
                 srcdrwlayer.CanBeDeleted = false;
                 srcdrwlayer.CanBeRenamed = false;
-                this.Services.Cad.SetCurrentLayer("SRC_DRW").Subscribe();
+                this.Services.Cad.SetCurrentLayer(EditorLayers.SRC_DRAWING_LAYER).Subscribe();
 
                 // refresco de dibujo.
                 srcCanvas.ForceRedisplay(false);
@@ -199,13 +199,13 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
                 }
 
                 // Crea capa del dibujo
-                var trgdrwlayer = trgCanvas.NewLayer("REF_DRW");
+                var trgdrwlayer = trgCanvas.NewLayer(EditorLayers.REF_DRAWING_LAYER);
                 // escribir sobre esta capa
                 trgdrwlayer.LineWidth = Properties.Settings.Default.UserLineWidth;
                 trgdrwlayer.CanBeDeleted = false;
                 trgdrwlayer.CanBeRenamed = false;
                 this.Services.Cad.Canvas.SetCurrentSync(trgCanvas.ID);
-                this.Services.Cad.SetCurrentLayer("REF_DRW").Subscribe();
+                this.Services.Cad.SetCurrentLayer(EditorLayers.REF_DRAWING_LAYER).Subscribe();
 
                 // refresco de dibujo.
                 trgCanvas.ForceRedisplay(false);

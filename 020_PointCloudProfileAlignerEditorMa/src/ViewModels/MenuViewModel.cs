@@ -114,7 +114,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
 
             DrawPolylineInSourceCommand = ReactiveCommand.CreateFromObservable(() =>
             {
-                Services.Cad.SetCurrentLayer("SRC_DRW")
+                Services.Cad.SetCurrentLayer(EditorLayers.SRC_DRAWING_LAYER)
                    .ObserveOnDispatcher()
                    .Subscribe(_ =>
                    {
@@ -126,7 +126,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
 
             DrawPolylineInTargetCommand = ReactiveCommand.CreateFromObservable(() =>
             {
-                Services.Cad.SetCurrentLayer("REF_DRW")
+                Services.Cad.SetCurrentLayer(EditorLayers.REF_DRAWING_LAYER)
                    .ObserveOnDispatcher()
                    .Subscribe(_ =>
                    {
