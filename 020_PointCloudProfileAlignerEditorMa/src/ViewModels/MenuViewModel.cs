@@ -31,7 +31,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
         [Reactive]
         ICadCanvas TargetCanvas { get; set; }
 
-        private TransformationModel Transformation2D { get; set; }
+        private TransformationModel Transformation { get; set; }
 
         [ObservableAsProperty]
         private ICadCanvas Canvas { get; }
@@ -74,7 +74,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
             Services.Model.Models
                 .Subscribe(models =>
                 {
-                    Transformation2D = models.FirstOrDefault(m => m is TransformationModel) as TransformationModel;
+                    Transformation = models.FirstOrDefault(m => m is TransformationModel) as TransformationModel;
                 });
 
             this.WhenAnyValue(x => x.Canvas)
