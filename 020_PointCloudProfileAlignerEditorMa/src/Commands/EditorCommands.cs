@@ -24,7 +24,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             if (TrgCanvas.InInteractiveCommand) TrgCanvas.CADControl.cancelaComando();
 
             cadService.Canvas.SetCurrentSync(SrcCanvas.ID);
-            var t2 = new Transformation2D();
+            var t2d = new Transformation2D();
             double x = 0;
             double y = 0;
             double z = 0;
@@ -37,10 +37,10 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
 
             //Remove line draw
             SrcCanvas.CADDisplay.ratonArriba(0, 0, 0);
-            t2.OriginX = x;
-            t2.OriginY = y;
-            t2.EndX = x;
-            t2.EndY = y;
+            t2d.OriginX = x;
+            t2d.OriginY = y;
+            t2d.EndX = x;
+            t2d.EndY = y;
             cadService.Canvas.SetCurrentSync(TrgCanvas.ID);
 
             //Capture coordinates of second3D Point
@@ -54,12 +54,12 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             //Remove line draw
             TrgCanvas.CADDisplay.ratonArriba(0, 0, 0);
 
-            t2.TargetX = x;
-            t2.TargetY = y;
-            t2.TargetEndX = x;
-            t2.TargetEndY = y;
+            t2d.TargetX = x;
+            t2d.TargetY = y;
+            t2d.TargetEndX = x;
+            t2d.TargetEndY = y;
 
-            _ = model.AddNode(model.ToTransfrom3D(t2), model.Count);
+            _ = model.AddNode(model.ToTransfrom3D(t2d), model.Count);
 
             return true;
         }
@@ -130,7 +130,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             if (TrgCanvas.InInteractiveCommand) TrgCanvas.CADControl.cancelaComando();
 
             cadService.Canvas.SetCurrentSync(SrcCanvas.ID);
-            var t2 = new Transformation2D();
+            var t2d = new Transformation2D();
             double x = 0;
             double y = 0;
             double z = 0;
@@ -140,8 +140,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
                 return false;
             };
             SrcCanvas.CADCRS.FromLocalToWorld(ref x, ref y, ref z);
-            t2.OriginX = x;
-            t2.OriginY = y;
+            t2d.OriginX = x;
+            t2d.OriginY = y;
 
             //Remove line draw
             SrcCanvas.CADDisplay.ratonArriba(0, 0, 0);
@@ -152,8 +152,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
                 return false;
             }
             SrcCanvas.CADCRS.FromLocalToWorld(ref x, ref y, ref z);
-            t2.EndX = x;
-            t2.EndY = y;
+            t2d.EndX = x;
+            t2d.EndY = y;
 
             //Remove line draw
             SrcCanvas.CADDisplay.ratonArriba(0, 0, 0);
@@ -168,8 +168,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             }
 
             TrgCanvas.CADCRS.FromLocalToWorld(ref x, ref y, ref z);
-            t2.TargetX = x;
-            t2.TargetY = y;
+            t2d.TargetX = x;
+            t2d.TargetY = y;
 
             //Remove line draw
             TrgCanvas.CADDisplay.ratonArriba(0, 0, 0);
@@ -180,11 +180,11 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             }
 
             TrgCanvas.CADCRS.FromLocalToWorld(ref x, ref y, ref z);
-            t2.TargetEndX = x;
-            t2.TargetEndY = y;
+            t2d.TargetEndX = x;
+            t2d.TargetEndY = y;
             //Remove line draw
             TrgCanvas.CADDisplay.ratonArriba(0, 0, 0);
-            _ = model.AddNode(model.ToTransfrom3D(t2), model.Count);
+            _ = model.AddNode(model.ToTransfrom3D(t2d), model.Count);
 
             return true;
         }
@@ -474,8 +474,8 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Commands
             //Cancel any active command
             if (Canvas.InInteractiveCommand) Canvas.CADControl.cancelaComando();
 
-            var l = cadService.GetCurrentLayerSync();
-            var layer = l != null && (l.CanBeRenamed || IsReferenceLayer(l.Name)) ? l.Name : Constants.UserLayerName;
+            var currentLayer = cadService.GetCurrentLayerSync();
+            var layer = currentLayer != null && (currentLayer.CanBeRenamed || IsReferenceLayer(currentLayer.Name)) ? currentLayer.Name : Constants.UserLayerName;
 
             var pol = CadPolyline.DrawNewInCanvas(Canvas, layer, false);
             if (pol != null)

@@ -47,13 +47,13 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.IO
       {
         var result = true;
 
-        using (var f = File.OpenRead(path))
+        using (var stream = File.OpenRead(path))
         {
-          using (StreamReader s = new StreamReader(f))
+          using (StreamReader reader = new StreamReader(stream))
           {
-            while (!s.EndOfStream)
+            while (!reader.EndOfStream)
             {
-              var line = s.ReadLine();
+              var line = reader.ReadLine();
 
               if (!string.IsNullOrWhiteSpace(line) &&
                 !(line[0] == '#' || line[0] == '*'))

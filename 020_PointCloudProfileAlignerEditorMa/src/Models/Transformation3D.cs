@@ -219,7 +219,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
     {
       var loadedSL = LocalSystem.LoadLocalSystemFile(ntrFilename) as TwoPointTransformation3D;
       if (loadedSL != null &&
-          loadedSL.GetParameters(out var ox, out var oy, out var dx, out var dy, out var dz, out var a) == true)
+          loadedSL.GetParameters(out var ox, out var oy, out var dx, out var dy, out var dz, out var angle) == true)
       {
         transformationObject = loadedSL;
 
@@ -228,7 +228,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.Models
         OffsetX = dx;
         OffsetY = dy;
         OffsetZ = dz;
-        RotationZ = a;
+        RotationZ = angle;
 
         return true;
       }

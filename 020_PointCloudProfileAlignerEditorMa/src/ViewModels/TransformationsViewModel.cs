@@ -192,7 +192,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
                 return Observable.Return(Unit.Default);
             });
 
-            var whenTrue = this.WhenAny(x => x.SelectedTransformation,
+            var canAccept = this.WhenAny(x => x.SelectedTransformation,
                                        x => x.UseAverage,
                                        x => x.HasTransformations,
                                        (tr, avg, hasTransformations) =>
@@ -214,7 +214,7 @@ namespace Wellemex.App.Editor.PointCloudProfileAligner.ViewModels
                 pointCloudAlignService.Transformation.Save(pointCloudAlignService.Transformation.FilePath);
 
                 Application.Current.MainWindow.Close();
-            }, whenTrue);
+            }, canAccept);
 
             CancelCommand = ReactiveCommand.Create(() =>
             {
