@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-// The C++ library helpers that the inlines of Module1.cs call and nothing declares: the allocator, float vectors
+// The C++ library helpers that the inlines of Module1.Inlines.cs call and nothing declares: the allocator, float vectors
 // (three floats), points (three doubles), vector tidying (begin, end, capacity pointers) and std::string
 // (a 16-byte buffer or a pointer, the size at 16, the capacity at 24).
 internal partial class Module1
