@@ -156,7 +156,7 @@ internal partial class Module1
 			{
 				Module1.SetDrawingVariableInt(dibujo, variable, 1);
 			}
-			Module1.UpdateDrawingSelection(dibujo);
+			Module1.RedrawDrawing(dibujo);
 			if (editor != null)
 			{
 				Module1.SetEditorUpdateFlag(editor, default(cad.EditorDibujo.actualiza_e), false);

@@ -98,17 +98,17 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void CopyDrawing(Dibujo* drawing, Dibujo* source);
+	internal unsafe static partial void MergeDrawing(Dibujo* drawing, Dibujo* source);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsDrawingEmpty(Dibujo* drawing);
+	internal unsafe static partial bool NewDrawingDocument(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsDrawingModified(Dibujo* drawing);
+	internal unsafe static partial bool DestroyDrawingDocument(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -136,11 +136,11 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsDrawingSaved(Dibujo* drawing);
+	internal unsafe static partial bool HasDrawingChanges(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SetDrawingScreenRefresh(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool enabled, PantallaCAD* screen);
+	internal unsafe static partial void SetDrawingMode2D(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool mode2D, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -174,7 +174,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetDrawingVersion(Dibujo* drawing);
+	internal unsafe static partial int CountDrawingViews(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -202,15 +202,15 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen);
+	internal unsafe static partial void ZoomDrawingExtension(Dibujo* drawing, double widthFactor, double heightFactor, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen);
+	internal unsafe static partial void ZoomDrawingExtension(Dibujo* drawing, double factor, PantallaCAD* screen);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int CountDrawingEntities(Dibujo* drawing);
+	internal unsafe static partial int CountDrawingLocalSystems(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -231,7 +231,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetDrawingUnits(Dibujo* drawing);
+	internal unsafe static partial int CountDrawingMaterials(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -256,15 +256,15 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SetDrawingCurrentLayer(Dibujo* drawing, short layer);
+	internal unsafe static partial void RemoveDrawingMaterial(Dibujo* drawing, short id);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetDrawingCurrentLayer(Dibujo* drawing);
+	internal unsafe static partial int CountDrawingLayers(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial sbyte* GetDrawingEntityHandle(Dibujo* drawing, int index);
+	internal unsafe static partial sbyte* GetDrawingLayerName(Dibujo* drawing, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -287,15 +287,15 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial uint GetDrawingFlags(Dibujo* drawing);
+	internal unsafe static partial uint GetDrawingCurrentColor(Dibujo* drawing);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void ResetDrawing(Dibujo* drawing);
+	internal unsafe static partial void ClearDrawingChangeMark(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial void SetDrawingFlag(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool value, int flag);
+	internal unsafe static partial void SetDrawingEntityReference(Dibujo* drawing, [MarshalAs(UnmanagedType.U1)] bool global, int mask);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -304,20 +304,20 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity);
+	internal unsafe static partial bool InsertDrawingEntity(Dibujo* drawing, Entidad* entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool AddDrawingEntity(Dibujo* drawing, long entity, [MarshalAs(UnmanagedType.U1)] bool redraw);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void RemoveDrawingEntity(Dibujo* drawing, long entity);
+	internal unsafe static partial bool DeleteDrawingEntity(Dibujo* drawing, long entity, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static partial void SelectDrawingEntity(Dibujo* drawing, long entity);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial void DeselectDrawingEntity(Dibujo* drawing, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -364,12 +364,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool DrawingHasEntityType(Dibujo* drawing, int type);
+	internal unsafe static partial bool SetDrawingColorIndex(Dibujo* drawing, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool DrawingHasEntityFlag(Dibujo* drawing, uint flag);
+	internal unsafe static partial bool SetDrawingColorRgb(Dibujo* drawing, uint argb);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -408,7 +408,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void UpdateDrawingSelection(Dibujo* drawing);
+	internal unsafe static partial void RedrawDrawing(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -428,7 +428,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial long GetDrawingNextId(Dibujo* drawing);
+	internal unsafe static partial long GetDrawingLastEntityId(Dibujo* drawing);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -734,17 +734,17 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SetEditorOptions(EditorDibujo* editor, int options, [MarshalAs(UnmanagedType.U1)] bool snap, [MarshalAs(UnmanagedType.U1)] bool grid, [MarshalAs(UnmanagedType.U1)] bool ortho);
+	internal unsafe static partial void EditorKeyPressed(EditorDibujo* editor, int key, [MarshalAs(UnmanagedType.U1)] bool shift, [MarshalAs(UnmanagedType.U1)] bool control, [MarshalAs(UnmanagedType.U1)] bool alt);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorActive(EditorDibujo* editor);
+	internal unsafe static partial bool CanEditorUndo(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorDirty(EditorDibujo* editor);
+	internal unsafe static partial bool CanEditorRedo(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -756,15 +756,15 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void BeginEditorTransaction(EditorDibujo* editor);
+	internal unsafe static partial void CutEditorSelection(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void CommitEditorTransaction(EditorDibujo* editor);
+	internal unsafe static partial void CopyEditorSelection(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void CancelEditorTransaction(EditorDibujo* editor);
+	internal unsafe static partial void PasteEditorClipboard(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -813,17 +813,17 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorModeActive(EditorDibujo* editor, int mode);
+	internal unsafe static partial bool SetEditorColorIndex(EditorDibujo* editor, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool SetEditorFlags(EditorDibujo* editor, uint flags);
+	internal unsafe static partial bool SetEditorColorRgb(EditorDibujo* editor, uint argb);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity);
+	internal unsafe static partial bool InsertEditorEntity(EditorDibujo* editor, Entidad* entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -899,12 +899,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorSelectionEmpty(EditorDibujo* editor);
+	internal unsafe static partial bool EditorPanCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorReadOnly(EditorDibujo* editor);
+	internal unsafe static partial bool EditorRotationCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -913,7 +913,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial void ResetEditor(EditorDibujo* editor);
+	internal unsafe static partial void RemoveEditorLocalSystem(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -925,15 +925,15 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorState(EditorDibujo* editor);
+	internal unsafe static partial int EditorPointCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorMode(EditorDibujo* editor);
+	internal unsafe static partial int EditorLineCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int SetEditorRedraw(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool redraw, [MarshalAs(UnmanagedType.U1)] bool refresh);
+	internal unsafe static partial int EditorPolylineCommand(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool single, [MarshalAs(UnmanagedType.U1)] bool close);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -942,63 +942,63 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool AddEditorPolyline(EditorDibujo* editor, long polyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+	internal unsafe static partial bool EditorMergePolylinesNewCommand(EditorDibujo* editor, long polyline, [MarshalAs(UnmanagedType.U1)] bool deleteMerged);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool ReplaceEditorPolyline(EditorDibujo* editor, long oldPolyline, long newPolyline, [MarshalAs(UnmanagedType.U1)] bool redraw);
+	internal unsafe static partial bool EditorMergePolylinesCommand(EditorDibujo* editor, long polyline, long other, [MarshalAs(UnmanagedType.U1)] bool deleteMerged);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int CountEditorPolylines(EditorDibujo* editor);
+	internal unsafe static partial int EditorFace3D3Command(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorEntityCount(EditorDibujo* editor);
+	internal unsafe static partial int EditorFace3D4Command(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorLayerCount(EditorDibujo* editor);
+	internal unsafe static partial int EditorFaceCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorStyleCount(EditorDibujo* editor);
+	internal unsafe static partial int EditorConvertObject3DCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorMaterialCount(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorChanged(EditorDibujo* editor);
+	internal unsafe static partial int EditorPlaneCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool CanEditorUndo(EditorDibujo* editor);
+	internal unsafe static partial bool EditorPlaneContourCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorParallelPlaneCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool CanEditorRedo(EditorDibujo* editor);
+	internal unsafe static partial bool EditorPerpendicularPlaneCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorLastError(EditorDibujo* editor);
+	internal unsafe static partial int EditorCubeCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorVersion(EditorDibujo* editor);
+	internal unsafe static partial int EditorCubeModelCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorSelectionCount(EditorDibujo* editor);
+	internal unsafe static partial int EditorCylinderModelCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorPickCount(EditorDibujo* editor);
+	internal unsafe static partial int EditorSphereModelCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1006,134 +1006,134 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorCommandIndex(EditorDibujo* editor);
+	internal unsafe static partial int EditorDeleteCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorHistorySize(EditorDibujo* editor);
+	internal unsafe static partial int EditorMoveCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int SetEditorPosition(EditorDibujo* editor, double x, double y, double z);
+	internal unsafe static partial int EditorMoveXYZCommand(EditorDibujo* editor, double x, double y, double z);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorZoomLevel(EditorDibujo* editor);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, [MarshalAs(UnmanagedType.U1)] bool select, [MarshalAs(UnmanagedType.U1)] bool redraw);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorPolylineClosed(EditorDibujo* editor, long polyline);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorDrawing(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool SetEditorPolylineIndex(EditorDibujo* editor, long polyline, int index);
+	internal unsafe static partial int EditorCopyCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool RemoveEditorPolyline(EditorDibujo* editor, long polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool SelectEditorPolyline(EditorDibujo* editor, long polyline);
+	internal unsafe static partial bool EditorEditCommand(EditorDibujo* editor, long entity, int index, [MarshalAs(UnmanagedType.U1)] bool onlyOnce, [MarshalAs(UnmanagedType.U1)] bool redraw);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool DeselectEditorPolyline(EditorDibujo* editor, long polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorPolylineSelected(EditorDibujo* editor, long polyline);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorIdle(EditorDibujo* editor);
+	internal unsafe static partial bool EditorEditPolylineCommand(EditorDibujo* editor, long polyline);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool SetEditorBusy(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool busy);
+	internal unsafe static partial bool EditorEditPolylineCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool SetEditorTool(EditorDibujo* editor, int tool);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool HasEditorSelection(EditorDibujo* editor);
+	internal unsafe static partial bool EditorInsertPolylineVerticesCommand(EditorDibujo* editor, long polyline, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorInsertMode(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorSnapEnabled(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorGridVisible(EditorDibujo* editor);
+	internal unsafe static partial bool EditorInsertProfilePolylineVerticesCommand(EditorDibujo* editor, long polyline);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorOrthoMode(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorPolarMode(EditorDibujo* editor);
+	internal unsafe static partial bool EditorEditProfilePolylineVerticesCommand(EditorDibujo* editor, long polyline, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorOsnapEnabled(EditorDibujo* editor);
+	internal unsafe static partial bool EditorDeletePolylineVerticesCommand(EditorDibujo* editor, long polyline);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorDynamicInput(EditorDibujo* editor);
+	internal unsafe static partial bool EditorDeletePolylineVertexRangeCommand(EditorDibujo* editor, long polyline);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorLocked(EditorDibujo* editor);
+	internal unsafe static partial bool EditorDeletePolylineVertexWindowCommand(EditorDibujo* editor, long polyline);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorEntityExtrusionCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorInitialized(EditorDibujo* editor);
+	internal unsafe static partial bool EditorExtrusionCommand(EditorDibujo* editor, [MarshalAs(UnmanagedType.U1)] bool outwards);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorValid(EditorDibujo* editor);
+	internal unsafe static partial bool EditorSplitEdgeCommand(EditorDibujo* editor, int parts);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorSplitFaceCommand(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorJoinVerticesCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorTrimFaceCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorFillHoleCommand(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorFlipNormalsCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorDeleteModelVertexCommand(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorDeleteModelEdgeCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorDeleteModelFaceCommand(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorHoleCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorPolylineHoleCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorIsolinesCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1142,19 +1142,19 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial double GetEditorScale(EditorDibujo* editor);
+	internal unsafe static partial double EditorDistanceCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial double GetEditorRotation(EditorDibujo* editor);
+	internal unsafe static partial double EditorPolylineDistanceCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial double GetEditorTolerance(EditorDibujo* editor);
+	internal unsafe static partial double EditorAreaCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void ResetEditorView(EditorDibujo* editor);
+	internal unsafe static partial void EditorAngleCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1163,7 +1163,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorEmpty(EditorDibujo* editor);
+	internal unsafe static partial bool EditorPropertiesCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1182,11 +1182,11 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial void SetEditorEntityFlags(EditorDibujo* editor, long entity, uint setFlags, uint clearFlags);
+	internal unsafe static partial void MarkEditorEntityVertices(EditorDibujo* editor, long entity, uint first, uint last);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SelectEditorEntity(EditorDibujo* editor, long entity);
+	internal unsafe static partial void UnmarkEditorEntityVertices(EditorDibujo* editor, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1196,7 +1196,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool HasEditorPendingChanges(EditorDibujo* editor);
+	internal unsafe static partial bool EditorZoomWindowCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1204,63 +1204,63 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial void SetEditorViewport(EditorDibujo* editor, double minX, double minY, double minZ, double maxX, double maxY, double maxZ);
+	internal unsafe static partial void ZoomEditorWindow(EditorDibujo* editor, double x0, double x1, double y0, double y1, double z0, double z1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SetEditorGridSize(EditorDibujo* editor, int x, int y, int width, int height);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorReady(EditorDibujo* editor);
+	internal unsafe static partial void ZoomEditorWindow(EditorDibujo* editor, int x, int y, int width, int height);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorSaved(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorEntitySelected(EditorDibujo* editor, long entity);
+	internal unsafe static partial bool EditorReferencePlaneCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorAnySelected(EditorDibujo* editor);
+	internal unsafe static partial bool EditorRotationCentreCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorMultiSelect(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorSnapping(EditorDibujo* editor);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorTracking(EditorDibujo* editor);
+	internal unsafe static partial bool EditorZoomExtensionCommand(EditorDibujo* editor, long entity);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorDragging(EditorDibujo* editor);
-
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorEntityIndex(EditorDibujo* editor, long id);
+	internal unsafe static partial bool EditorZoomExtensionCommand(EditorDibujo* editor);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial sbyte* GetEditorEntityName(EditorDibujo* editor, long id, int index);
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorExtendPlanesCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorJoinPlanesCommand(EditorDibujo* editor);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorIntersectPlanesCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal unsafe static partial int GetEditorEntityType(EditorDibujo* editor, long id, int index);
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static partial bool EditorCameraPositionCommand(EditorDibujo* editor);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal unsafe static partial int CountEditorEntityCategories(EditorDibujo* editor, long id);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static partial sbyte* GetEditorEntityCategoryName(EditorDibujo* editor, long id, int category);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal unsafe static partial int CountEditorEntityCategoryProperties(EditorDibujo* editor, long id, int category);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1297,11 +1297,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int GetEditorEntityValue(EditorDibujo* editor, long id, int group, int index);
+	internal unsafe static partial int CountEditorEntityEnumValues(EditorDibujo* editor, long id, int category, int property);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial sbyte* GetEditorEntityLabel(EditorDibujo* editor, long id, int group, int index, int item);
+	internal unsafe static partial sbyte* GetEditorEntityEnumValue(EditorDibujo* editor, long id, int category, int property, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1309,11 +1309,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial void SetEditorEntityIndex(EditorDibujo* editor, long id, int group, int index, int value);
+	internal unsafe static partial void SetEditorEntityEnumValue(EditorDibujo* editor, long id, int category, int property, int index);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static partial int CountEditorEntityItems(EditorDibujo* editor, long id, int group, int index);
+	internal unsafe static partial int CountEditorEntityListItems(EditorDibujo* editor, long id, int category, int property);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1326,7 +1326,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static partial bool IsEditorEntityReady(EditorDibujo* editor);
+	internal unsafe static partial bool IsEditorInCommand(EditorDibujo* editor);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]

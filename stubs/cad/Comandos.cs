@@ -24,12 +24,12 @@ internal partial class Module1
 	private static double Dist(double[] a, double[] b) { return Math.Sqrt(Math.Pow(b[0] - a[0], 2) + Math.Pow(b[1] - a[1], 2) + Math.Pow(b[2] - a[2], 2)); }
 
 	// Drawing
-	internal static unsafe partial int GetEditorState(EditorDibujo* editor) { return N(Cmd(editor, "Punto", 1, (e, c) => Crea(e, "Punto", c.Picks, 1, false))); }
-	internal static unsafe partial int GetEditorMode(EditorDibujo* editor) { return N(Cmd(editor, "Linea", 2, (e, c) => Crea(e, "Polilinea", c.Picks, 2, false))); }
-	internal static unsafe partial int SetEditorRedraw(EditorDibujo* editor, bool redraw, bool refresh) { return N(Cmd(editor, "Polilinea", 0, (e, c) => Crea(e, "Polilinea", c.Picks, 2, refresh))); }
-	internal static unsafe partial int CountEditorPolylines(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 3, (e, c) => Crea(e, "Cara3D", c.Picks, 3, true))); }
-	internal static unsafe partial int GetEditorEntityCount(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 4, (e, c) => Crea(e, "Cara3D", c.Picks, 4, true))); }
-	internal static unsafe partial int GetEditorLayerCount(EditorDibujo* editor) { return N(Cmd(editor, "Cara", 0, (e, c) => Crea(e, "Poligono", c.Picks, 3, true))); }
+	internal static unsafe partial int EditorPointCommand(EditorDibujo* editor) { return N(Cmd(editor, "Punto", 1, (e, c) => Crea(e, "Punto", c.Picks, 1, false))); }
+	internal static unsafe partial int EditorLineCommand(EditorDibujo* editor) { return N(Cmd(editor, "Linea", 2, (e, c) => Crea(e, "Polilinea", c.Picks, 2, false))); }
+	internal static unsafe partial int EditorPolylineCommand(EditorDibujo* editor, bool single, bool close) { return N(Cmd(editor, "Polilinea", 0, (e, c) => Crea(e, "Polilinea", c.Picks, 2, close))); }
+	internal static unsafe partial int EditorFace3D3Command(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 3, (e, c) => Crea(e, "Cara3D", c.Picks, 3, true))); }
+	internal static unsafe partial int EditorFace3D4Command(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 4, (e, c) => Crea(e, "Cara3D", c.Picks, 4, true))); }
+	internal static unsafe partial int EditorFaceCommand(EditorDibujo* editor) { return N(Cmd(editor, "Cara", 0, (e, c) => Crea(e, "Poligono", c.Picks, 3, true))); }
 
 	// Polyline fusion: the first polyline (given or picked) and the one nearest to the next pick, joined end to start
 	private static double[] Junta(EntidadCAD a, EntidadCAD b)
@@ -66,8 +66,8 @@ internal partial class Module1
 			if (b != null) Fusiona(e, c.Entidad, b.Id, nueva, borrar);
 		}, "Polilinea", true, pol);
 	}
-	internal static unsafe partial bool AddEditorPolyline(EditorDibujo* editor, long polyline, bool redraw) { return Fusion(editor, polyline, 0, true, redraw); }
-	internal static unsafe partial bool ReplaceEditorPolyline(EditorDibujo* editor, long oldPolyline, long newPolyline, bool redraw) { return Fusion(editor, oldPolyline, newPolyline, false, redraw); }
+	internal static unsafe partial bool EditorMergePolylinesNewCommand(EditorDibujo* editor, long polyline, bool deleteMerged) { return Fusion(editor, polyline, 0, true, deleteMerged); }
+	internal static unsafe partial bool EditorMergePolylinesCommand(EditorDibujo* editor, long polyline, long other, bool deleteMerged) { return Fusion(editor, polyline, other, false, deleteMerged); }
 
 	// Editing the selection
 	private static void MueveSeleccion(EditorCAD e, double dx, double dy, double dz, bool copia)
@@ -84,15 +84,15 @@ internal partial class Module1
 			}
 		d.Hecho(cambios);
 	}
-	internal static unsafe partial int GetEditorCommandIndex(EditorDibujo* editor)
+	internal static unsafe partial int EditorDeleteCommand(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
 		if (d.Seleccion.Count > 0) { d.Elimina(d.Seleccion); return 1; }
 		return N(Cmd(editor, "Borrar", 0, (e, c) => e.Dibujo.Elimina(new[] { c.Entidad }), null, true));
 	}
-	internal static unsafe partial int GetEditorHistorySize(EditorDibujo* editor) { return N(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
-	internal static unsafe partial int GetEditorZoomLevel(EditorDibujo* editor) { return N(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
-	internal static unsafe partial int SetEditorPosition(EditorDibujo* editor, double x, double y, double z)
+	internal static unsafe partial int EditorMoveCommand(EditorDibujo* editor) { return N(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
+	internal static unsafe partial int EditorCopyCommand(EditorDibujo* editor) { return N(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
+	internal static unsafe partial int EditorMoveXYZCommand(EditorDibujo* editor, double x, double y, double z)
 	{
 		int n = E(editor).Dibujo.Seleccion.Count;
 		MueveSeleccion(E(editor), x, y, z, false);
@@ -154,17 +154,17 @@ internal partial class Module1
 			});
 		}, "Polilinea", true, id);
 	}
-	internal static unsafe partial bool InsertEditorEntity(EditorDibujo* editor, long entity, int layer, bool select, bool redraw) { return MueveVertice(editor, null, entity, layer); }
-	internal static unsafe partial bool MoveEditorPolyline(EditorDibujo* editor, long polyline, int offset) { return MueveVertice(editor, "Polilinea", polyline, offset); }
-	internal static unsafe partial bool IsEditorPolylineClosed(EditorDibujo* editor, long polyline) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true, polyline); }
-	internal static unsafe partial bool IsEditorDrawing(EditorDibujo* editor) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true); }
-	internal static unsafe partial bool RemoveEditorPolyline(EditorDibujo* editor, long polyline) { return InsertaVertice(editor, polyline, -1); }
-	internal static unsafe partial bool SetEditorPolylineIndex(EditorDibujo* editor, long polyline, int index) { return InsertaVertice(editor, polyline, index); }
-	internal static unsafe partial bool SelectEditorPolyline(EditorDibujo* editor, long polyline)
+	internal static unsafe partial bool EditorEditCommand(EditorDibujo* editor, long entity, int index, bool onlyOnce, bool redraw) { return MueveVertice(editor, null, entity, index); }
+	internal static unsafe partial bool EditorEditProfilePolylineVerticesCommand(EditorDibujo* editor, long polyline, int index) { return MueveVertice(editor, "Polilinea", polyline, index); }
+	internal static unsafe partial bool EditorEditPolylineCommand(EditorDibujo* editor, long polyline) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true, polyline); }
+	internal static unsafe partial bool EditorEditPolylineCommand(EditorDibujo* editor) { return Cmd(editor, "EditaPolilinea", 0, null, "Polilinea", true); }
+	internal static unsafe partial bool EditorInsertProfilePolylineVerticesCommand(EditorDibujo* editor, long polyline) { return InsertaVertice(editor, polyline, -1); }
+	internal static unsafe partial bool EditorInsertPolylineVerticesCommand(EditorDibujo* editor, long polyline, int index) { return InsertaVertice(editor, polyline, index); }
+	internal static unsafe partial bool EditorDeletePolylineVerticesCommand(EditorDibujo* editor, long polyline)
 	{
 		return BorraVertices(editor, "BorraVertice", polyline, 1, (p, x) => new[] { x.VerticeCercano(p[0][0], p[0][1]) });
 	}
-	internal static unsafe partial bool DeselectEditorPolyline(EditorDibujo* editor, long polyline)
+	internal static unsafe partial bool EditorDeletePolylineVertexRangeCommand(EditorDibujo* editor, long polyline)
 	{
 		return BorraVertices(editor, "BorraRango", polyline, 2, (p, x) =>
 		{
@@ -172,7 +172,7 @@ internal partial class Module1
 			return Enumerable.Range(Math.Min(a, b), Math.Abs(a - b) + 1);
 		});
 	}
-	internal static unsafe partial bool IsEditorPolylineSelected(EditorDibujo* editor, long polyline)
+	internal static unsafe partial bool EditorDeletePolylineVertexWindowCommand(EditorDibujo* editor, long polyline)
 	{
 		return BorraVertices(editor, "BorraVentana", polyline, 2, (p, x) => Enumerable.Range(0, x.Vertices).Where(i =>
 			x.Xyz[3 * i] >= Math.Min(p[0][0], p[1][0]) && x.Xyz[3 * i] <= Math.Max(p[0][0], p[1][0]) &&
@@ -180,12 +180,12 @@ internal partial class Module1
 	}
 
 	// Measuring: the result goes to the text output
-	internal static unsafe partial double GetEditorScale(EditorDibujo* editor) { return N(Cmd(editor, "Distancia", 2, (e, c) => e.Texto("Distancia: " + Dist(c.Picks[0], c.Picks[1]).ToString("0.###")))); }
-	internal static unsafe partial double GetEditorRotation(EditorDibujo* editor)
+	internal static unsafe partial double EditorDistanceCommand(EditorDibujo* editor) { return N(Cmd(editor, "Distancia", 2, (e, c) => e.Texto("Distancia: " + Dist(c.Picks[0], c.Picks[1]).ToString("0.###")))); }
+	internal static unsafe partial double EditorPolylineDistanceCommand(EditorDibujo* editor)
 	{
 		return N(Cmd(editor, "Longitud", 0, (e, c) => e.Texto("Longitud: " + e.Dibujo.Entidad(c.Entidad).Longitud().ToString("0.###")), "Polilinea", true));
 	}
-	internal static unsafe partial double GetEditorTolerance(EditorDibujo* editor)
+	internal static unsafe partial double EditorAreaCommand(EditorDibujo* editor)
 	{
 		return N(Cmd(editor, "Area", 0, (e, c) =>
 		{
@@ -195,7 +195,7 @@ internal partial class Module1
 			e.Texto("Area: " + Math.Abs(a / 2).ToString("0.###"));
 		}));
 	}
-	internal static unsafe partial void ResetEditorView(EditorDibujo* editor)
+	internal static unsafe partial void EditorAngleCommand(EditorDibujo* editor)
 	{
 		Cmd(editor, "Angulo", 3, (e, c) =>
 		{
@@ -205,50 +205,50 @@ internal partial class Module1
 			e.Texto("Angulo: " + g.ToString("0.###"));
 		});
 	}
-	internal static unsafe partial bool IsEditorEmpty(EditorDibujo* editor) { E(editor).Evento(Reactores.Tipo.VisorPropiedades); return true; }
+	internal static unsafe partial bool EditorPropertiesCommand(EditorDibujo* editor) { E(editor).Evento(Reactores.Tipo.VisorPropiedades); return true; }
 
 	// View commands
-	internal static unsafe partial bool IsEditorSelectionEmpty(EditorDibujo* editor)
+	internal static unsafe partial bool EditorPanCommand(EditorDibujo* editor)
 	{
 		return Cmd(editor, "Encuadre", 2, (e, c) => { if (e.Pantalla != null) { e.Pantalla.Cx -= c.Picks[1][0] - c.Picks[0][0]; e.Pantalla.Cy -= c.Picks[1][1] - c.Picks[0][1]; e.Actualiza(Reactores.kVista); } });
 	}
-	internal static unsafe partial bool IsEditorReadOnly(EditorDibujo* editor)
+	internal static unsafe partial bool EditorRotationCommand(EditorDibujo* editor)
 	{
 		return Cmd(editor, "Rotacion", 2, (e, c) => { if (e.Pantalla != null && !e.Pantalla.Modo2D) e.Actualiza(Reactores.kVista); });
 	}
-	internal static unsafe partial bool HasEditorPendingChanges(EditorDibujo* editor)
+	internal static unsafe partial bool EditorZoomWindowCommand(EditorDibujo* editor)
 	{
 		return Cmd(editor, "ZoomVentana", 2, (e, c) => { if (e.Pantalla != null) { e.Pantalla.Ajusta(c.Picks[0][0], c.Picks[0][1], c.Picks[1][0], c.Picks[1][1], 1, 1); e.Actualiza(Reactores.kVista); } });
 	}
-	internal static unsafe partial bool IsEditorDragging(EditorDibujo* editor) { return Cmd(editor, "PosicionCamara", 2, (e, c) => e.Dibujo.Vistas.Add("Vista " + (e.Dibujo.Vistas.Count + 1))); }
-	internal static unsafe partial bool IsEditorReady(EditorDibujo* editor) { return Cmd(editor, "PlanoReferencia", 3, (e, c) => e.Dibujo.SistemasLocales.Add(Plano(c.Picks))); }
-	internal static unsafe partial bool IsEditorSaved(EditorDibujo* editor) { return Cmd(editor, "CentroRotacion", 1); }
+	internal static unsafe partial bool EditorCameraPositionCommand(EditorDibujo* editor) { return Cmd(editor, "PosicionCamara", 2, (e, c) => e.Dibujo.Vistas.Add("Vista " + (e.Dibujo.Vistas.Count + 1))); }
+	internal static unsafe partial bool EditorReferencePlaneCommand(EditorDibujo* editor) { return Cmd(editor, "PlanoReferencia", 3, (e, c) => e.Dibujo.SistemasLocales.Add(Plano(c.Picks))); }
+	internal static unsafe partial bool EditorRotationCentreCommand(EditorDibujo* editor) { return Cmd(editor, "CentroRotacion", 1); }
 
 	// Modelling: these only start
-	internal static unsafe partial int GetEditorMaterialCount(EditorDibujo* editor) { return N(Cmd(editor, "Plano", 0)); }
-	internal static unsafe partial int GetEditorLastError(EditorDibujo* editor) { return N(Cmd(editor, "Cubo", 0)); }
-	internal static unsafe partial int GetEditorVersion(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCubo", 0)); }
-	internal static unsafe partial int GetEditorSelectionCount(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCilindro", 0)); }
-	internal static unsafe partial int GetEditorPickCount(EditorDibujo* editor) { return N(Cmd(editor, "ModeloEsfera", 0)); }
-	internal static unsafe partial int GetEditorStyleCount(EditorDibujo* editor) { return N(Cmd(editor, "ConvierteObjeto3D", 0)); }
-	internal static unsafe partial bool CanEditorUndo(EditorDibujo* editor) { return Cmd(editor, "ParalelaPlano", 0); }
-	internal static unsafe partial bool CanEditorRedo(EditorDibujo* editor) { return Cmd(editor, "PerpendicularPlano", 0); }
-	internal static unsafe partial bool IsEditorChanged(EditorDibujo* editor) { return Cmd(editor, "ContornoPlano", 0); }
-	internal static unsafe partial bool IsEditorIdle(EditorDibujo* editor) { return Cmd(editor, "ExtrusionEntidad", 0); }
-	internal static unsafe partial bool SetEditorBusy(EditorDibujo* editor, bool busy) { return Cmd(editor, busy ? "ExtrusionFuera" : "Extrusion", 0); }
-	internal static unsafe partial bool SetEditorTool(EditorDibujo* editor, int tool) { return tool > 1 && Cmd(editor, "ParteArista", 0); }
-	internal static unsafe partial bool HasEditorSelection(EditorDibujo* editor) { return Cmd(editor, "ParteCara", 0); }
-	internal static unsafe partial bool IsEditorInsertMode(EditorDibujo* editor) { return Cmd(editor, "UneVertices", 0); }
-	internal static unsafe partial bool IsEditorSnapEnabled(EditorDibujo* editor) { return Cmd(editor, "RecortaCara", 0); }
-	internal static unsafe partial bool IsEditorGridVisible(EditorDibujo* editor) { return Cmd(editor, "RellenaHueco", 0); }
-	internal static unsafe partial bool IsEditorOrthoMode(EditorDibujo* editor) { return Cmd(editor, "InvierteNormales", 0); }
-	internal static unsafe partial bool IsEditorPolarMode(EditorDibujo* editor) { return Cmd(editor, "BorraVerticeModelo", 0); }
-	internal static unsafe partial bool IsEditorOsnapEnabled(EditorDibujo* editor) { return Cmd(editor, "BorraAristaModelo", 0); }
-	internal static unsafe partial bool IsEditorDynamicInput(EditorDibujo* editor) { return Cmd(editor, "BorraCaraModelo", 0); }
-	internal static unsafe partial bool IsEditorLocked(EditorDibujo* editor) { return Cmd(editor, "Hueco", 0); }
-	internal static unsafe partial bool IsEditorInitialized(EditorDibujo* editor) { return Cmd(editor, "HuecoPolilinea", 0); }
-	internal static unsafe partial bool IsEditorValid(EditorDibujo* editor) { return Cmd(editor, "Isolineas", 0); }
-	internal static unsafe partial bool IsEditorMultiSelect(EditorDibujo* editor) { return Cmd(editor, "ExtiendePlanos", 0); }
-	internal static unsafe partial bool IsEditorSnapping(EditorDibujo* editor) { return Cmd(editor, "UnePlanos", 0); }
-	internal static unsafe partial bool IsEditorTracking(EditorDibujo* editor) { return Cmd(editor, "InterseccionPlanos", 0); }
+	internal static unsafe partial int EditorPlaneCommand(EditorDibujo* editor) { return N(Cmd(editor, "Plano", 0)); }
+	internal static unsafe partial int EditorCubeCommand(EditorDibujo* editor) { return N(Cmd(editor, "Cubo", 0)); }
+	internal static unsafe partial int EditorCubeModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCubo", 0)); }
+	internal static unsafe partial int EditorCylinderModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCilindro", 0)); }
+	internal static unsafe partial int EditorSphereModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloEsfera", 0)); }
+	internal static unsafe partial int EditorConvertObject3DCommand(EditorDibujo* editor) { return N(Cmd(editor, "ConvierteObjeto3D", 0)); }
+	internal static unsafe partial bool EditorParallelPlaneCommand(EditorDibujo* editor) { return Cmd(editor, "ParalelaPlano", 0); }
+	internal static unsafe partial bool EditorPerpendicularPlaneCommand(EditorDibujo* editor) { return Cmd(editor, "PerpendicularPlano", 0); }
+	internal static unsafe partial bool EditorPlaneContourCommand(EditorDibujo* editor) { return Cmd(editor, "ContornoPlano", 0); }
+	internal static unsafe partial bool EditorEntityExtrusionCommand(EditorDibujo* editor) { return Cmd(editor, "ExtrusionEntidad", 0); }
+	internal static unsafe partial bool EditorExtrusionCommand(EditorDibujo* editor, bool outwards) { return Cmd(editor, outwards ? "ExtrusionFuera" : "Extrusion", 0); }
+	internal static unsafe partial bool EditorSplitEdgeCommand(EditorDibujo* editor, int parts) { return parts > 1 && Cmd(editor, "ParteArista", 0); }
+	internal static unsafe partial bool EditorSplitFaceCommand(EditorDibujo* editor) { return Cmd(editor, "ParteCara", 0); }
+	internal static unsafe partial bool EditorJoinVerticesCommand(EditorDibujo* editor) { return Cmd(editor, "UneVertices", 0); }
+	internal static unsafe partial bool EditorTrimFaceCommand(EditorDibujo* editor) { return Cmd(editor, "RecortaCara", 0); }
+	internal static unsafe partial bool EditorFillHoleCommand(EditorDibujo* editor) { return Cmd(editor, "RellenaHueco", 0); }
+	internal static unsafe partial bool EditorFlipNormalsCommand(EditorDibujo* editor) { return Cmd(editor, "InvierteNormales", 0); }
+	internal static unsafe partial bool EditorDeleteModelVertexCommand(EditorDibujo* editor) { return Cmd(editor, "BorraVerticeModelo", 0); }
+	internal static unsafe partial bool EditorDeleteModelEdgeCommand(EditorDibujo* editor) { return Cmd(editor, "BorraAristaModelo", 0); }
+	internal static unsafe partial bool EditorDeleteModelFaceCommand(EditorDibujo* editor) { return Cmd(editor, "BorraCaraModelo", 0); }
+	internal static unsafe partial bool EditorHoleCommand(EditorDibujo* editor) { return Cmd(editor, "Hueco", 0); }
+	internal static unsafe partial bool EditorPolylineHoleCommand(EditorDibujo* editor) { return Cmd(editor, "HuecoPolilinea", 0); }
+	internal static unsafe partial bool EditorIsolinesCommand(EditorDibujo* editor) { return Cmd(editor, "Isolineas", 0); }
+	internal static unsafe partial bool EditorExtendPlanesCommand(EditorDibujo* editor) { return Cmd(editor, "ExtiendePlanos", 0); }
+	internal static unsafe partial bool EditorJoinPlanesCommand(EditorDibujo* editor) { return Cmd(editor, "UnePlanos", 0); }
+	internal static unsafe partial bool EditorIntersectPlanesCommand(EditorDibujo* editor) { return Cmd(editor, "InterseccionPlanos", 0); }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the in-house CAD engine: the natives WrapDibujoCAD calls, each doing what its caller means (the
-// decompile's names mislead), over the state of Motor.cs. The engine object of a block lives in Motor.Objetos.
+// Stand-in for the in-house CAD engine: the natives WrapDibujoCAD calls, each doing what its caller means, over
+// the state of Motor.cs. The engine object of a block lives in Motor.Objetos.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,36 +31,36 @@ internal partial class Module1
 	// The drawing
 	//
 	internal static unsafe partial Dibujo* CreateDrawing(Dibujo* drawing) { Motor.Objetos[(IntPtr)drawing] = new DibujoCAD(); return drawing; }
-	internal static unsafe partial void CopyDrawing(Dibujo* drawing, Dibujo* source) { D(drawing).Une(D(source)); }
-	internal static unsafe partial bool IsDrawingEmpty(Dibujo* drawing) { D(drawing).Vacia(); return true; }
-	internal static unsafe partial bool IsDrawingModified(Dibujo* drawing) { D(drawing).Vacia(); return true; }
-	internal static unsafe partial bool IsDrawingSaved(Dibujo* drawing) { return D(drawing).Modificado; }
-	internal static unsafe partial void ResetDrawing(Dibujo* drawing) { D(drawing).Modificado = false; }
-	internal static unsafe partial void UpdateDrawingSelection(Dibujo* drawing) { D(drawing).Actualiza(Reactores.kDibujo); }
+	internal static unsafe partial void MergeDrawing(Dibujo* drawing, Dibujo* source) { D(drawing).Une(D(source)); }
+	internal static unsafe partial bool NewDrawingDocument(Dibujo* drawing) { D(drawing).Vacia(); return true; }
+	internal static unsafe partial bool DestroyDrawingDocument(Dibujo* drawing) { D(drawing).Vacia(); return true; }
+	internal static unsafe partial bool HasDrawingChanges(Dibujo* drawing) { return D(drawing).Modificado; }
+	internal static unsafe partial void ClearDrawingChangeMark(Dibujo* drawing) { D(drawing).Modificado = false; }
+	internal static unsafe partial void RedrawDrawing(Dibujo* drawing) { D(drawing).Actualiza(Reactores.kDibujo); }
 	internal static unsafe partial Dibujo.tipoCursor SwapDrawingCursorType(Dibujo* drawing, Dibujo.tipoCursor cursorType) { return cursorType; }
-	internal static unsafe partial long GetDrawingNextId(Dibujo* drawing) { return D(drawing).UltimoId; }
+	internal static unsafe partial long GetDrawingLastEntityId(Dibujo* drawing) { return D(drawing).UltimoId; }
 
 	// Layers, materials, views, local systems, object snap
-	internal static unsafe partial int GetDrawingCurrentLayer(Dibujo* drawing) { return D(drawing).Capas.Count; }
-	internal static unsafe partial sbyte* GetDrawingEntityHandle(Dibujo* drawing, int index)
+	internal static unsafe partial int CountDrawingLayers(Dibujo* drawing) { return D(drawing).Capas.Count; }
+	internal static unsafe partial sbyte* GetDrawingLayerName(Dibujo* drawing, int index)
 	{
 		var capas = D(drawing).Capas;
 		return index >= 0 && index < capas.Count ? Motor.Texto(capas[index]) : null;
 	}
-	internal static unsafe partial int GetDrawingUnits(Dibujo* drawing) { return D(drawing).Materiales.Count; }
-	internal static unsafe partial void SetDrawingCurrentLayer(Dibujo* drawing, short layer)
+	internal static unsafe partial int CountDrawingMaterials(Dibujo* drawing) { return D(drawing).Materiales.Count; }
+	internal static unsafe partial void RemoveDrawingMaterial(Dibujo* drawing, short id)
 	{
 		var d = D(drawing);
-		if (layer >= 0 && layer < d.Materiales.Count) { d.Materiales.RemoveAt(layer); d.Modificado = true; }
+		if (id >= 0 && id < d.Materiales.Count) { d.Materiales.RemoveAt(id); d.Modificado = true; }
 	}
-	internal static unsafe partial int GetDrawingVersion(Dibujo* drawing) { return D(drawing).Vistas.Count; }
-	internal static unsafe partial int CountDrawingEntities(Dibujo* drawing) { return D(drawing).SistemasLocales.Count; }
-	internal static unsafe partial void ResetEditor(EditorDibujo* editor)
+	internal static unsafe partial int CountDrawingViews(Dibujo* drawing) { return D(drawing).Vistas.Count; }
+	internal static unsafe partial int CountDrawingLocalSystems(Dibujo* drawing) { return D(drawing).SistemasLocales.Count; }
+	internal static unsafe partial void RemoveEditorLocalSystem(EditorDibujo* editor)
 	{
 		var s = E(editor).Dibujo.SistemasLocales;
 		if (s.Count > 0) s.RemoveAt(s.Count - 1);
 	}
-	internal static unsafe partial void SetDrawingFlag(Dibujo* drawing, bool value, int flag) { D(drawing).RefMascara = flag; }
+	internal static unsafe partial void SetDrawingEntityReference(Dibujo* drawing, bool global, int mask) { D(drawing).RefMascara = mask; }
 
 	// Current colour: by index (a small ACI palette) or by 0xFFRRGGBB, kept ABGR
 	private static readonly uint[] paleta = { 0xFF000000, 0xFF0000FF, 0xFF00FFFF, 0xFF00FF00, 0xFFFFFF00, 0xFFFF0000, 0xFFFF00FF, 0xFFFFFFFF };
@@ -76,11 +76,11 @@ internal partial class Module1
 		d.ColorAbgr = (argb & 0xFF00FF00) | (argb & 0xFF) << 16 | (argb >> 16 & 0xFF);
 		return true;
 	}
-	internal static unsafe partial bool IsEditorModeActive(EditorDibujo* editor, int mode) { return ColorIndice(E(editor).Dibujo, mode); }
-	internal static unsafe partial bool DrawingHasEntityType(Dibujo* drawing, int type) { return ColorIndice(D(drawing), type); }
-	internal static unsafe partial bool SetEditorFlags(EditorDibujo* editor, uint flags) { return ColorRgb(E(editor).Dibujo, flags); }
-	internal static unsafe partial bool DrawingHasEntityFlag(Dibujo* drawing, uint flag) { return ColorRgb(D(drawing), flag); }
-	internal static unsafe partial uint GetDrawingFlags(Dibujo* drawing) { return D(drawing).ColorAbgr; }
+	internal static unsafe partial bool SetEditorColorIndex(EditorDibujo* editor, int index) { return ColorIndice(E(editor).Dibujo, index); }
+	internal static unsafe partial bool SetDrawingColorIndex(Dibujo* drawing, int index) { return ColorIndice(D(drawing), index); }
+	internal static unsafe partial bool SetEditorColorRgb(EditorDibujo* editor, uint argb) { return ColorRgb(E(editor).Dibujo, argb); }
+	internal static unsafe partial bool SetDrawingColorRgb(Dibujo* drawing, uint argb) { return ColorRgb(D(drawing), argb); }
+	internal static unsafe partial uint GetDrawingCurrentColor(Dibujo* drawing) { return D(drawing).ColorAbgr; }
 
 	// Configuration: one shared object
 	private static unsafe Configuracion* configuracion;
@@ -121,9 +121,9 @@ internal partial class Module1
 		Marshal.FreeHGlobal((IntPtr)entity);
 		return e != null && d.Inserta(e);
 	}
-	internal static unsafe partial bool EditorContainsEntity(EditorDibujo* editor, Entidad* entity) { return Inserta(E(editor).Dibujo, entity); }
-	internal static unsafe partial bool DrawingContainsEntity(Dibujo* drawing, Entidad* entity) { return Inserta(D(drawing), entity); }
-	internal static unsafe partial bool AddDrawingEntity(Dibujo* drawing, long entity, bool redraw) { return D(drawing).Elimina(new[] { entity }); }
+	internal static unsafe partial bool InsertEditorEntity(EditorDibujo* editor, Entidad* entity) { return Inserta(E(editor).Dibujo, entity); }
+	internal static unsafe partial bool InsertDrawingEntity(Dibujo* drawing, Entidad* entity) { return Inserta(D(drawing), entity); }
+	internal static unsafe partial bool DeleteDrawingEntity(Dibujo* drawing, long entity, bool redraw) { return D(drawing).Elimina(new[] { entity }); }
 	internal static unsafe int GetEntityVertices(Dibujo* drawing, long id, double* xyz, int max)
 	{
 		var e = D(drawing).Entidad(id);
@@ -133,23 +133,23 @@ internal partial class Module1
 	}
 
 	// Selection and marked vertices
-	internal static unsafe partial void RemoveDrawingEntity(Dibujo* drawing, long entity)
+	internal static unsafe partial void SelectDrawingEntity(Dibujo* drawing, long entity)
 	{
 		var d = D(drawing);
 		if (d.Entidad(entity) != null && d.Seleccion.Add(entity)) d.Actualiza(Reactores.kSeleccion);
 	}
-	internal static unsafe partial void SelectDrawingEntity(Dibujo* drawing, long entity) { var d = D(drawing); if (d.Seleccion.Remove(entity)) d.Actualiza(Reactores.kSeleccion); }
+	internal static unsafe partial void DeselectDrawingEntity(Dibujo* drawing, long entity) { var d = D(drawing); if (d.Seleccion.Remove(entity)) d.Actualiza(Reactores.kSeleccion); }
 	internal static unsafe partial void ClearDrawingSelection(Dibujo* drawing) { var d = D(drawing); d.Seleccion.Clear(); d.Actualiza(Reactores.kSeleccion); }
 	internal static unsafe partial void ClearEditorSelection(EditorDibujo* editor) { var d = E(editor).Dibujo; d.Seleccion.Clear(); d.Actualiza(Reactores.kSeleccion); }
-	internal static unsafe partial void SetEditorEntityFlags(EditorDibujo* editor, long entity, uint setFlags, uint clearFlags)
+	internal static unsafe partial void MarkEditorEntityVertices(EditorDibujo* editor, long entity, uint first, uint last)
 	{
 		var d = E(editor).Dibujo;
 		var e = d.Entidad(entity);
-		if (e == null || setFlags > clearFlags || clearFlags >= e.Vertices) return;
-		d.Marcas[entity] = new[] { setFlags, clearFlags };
+		if (e == null || first > last || last >= e.Vertices) return;
+		d.Marcas[entity] = new[] { first, last };
 		d.Actualiza(Reactores.kSeleccion);
 	}
-	internal static unsafe partial void SelectEditorEntity(EditorDibujo* editor, long entity) { var d = E(editor).Dibujo; if (d.Marcas.Remove(entity)) d.Actualiza(Reactores.kSeleccion); }
+	internal static unsafe partial void UnmarkEditorEntityVertices(EditorDibujo* editor, long entity) { var d = E(editor).Dibujo; if (d.Marcas.Remove(entity)) d.Actualiza(Reactores.kSeleccion); }
 
 	//
 	// The editor
@@ -174,26 +174,26 @@ internal partial class Module1
 		E(editor).Reactores[tipo] = funcion == null ? null : Marshal.GetDelegateForFunctionPointer((IntPtr)funcion, Reactores.Tipos[tipo]);
 	}
 	internal static unsafe partial void SetEditorUpdateFlag(EditorDibujo* editor, EditorDibujo.actualiza_e update, bool value) { }
-	internal static unsafe partial void SetEditorOptions(EditorDibujo* editor, int options, bool snap, bool grid, bool ortho) { E(editor).Tecla(options); }
-	internal static unsafe partial bool IsEditorEntityReady(EditorDibujo* editor) { return E(editor).Activo != null; }
+	internal static unsafe partial void EditorKeyPressed(EditorDibujo* editor, int key, bool shift, bool control, bool alt) { E(editor).Tecla(key); }
+	internal static unsafe partial bool IsEditorInCommand(EditorDibujo* editor) { return E(editor).Activo != null; }
 
 	// Undo/redo, clipboard
-	internal static unsafe partial bool IsEditorActive(EditorDibujo* editor) { return E(editor).Dibujo.Deshacer.Count > 0; }
-	internal static unsafe partial bool IsEditorDirty(EditorDibujo* editor) { return E(editor).Dibujo.Rehacer.Count > 0; }
+	internal static unsafe partial bool CanEditorUndo(EditorDibujo* editor) { return E(editor).Dibujo.Deshacer.Count > 0; }
+	internal static unsafe partial bool CanEditorRedo(EditorDibujo* editor) { return E(editor).Dibujo.Rehacer.Count > 0; }
 	internal static unsafe partial void UndoEditorAction(EditorDibujo* editor) { E(editor).Dibujo.Deshace(true); }
 	internal static unsafe partial void RedoEditorAction(EditorDibujo* editor) { E(editor).Dibujo.Deshace(false); }
-	internal static unsafe partial void CommitEditorTransaction(EditorDibujo* editor)
+	internal static unsafe partial void CopyEditorSelection(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
 		if (d.Seleccion.Count > 0) Motor.Portapapeles = d.Seleccionadas().Select(x => x.Copia()).ToList();
 	}
-	internal static unsafe partial void BeginEditorTransaction(EditorDibujo* editor)
+	internal static unsafe partial void CutEditorSelection(EditorDibujo* editor)
 	{
-		CommitEditorTransaction(editor);
+		CopyEditorSelection(editor);
 		var d = E(editor).Dibujo;
 		d.Elimina(d.Seleccion);
 	}
-	internal static unsafe partial void CancelEditorTransaction(EditorDibujo* editor)
+	internal static unsafe partial void PasteEditorClipboard(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
 		var cambios = d.Nuevas(Motor.Portapapeles.Select(x => x.Copia()).ToList(), Reactores.kPegada);
@@ -270,21 +270,20 @@ internal partial class Module1
 		double[] c;
 		if (p != null && d.Extension(entidades, out c)) { p.Ajusta(c[0], c[1], c[2], c[3], fAncho, fAlto); d.Actualiza(Reactores.kVista); }
 	}
-	internal static unsafe partial void SetDrawingScreenRefresh(Dibujo* drawing, bool enabled, PantallaCAD* screen)
+	internal static unsafe partial void SetDrawingMode2D(Dibujo* drawing, bool mode2D, PantallaCAD* screen)
 	{
 		var p = P(screen);
-		if (p != null) p.Modo2D = enabled;
+		if (p != null) p.Modo2D = mode2D;
 	}
-	internal static unsafe partial void PanDrawingToPoint(Dibujo* drawing, double x, double y, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, x, y); }
-	internal static unsafe partial void ZoomDrawingFactor(Dibujo* drawing, double factor, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, factor, factor); }
+	internal static unsafe partial void ZoomDrawingExtension(Dibujo* drawing, double widthFactor, double heightFactor, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, widthFactor, heightFactor); }
+	internal static unsafe partial void ZoomDrawingExtension(Dibujo* drawing, double factor, PantallaCAD* screen) { Extension(D(drawing), P(screen), D(drawing).Entidades.Values, factor, factor); }
 	internal static unsafe partial void SetEditorScale(EditorDibujo* editor, double scale) { var p = E(editor).Pantalla; if (p != null && scale > 0) p.Escala = scale; }
-	// zoomVentana passes x0, x1, y0, y1, z0, z1 in that order, whatever the parameter names say
-	internal static unsafe partial void SetEditorViewport(EditorDibujo* editor, double minX, double minY, double minZ, double maxX, double maxY, double maxZ)
+	internal static unsafe partial void ZoomEditorWindow(EditorDibujo* editor, double x0, double x1, double y0, double y1, double z0, double z1)
 	{
 		var p = E(editor).Pantalla;
-		if (p != null) p.Ajusta(minX, minZ, minY, maxX, 1, 1);
+		if (p != null) p.Ajusta(x0, y0, x1, y1, 1, 1);
 	}
-	internal static unsafe partial void SetEditorGridSize(EditorDibujo* editor, int x, int y, int width, int height)
+	internal static unsafe partial void ZoomEditorWindow(EditorDibujo* editor, int x, int y, int width, int height)
 	{
 		var p = E(editor).Pantalla;
 		if (p == null) return;
@@ -293,7 +292,7 @@ internal partial class Module1
 		p.Mundo(x + width, y + height, out x1, out y1);
 		p.Ajusta(x0, y1, x1, y0, 1, 1);
 	}
-	internal static unsafe partial bool IsEditorEntitySelected(EditorDibujo* editor, long entity)
+	internal static unsafe partial bool EditorZoomExtensionCommand(EditorDibujo* editor, long entity)
 	{
 		var e = E(editor);
 		var ent = e.Dibujo.Entidad(entity);
@@ -301,7 +300,7 @@ internal partial class Module1
 		Extension(e.Dibujo, e.Pantalla, new[] { ent }, 1.1, 1.1);
 		return true;
 	}
-	internal static unsafe partial bool IsEditorAnySelected(EditorDibujo* editor)
+	internal static unsafe partial bool EditorZoomExtensionCommand(EditorDibujo* editor)
 	{
 		var d = E(editor).Dibujo;
 		Extension(d, E(editor).Pantalla, d.Seleccion.Count > 0 ? d.Seleccionadas() : d.Entidades.Values, 1.1, 1.1);
@@ -322,27 +321,27 @@ internal partial class Module1
 	{
 		return categoria >= 0 && categoria < propiedades.Length ? E(editor).Dibujo.Entidad(id) : null;
 	}
-	internal static unsafe partial int GetEditorEntityIndex(EditorDibujo* editor, long id) { return E(editor).Dibujo.Entidad(id) != null ? propiedades.Length : 0; }
-	internal static unsafe partial sbyte* GetEditorEntityName(EditorDibujo* editor, long id, int index) { return Inspeccionada(editor, id, index) != null ? Motor.Texto(propiedades[index][0]) : null; }
-	internal static unsafe partial int GetEditorEntityType(EditorDibujo* editor, long id, int index) { return Inspeccionada(editor, id, index) != null ? propiedades[index].Length - 1 : 0; }
-	internal static unsafe partial int GetEditorEntityValue(EditorDibujo* editor, long id, int group, int index)
+	internal static unsafe partial int CountEditorEntityCategories(EditorDibujo* editor, long id) { return E(editor).Dibujo.Entidad(id) != null ? propiedades.Length : 0; }
+	internal static unsafe partial sbyte* GetEditorEntityCategoryName(EditorDibujo* editor, long id, int category) { return Inspeccionada(editor, id, category) != null ? Motor.Texto(propiedades[category][0]) : null; }
+	internal static unsafe partial int CountEditorEntityCategoryProperties(EditorDibujo* editor, long id, int category) { return Inspeccionada(editor, id, category) != null ? propiedades[category].Length - 1 : 0; }
+	internal static unsafe partial int CountEditorEntityEnumValues(EditorDibujo* editor, long id, int category, int property)
 	{
-		if (Inspeccionada(editor, id, group) == null) return 0;
-		return group == 0 && index == 0 ? E(editor).Dibujo.Capas.Count : group == 1 && index == 1 ? 2 : 0;
+		if (Inspeccionada(editor, id, category) == null) return 0;
+		return category == 0 && property == 0 ? E(editor).Dibujo.Capas.Count : category == 1 && property == 1 ? 2 : 0;
 	}
-	internal static unsafe partial sbyte* GetEditorEntityLabel(EditorDibujo* editor, long id, int group, int index, int item)
+	internal static unsafe partial sbyte* GetEditorEntityEnumValue(EditorDibujo* editor, long id, int category, int property, int index)
 	{
-		if (item < 0 || item >= GetEditorEntityValue(editor, id, group, index)) return null;
-		return Motor.Texto(group == 0 ? E(editor).Dibujo.Capas[item] : item == 1 ? "Si" : "No");
+		if (index < 0 || index >= CountEditorEntityEnumValues(editor, id, category, property)) return null;
+		return Motor.Texto(category == 0 ? E(editor).Dibujo.Capas[index] : index == 1 ? "Si" : "No");
 	}
-	internal static unsafe partial void SetEditorEntityIndex(EditorDibujo* editor, long id, int group, int index, int value)
+	internal static unsafe partial void SetEditorEntityEnumValue(EditorDibujo* editor, long id, int category, int property, int index)
 	{
-		if (value < 0 || value >= GetEditorEntityValue(editor, id, group, index)) return;
-		E(editor).Dibujo.Edita(id, Reactores.kMueveEntidad, -1, 0, 0, 0, e => { if (group == 0) e.Capa = value; else e.Cerrada = value == 1; });
+		if (index < 0 || index >= CountEditorEntityEnumValues(editor, id, category, property)) return;
+		E(editor).Dibujo.Edita(id, Reactores.kMueveEntidad, -1, 0, 0, 0, e => { if (category == 0) e.Capa = index; else e.Cerrada = index == 1; });
 	}
-	internal static unsafe partial int CountEditorEntityItems(EditorDibujo* editor, long id, int group, int index)
+	internal static unsafe partial int CountEditorEntityListItems(EditorDibujo* editor, long id, int category, int property)
 	{
-		var e = Inspeccionada(editor, id, group);
-		return e != null && group == 1 && index == 0 ? e.Vertices : 0;
+		var e = Inspeccionada(editor, id, category);
+		return e != null && category == 1 && property == 0 ? e.Vertices : 0;
 	}
 }

@@ -67,7 +67,7 @@ namespace WraperCAD
         {
             if (this.mEditor != null)
             {
-                Module1.SetEditorOptions(this.mEditor, 27, false, false, false);
+                Module1.EditorKeyPressed(this.mEditor, 27, false, false, false);
             }
         }
 

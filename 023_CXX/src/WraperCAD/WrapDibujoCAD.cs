@@ -243,7 +243,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                Module1.SetDrawingScreenRefresh(this.mDibujo, m2D, this.mPantalla);
+                Module1.SetDrawingMode2D(this.mDibujo, m2D, this.mPantalla);
             }
         }
 
@@ -251,7 +251,7 @@ namespace WraperCAD
         {
             if (((this.mDibujo != null) && (otro.mDibujo != null)))
             {
-                Module1.CopyDrawing(this.mDibujo, otro.mDibujo);
+                Module1.MergeDrawing(this.mDibujo, otro.mDibujo);
             }
         }
 
@@ -259,7 +259,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                Module1.IsDrawingEmpty(this.mDibujo);
+                Module1.NewDrawingDocument(this.mDibujo);
             }
         }
 
@@ -267,20 +267,20 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                Module1.IsDrawingModified(this.mDibujo);
+                Module1.DestroyDrawingDocument(this.mDibujo);
             }
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool puedeDeshacer()
         {
-            return Module1.IsEditorActive(this.mEditor);
+            return Module1.CanEditorUndo(this.mEditor);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool puedeRehacer()
         {
-            return Module1.IsEditorDirty(this.mEditor);
+            return Module1.CanEditorRedo(this.mEditor);
         }
 
         public unsafe void deshacer()
@@ -303,7 +303,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.BeginEditorTransaction(this.mEditor);
+                Module1.CutEditorSelection(this.mEditor);
             }
         }
 
@@ -311,7 +311,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.CommitEditorTransaction(this.mEditor);
+                Module1.CopyEditorSelection(this.mEditor);
             }
         }
 
@@ -319,7 +319,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.CancelEditorTransaction(this.mEditor);
+                Module1.PasteEditorClipboard(this.mEditor);
             }
         }
 
@@ -327,8 +327,8 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.SetEditorOptions(this.mEditor, codigo, shift, control, alt);
-                if (((codigo == 27) && (Module1.IsEditorEntityReady(this.mEditor) == false)))
+                Module1.EditorKeyPressed(this.mEditor, codigo, shift, control, alt);
+                if (((codigo == 27) && (Module1.IsEditorInCommand(this.mEditor) == false)))
                 {
                     Module1.ClearEditorSelection(this.mEditor);
                 }
@@ -340,7 +340,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorEntityReady(this.mEditor);
+                return Module1.IsEditorInCommand(this.mEditor);
             }
             else
             {
@@ -366,17 +366,17 @@ namespace WraperCAD
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool hayCambios()
         {
-            return Module1.IsDrawingSaved(this.mDibujo);
+            return Module1.HasDrawingChanges(this.mDibujo);
         }
 
         public unsafe void borraMarcaCambios()
         {
-            Module1.ResetDrawing(this.mDibujo);
+            Module1.ClearDrawingChangeMark(this.mDibujo);
         }
 
         public unsafe void redibuja()
         {
-            Module1.UpdateDrawingSelection(this.mDibujo);
+            Module1.RedrawDrawing(this.mDibujo);
         }
 
         public unsafe void dibujoActivo([MarshalAs(UnmanagedType.U1)] bool activo)
@@ -401,7 +401,7 @@ namespace WraperCAD
             Module1.SetConfigElementValue(configuracion, ((cad.Configuracion.valor_elemento) elemento), valor);
             if ((this.mDibujo != null))
             {
-                Module1.UpdateDrawingSelection(this.mDibujo);
+                Module1.RedrawDrawing(this.mDibujo);
             }
         }
 
@@ -410,7 +410,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorDragging(this.mEditor);
+                return Module1.EditorCameraPositionCommand(this.mEditor);
             }
             else
             {
@@ -420,18 +420,18 @@ namespace WraperCAD
 
         public unsafe int numeroCapas()
         {
-            return Module1.GetDrawingCurrentLayer(this.mDibujo);
+            return Module1.CountDrawingLayers(this.mDibujo);
         }
 
         public unsafe string capa(int indice)
         {
-            sbyte* pchar = Module1.GetDrawingEntityHandle(this.mDibujo, indice);
+            sbyte* pchar = Module1.GetDrawingLayerName(this.mDibujo, indice);
             return Marshal.PtrToStringAnsi(new IntPtr(pchar));
         }
 
         public unsafe void setReferenciaEntidades([MarshalAs(UnmanagedType.U1)] bool refGlobal, int mascara)
         {
-            Module1.SetDrawingFlag(this.mDibujo, refGlobal, mascara);
+            Module1.SetDrawingEntityReference(this.mDibujo, refGlobal, mascara);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -439,11 +439,11 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorModeActive(this.mEditor, indice);
+                return Module1.SetEditorColorIndex(this.mEditor, indice);
             }
             else
             {
-                return Module1.DrawingHasEntityType(this.mDibujo, indice);
+                return Module1.SetDrawingColorIndex(this.mDibujo, indice);
             }
         }
 
@@ -456,17 +456,17 @@ namespace WraperCAD
                         | (b | 4278190080u));
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorFlags(this.mEditor, rgb);
+                return Module1.SetEditorColorRgb(this.mEditor, rgb);
             }
             else
             {
-                return Module1.DrawingHasEntityFlag(this.mDibujo, rgb);
+                return Module1.SetDrawingColorRgb(this.mDibujo, rgb);
             }
         }
 
         public unsafe void getColorActualRGB(ref byte r, ref byte g, ref byte b)
         {
-            uint rgb = Module1.GetDrawingFlags(this.mDibujo);
+            uint rgb = Module1.GetDrawingCurrentColor(this.mDibujo);
             r = ((byte) rgb);
             g = ((byte) (rgb >> 8));
             b = ((byte) (rgb >> 16));
@@ -476,7 +476,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                return Module1.GetDrawingUnits(this.mDibujo);
+                return Module1.CountDrawingMaterials(this.mDibujo);
             }
             return 0;
         }
@@ -485,7 +485,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                Module1.SetDrawingCurrentLayer(this.mDibujo, id);
+                Module1.RemoveDrawingMaterial(this.mDibujo, id);
             }
         }
 
@@ -612,7 +612,7 @@ namespace WraperCAD
         public unsafe long ultimaEntidadCreada()
         {
             long handle;
-            handle = Module1.GetDrawingNextId(this.mDibujo);
+            handle = Module1.GetDrawingLastEntityId(this.mDibujo);
             return handle;
         }
 
@@ -621,7 +621,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorSelectionEmpty(this.mEditor);
+                return Module1.EditorPanCommand(this.mEditor);
             }
             else
             {
@@ -634,7 +634,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorReadOnly(this.mEditor);
+                return Module1.EditorRotationCommand(this.mEditor);
             }
             else
             {
@@ -647,7 +647,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorState(this.mEditor) != 0);
+                return (Module1.EditorPointCommand(this.mEditor) != 0);
             }
             else
             {
@@ -660,7 +660,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorMode(this.mEditor) != 0);
+                return (Module1.EditorLineCommand(this.mEditor) != 0);
             }
             else
             {
@@ -673,7 +673,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.SetEditorRedraw(this.mEditor, una, cerrar) != 0);
+                return (Module1.EditorPolylineCommand(this.mEditor, una, cerrar) != 0);
             }
             else
             {
@@ -686,7 +686,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.SetEditorRedraw(this.mEditor, false, false) != 0);
+                return (Module1.EditorPolylineCommand(this.mEditor, false, false) != 0);
             }
             else
             {
@@ -699,7 +699,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.AddEditorPolyline(this.mEditor, pol, borrarTrasFusion);
+                return Module1.EditorMergePolylinesNewCommand(this.mEditor, pol, borrarTrasFusion);
             }
             else
             {
@@ -712,7 +712,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.AddEditorPolyline(this.mEditor, pol, true);
+                return Module1.EditorMergePolylinesNewCommand(this.mEditor, pol, true);
             }
             else
             {
@@ -725,7 +725,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.AddEditorPolyline(this.mEditor, 0L, true);
+                return Module1.EditorMergePolylinesNewCommand(this.mEditor, 0L, true);
             }
             else
             {
@@ -738,7 +738,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.ReplaceEditorPolyline(this.mEditor, pol, polFusion, borrarTrasFusion);
+                return Module1.EditorMergePolylinesCommand(this.mEditor, pol, polFusion, borrarTrasFusion);
             }
             else
             {
@@ -751,7 +751,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.ReplaceEditorPolyline(this.mEditor, pol, polFusion, true);
+                return Module1.EditorMergePolylinesCommand(this.mEditor, pol, polFusion, true);
             }
             else
             {
@@ -764,7 +764,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.ReplaceEditorPolyline(this.mEditor, pol, 0L, true);
+                return Module1.EditorMergePolylinesCommand(this.mEditor, pol, 0L, true);
             }
             else
             {
@@ -777,7 +777,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.ReplaceEditorPolyline(this.mEditor, 0L, 0L, true);
+                return Module1.EditorMergePolylinesCommand(this.mEditor, 0L, 0L, true);
             }
             else
             {
@@ -790,7 +790,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.CountEditorPolylines(this.mEditor) != 0);
+                return (Module1.EditorFace3D3Command(this.mEditor) != 0);
             }
             else
             {
@@ -803,7 +803,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorEntityCount(this.mEditor) != 0);
+                return (Module1.EditorFace3D4Command(this.mEditor) != 0);
             }
             else
             {
@@ -816,7 +816,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorLayerCount(this.mEditor) != 0);
+                return (Module1.EditorFaceCommand(this.mEditor) != 0);
             }
             else
             {
@@ -829,7 +829,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorMaterialCount(this.mEditor) != 0);
+                return (Module1.EditorPlaneCommand(this.mEditor) != 0);
             }
             else
             {
@@ -842,7 +842,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorLastError(this.mEditor) != 0);
+                return (Module1.EditorCubeCommand(this.mEditor) != 0);
             }
             else
             {
@@ -855,7 +855,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorVersion(this.mEditor) != 0);
+                return (Module1.EditorCubeModelCommand(this.mEditor) != 0);
             }
             else
             {
@@ -868,7 +868,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorSelectionCount(this.mEditor) != 0);
+                return (Module1.EditorCylinderModelCommand(this.mEditor) != 0);
             }
             else
             {
@@ -881,7 +881,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorPickCount(this.mEditor) != 0);
+                return (Module1.EditorSphereModelCommand(this.mEditor) != 0);
             }
             else
             {
@@ -894,7 +894,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorStyleCount(this.mEditor) != 0);
+                return (Module1.EditorConvertObject3DCommand(this.mEditor) != 0);
             }
             else
             {
@@ -907,7 +907,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.CanEditorUndo(this.mEditor);
+                return Module1.EditorParallelPlaneCommand(this.mEditor);
             }
             else
             {
@@ -920,7 +920,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.CanEditorRedo(this.mEditor);
+                return Module1.EditorPerpendicularPlaneCommand(this.mEditor);
             }
             else
             {
@@ -933,7 +933,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorChanged(this.mEditor);
+                return Module1.EditorPlaneContourCommand(this.mEditor);
             }
             else
             {
@@ -946,7 +946,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorScale(this.mEditor) != 0d);
+                return (Module1.EditorDistanceCommand(this.mEditor) != 0d);
             }
             else
             {
@@ -959,7 +959,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.GetEditorRotation(this.mEditor);
+                Module1.EditorPolylineDistanceCommand(this.mEditor);
                 return true;
             }
             else
@@ -973,7 +973,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorTolerance(this.mEditor) != 0d);
+                return (Module1.EditorAreaCommand(this.mEditor) != 0d);
             }
             else
             {
@@ -986,7 +986,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.ResetEditorView(this.mEditor);
+                Module1.EditorAngleCommand(this.mEditor);
                 return true;
             }
             else
@@ -1000,7 +1000,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorEmpty(this.mEditor);
+                return Module1.EditorPropertiesCommand(this.mEditor);
             }
             else
             {
@@ -1013,7 +1013,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorCommandIndex(this.mEditor) != 0);
+                return (Module1.EditorDeleteCommand(this.mEditor) != 0);
             }
             else
             {
@@ -1026,7 +1026,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorHistorySize(this.mEditor) != 0);
+                return (Module1.EditorMoveCommand(this.mEditor) != 0);
             }
             else
             {
@@ -1039,7 +1039,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.SetEditorPosition(this.mEditor, x, y, z) != 0);
+                return (Module1.EditorMoveXYZCommand(this.mEditor, x, y, z) != 0);
             }
             else
             {
@@ -1052,7 +1052,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return (Module1.GetEditorZoomLevel(this.mEditor) != 0);
+                return (Module1.EditorCopyCommand(this.mEditor) != 0);
             }
             else
             {
@@ -1065,7 +1065,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.InsertEditorEntity(this.mEditor, handle, indice, soloUnaVez, true);
+                return Module1.EditorEditCommand(this.mEditor, handle, indice, soloUnaVez, true);
             }
             else
             {
@@ -1078,7 +1078,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.InsertEditorEntity(this.mEditor, handle, indice, false, true);
+                return Module1.EditorEditCommand(this.mEditor, handle, indice, false, true);
             }
             else
             {
@@ -1091,7 +1091,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.InsertEditorEntity(this.mEditor, handle, -1, false, true);
+                return Module1.EditorEditCommand(this.mEditor, handle, -1, false, true);
             }
             else
             {
@@ -1104,7 +1104,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.InsertEditorEntity(this.mEditor, 0L, -1, false, true);
+                return Module1.EditorEditCommand(this.mEditor, 0L, -1, false, true);
             }
             else
             {
@@ -1117,7 +1117,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorPolylineClosed(this.mEditor, handle);
+                return Module1.EditorEditPolylineCommand(this.mEditor, handle);
             }
             else
             {
@@ -1130,7 +1130,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorDrawing(this.mEditor);
+                return Module1.EditorEditPolylineCommand(this.mEditor);
             }
             else
             {
@@ -1143,7 +1143,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.MoveEditorPolyline(this.mEditor, handle, indEdicion);
+                return Module1.EditorEditProfilePolylineVerticesCommand(this.mEditor, handle, indEdicion);
             }
             else
             {
@@ -1156,7 +1156,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.MoveEditorPolyline(this.mEditor, handle, -1);
+                return Module1.EditorEditProfilePolylineVerticesCommand(this.mEditor, handle, -1);
             }
             else
             {
@@ -1169,7 +1169,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.MoveEditorPolyline(this.mEditor, 0L, -1);
+                return Module1.EditorEditProfilePolylineVerticesCommand(this.mEditor, 0L, -1);
             }
             else
             {
@@ -1182,7 +1182,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.RemoveEditorPolyline(this.mEditor, handle);
+                return Module1.EditorInsertProfilePolylineVerticesCommand(this.mEditor, handle);
             }
             else
             {
@@ -1195,7 +1195,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.RemoveEditorPolyline(this.mEditor, 0L);
+                return Module1.EditorInsertProfilePolylineVerticesCommand(this.mEditor, 0L);
             }
             else
             {
@@ -1208,7 +1208,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorPolylineIndex(this.mEditor, handle, indInsercion);
+                return Module1.EditorInsertPolylineVerticesCommand(this.mEditor, handle, indInsercion);
             }
             else
             {
@@ -1221,7 +1221,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorPolylineIndex(this.mEditor, handle, -1);
+                return Module1.EditorInsertPolylineVerticesCommand(this.mEditor, handle, -1);
             }
             else
             {
@@ -1234,7 +1234,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorPolylineIndex(this.mEditor, 0L, -1);
+                return Module1.EditorInsertPolylineVerticesCommand(this.mEditor, 0L, -1);
             }
             else
             {
@@ -1247,7 +1247,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SelectEditorPolyline(this.mEditor, handle);
+                return Module1.EditorDeletePolylineVerticesCommand(this.mEditor, handle);
             }
             else
             {
@@ -1260,7 +1260,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SelectEditorPolyline(this.mEditor, 0L);
+                return Module1.EditorDeletePolylineVerticesCommand(this.mEditor, 0L);
             }
             else
             {
@@ -1273,7 +1273,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.DeselectEditorPolyline(this.mEditor, handle);
+                return Module1.EditorDeletePolylineVertexRangeCommand(this.mEditor, handle);
             }
             else
             {
@@ -1286,7 +1286,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.DeselectEditorPolyline(this.mEditor, 0L);
+                return Module1.EditorDeletePolylineVertexRangeCommand(this.mEditor, 0L);
             }
             else
             {
@@ -1299,7 +1299,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorPolylineSelected(this.mEditor, handle);
+                return Module1.EditorDeletePolylineVertexWindowCommand(this.mEditor, handle);
             }
             else
             {
@@ -1312,7 +1312,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorPolylineSelected(this.mEditor, 0L);
+                return Module1.EditorDeletePolylineVertexWindowCommand(this.mEditor, 0L);
             }
             else
             {
@@ -1325,7 +1325,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorIdle(this.mEditor);
+                return Module1.EditorEntityExtrusionCommand(this.mEditor);
             }
             else
             {
@@ -1338,7 +1338,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorBusy(this.mEditor, fuera);
+                return Module1.EditorExtrusionCommand(this.mEditor, fuera);
             }
             else
             {
@@ -1351,7 +1351,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.SetEditorTool(this.mEditor, n);
+                return Module1.EditorSplitEdgeCommand(this.mEditor, n);
             }
             else
             {
@@ -1364,7 +1364,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.HasEditorSelection(this.mEditor);
+                return Module1.EditorSplitFaceCommand(this.mEditor);
             }
             else
             {
@@ -1377,7 +1377,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorInsertMode(this.mEditor);
+                return Module1.EditorJoinVerticesCommand(this.mEditor);
             }
             else
             {
@@ -1390,7 +1390,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorSnapEnabled(this.mEditor);
+                return Module1.EditorTrimFaceCommand(this.mEditor);
             }
             else
             {
@@ -1403,7 +1403,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorGridVisible(this.mEditor);
+                return Module1.EditorFillHoleCommand(this.mEditor);
             }
             else
             {
@@ -1416,7 +1416,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorOrthoMode(this.mEditor);
+                return Module1.EditorFlipNormalsCommand(this.mEditor);
             }
             else
             {
@@ -1429,7 +1429,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorPolarMode(this.mEditor);
+                return Module1.EditorDeleteModelVertexCommand(this.mEditor);
             }
             else
             {
@@ -1442,7 +1442,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorOsnapEnabled(this.mEditor);
+                return Module1.EditorDeleteModelEdgeCommand(this.mEditor);
             }
             else
             {
@@ -1455,7 +1455,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorDynamicInput(this.mEditor);
+                return Module1.EditorDeleteModelFaceCommand(this.mEditor);
             }
             else
             {
@@ -1468,7 +1468,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorLocked(this.mEditor);
+                return Module1.EditorHoleCommand(this.mEditor);
             }
             else
             {
@@ -1481,7 +1481,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorInitialized(this.mEditor);
+                return Module1.EditorPolylineHoleCommand(this.mEditor);
             }
             else
             {
@@ -1494,7 +1494,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorValid(this.mEditor);
+                return Module1.EditorIsolinesCommand(this.mEditor);
             }
             else
             {
@@ -1506,7 +1506,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.IsEditorMultiSelect(this.mEditor);
+                Module1.EditorExtendPlanesCommand(this.mEditor);
             }
         }
 
@@ -1514,7 +1514,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.IsEditorSnapping(this.mEditor);
+                Module1.EditorJoinPlanesCommand(this.mEditor);
             }
         }
 
@@ -1522,7 +1522,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.IsEditorTracking(this.mEditor);
+                Module1.EditorIntersectPlanesCommand(this.mEditor);
             }
         }
 
@@ -1534,7 +1534,7 @@ namespace WraperCAD
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool comandoZoomExtension(long handle)
         {
-            bool modificado = Module1.IsEditorEntitySelected(this.mEditor, handle);
+            bool modificado = Module1.EditorZoomExtensionCommand(this.mEditor, handle);
             ActualizaDelegate temp = this.mActualiza;
             if ((temp != null))
             {
@@ -1548,7 +1548,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.IsEditorAnySelected(this.mEditor);
+                Module1.EditorZoomExtensionCommand(this.mEditor);
             }
             ActualizaDelegate temp = this.mActualiza;
             if ((temp != null))
@@ -1563,7 +1563,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.HasEditorPendingChanges(this.mEditor);
+                return Module1.EditorZoomWindowCommand(this.mEditor);
             }
             else
             {
@@ -1573,12 +1573,12 @@ namespace WraperCAD
 
         public unsafe void zoomExtension(double factorAncho, double factorAlto)
         {
-            Module1.PanDrawingToPoint(this.mDibujo, factorAncho, factorAlto, this.mPantalla);
+            Module1.ZoomDrawingExtension(this.mDibujo, factorAncho, factorAlto, this.mPantalla);
         }
 
         public unsafe void zoomExtension(double factor)
         {
-            Module1.ZoomDrawingFactor(this.mDibujo, factor, this.mPantalla);
+            Module1.ZoomDrawingExtension(this.mDibujo, factor, this.mPantalla);
         }
 
         public unsafe void zoomEscala(double escala)
@@ -1588,12 +1588,12 @@ namespace WraperCAD
 
         public unsafe void zoomVentana(double x0, double x1, double y0, double y1, double z0, double z1)
         {
-            Module1.SetEditorViewport(this.mEditor, x0, x1, y0, y1, z0, z1);
+            Module1.ZoomEditorWindow(this.mEditor, x0, x1, y0, y1, z0, z1);
         }
 
         public unsafe void zoomVentana(int x, int y, int ancho, int alto)
         {
-            Module1.SetEditorGridSize(this.mEditor, x, y, ancho, alto);
+            Module1.ZoomEditorWindow(this.mEditor, x, y, ancho, alto);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1601,7 +1601,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorReady(this.mEditor);
+                return Module1.EditorReferencePlaneCommand(this.mEditor);
             }
             else
             {
@@ -1614,7 +1614,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.IsEditorSaved(this.mEditor);
+                return Module1.EditorRotationCentreCommand(this.mEditor);
             }
             else
             {
@@ -1624,7 +1624,7 @@ namespace WraperCAD
 
         public unsafe void deselecciona(long handle)
         {
-            Module1.SelectDrawingEntity(this.mDibujo, handle);
+            Module1.DeselectDrawingEntity(this.mDibujo, handle);
         }
 
         public unsafe void deselecciona()
@@ -1644,7 +1644,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                Module1.RemoveDrawingEntity(this.mDibujo, handle);
+                Module1.SelectDrawingEntity(this.mDibujo, handle);
                 return true;
             }
             else
@@ -1655,12 +1655,12 @@ namespace WraperCAD
 
         public unsafe void marcaVerticesEntidad(long handle, uint indiceInicial, uint indiceFinal)
         {
-            Module1.SetEditorEntityFlags(this.mEditor, handle, indiceInicial, indiceFinal);
+            Module1.MarkEditorEntityVertices(this.mEditor, handle, indiceInicial, indiceFinal);
         }
 
         public unsafe void quitaMarcasVerticesEntidad(long handle)
         {
-            Module1.SelectEditorEntity(this.mEditor, handle);
+            Module1.UnmarkEditorEntityVertices(this.mEditor, handle);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1668,7 +1668,7 @@ namespace WraperCAD
         {
             if ((this.mDibujo != null))
             {
-                return Module1.AddDrawingEntity(this.mDibujo, handle, true);
+                return Module1.DeleteDrawingEntity(this.mDibujo, handle, true);
             }
             else
             {
@@ -1704,7 +1704,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.GetEditorEntityIndex(this.mEditor, handle);
+                return Module1.CountEditorEntityCategories(this.mEditor, handle);
             }
             return 0;
         }
@@ -1714,7 +1714,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                sbyte* nombreC = Module1.GetEditorEntityName(this.mEditor, handle, categoria);
+                sbyte* nombreC = Module1.GetEditorEntityCategoryName(this.mEditor, handle, categoria);
                 nombre = Marshal.PtrToStringAnsi(new IntPtr(nombreC));
                 return true;
             }
@@ -1725,7 +1725,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.GetEditorEntityType(this.mEditor, handle, categoria);
+                return Module1.CountEditorEntityCategoryProperties(this.mEditor, handle, categoria);
             }
             return 0;
         }
@@ -1734,7 +1734,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.GetEditorEntityValue(this.mEditor, handle, categoria, propiedad);
+                return Module1.CountEditorEntityEnumValues(this.mEditor, handle, categoria, propiedad);
             }
             return 0;
         }
@@ -1744,7 +1744,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                sbyte* valorC = Module1.GetEditorEntityLabel(this.mEditor, handle, categoria, propiedad, indice);
+                sbyte* valorC = Module1.GetEditorEntityEnumValue(this.mEditor, handle, categoria, propiedad, indice);
                 valor = Marshal.PtrToStringAnsi(new IntPtr(valorC));
                 return true;
             }
@@ -1756,7 +1756,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                Module1.SetEditorEntityIndex(this.mEditor, handle, categoria, propiedad, indice);
+                Module1.SetEditorEntityEnumValue(this.mEditor, handle, categoria, propiedad, indice);
                 return true;
             }
             return false;
@@ -1766,7 +1766,7 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.CountEditorEntityItems(this.mEditor, handle, categoria, propiedad);
+                return Module1.CountEditorEntityListItems(this.mEditor, handle, categoria, propiedad);
             }
             return 0;
         }
@@ -1790,17 +1790,17 @@ namespace WraperCAD
 
         public unsafe int numeroVistas()
         {
-            return Module1.GetDrawingVersion(this.mDibujo);
+            return Module1.CountDrawingViews(this.mDibujo);
         }
 
         public unsafe int numeroSistemasLocales()
         {
-            return Module1.CountDrawingEntities(this.mDibujo);
+            return Module1.CountDrawingLocalSystems(this.mDibujo);
         }
 
         public unsafe void quitaSistemaLocal()
         {
-            Module1.ResetEditor(this.mEditor);
+            Module1.RemoveEditorLocalSystem(this.mEditor);
         }
 
         private void actualiza(tipoActualizacion tipo)
@@ -1899,11 +1899,11 @@ namespace WraperCAD
         {
             if ((this.mEditor != null))
             {
-                return Module1.EditorContainsEntity(this.mEditor, e);
+                return Module1.InsertEditorEntity(this.mEditor, e);
             }
             else
             {
-                return Module1.DrawingContainsEntity(this.mDibujo, e);
+                return Module1.InsertDrawingEntity(this.mDibujo, e);
             }
         }
 
@@ -1912,16 +1912,16 @@ namespace WraperCAD
             bool insertada;
             if ((this.mEditor != null))
             {
-                insertada = Module1.EditorContainsEntity(this.mEditor, e);
+                insertada = Module1.InsertEditorEntity(this.mEditor, e);
             }
             else
             {
-                insertada = Module1.DrawingContainsEntity(this.mDibujo, e);
+                insertada = Module1.InsertDrawingEntity(this.mDibujo, e);
             }
             if ((insertada != false))
             {
                 long temp;
-                temp = Module1.GetDrawingNextId(this.mDibujo);
+                temp = Module1.GetDrawingLastEntityId(this.mDibujo);
                 return temp;
             }
             else
