@@ -6,16 +6,16 @@ using System.Runtime.InteropServices;
 // (a 16-byte buffer or a pointer, the size at 16, the capacity at 24).
 internal partial class Module1
 {
-	internal static unsafe void* aut(ulong count, ulong size, bool checkOverflow)
+	internal static unsafe void* AllocateElements(ulong count, ulong size, bool checkOverflow)
 	{
 		if (checkOverflow && size != 0 && count > ulong.MaxValue / size) throw new OutOfMemoryException();
 		return count * size == 0 ? null : (void*)Marshal.AllocHGlobal((IntPtr)(long)(count * size));
 	}
-	internal static unsafe void auu(void* pointer, ulong count, ulong size) { if (pointer != null) Marshal.FreeHGlobal((IntPtr)pointer); }
+	internal static unsafe void DeallocateElements(void* pointer, ulong count, ulong size) { if (pointer != null) Marshal.FreeHGlobal((IntPtr)pointer); }
 
-	internal static unsafe float ayz(ModelItem* a, ModelItem* b) { float* u = (float*)a, v = (float*)b; return u[0] * v[0] + u[1] * v[1] + u[2] * v[2]; }
-	internal static unsafe void bcf(ModelItem* a, float d) { float* u = (float*)a; u[0] /= d; u[1] /= d; u[2] /= d; }
-	internal static unsafe double bgh(Coordinates* a, Coordinates* b)
+	internal static unsafe float DotProduct(ModelItem* a, ModelItem* b) { float* u = (float*)a, v = (float*)b; return u[0] * v[0] + u[1] * v[1] + u[2] * v[2]; }
+	internal static unsafe void DivideVector(ModelItem* a, float d) { float* u = (float*)a; u[0] /= d; u[1] /= d; u[2] /= d; }
+	internal static unsafe double SquaredDistance(Coordinates* a, Coordinates* b)
 	{
 		double* p = (double*)a, q = (double*)b;
 		double dx = p[0] - q[0], dy = p[1] - q[1], dz = p[2] - q[2];
@@ -29,19 +29,19 @@ internal partial class Module1
 		if (v[0] != null) Marshal.FreeHGlobal((IntPtr)v[0]);
 		v[0] = v[1] = v[2] = null;
 	}
-	internal static unsafe void bba(void* v) { Tidy(v); }
-	internal static unsafe void bbc(void* v) { Tidy(v); }
-	internal static unsafe void bbd(void* v) { Tidy(v); }
-	internal static unsafe void bbe(void* v) { Tidy(v); }
-	internal static unsafe void bbf(void* v) { Tidy(v); }
-	internal static unsafe void bbg(void* v) { Tidy(v); }
-	internal static unsafe void bbr(void* v) { Tidy(v); }
-	internal static unsafe void bbt(void* v) { Tidy(v); }
-	internal static unsafe void bca(void* v) { Tidy(v); }
-	internal static unsafe void bcb(void* v) { Tidy(v); }
+	internal static unsafe void TidyVerticeVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyEntityVector(void* v) { Tidy(v); }
+	internal static unsafe void TidySegmentVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyFaceVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyLoopVector(void* v) { Tidy(v); }
+	internal static unsafe void TidySelectionVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyPointerVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyStringVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyIntVector(void* v) { Tidy(v); }
+	internal static unsafe void TidyPointVector(void* v) { Tidy(v); }
 
 	// std::string: tidy (free a long buffer, back to the empty short one) and assign.
-	internal static unsafe void bcv(std.EntityHandle* s, bool built, ulong newSize)
+	internal static unsafe void TidyString(std.EntityHandle* s, bool built, ulong newSize)
 	{
 		byte* b = (byte*)s;
 		if (built && *(ulong*)(b + 24) >= 16) Marshal.FreeHGlobal(*(IntPtr*)b);
@@ -49,7 +49,7 @@ internal partial class Module1
 		*(ulong*)(b + 24) = 15;
 		b[0] = 0;
 	}
-	internal static unsafe void bcz(std.EntityHandle* s, std.EntityHandle* other)
+	internal static unsafe void AssignString(std.EntityHandle* s, std.EntityHandle* other)
 	{
 		byte* d = (byte*)s, o = (byte*)other;
 		ulong n = *(ulong*)(o + 16);
@@ -64,6 +64,6 @@ internal partial class Module1
 		*(ulong*)(d + 16) = n;
 		*(ulong*)(d + 24) = n >= 16 ? n : 15;
 	}
-	internal static unsafe void bni(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) bcv(s, false, 0); }
-	internal static unsafe void bnj(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) bcv(s, true, 0); }
+	internal static unsafe void ConstructStrings(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) TidyString(s, false, 0); }
+	internal static unsafe void DestroyStrings(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) TidyString(s, true, 0); }
 }

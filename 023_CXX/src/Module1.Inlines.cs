@@ -252,32 +252,32 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseVerticeStorage(std.NativeRecordOne* self)
 	{
-		Module1.bba(self);
+		Module1.TidyVerticeVector(self);
 	}
 
 	internal static unsafe void ReleaseEntityStorage(std.EntityStorage* self)
 	{
-		Module1.bbc(self);
+		Module1.TidyEntityVector(self);
 	}
 
 	internal static unsafe void ReleaseSegmentStorage(std.SegmentStorage* self)
 	{
-		Module1.bbd(self);
+		Module1.TidySegmentVector(self);
 	}
 
 	internal static unsafe void ReleaseFaceStorage(std.NativeRecordFour* self)
 	{
-		Module1.bbe(self);
+		Module1.TidyFaceVector(self);
 	}
 
 	internal static unsafe void ReleaseLoopStorage(std.NativeRecordThree* self)
 	{
-		Module1.bbf(self);
+		Module1.TidyLoopVector(self);
 	}
 
 	internal static unsafe void ReleaseSelectionStorage(std.SelectionStorage* self)
 	{
-		Module1.bbg(self);
+		Module1.TidySelectionVector(self);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -305,7 +305,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleasePointerStorage(std.NativeRecordFive* self)
 	{
-		Module1.bbr(self);
+		Module1.TidyPointerVector(self);
 	}
 
 	internal static unsafe std.EntityHandle* GetClAt(std.NativeRecordTwo* self, ulong _Pos)
@@ -316,7 +316,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseClStorage(std.NativeRecordTwo* self)
 	{
-		Module1.bbt(self);
+		Module1.TidyStringVector(self);
 	}
 
 	internal static unsafe int* GetIntAt(std.IntStorage* self, ulong _Pos)
@@ -327,7 +327,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseIntStorage(std.IntStorage* self)
 	{
-		Module1.bca(self);
+		Module1.TidyIntVector(self);
 	}
 
 	internal static unsafe std.EdIterator* BeginEdIterator(std.EdStorage* self, std.EdIterator* iterator)
@@ -338,16 +338,16 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEcStorage(std.EdStorage* self)
 	{
-		Module1.bcb(self);
+		Module1.TidyPointVector(self);
 	}
 
 	internal static unsafe void NormalizeVector(ModelItem* self)
 	{
-		float lengthSquared = Module1.ayz(self, self);
+		float lengthSquared = Module1.DotProduct(self, self);
 		double length = (double)Module1.sqrtf(lengthSquared);
 		if (length != 0.0)
 		{
-			Module1.bcf(self, (float)length);
+			Module1.DivideVector(self, (float)length);
 		}
 	}
 
@@ -355,8 +355,8 @@ internal partial class Module1
 	{
 		if ((ulong)self != (ulong)_Right)
 		{
-			Module1.bcv(self, true, 0uL);
-			Module1.bcz(self, _Right);
+			Module1.TidyString(self, true, 0uL);
+			Module1.AssignString(self, _Right);
 		}
 		return self;
 	}
@@ -541,13 +541,13 @@ internal partial class Module1
 
 	internal static unsafe float GetVectorLength(ModelItem* self)
 	{
-		float lengthSquared = Module1.ayz(self, self);
+		float lengthSquared = Module1.DotProduct(self, self);
 		return Module1.sqrtf(lengthSquared);
 	}
 
 	internal static unsafe double GetDistanceBetweenPoints(Coordinates* self, Coordinates* p)
 	{
-		double distanceSquared = Module1.bgh(self, p);
+		double distanceSquared = Module1.SquaredDistance(self, p);
 		return Math.Sqrt(distanceSquared);
 	}
 
@@ -576,7 +576,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocatePointerBuffer(std.hg* self, void** _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 8uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 8uL);
 	}
 
 	internal static unsafe std.hi* CastFzToHi(std.PointerGrid* self)
@@ -611,7 +611,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateShortBuffer(std.hk* self, short* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 2uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 2uL);
 	}
 
 	internal static unsafe short** GetShortPointerPointerGb(std.gb* self)
@@ -668,7 +668,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateClBuffer(std.ClStorageAlt* self, std.EntityHandle* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 32uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 32uL);
 	}
 
 	internal static unsafe std.hr* CastGiToHr(std.ClHolder* self)
@@ -692,7 +692,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateIntBuffer(std.IntStorage2* self, int* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 4uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 4uL);
 	}
 
 	internal static unsafe std.hv* CastGsToHv(std.IntHolder* self)
@@ -715,7 +715,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateEntityBuffer(std.hw* self, cad.Entidad** _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 8uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 8uL);
 	}
 
 	internal static unsafe cad.Entidad*** GetEntityPointerPointer(std.hy* self)
@@ -738,7 +738,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateVectorBuffer(std.hz* self, ModelItem* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 12uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 12uL);
 	}
 
 	internal static unsafe ModelItem** GetVectorPointerPointer(std.ib* self)
@@ -761,7 +761,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateEdBuffer(std.ic* self, std.EdStorage* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 24uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	internal static unsafe std.EdStorage** GetEdPointerPointer(std.ig* self)
@@ -780,7 +780,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateGhBuffer(std.ih* self, std.gh* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 48uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 48uL);
 	}
 
 	internal static unsafe std.gh** GetGhPointerPointer(std.ij* self)
@@ -803,7 +803,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateSelectedElementBuffer(std.ik* self, cad.elemento_seleccionado_t* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 64uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 64uL);
 	}
 
 	internal static unsafe cad.elemento_seleccionado_t** GetSelectedElementPointerPointer(std.im* self)
@@ -841,7 +841,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateCxBuffer(std.ip* self, Coordinates* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 24uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	internal static unsafe std.gw* CastGvToGw(std.gv* self)
@@ -909,7 +909,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateCharBuffer(std.hb* self, sbyte* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 1uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 1uL);
 	}
 
 	internal static unsafe sbyte* ForwardSbyteValue(std.hb* self, sbyte* _Val)
@@ -995,7 +995,7 @@ internal partial class Module1
 
 	internal static unsafe std.EntityHandle* AllocateClBuffer(std.ClStorageAlt* self, ulong _Count)
 	{
-		return (std.EntityHandle*)Module1.aut(_Count, 32uL, true);
+		return (std.EntityHandle*)Module1.AllocateElements(_Count, 32uL, true);
 	}
 
 	internal static unsafe std.ClStorageAlt* CastGiToGj(std.ClHolder* self)
@@ -1026,7 +1026,7 @@ internal partial class Module1
 
 	internal static unsafe int* AllocateIntBuffer(std.IntStorage2* self, ulong _Count)
 	{
-		return (int*)Module1.aut(_Count, 4uL, true);
+		return (int*)Module1.AllocateElements(_Count, 4uL, true);
 	}
 
 	internal static unsafe std.IntStorage2* CastGsToGt(std.IntHolder* self)
@@ -1036,7 +1036,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateShortBufferJj(std.jj* self, short* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 2uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 2uL);
 	}
 
 	internal static unsafe std.hw* CastJkToHw(std.jk* self)
@@ -1051,7 +1051,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateEntityBufferJm(std.jm* self, cad.Entidad** _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 8uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 8uL);
 	}
 
 	internal static unsafe std.hz* CastJnToHz(std.jn* self)
@@ -1066,7 +1066,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateVectorBufferJp(std.jp* self, ModelItem* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 12uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 12uL);
 	}
 
 	internal static unsafe std.ic* CastJqToIc(std.jq* self)
@@ -1081,7 +1081,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateEdBufferJs(std.js* self, std.EdStorage* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 24uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	internal static unsafe std.ih* CastJtToIh(std.jt* self)
@@ -1096,7 +1096,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateGhBufferJv(std.jv* self, std.gh* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 48uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 48uL);
 	}
 
 	internal static unsafe std.ik* CastJwToIk(std.jw* self)
@@ -1111,7 +1111,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateSelectedBufferJy(std.jy* self, cad.elemento_seleccionado_t* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 64uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 64uL);
 	}
 
 	internal static unsafe std.gw* CastIoStorageToGw(std.io* self)
@@ -1126,22 +1126,22 @@ internal partial class Module1
 
 	internal static unsafe void DeallocatePointerBufferJz(std.jz* self, void** _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 8uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 8uL);
 	}
 
 	internal static unsafe void DeallocateClBufferKa(std.ka* self, std.EntityHandle* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 32uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 32uL);
 	}
 
 	internal static unsafe void DeallocateIntBufferKb(std.kb* self, int* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 4uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 4uL);
 	}
 
 	internal static unsafe void DeallocateCxBufferKc(std.kc* self, Coordinates* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 24uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	internal static unsafe std.FuStorage* CastFqToFu(std.HbStorageAlt* self)
@@ -1173,7 +1173,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateCharBufferJa(std.ja* self, sbyte* _Ptr, ulong _Count)
 	{
-		Module1.auu((void*)_Ptr, _Count, 1uL);
+		Module1.DeallocateElements((void*)_Ptr, _Count, 1uL);
 	}
 
 	[SpecialName]
@@ -1229,12 +1229,12 @@ internal partial class Module1
 
 	internal static unsafe std.EntityHandle* AllocateClBufferKa(std.ka* self, ulong _Count)
 	{
-		return (std.EntityHandle*)Module1.aut(_Count, 32uL, true);
+		return (std.EntityHandle*)Module1.AllocateElements(_Count, 32uL, true);
 	}
 
 	internal static unsafe int* AllocateIntBufferKb(std.kb* self, ulong _Count)
 	{
-		return (int*)Module1.aut(_Count, 4uL, true);
+		return (int*)Module1.AllocateElements(_Count, 4uL, true);
 	}
 
 	internal static unsafe ulong GetCharMaxSizeNil(std.hb* self, std._Nil nil)
@@ -1244,7 +1244,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* AllocateCharBuffer(std.hb* self, ulong _Count)
 	{
-		return (sbyte*)Module1.aut(_Count, 1uL, true);
+		return (sbyte*)Module1.AllocateElements(_Count, 1uL, true);
 	}
 
 	internal static unsafe ulong GetClMaxSizeKaStorage(std.ka* self)
@@ -1264,7 +1264,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* AllocateCharBufferJa(std.ja* self, ulong _Count)
 	{
-		return (sbyte*)Module1.aut(_Count, 1uL, true);
+		return (sbyte*)Module1.AllocateElements(_Count, 1uL, true);
 	}
 
 	internal static unsafe ulong GetCharMaxSizeJaStorage(std.ja* self)
@@ -1304,12 +1304,12 @@ internal partial class Module1
 
 	internal static unsafe void ConstructClRange(std.ClStorageAlt* self, std.EntityHandle* _Ptr, std.EntityHandle* last)
 	{
-		Module1.bni((std.ka*)self, _Ptr, last);
+		Module1.ConstructStrings((std.ka*)self, _Ptr, last);
 	}
 
 	internal static unsafe void DestroyClRange(std.ClStorageAlt* self, std.EntityHandle* _Ptr, std.EntityHandle* last)
 	{
-		Module1.bnj((std.ka*)self, _Ptr, last);
+		Module1.DestroyStrings((std.ka*)self, _Ptr, last);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
