@@ -41,7 +41,7 @@ internal partial class Module1
 	internal static unsafe void TidyPointVector(void* v) { Tidy(v); }
 
 	// std::string: tidy (free a long buffer, back to the empty short one) and assign.
-	internal static unsafe void TidyString(std.EntityHandle* s, bool built, ulong newSize)
+	internal static unsafe void TidyString(std.basic_string* s, bool built, ulong newSize)
 	{
 		byte* b = (byte*)s;
 		if (built && *(ulong*)(b + 24) >= 16) Marshal.FreeHGlobal(*(IntPtr*)b);
@@ -49,7 +49,7 @@ internal partial class Module1
 		*(ulong*)(b + 24) = 15;
 		b[0] = 0;
 	}
-	internal static unsafe void AssignString(std.EntityHandle* s, std.EntityHandle* other)
+	internal static unsafe void AssignString(std.basic_string* s, std.basic_string* other)
 	{
 		byte* d = (byte*)s, o = (byte*)other;
 		ulong n = *(ulong*)(o + 16);
@@ -64,6 +64,6 @@ internal partial class Module1
 		*(ulong*)(d + 16) = n;
 		*(ulong*)(d + 24) = n >= 16 ? n : 15;
 	}
-	internal static unsafe void ConstructStrings(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) TidyString(s, false, 0); }
-	internal static unsafe void DestroyStrings(std.ka* allocator, std.EntityHandle* first, std.EntityHandle* last) { for (var s = first; s < last; s++) TidyString(s, true, 0); }
+	internal static unsafe void ConstructStrings(std.ka* allocator, std.basic_string* first, std.basic_string* last) { for (var s = first; s < last; s++) TidyString(s, false, 0); }
+	internal static unsafe void DestroyStrings(std.ka* allocator, std.basic_string* first, std.basic_string* last) { for (var s = first; s < last; s++) TidyString(s, true, 0); }
 }

@@ -144,7 +144,7 @@ internal partial class Module1
 		return (uint)((uint)((int)r << 8 | (int)g) << 8 | (int)b | 4278190080u);
 	}
 
-	internal static unsafe void muestra_entidad(cad.Dibujo* dibujo, cad.EditorDibujo* editor, std.EntityHandle* variable, [MarshalAs(UnmanagedType.U1)] bool mostrar)
+	internal static unsafe void muestra_entidad(cad.Dibujo* dibujo, cad.EditorDibujo* editor, std.basic_string* variable, [MarshalAs(UnmanagedType.U1)] bool mostrar)
 	{
 		if (dibujo != null)
 		{
@@ -165,7 +165,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool entidad_visible(cad.Dibujo* dibujo, std.EntityHandle* variable)
+	internal static unsafe bool entidad_visible(cad.Dibujo* dibujo, std.basic_string* variable)
 	{
 		if (dibujo != null)
 		{
@@ -308,13 +308,13 @@ internal partial class Module1
 		Module1.TidyPointerVector(self);
 	}
 
-	internal static unsafe std.EntityHandle* GetClAt(std.NativeRecordTwo* self, ulong _Pos)
+	internal static unsafe std.basic_string* GetStringAt(std.NativeRecordTwo* self, ulong _Pos)
 	{
 		ulong offset = _Pos * 32uL;
-		return (std.EntityHandle*)(*(byte**)self + offset);
+		return (std.basic_string*)(*(byte**)self + offset);
 	}
 
-	internal static unsafe void ReleaseClStorage(std.NativeRecordTwo* self)
+	internal static unsafe void ReleaseStringStorage(std.NativeRecordTwo* self)
 	{
 		Module1.TidyStringVector(self);
 	}
@@ -351,7 +351,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.EntityHandle* AssignClValue(std.EntityHandle* self, std.EntityHandle* _Right)
+	internal static unsafe std.basic_string* AssignStringValue(std.basic_string* self, std.basic_string* _Right)
 	{
 		if ((ulong)self != (ulong)_Right)
 		{
@@ -373,7 +373,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe Coordinates* ForwardCx(Coordinates* _Val)
+	internal static unsafe Coordinates* ForwardCoordinates(Coordinates* _Val)
 	{
 		return _Val;
 	}
@@ -467,19 +467,19 @@ internal partial class Module1
 		return (std.AristaHolderAlt*)self;
 	}
 
-	internal static unsafe std.EntityHandle** GetClPointerPointer(std.ClHolder* self)
+	internal static unsafe std.basic_string** GetStringPointerPointer(std.StringHolder* self)
 	{
-		return (std.EntityHandle**)self;
+		return (std.basic_string**)self;
 	}
 
-	internal static unsafe std.EntityHandle** CastClStorage(std.ClHolder* self)
+	internal static unsafe std.basic_string** CastStringStorage(std.StringHolder* self)
 	{
-		return (std.EntityHandle**)self;
+		return (std.basic_string**)self;
 	}
 
-	internal static unsafe std.ClStorageAlt* CastClStorageToGj(std.ClHolder* self)
+	internal static unsafe std.StringStorageAlt* CastStringStorageToGj(std.StringHolder* self)
 	{
-		return (std.ClStorageAlt*)self;
+		return (std.StringStorageAlt*)self;
 	}
 
 	internal static unsafe int** GetIntPointerPointer(std.IntHolder* self)
@@ -520,22 +520,22 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe Coordinates** GetCxPointerPointer(std.gv* self)
+	internal static unsafe Coordinates** GetCoordinatesPointerPointer(std.gv* self)
 	{
 		return (Coordinates**)self;
 	}
 
-	internal static unsafe Coordinates** CastCxStorage(std.gv* self)
+	internal static unsafe Coordinates** CastCoordinatesStorage(std.gv* self)
 	{
 		return (Coordinates**)self;
 	}
 
-	internal static unsafe std.gw* CastCxStorageToGw(std.gv* self)
+	internal static unsafe std.gw* CastCoordinatesStorageToGw(std.gv* self)
 	{
 		return (std.gw*)self;
 	}
 
-	internal static unsafe void ReserveClRange(std.NativeRecordTwo* self, std.EntityHandle* first, std.EntityHandle* last)
+	internal static unsafe void ReserveStringRange(std.NativeRecordTwo* self, std.basic_string* first, std.basic_string* last)
 	{
 	}
 
@@ -661,27 +661,27 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe std.ClStorageAlt* CastHqToGj(std.hq* self)
+	internal static unsafe std.StringStorageAlt* CastHqToGj(std.hq* self)
 	{
-		return (std.ClStorageAlt*)self;
+		return (std.StringStorageAlt*)self;
 	}
 
-	internal static unsafe void DeallocateClBuffer(std.ClStorageAlt* self, std.EntityHandle* _Ptr, ulong _Count)
+	internal static unsafe void DeallocateStringBuffer(std.StringStorageAlt* self, std.basic_string* _Ptr, ulong _Count)
 	{
 		Module1.DeallocateElements((void*)_Ptr, _Count, 32uL);
 	}
 
-	internal static unsafe std.hr* CastGiToHr(std.ClHolder* self)
+	internal static unsafe std.hr* CastGiToHr(std.StringHolder* self)
 	{
 		return (std.hr*)self;
 	}
 
-	internal static unsafe std.hr* CastGiStorageToHr(std.ClHolder* self)
+	internal static unsafe std.hr* CastGiStorageToHr(std.StringHolder* self)
 	{
 		return (std.hr*)self;
 	}
 
-	internal static unsafe void ReleaseGiStorage(std.ClHolder* self)
+	internal static unsafe void ReleaseGiStorage(std.StringHolder* self)
 	{
 	}
 
@@ -839,7 +839,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void DeallocateCxBuffer(std.ip* self, Coordinates* _Ptr, ulong _Count)
+	internal static unsafe void DeallocateCoordinatesBuffer(std.ip* self, Coordinates* _Ptr, ulong _Count)
 	{
 		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
@@ -862,7 +862,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe ulong GetClMaxSize(std.NativeRecordTwo* self)
+	internal static unsafe ulong GetStringVectorMaxSize(std.NativeRecordTwo* self)
 	{
 		return 576460752303423487uL;
 	}
@@ -876,11 +876,11 @@ internal partial class Module1
 		return 4611686018427387903uL;
 	}
 
-	internal static unsafe void ReleaseCxRange(std.EdStorage* self, Coordinates* _First, Coordinates* _Last)
+	internal static unsafe void ReleaseCoordinatesRange(std.EdStorage* self, Coordinates* _First, Coordinates* _Last)
 	{
 	}
 
-	internal static unsafe Coordinates* GetCxAt(std.EdStorage* self, ulong _Pos)
+	internal static unsafe Coordinates* GetCoordinatesAt(std.EdStorage* self, ulong _Pos)
 	{
 		ulong offset = _Pos * 24uL;
 		return (Coordinates*)(*(byte**)self + offset);
@@ -988,19 +988,19 @@ internal partial class Module1
 		return (std.hr*)self;
 	}
 
-	internal static unsafe ulong GetClMaxSizeNil(std.ClStorageAlt* self, std._Nil nil)
+	internal static unsafe ulong GetStringMaxSizeNil(std.StringStorageAlt* self, std._Nil nil)
 	{
 		return 576460752303423487uL;
 	}
 
-	internal static unsafe std.EntityHandle* AllocateClBuffer(std.ClStorageAlt* self, ulong _Count)
+	internal static unsafe std.basic_string* AllocateStringBuffer(std.StringStorageAlt* self, ulong _Count)
 	{
-		return (std.EntityHandle*)Module1.AllocateElements(_Count, 32uL, true);
+		return (std.basic_string*)Module1.AllocateElements(_Count, 32uL, true);
 	}
 
-	internal static unsafe std.ClStorageAlt* CastGiToGj(std.ClHolder* self)
+	internal static unsafe std.StringStorageAlt* CastGiToGj(std.StringHolder* self)
 	{
-		return (std.ClStorageAlt*)self;
+		return (std.StringStorageAlt*)self;
 	}
 
 	internal static unsafe std.hv* CastHuToHv(std.hu* self)
@@ -1129,7 +1129,7 @@ internal partial class Module1
 		Module1.DeallocateElements((void*)_Ptr, _Count, 8uL);
 	}
 
-	internal static unsafe void DeallocateClBufferKa(std.ka* self, std.EntityHandle* _Ptr, ulong _Count)
+	internal static unsafe void DeallocateStringBufferKa(std.ka* self, std.basic_string* _Ptr, ulong _Count)
 	{
 		Module1.DeallocateElements((void*)_Ptr, _Count, 32uL);
 	}
@@ -1139,7 +1139,7 @@ internal partial class Module1
 		Module1.DeallocateElements((void*)_Ptr, _Count, 4uL);
 	}
 
-	internal static unsafe void DeallocateCxBufferKc(std.kc* self, Coordinates* _Ptr, ulong _Count)
+	internal static unsafe void DeallocateCoordinatesBufferKc(std.kc* self, Coordinates* _Ptr, ulong _Count)
 	{
 		Module1.DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
@@ -1160,7 +1160,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe ulong GetClMaxSizeCl(std.EntityHandle* self)
+	internal static unsafe ulong GetStringMaxSize(std.basic_string* self)
 	{
 		return 18446744073709551614uL;
 	}
@@ -1182,12 +1182,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe std.ClStorageAlt* CastHqStorageToGj(std.hq* self)
+	internal static unsafe std.StringStorageAlt* CastHqStorageToGj(std.hq* self)
 	{
-		return (std.ClStorageAlt*)self;
+		return (std.StringStorageAlt*)self;
 	}
 
-	internal static unsafe ulong GetClMaxSizeKa(std.ka* _Al)
+	internal static unsafe ulong GetStringMaxSizeKa(std.ka* _Al)
 	{
 		return 576460752303423487uL;
 	}
@@ -1227,9 +1227,9 @@ internal partial class Module1
 		return (std.jx*)self;
 	}
 
-	internal static unsafe std.EntityHandle* AllocateClBufferKa(std.ka* self, ulong _Count)
+	internal static unsafe std.basic_string* AllocateStringBufferKa(std.ka* self, ulong _Count)
 	{
-		return (std.EntityHandle*)Module1.AllocateElements(_Count, 32uL, true);
+		return (std.basic_string*)Module1.AllocateElements(_Count, 32uL, true);
 	}
 
 	internal static unsafe int* AllocateIntBufferKb(std.kb* self, ulong _Count)
@@ -1247,7 +1247,7 @@ internal partial class Module1
 		return (sbyte*)Module1.AllocateElements(_Count, 1uL, true);
 	}
 
-	internal static unsafe ulong GetClMaxSizeKaStorage(std.ka* self)
+	internal static unsafe ulong GetStringMaxSizeKaStorage(std.ka* self)
 	{
 		return 576460752303423487uL;
 	}
@@ -1292,22 +1292,22 @@ internal partial class Module1
 		return (*_Left < *_Right) ? _Right : _Left;
 	}
 
-	internal static unsafe std.EntityHandle* ForwardClValue(std.EntityHandle* _Val)
+	internal static unsafe std.basic_string* ForwardStringValue(std.basic_string* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe std.EntityHandle* ForwardClPointer(std.EntityHandle* _Ptr)
+	internal static unsafe std.basic_string* ForwardStringPointer(std.basic_string* _Ptr)
 	{
 		return _Ptr;
 	}
 
-	internal static unsafe void ConstructClRange(std.ClStorageAlt* self, std.EntityHandle* _Ptr, std.EntityHandle* last)
+	internal static unsafe void ConstructStringRange(std.StringStorageAlt* self, std.basic_string* _Ptr, std.basic_string* last)
 	{
 		Module1.ConstructStrings((std.ka*)self, _Ptr, last);
 	}
 
-	internal static unsafe void DestroyClRange(std.ClStorageAlt* self, std.EntityHandle* _Ptr, std.EntityHandle* last)
+	internal static unsafe void DestroyStringRange(std.StringStorageAlt* self, std.basic_string* _Ptr, std.basic_string* last)
 	{
 		Module1.DestroyStrings((std.ka*)self, _Ptr, last);
 	}
@@ -1318,7 +1318,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal static unsafe std.EntityHandle* ForwardClArg(std.EntityHandle* _Arg)
+	internal static unsafe std.basic_string* ForwardStringArg(std.basic_string* _Arg)
 	{
 		return _Arg;
 	}
@@ -1328,7 +1328,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe Coordinates* ForwardCxArg(Coordinates* _Val)
+	internal static unsafe Coordinates* ForwardCoordinatesArg(Coordinates* _Val)
 	{
 		return _Val;
 	}

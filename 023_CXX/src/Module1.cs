@@ -149,28 +149,28 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingVariableObject(Dibujo* drawing, EntityHandle* name, Direction* value);
+	internal unsafe static extern void SetDrawingVariableObject(Dibujo* drawing, basic_string* name, Direction* value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingVariableFromRef(Dibujo* drawing, EntityHandle* name, EntityHandle* value);
+	internal unsafe static extern void SetDrawingVariableFromRef(Dibujo* drawing, basic_string* name, basic_string* value);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetDrawingVariableDouble(Dibujo* drawing, EntityHandle* name, double value);
+	internal unsafe static extern void SetDrawingVariableDouble(Dibujo* drawing, basic_string* name, double value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingVariableInt(Dibujo* drawing, EntityHandle* name, int value);
+	internal unsafe static extern void SetDrawingVariableInt(Dibujo* drawing, basic_string* name, int value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool HasDrawingVariable(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern bool HasDrawingVariable(Dibujo* drawing, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void RemoveDrawingVariable(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern void RemoveDrawingVariable(Dibujo* drawing, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -178,7 +178,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern EntityHandle* GetDrawingVariable(Dibujo* drawing, EntityHandle* result, int index);
+	internal unsafe static extern basic_string* GetDrawingVariable(Dibujo* drawing, basic_string* result, int index);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -186,11 +186,11 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingScreenName(Dibujo* drawing, PantallaCAD* screen, EntityHandle* name);
+	internal unsafe static extern void SetDrawingScreenName(Dibujo* drawing, PantallaCAD* screen, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetDrawingScreenLabel(Dibujo* drawing, PantallaCAD* screen, EntityHandle* label);
+	internal unsafe static extern void SetDrawingScreenLabel(Dibujo* drawing, PantallaCAD* screen, basic_string* label);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -198,7 +198,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void AddDrawingLayerName(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern void AddDrawingLayerName(Dibujo* drawing, basic_string* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -214,20 +214,20 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern EntityHandle* GetDrawingEntityName(Dibujo* drawing, EntityHandle* result, int index);
+	internal unsafe static extern basic_string* GetDrawingEntityName(Dibujo* drawing, basic_string* result, int index);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern SistemaLocal* GetDrawingLocalSystem(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern SistemaLocal* GetDrawingLocalSystem(Dibujo* drawing, basic_string* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void RemoveDrawingLocalSystem(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern void RemoveDrawingLocalSystem(Dibujo* drawing, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool ContainsDrawingName(Dibujo* drawing, EntityHandle* name);
+	internal unsafe static extern bool ContainsDrawingName(Dibujo* drawing, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -248,11 +248,11 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern short FindDrawingEntity(Dibujo* drawing, int type, int index, float tolerance, EntityHandle* name);
+	internal unsafe static extern short FindDrawingEntity(Dibujo* drawing, int type, int index, float tolerance, basic_string* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern short FindDrawingEntityByName(Dibujo* drawing, int type, EntityHandle* name);
+	internal unsafe static extern short FindDrawingEntityByName(Dibujo* drawing, int type, basic_string* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -457,7 +457,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int AddSelectionByRef(SeleccionEntidades* selection, EntityHandle* name, [MarshalAs(UnmanagedType.U1)] bool exact);
+	internal unsafe static extern int AddSelectionByRef(SeleccionEntidades* selection, basic_string* name, [MarshalAs(UnmanagedType.U1)] bool exact);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -518,11 +518,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetCameraOption(TomaCamara* camera, EntityHandle* name, short value);
+	internal unsafe static extern void SetCameraOption(TomaCamara* camera, basic_string* name, short value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern EntityHandle* GetCameraOption(TomaCamara* camera, EntityHandle* result);
+	internal unsafe static extern basic_string* GetCameraOption(TomaCamara* camera, basic_string* result);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -576,7 +576,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern EstiloTexto* CreateTextStyle(EstiloTexto* style, EntityHandle* name, EntityHandle* font, int flags);
+	internal unsafe static extern EstiloTexto* CreateTextStyle(EstiloTexto* style, basic_string* name, basic_string* font, int flags);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
@@ -584,15 +584,15 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern Capa* CreateLayer(Capa* layer, EntityHandle* name, ColorCapa* color, [MarshalAs(UnmanagedType.U1)] bool visible);
+	internal unsafe static extern Capa* CreateLayer(Capa* layer, basic_string* name, ColorCapa* color, [MarshalAs(UnmanagedType.U1)] bool visible);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern void SetMaterialName(Material* material, EntityHandle* name);
+	internal unsafe static extern void SetMaterialName(Material* material, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern EntityHandle* GetMaterialName(Material* material, EntityHandle* result);
+	internal unsafe static extern basic_string* GetMaterialName(Material* material, basic_string* result);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -682,7 +682,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern PuntoControl* SetControlPointPosition(PuntoControl* point, EntityHandle* label, Coordinates* position);
+	internal unsafe static extern PuntoControl* SetControlPointPosition(PuntoControl* point, basic_string* label, Coordinates* position);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -843,7 +843,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool GetEditorItemName(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, EntityHandle* result);
+	internal unsafe static extern bool GetEditorItemName(EditorDibujo* editor, sbyte* prompt, [MarshalAs(UnmanagedType.U1)] bool allowEmpty, basic_string* result);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -909,7 +909,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool EditorHasVariable(EditorDibujo* editor, EntityHandle* name);
+	internal unsafe static extern bool EditorHasVariable(EditorDibujo* editor, basic_string* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1002,7 +1002,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetEditorNameIndex(EditorDibujo* editor, EntityHandle* name);
+	internal unsafe static extern int GetEditorNameIndex(EditorDibujo* editor, basic_string* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1178,7 +1178,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool SetEditorSelectionMode(EditorDibujo* editor, EntityHandle* name, EntityHandle* filter, EditorDibujo.seleccion_e mode);
+	internal unsafe static extern bool SetEditorSelectionMode(EditorDibujo* editor, basic_string* name, basic_string* filter, EditorDibujo.seleccion_e mode);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1191,7 +1191,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool ContainsEditorName(EditorDibujo* editor, EntityHandle* name, EntityHandle* value);
+	internal unsafe static extern bool ContainsEditorName(EditorDibujo* editor, basic_string* name, basic_string* value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1355,7 +1355,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern Texto* CreateText(Texto* text, EntityHandle* content, Coordinates* position, EntidadConTexto.alineacion alignment, float height, float rotation);
+	internal unsafe static extern Texto* CreateText(Texto* text, basic_string* content, Coordinates* position, EntidadConTexto.alineacion alignment, float height, float rotation);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
@@ -1411,7 +1411,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
-	internal unsafe static extern ExportaDXF* OpenDxfExport(ExportaDXF* exporter, EntityHandle* path);
+	internal unsafe static extern ExportaDXF* OpenDxfExport(ExportaDXF* exporter, basic_string* path);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig, MethodCodeType = MethodCodeType.Native)]
 	[SuppressUnmanagedCodeSecurity]

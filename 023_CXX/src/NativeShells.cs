@@ -78,12 +78,12 @@ namespace std
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CaraIterator { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CaraPointerHolder { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CkValue { private long _data; }
-	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ClHolder { private long _data; }
-	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ClStorageAlt { private long _data; }
+	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StringHolder { private long _data; }
+	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StringStorageAlt { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CuValue { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EdIterator { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EdStorage { private long _data; }
-	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct EntityHandle { private long _data; }
+	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct basic_string { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EntityStorage { private long _data; }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct FuStorage { private long _data; [NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _Bxty { private long _data; } }
 	[NativeCppClass] [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct HbStorage { private long _data; }
