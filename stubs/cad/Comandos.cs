@@ -11,11 +11,11 @@ internal partial class Module1
 {
 	private static unsafe bool Cmd(EditorDibujo* editor, string nombre, int puntos, Action<EditorCAD, Comando> fin = null, string filtro = null, bool entidad = false, long id = 0)
 	{
-		var e = E(editor);
+		var e = EditorDe(editor);
 		if (id != 0 && e.Dibujo.Entidad(id) == null) return false;
 		return e.Inicia(nombre, puntos, fin == null ? null : (Action<Comando>)(c => fin(e, c)), filtro, entidad, id);
 	}
-	private static int N(bool b) { return b ? 1 : 0; }
+	private static int ComoEntero(bool b) { return b ? 1 : 0; }
 	private static double[] Plano(IEnumerable<double[]> picks) { return picks.SelectMany(p => p).ToArray(); }
 	private static void Crea(EditorCAD e, string tipo, List<double[]> picks, int minimo, bool cerrada)
 	{
@@ -24,12 +24,12 @@ internal partial class Module1
 	private static double Dist(double[] a, double[] b) { return Math.Sqrt(Math.Pow(b[0] - a[0], 2) + Math.Pow(b[1] - a[1], 2) + Math.Pow(b[2] - a[2], 2)); }
 
 	// Drawing
-	internal static unsafe partial int EditorPointCommand(EditorDibujo* editor) { return N(Cmd(editor, "Punto", 1, (e, c) => Crea(e, "Punto", c.Picks, 1, false))); }
-	internal static unsafe partial int EditorLineCommand(EditorDibujo* editor) { return N(Cmd(editor, "Linea", 2, (e, c) => Crea(e, "Polilinea", c.Picks, 2, false))); }
-	internal static unsafe partial int EditorPolylineCommand(EditorDibujo* editor, bool single, bool close) { return N(Cmd(editor, "Polilinea", 0, (e, c) => Crea(e, "Polilinea", c.Picks, 2, close))); }
-	internal static unsafe partial int EditorFace3D3Command(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 3, (e, c) => Crea(e, "Cara3D", c.Picks, 3, true))); }
-	internal static unsafe partial int EditorFace3D4Command(EditorDibujo* editor) { return N(Cmd(editor, "Cara3D", 4, (e, c) => Crea(e, "Cara3D", c.Picks, 4, true))); }
-	internal static unsafe partial int EditorFaceCommand(EditorDibujo* editor) { return N(Cmd(editor, "Cara", 0, (e, c) => Crea(e, "Poligono", c.Picks, 3, true))); }
+	internal static unsafe partial int EditorPointCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Punto", 1, (e, c) => Crea(e, "Punto", c.Picks, 1, false))); }
+	internal static unsafe partial int EditorLineCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Linea", 2, (e, c) => Crea(e, "Polilinea", c.Picks, 2, false))); }
+	internal static unsafe partial int EditorPolylineCommand(EditorDibujo* editor, bool single, bool close) { return ComoEntero(Cmd(editor, "Polilinea", 0, (e, c) => Crea(e, "Polilinea", c.Picks, 2, close))); }
+	internal static unsafe partial int EditorFace3D3Command(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Cara3D", 3, (e, c) => Crea(e, "Cara3D", c.Picks, 3, true))); }
+	internal static unsafe partial int EditorFace3D4Command(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Cara3D", 4, (e, c) => Crea(e, "Cara3D", c.Picks, 4, true))); }
+	internal static unsafe partial int EditorFaceCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Cara", 0, (e, c) => Crea(e, "Poligono", c.Picks, 3, true))); }
 
 	// Polyline fusion: the first polyline (given or picked) and the one nearest to the next pick, joined end to start
 	private static double[] Junta(EntidadCAD a, EntidadCAD b)
@@ -58,8 +58,8 @@ internal partial class Module1
 	}
 	private static unsafe bool Fusion(EditorDibujo* editor, long pol, long otra, bool nueva, bool borrar)
 	{
-		if (pol != 0 && E(editor).Dibujo.Entidad(pol) == null || otra != 0 && E(editor).Dibujo.Entidad(otra) == null) return false;
-		if (pol != 0 && otra != 0) { Fusiona(E(editor), pol, otra, nueva, borrar); return true; }
+		if (pol != 0 && EditorDe(editor).Dibujo.Entidad(pol) == null || otra != 0 && EditorDe(editor).Dibujo.Entidad(otra) == null) return false;
+		if (pol != 0 && otra != 0) { Fusiona(EditorDe(editor), pol, otra, nueva, borrar); return true; }
 		return Cmd(editor, "Fusion", 1, (e, c) =>
 		{
 			var b = e.Dibujo.Cercana(c.Picks[0][0], c.Picks[0][1], e.Tolerancia, "Polilinea");
@@ -86,16 +86,16 @@ internal partial class Module1
 	}
 	internal static unsafe partial int EditorDeleteCommand(EditorDibujo* editor)
 	{
-		var d = E(editor).Dibujo;
+		var d = EditorDe(editor).Dibujo;
 		if (d.Seleccion.Count > 0) { d.Elimina(d.Seleccion); return 1; }
-		return N(Cmd(editor, "Borrar", 0, (e, c) => e.Dibujo.Elimina(new[] { c.Entidad }), null, true));
+		return ComoEntero(Cmd(editor, "Borrar", 0, (e, c) => e.Dibujo.Elimina(new[] { c.Entidad }), null, true));
 	}
-	internal static unsafe partial int EditorMoveCommand(EditorDibujo* editor) { return N(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
-	internal static unsafe partial int EditorCopyCommand(EditorDibujo* editor) { return N(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
+	internal static unsafe partial int EditorMoveCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Mover", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], false))); }
+	internal static unsafe partial int EditorCopyCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Copiar", 2, (e, c) => MueveSeleccion(e, c.Picks[1][0] - c.Picks[0][0], c.Picks[1][1] - c.Picks[0][1], c.Picks[1][2] - c.Picks[0][2], true))); }
 	internal static unsafe partial int EditorMoveXYZCommand(EditorDibujo* editor, double x, double y, double z)
 	{
-		int n = E(editor).Dibujo.Seleccion.Count;
-		MueveSeleccion(E(editor), x, y, z, false);
+		int n = EditorDe(editor).Dibujo.Seleccion.Count;
+		MueveSeleccion(EditorDe(editor), x, y, z, false);
 		return n;
 	}
 
@@ -180,14 +180,14 @@ internal partial class Module1
 	}
 
 	// Measuring: the result goes to the text output
-	internal static unsafe partial double EditorDistanceCommand(EditorDibujo* editor) { return N(Cmd(editor, "Distancia", 2, (e, c) => e.Texto("Distancia: " + Dist(c.Picks[0], c.Picks[1]).ToString("0.###")))); }
+	internal static unsafe partial double EditorDistanceCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Distancia", 2, (e, c) => e.Texto("Distancia: " + Dist(c.Picks[0], c.Picks[1]).ToString("0.###")))); }
 	internal static unsafe partial double EditorPolylineDistanceCommand(EditorDibujo* editor)
 	{
-		return N(Cmd(editor, "Longitud", 0, (e, c) => e.Texto("Longitud: " + e.Dibujo.Entidad(c.Entidad).Longitud().ToString("0.###")), "Polilinea", true));
+		return ComoEntero(Cmd(editor, "Longitud", 0, (e, c) => e.Texto("Longitud: " + e.Dibujo.Entidad(c.Entidad).Longitud().ToString("0.###")), "Polilinea", true));
 	}
 	internal static unsafe partial double EditorAreaCommand(EditorDibujo* editor)
 	{
-		return N(Cmd(editor, "Area", 0, (e, c) =>
+		return ComoEntero(Cmd(editor, "Area", 0, (e, c) =>
 		{
 			var p = c.Picks;
 			double a = 0;
@@ -205,7 +205,7 @@ internal partial class Module1
 			e.Texto("Angulo: " + g.ToString("0.###"));
 		});
 	}
-	internal static unsafe partial bool EditorPropertiesCommand(EditorDibujo* editor) { E(editor).Evento(Reactores.Tipo.VisorPropiedades); return true; }
+	internal static unsafe partial bool EditorPropertiesCommand(EditorDibujo* editor) { EditorDe(editor).Evento(Reactores.Tipo.VisorPropiedades); return true; }
 
 	// View commands
 	internal static unsafe partial bool EditorPanCommand(EditorDibujo* editor)
@@ -225,12 +225,12 @@ internal partial class Module1
 	internal static unsafe partial bool EditorRotationCentreCommand(EditorDibujo* editor) { return Cmd(editor, "CentroRotacion", 1); }
 
 	// Modelling: these only start
-	internal static unsafe partial int EditorPlaneCommand(EditorDibujo* editor) { return N(Cmd(editor, "Plano", 0)); }
-	internal static unsafe partial int EditorCubeCommand(EditorDibujo* editor) { return N(Cmd(editor, "Cubo", 0)); }
-	internal static unsafe partial int EditorCubeModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCubo", 0)); }
-	internal static unsafe partial int EditorCylinderModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloCilindro", 0)); }
-	internal static unsafe partial int EditorSphereModelCommand(EditorDibujo* editor) { return N(Cmd(editor, "ModeloEsfera", 0)); }
-	internal static unsafe partial int EditorConvertObject3DCommand(EditorDibujo* editor) { return N(Cmd(editor, "ConvierteObjeto3D", 0)); }
+	internal static unsafe partial int EditorPlaneCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Plano", 0)); }
+	internal static unsafe partial int EditorCubeCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "Cubo", 0)); }
+	internal static unsafe partial int EditorCubeModelCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "ModeloCubo", 0)); }
+	internal static unsafe partial int EditorCylinderModelCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "ModeloCilindro", 0)); }
+	internal static unsafe partial int EditorSphereModelCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "ModeloEsfera", 0)); }
+	internal static unsafe partial int EditorConvertObject3DCommand(EditorDibujo* editor) { return ComoEntero(Cmd(editor, "ConvierteObjeto3D", 0)); }
 	internal static unsafe partial bool EditorParallelPlaneCommand(EditorDibujo* editor) { return Cmd(editor, "ParalelaPlano", 0); }
 	internal static unsafe partial bool EditorPerpendicularPlaneCommand(EditorDibujo* editor) { return Cmd(editor, "PerpendicularPlano", 0); }
 	internal static unsafe partial bool EditorPlaneContourCommand(EditorDibujo* editor) { return Cmd(editor, "ContornoPlano", 0); }
