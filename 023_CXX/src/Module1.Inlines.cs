@@ -6,14 +6,12 @@ internal partial class Module1
 {
 	internal static double abs(double _Xx)
 	{
-		double absolute = Math.Abs(_Xx);
-		return absolute;
+		return Math.Abs(_Xx);
 	}
 
 	internal static float SquareRoot(float _Xx)
 	{
-		float root = Module1.sqrtf(_Xx);
-		return root;
+		return Module1.sqrtf(_Xx);
 	}
 
 	internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self)
@@ -30,8 +28,7 @@ internal partial class Module1
 
 	internal static unsafe void* PlacementNew(ulong _Size, void* _Where)
 	{
-		void* location = _Where;
-		return location;
+		return _Where;
 	}
 
 	internal static unsafe void delete(void* pointer, void* place)

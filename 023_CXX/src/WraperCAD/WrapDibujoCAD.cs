@@ -391,8 +391,7 @@ namespace WraperCAD
         public unsafe int getValorConfiguracion(WrapDibujoCAD.valorElemento elemento)
         {
             cad.Configuracion* configuracion = Module1.CreateConfiguration();
-            int valor = Module1.GetConfigElementValue(configuracion, ((cad.Configuracion.valor_elemento) elemento));
-            return valor;
+            return Module1.GetConfigElementValue(configuracion, ((cad.Configuracion.valor_elemento) elemento));
         }
 
         public unsafe void setValorConfiguracion(WrapDibujoCAD.valorElemento elemento, int valor)
@@ -514,9 +513,7 @@ namespace WraperCAD
                     Module1.delete(memoria, 200UL);
                 }
             }
-            long handle;
-            handle = this.insertaEntidadGetHandle(((cad.Entidad*) e));
-            return handle;
+            return this.insertaEntidadGetHandle(((cad.Entidad*) e));
         }
 
         public unsafe long nuevaCara3D(int numeroVertices, double* coordenadas)
@@ -544,9 +541,7 @@ namespace WraperCAD
                     Module1.delete(memoria, 472UL);
                 }
             }
-            long handle;
-            handle = this.insertaEntidadGetHandle(((cad.Entidad*) e));
-            return handle;
+            return this.insertaEntidadGetHandle(((cad.Entidad*) e));
         }
 
         public unsafe long nuevaPolilinea(int numeroVertices, double* coordenadas)
@@ -574,9 +569,7 @@ namespace WraperCAD
                     Module1.delete(memoria, 208UL);
                 }
             }
-            long handle;
-            handle = this.insertaEntidadGetHandle(((cad.Entidad*) e));
-            return handle;
+            return this.insertaEntidadGetHandle(((cad.Entidad*) e));
         }
 
         public unsafe long nuevoPoligono(int numeroVertices, double* coordenadas)
@@ -604,16 +597,12 @@ namespace WraperCAD
                     Module1.delete(memoria, 208UL);
                 }
             }
-            long handle;
-            handle = this.insertaEntidadGetHandle(((cad.Entidad*) e));
-            return handle;
+            return this.insertaEntidadGetHandle(((cad.Entidad*) e));
         }
 
         public unsafe long ultimaEntidadCreada()
         {
-            long handle;
-            handle = Module1.GetDrawingLastEntityId(this.mDibujo);
-            return handle;
+            return Module1.GetDrawingLastEntityId(this.mDibujo);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1920,9 +1909,7 @@ namespace WraperCAD
             }
             if ((insertada != false))
             {
-                long temp;
-                temp = Module1.GetDrawingLastEntityId(this.mDibujo);
-                return temp;
+                return Module1.GetDrawingLastEntityId(this.mDibujo);
             }
             else
             {
