@@ -260,19 +260,19 @@ namespace cad
 		public Comando Activo;
 		public double CursorX, CursorY;
 
-		private Delegate R(Reactores.Tipo t) { return Reactores[(int)t]; }
-		public void Evento(Reactores.Tipo t) { var f = R(t) as cad.Reactores.Evento; if (f != null) f(); }
-		public void Actualiza(int tipo) { var f = R(cad.Reactores.Tipo.Actualiza) as cad.Reactores.Actualiza; if (f != null) f(tipo); }
+		private Delegate Reactor(Reactores.Tipo t) { return Reactores[(int)t]; }
+		public void Evento(Reactores.Tipo t) { var f = Reactor(t) as cad.Reactores.Evento; if (f != null) f(); }
+		public void Actualiza(int tipo) { var f = Reactor(cad.Reactores.Tipo.Actualiza) as cad.Reactores.Actualiza; if (f != null) f(tipo); }
 		public unsafe void Texto(string s)
 		{
-			var f = R(cad.Reactores.Tipo.SalidaTexto) as cad.Reactores.SalidaTexto;
+			var f = Reactor(cad.Reactores.Tipo.SalidaTexto) as cad.Reactores.SalidaTexto;
 			if (f == null) return;
 			IntPtr p = Marshal.StringToHGlobalAnsi(s);
 			try { f((sbyte*)p); } finally { Marshal.FreeHGlobal(p); }
 		}
-		public bool Edicion(long id, int tipo, int i, double x, double y, double z) { var f = R(cad.Reactores.Tipo.Edicion) as cad.Reactores.Edicion; return f == null || f(id, tipo, i, x, y, z) != 0; }
-		public bool Insercion(long id, int tipo) { var f = R(cad.Reactores.Tipo.Insercion) as cad.Reactores.Insercion; return f == null || f(id, tipo) != 0; }
-		private void Estado(int estado) { var f = R(cad.Reactores.Tipo.ComandoInteractivo) as cad.Reactores.Actualiza; if (f != null) f(estado); }
+		public bool Edicion(long id, int tipo, int i, double x, double y, double z) { var f = Reactor(cad.Reactores.Tipo.Edicion) as cad.Reactores.Edicion; return f == null || f(id, tipo, i, x, y, z) != 0; }
+		public bool Insercion(long id, int tipo) { var f = Reactor(cad.Reactores.Tipo.Insercion) as cad.Reactores.Insercion; return f == null || f(id, tipo) != 0; }
+		private void Estado(int estado) { var f = Reactor(cad.Reactores.Tipo.ComandoInteractivo) as cad.Reactores.Actualiza; if (f != null) f(estado); }
 		public double Tolerancia { get { return Pantalla != null ? 8 * Pantalla.Escala : 1.0; } }
 
 		public bool Inicia(string nombre, int puntos, Action<Comando> fin, string filtro = null, bool entidad = false, long id = 0)
@@ -337,7 +337,7 @@ namespace cad
 		{
 			while (Activo == c)
 			{
-				if (R(cad.Reactores.Tipo.ProcesoEventos) == null) Cancela();
+				if (Reactor(cad.Reactores.Tipo.ProcesoEventos) == null) Cancela();
 				else Evento(cad.Reactores.Tipo.ProcesoEventos);
 			}
 			return c.Hecho;
