@@ -30,13 +30,13 @@ internal class DisposableList : IDisposable {
       while (e.MoveNext());
     }
   }
-  protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool disposing) {
+  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     if (disposing) {
       DisposeItems();
     }
   }
   public void Dispose() {
-    Dispose2(true);
+    Dispose(true);
     GC.SuppressFinalize(this);
   }
 }
@@ -47,7 +47,7 @@ internal class NativeBufferHolder : NativeResourceBase, IDisposable {
     Module1.NativeFree((void*) _buffer);
   }
   [HandleProcessCorruptedStateExceptions]
-  protected virtual unsafe void Dispose3([MarshalAs(UnmanagedType.U1)] bool disposing) {
+  protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     if (disposing) {
       Module1.NativeFree((void*) _buffer);
     }
@@ -56,7 +56,7 @@ internal class NativeBufferHolder : NativeResourceBase, IDisposable {
     }
   }
   public void Dispose() {
-    Dispose3(true);
+    Dispose(true);
     GC.SuppressFinalize(this);
   }
 }
@@ -74,11 +74,11 @@ internal class UnicodeStringHandle : NativeResourceBase, IDisposable {
     }
   }
   [HandleProcessCorruptedStateExceptions]
-  protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool disposing) {
+  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     Free();
   }
   public void Dispose() {
-    Dispose4(true);
+    Dispose(true);
     GC.SuppressFinalize(this);
   }
 }

@@ -149,7 +149,7 @@ internal class DisposableCollection : IDisposable
 		}
 	}
 
-	protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
@@ -159,7 +159,7 @@ internal class DisposableCollection : IDisposable
 
 	public void Dispose()
 	{
-		Dispose2(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
@@ -173,7 +173,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose3([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
@@ -187,7 +187,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 
 	public void Dispose()
 	{
-		Dispose3(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
@@ -212,7 +212,7 @@ internal class UnmanagedString : RuntimeFlags, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
@@ -226,7 +226,7 @@ internal class UnmanagedString : RuntimeFlags, IDisposable
 
 	public void Dispose()
 	{
-		Dispose4(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

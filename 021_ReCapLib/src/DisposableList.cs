@@ -28,7 +28,7 @@ internal class DisposableList : IDisposable
         }
     }
 
-    protected virtual void Dispose2(
+    protected virtual void Dispose(
       [MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
@@ -39,7 +39,7 @@ internal class DisposableList : IDisposable
 
     public void Dispose()
     {
-        this.Dispose2(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 

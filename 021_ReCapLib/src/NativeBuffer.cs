@@ -17,7 +17,7 @@ internal class NativeBuffer : ResourceBase, IDisposable
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected unsafe virtual void Dispose3(
+    protected unsafe virtual void Dispose(
       [MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
@@ -32,7 +32,7 @@ internal class NativeBuffer : ResourceBase, IDisposable
 
     public void Dispose()
     {
-        this.Dispose3(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }

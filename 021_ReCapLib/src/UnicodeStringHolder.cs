@@ -26,7 +26,7 @@ internal class UnicodeStringHolder : ResourceBase, IDisposable
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose4(
+    protected virtual void Dispose(
       [MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
@@ -41,7 +41,7 @@ internal class UnicodeStringHolder : ResourceBase, IDisposable
 
     public void Dispose()
     {
-        this.Dispose4(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }
