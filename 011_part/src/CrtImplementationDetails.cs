@@ -44,12 +44,12 @@ internal class DisposableList : IDisposable {
 internal class NativeBufferHolder : NativeResourceBase, IDisposable {
   private unsafe sbyte* _buffer;
   private unsafe void FreeBuffer() {
-    Module1.NativeFree((void*) _buffer);
+    Module1.FreeMemory((void*) _buffer);
   }
   [HandleProcessCorruptedStateExceptions]
   protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     if (disposing) {
-      Module1.NativeFree((void*) _buffer);
+      Module1.FreeMemory((void*) _buffer);
     }
     else {
       FreeBuffer();

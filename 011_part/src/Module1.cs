@@ -35,7 +35,7 @@ internal static unsafe class Module1 {
   }
 
   // free of a buffer
-  internal static void NativeFree(void* buffer) {
+  internal static void FreeMemory(void* buffer) {
     Marshal.FreeHGlobal(new IntPtr(buffer));
   }
 

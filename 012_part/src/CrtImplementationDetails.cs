@@ -169,7 +169,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 
 	private unsafe void Free()
 	{
-		Module1.NativeFree((void*)buffer);
+		Module1.FreeMemory((void*)buffer);
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -177,7 +177,7 @@ internal class NativeResource : RuntimeFlags, IDisposable
 	{
 		if (disposing)
 		{
-			Module1.NativeFree((void*)buffer);
+			Module1.FreeMemory((void*)buffer);
 		}
 		else
 		{

@@ -26,7 +26,7 @@ internal static unsafe class Module1
     }
 
     // free of a buffer (NativeBuffer)
-    internal static void NativeFree(void* memory)
+    internal static void FreeMemory(void* memory)
     {
         Marshal.FreeHGlobal((IntPtr)memory);
     }

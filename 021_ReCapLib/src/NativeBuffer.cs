@@ -8,12 +8,12 @@ internal class NativeBuffer : ResourceBase, IDisposable
 
     private unsafe void Cleanup()
     {
-        Module1.NativeFree(this.buffer);
+        Module1.FreeMemory(this.buffer);
     }
 
     private unsafe void FreeBuffer()
     {
-        Module1.NativeFree(this.buffer);
+        Module1.FreeMemory(this.buffer);
     }
 
     [HandleProcessCorruptedStateExceptions]
@@ -22,7 +22,7 @@ internal class NativeBuffer : ResourceBase, IDisposable
     {
         if (disposing)
         {
-            Module1.NativeFree(this.buffer);
+            Module1.FreeMemory(this.buffer);
         }
         else
         {

@@ -50,13 +50,13 @@ internal class DisposableList : IDisposable
 internal class NativeBufferHolder : RuntimeFlags, IDisposable
 {
     private unsafe sbyte* buffer;
-    private unsafe void FreeBuffer() { Module1.NativeFree(this.buffer); }
+    private unsafe void FreeBuffer() { Module1.FreeMemory(this.buffer); }
     [HandleProcessCorruptedStateExceptions]
     protected virtual unsafe void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         if (disposing)
         {
-            Module1.NativeFree(this.buffer);
+            Module1.FreeMemory(this.buffer);
         }
         else
         {

@@ -14,7 +14,7 @@ internal partial class Module1
 	// operator delete(p, size).
 	internal static unsafe void NativeDelete(void* memory, ulong size) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// free(p).
-	internal static unsafe void NativeFree(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
+	internal static unsafe void FreeMemory(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// Constructors of the 1176- and 272-byte objects: an empty object is its zeroed block.
 	internal static unsafe RawRecord1176* ConstructNativeAllocation(RawRecord1176* target) { return target; }
 	internal static unsafe RawRecord272* ConstructNativeSmallBlock(RawRecord272* target) { return target; }
