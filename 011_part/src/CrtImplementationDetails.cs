@@ -88,7 +88,7 @@ internal class UnicodeStringHandle : NativeResourceBase, IDisposable {
 internal unsafe struct NativeBlock16D {
   private long _storage;
   public static void Assign(NativeBlock16D* target, NativeBlock16D* source) {
-    Module1.NativeBlock16DAssign((void*) target, (void*) source);
+    Module1.NativeBlock16DCopy((void*) target, (void*) source);
   }
   public static void Destroy(NativeBlock16D* target) {
     Module1.NativeBlock16DDestroy((void*) target);

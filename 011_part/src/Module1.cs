@@ -40,7 +40,7 @@ internal static unsafe class Module1 {
   }
 
   // assignment of a 16-byte block
-  internal static void NativeBlock16DAssign(void* target, void* source) {
+  internal static void NativeBlock16DCopy(void* target, void* source) {
     Buffer.MemoryCopy(source, target, 16, 16);
   }
 

@@ -14,6 +14,6 @@ internal struct NativeRecord16
     [SpecialName]
     public static unsafe void Release(NativeRecord16* record)
     {
-        Module1.NativeRecord16Release((void*)record);
+        Module1.NativeRecord16Destroy((void*)record);
     }
 }

@@ -29,7 +29,7 @@ internal static partial class Module1
 	internal static unsafe void FreeMemory(void* memory) { if (memory != null) Marshal.FreeHGlobal((IntPtr)memory); }
 	// A two-word record: copied as it is; released, it holds nothing.
 	internal static unsafe void NativeRecord16Copy(void* target, void* source) { *(NativeRecord16*)target = *(NativeRecord16*)source; }
-	internal static unsafe void NativeRecord16Release(void* record) { *(NativeRecord16*)record = default; }
+	internal static unsafe void NativeRecord16Destroy(void* record) { *(NativeRecord16*)record = default; }
 
 	//
 	// The extended grid: its grid part is built by 006's BinaryGrid.Build on the block
