@@ -123,7 +123,7 @@ public partial class PyramidGrid : IDisposable {
       }
     }
 
-    public static uint BlockSize() { return 256; }
+    public static uint BlockSize() { return Module1.BlockNodes; }
     public static double UndefinedHeight() { return -9999.0; }
 
     public enum FILE_FORMATS {
